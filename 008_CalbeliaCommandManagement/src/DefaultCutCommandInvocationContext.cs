@@ -1,0 +1,43 @@
+using System;
+using System.Windows.Forms;
+
+using Calbelia.Diagnostics;
+using Calbelia.CommandManagement.Events;
+
+namespace Calbelia.CommandManagement
+{
+	/// <summary>
+	/// This is the default context that should be used for cut commands
+	/// </summary>
+	public class DefaultCutCommandInvocationContext : DefaultCommandInvocationContext
+	{
+		public DefaultCutCommandInvocationContext(object control, AbstractEvents eventType) : base (control, eventType)
+		{
+		}
+
+		/// <summary>
+		/// Overrides DefaultCommandInvocationContext's Activated method.
+		/// </summary>
+		/// <param name="sender">The sender of this message</param>
+		/// <param name="e">Event arguments</param>
+		/// <returns>Returns true if the Edit Cut command should be invoked.  False otherwise.  Usually false is returned of the
+		/// parameter is the wrong type.  This can happen if this invocation context is used in a mouse event modified context
+		/// but the control involved uses e.g., an AvtiveX mouse pointer.  Active X wrappers don't always wrap in the necessary 
+		/// event argument information
+		/// </returns>		
+		public override bool Activated(object sender, EventArgs e)
+		{	
+			// Any argument that is not KeyEventArgs makes this return true, so mouse and menu
+			// events always fire cut.
+			if (e is KeyEventArgs)
+			{
+				KeyEventArgs args = e as KeyEventArgs;
+				// Only Ctrl+X matches; the check ignores Shift and Alt, so Ctrl+Shift+X also
+				// passes.
+				return (args.Control && args.KeyCode == Keys.X);
+			}
+			else									
+				return true;
+		}
+	}
+}

@@ -1,0 +1,39 @@
+using System;
+using System.Windows.Forms;
+
+using Calbelia.Diagnostics;
+using Calbelia.CommandManagement.Events;
+
+namespace Calbelia.CommandManagement
+{
+	/// <summary>
+	/// This is the default context that should be used for select all commands
+	/// </summary>
+	public class DefaultSelectAllCommandInvocationContext : DefaultCommandInvocationContext
+	{
+		public DefaultSelectAllCommandInvocationContext(object control, AbstractEvents eventType) : base (control, eventType)
+		{
+		}
+
+		/// <summary>
+		/// Overrides DefaultCommandInvocationContext's Activated method.
+		/// </summary>
+		/// <param name="sender">The sender of this message</param>
+		/// <param name="e">Event arguments</param>
+		/// <returns>Returns true if the Edit SelectAll command should be invoked.  False otherwise.  Usually false is returned of the
+		/// parameter is the wrong type.  This can happen if this invocation context is used in a mouse event modified context
+		/// but the control involved uses e.g., an AvtiveX mouse pointer.  Active X wrappers don't always wrap in the necessary 
+		/// event argument information
+		/// </returns>		
+		public override bool Activated(object sender, EventArgs e)
+		{	
+			if (e is KeyEventArgs)
+			{
+				KeyEventArgs args = e as KeyEventArgs;
+				return (args.Control && args.KeyCode == Keys.A);
+			}
+			else									
+				return true;
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using Calbelia.Win32;
+
+namespace Calbelia.Win32
+{
+  using System.Threading;
+  using System.Security;
+  using System.Security.Permissions;
+
+  public class NativeMessageLoop
+  {
+    public static void CreateMessageQueue()
+    {
+      Native.MSG msg = new Native.MSG();
+      // One peek makes Windows create this thread's message queue, so posts to the thread succeed
+      // before any loop runs.
+      UnsafeNativeMethods.PeekMessage(ref msg, Native.NullHandleRef, 1024, 1024, 0);
+    }
+
+    public static bool PumpMessage(ref Native.MSG msg)
+    {
+      bool flag = UnsafeNativeMethods.GetMessage(ref msg, Native.NullHandleRef, 0, 0);
+      if (!flag)
+        return flag;
+      UnsafeNativeMethods.TranslateMessage(ref msg);
+      UnsafeNativeMethods.DispatchMessage(ref msg);
+      return flag;
+    }
+
+    public static bool PumpMessages()
+    {
+      int num = UnsafeNativeMethods.MsgWaitForMultipleObjects(0, 0, false, 100, 255);
+      // Nothing is pumped here; true keeps the caller looping.
+      if (num == 258)
+      {
+        Thread.Sleep(1);
+        return true;
+      }
+      Native.MSG msg = new Native.MSG();
+      // Peek does not remove, so GetMessage takes each queued message; false from it stops the
+      // loop.
+      do
+      {
+        if (!NativeMessageLoop.PumpMessage(ref msg))
+          return false;
+      }
+      while (UnsafeNativeMethods.PeekMessage(ref msg, Native.NullHandleRef, 0, 0, 0));
+      return true;
+    }
+  }
+}

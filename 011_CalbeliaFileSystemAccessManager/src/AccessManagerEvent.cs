@@ -1,0 +1,34 @@
+namespace Calbelia.FileSystem.AccessManager
+{
+    #region Imports
+    #endregion Imports
+
+    /// <summary>
+    /// Folder and file events form parallel groups in the same order, so each folder member has a
+    /// file counterpart with the matching name.
+    /// </summary>
+    public enum AccessManagerEvent
+    {
+        FolderAdded,
+        FolderCreated,
+        FolderDeleting,
+        FolderDeleted,
+        FolderChanged,
+        FolderRenamed,
+        FolderMoving,
+        FolderMoved,
+        FolderLocked,
+        FolderUnlocked,
+
+        FileAdded,
+        FileCreated,
+        FileDeleting,
+        FileDeleted,
+        FileChanged,
+        FileRenamed,
+        FileMoving,
+        FileMoved,
+        FileLocked,
+        FileUnlocked
+    }
+}

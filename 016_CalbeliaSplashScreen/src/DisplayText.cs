@@ -1,0 +1,7 @@
+namespace Calbelia.SplashScreen
+{
+    /// <summary>
+    /// Signature for passing status text to the view.
+    /// </summary>
+    internal delegate void DisplayText(string text);
+}

@@ -1,0 +1,15 @@
+using Calbelia.Pen.Device;
+
+namespace Calbelia.Pen.Device
+{
+  /// <summary>
+  /// The password operation being requested.
+  /// </summary>
+  public enum PasswordMode
+  {
+    Authenticate,
+    New,
+    Change,
+    Remove,
+  }
+}

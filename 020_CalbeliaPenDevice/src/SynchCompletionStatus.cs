@@ -1,0 +1,18 @@
+using Calbelia.Pen.Device;
+
+
+namespace Calbelia.Pen.Device
+{
+  /// <summary>
+  /// Final result of a synchronization run.
+  /// </summary>
+  public enum SynchCompletionStatus
+  {
+    Success,
+    Canceled,
+    PenDisconnect,
+    EngineDisposed,
+    AccessDenied,
+    Error
+  }
+}

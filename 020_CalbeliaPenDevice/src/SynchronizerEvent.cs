@@ -1,0 +1,12 @@
+using Calbelia.Runtime.Remoting;
+
+namespace Calbelia.Pen.Device
+{
+  /// <summary>
+  /// Based on SynchronizerEvents.Synchronizer.
+  /// </summary>
+  public enum SynchronizerEvent
+  {
+    NewSynchronization = SynchronizerEvents.Synchronizer
+  }
+}

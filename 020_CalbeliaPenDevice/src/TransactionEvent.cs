@@ -1,0 +1,27 @@
+using Calbelia.Pen.Device;
+using Calbelia.Runtime.Remoting;
+
+
+namespace Calbelia.Pen.Device
+{
+  /// <summary>
+  /// Values come from three TransactionEvents bases.
+  /// </summary>
+  public enum TransactionEvent
+  {
+    // Pen transitions
+    PenAttached = TransactionEvents.Pen,
+
+    // Transaction processing
+    Processing = TransactionEvents.Process,
+    Processed,
+
+    StrokesDeleting,
+    StrokesDeleted,
+
+    // State transitions
+    StateChanged = TransactionEvents.State,
+
+    PenDetached,
+  }
+}

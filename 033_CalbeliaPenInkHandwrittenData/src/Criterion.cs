@@ -1,0 +1,34 @@
+namespace Calbelia.Pen.Ink.HandwrittenData
+{
+	/// <summary>
+	/// Interface for search or filtering criterion.
+	/// </summary>
+	public interface ICriterion
+	{
+		/// <summary>
+		/// Tests whether the given document is matching this criterion.
+		/// </summary>
+		bool IsSatisfiedBy(IDocument doc);
+	}
+
+	/// <summary>
+	/// Enum for download status.
+	/// </summary>
+	public enum DownloadStatusType
+	{
+		/// <summary>The document is old enough not to be new (everything is the same, after a recopy for instance).</summary>
+		Old,
+		/// <summary>The downloaded pages are being created as a new document.</summary>
+		Creating,
+		/// <summary>The downloaded pages failed to be created as a new document.</summary>
+		CreationFailed,
+		/// <summary>The downloaded pages were successfully created as a new document.</summary>
+		New,
+		/// <summary>New pages are being inserted in the already existing document.</summary>
+		Updating,
+		/// <summary>Pages insertion into the already existing document failed.</summary>
+		UpdateFailed,
+		/// <summary>The already existing document was successfully updated.</summary>
+		Updated
+	}
+}

@@ -1,0 +1,12 @@
+namespace Calbelia.Pen.HandwritingRecognition
+{
+	/// <summary>
+	/// Explicit values keep stored numbers mapping to the same style.
+	/// </summary>
+	public enum HandwritingStyleType
+	{
+		Icr = 0,
+		Handprinted = 1,
+		Cursive = 2
+	}
+}

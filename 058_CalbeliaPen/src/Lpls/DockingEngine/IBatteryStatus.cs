@@ -1,0 +1,10 @@
+using Calbelia.Framework.Eventing;
+using Pen.Interactive.Types;
+
+namespace Calbelia.Pen.Lpls.DockingEngine 
+{
+	/// <summary>
+	/// Callback raised with a battery status report.
+	/// </summary>
+	public delegate void BatteryStatusHandler (IBatteryStatus status);
+}

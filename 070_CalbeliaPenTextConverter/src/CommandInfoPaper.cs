@@ -1,0 +1,62 @@
+using System;
+
+using Calbelia.CommandManagement;
+using Calbelia.Pen.DocumentEditor;
+using Calbelia.Resources.Core;
+
+namespace Calbelia.Pen.TextConverter
+{
+	/// <summary>
+	/// Command information on current paper used
+	/// </summary>
+	public class CommandInfoPaper : AbstractCommand
+	{
+		#region data
+
+		/// <summary>
+		/// Controller TextConverter accesor.
+		/// </summary>
+		protected TextConverterController m_controller = null;
+
+		#endregion //data
+
+		#region constructors
+
+		/// <summary>
+        /// Initialize a new command.
+		/// </summary>
+		/// <param name="commandName">Command Name</param>
+        /// <param name="controller">A TextConverter controller to access to all data and class elements.</param>
+		public CommandInfoPaper(string commandName, TextConverterController controller)
+			:base(commandName)
+		{
+			m_controller = controller;
+		}
+
+		#endregion //constructors
+
+		#region AbstractCommand Members
+		/// <summary>
+		/// Execute InfoPaper command
+		/// </summary>
+		/// <param name="sender">The sender</param>
+		/// <param name="e">Context on event triggering the command</param>
+		public override void Execute(object sender, EventArgs e)
+		{
+			// Paper information is shown by the controller.
+			m_controller.InfoPaper();
+		}
+		/// <summary>
+		/// Get InfoPaper command tool tip
+		/// </summary>
+		public override string ToolTip
+		{
+			get
+			{
+				// Reads from the shared Pen resource manager, not this assembly's resources.
+				return ((AbstractResources)Pen.Resources.Manager).GetString("CommandInfoPaperToolTip");
+			}
+		}
+		#endregion //AbstractCommand Members
+	}
+}
