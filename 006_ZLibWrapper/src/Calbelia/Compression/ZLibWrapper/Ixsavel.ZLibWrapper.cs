@@ -92,7 +92,7 @@ namespace Calbelia.Compression.ZLibWrapper
             ErrNo = -1,
             NeedDict = 2,
             StreamEnd = 1,
-            Ok = 0
+            OK = 0
         }
 
         /// <summary>
