@@ -32,6 +32,7 @@ public class Delegates
 	public delegate void BooleanSet(object target, bool val);	
 	public delegate Control ControlGet(object target);	
 	public delegate void ControlSet(object target, Control val);
+	public delegate object GenericQuery(params object[] args);
 	public delegate void Integer(int val);
 	public delegate int IntegerGet(object target);	
 	public delegate void IntegerSet(object target, int val);	
@@ -634,6 +635,15 @@ public class Environment
 		{
 			Version v = System.Environment.OSVersion.Version;
 			return WinNT && (v.Major == 5) && (v.Minor >= 1);
+		}
+	}
+
+	static public bool Vista
+	{
+		get
+		{
+			Version v = System.Environment.OSVersion.Version;
+			return WinNT && (v.Major >= 6);
 		}
 	}
 

@@ -7,7 +7,7 @@ namespace Calbelia.ApplicationInterfacers
 	/// <summary>
 	/// Contract for creating sticky notes from either an image file or plain text.
 	/// </summary>
-	public interface IPostItNotes
+	public interface IPostItNotes : IApplicationWrapper
 	{
 		bool IsInstalled
 		{

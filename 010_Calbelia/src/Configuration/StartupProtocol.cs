@@ -1,6 +1,5 @@
 using System;
 using System.Resources;
-using Calbelia.Global;
 using Calbelia.Profile;
 
 namespace Calbelia.Configuration

@@ -3,7 +3,6 @@ namespace Calbelia.Lexicons
 	using System.IO;
 
 	using Calbelia.Diagnostics.DesignByContract;
-	using Calbelia.Config;
 	using Calbelia.Core;
  
 	/// <summary>

@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using Calbelia.Diagnostics.DesignByContract;
-using Calbelia.Drawing;
 using Calbelia.Mail;
 using Microsoft.Win32;
 

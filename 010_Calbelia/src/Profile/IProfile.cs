@@ -19,6 +19,10 @@ namespace Calbelia.Profile {
     LocalDefaultUser  = 0x4,
     LocalCurrentUser  = 0x5,
     LocalMachine      = 0x6,
+    /// <summary>
+    /// The current user's settings over the local machine's (both registry hives).
+    /// </summary>
+    CurrentUserAndMachine = 0x7,
   }
 
   /// <summary>

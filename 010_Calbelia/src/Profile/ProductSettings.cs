@@ -1,7 +1,6 @@
 namespace Calbelia.Profile
 {
 	using Calbelia.Diagnostics.Log;
-	using Calbelia.Globalization.Culture;
 	using System;
 	using System.Globalization;
 	using System.Threading;

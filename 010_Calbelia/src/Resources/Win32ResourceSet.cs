@@ -118,8 +118,8 @@ namespace Calbelia.Resources
 			string ext = Path.GetExtension(resourceId).ToLower();
 			
 			try {
-				// Any other extension leaves o null, so the entry stays unloaded and the stream is
-				// read again on the next call.
+				// Any other extension leaves o null, so the entry stays unloaded: the stream itself
+				// is returned and a new one is opened on the next call.
 				switch (ext)
 				{
 				case ".bmp": o = new Bitmap(stream); break;
@@ -135,7 +135,7 @@ namespace Calbelia.Resources
 				// call tries again.
 				Table[resourceId] = o; // Store the loaded object
 			}
-			return o;
+			return (o != null) ? o : stream;
 		}
 
 		private void CreateCaseInsensitiveTable()

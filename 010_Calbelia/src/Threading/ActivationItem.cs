@@ -8,8 +8,9 @@ using System.Threading;
 namespace Calbelia.Threading
 {
 	/// <summary>
-	/// This is the base for queued work. Run does nothing by default. Derived Run methods call
-	/// queue.StartNext(this) so the queue keeps moving.
+	/// This is the base for queued work. Run completes the item at once by calling
+	/// queue.StartNext(this); derived Run methods do their work first, then call base.Run or
+	/// StartNext themselves, so the queue keeps moving.
 	/// </summary>
 	[Serializable]
 	public class ActivationItem : Threading.IActivationItem
@@ -18,6 +19,7 @@ namespace Calbelia.Threading
 
 		public virtual void Run(ActivationQueue queue)
 		{
+			queue.StartNext(this);
 		}
 
 		public virtual void Completed(object context)
@@ -29,6 +31,22 @@ namespace Calbelia.Threading
 		}
 
 		public virtual void Removed(ActivationQueue queue)
+		{
+		}
+
+		/// <summary>
+		/// Called by queue.Start after queuing the item. The base returns at once; a synchronous
+		/// item blocks here until Signal. Returns whether the item has completed.
+		/// </summary>
+		public virtual bool Wait(ActivationQueue queue)
+		{
+			return ((IActivationItem)this).Status == ActivationItemStatus.Completed;
+		}
+
+		/// <summary>
+		/// Called by the queue once the item has completed or been canceled.
+		/// </summary>
+		public virtual void Signal(ActivationQueue queue)
 		{
 		}
 

@@ -1,5 +1,5 @@
 using System;
-using Calbelia.Delegates;
+using ObjectHandler = Calbelia.Delegates.ObjectHandler;
 using Calbelia.Diagnostics.Log;
 
 namespace Calbelia.Threading

@@ -4,10 +4,8 @@ using System;
 using System.Runtime.InteropServices;
 using System.Security.Permissions;
 using System.Text;
-using Calbelia.Permissions;
 using Calbelia.Win32.Constants;
 using Calbelia.Win32;
-using SpecialFolders = Calbelia.Environment.SpecialFolders;
 
 #pragma warning disable 1591
 
@@ -274,6 +272,12 @@ public static extern short UnregisterClass ( string lpClassName , HandleRef hIns
 
 [DllImport("kernel32.dll")]
 public static extern int WaitForSingleObject ( HandleRef hwnd , int dwMilliseconds );
+
+[DllImport("wtsapi32.dll")]
+public static extern bool WTSRegisterSessionNotification ( HandleRef hWnd , int dwFlags );
+
+[DllImport("wtsapi32.dll")]
+public static extern bool WTSUnRegisterSessionNotification ( HandleRef hWnd );
 
 #endregion
     }

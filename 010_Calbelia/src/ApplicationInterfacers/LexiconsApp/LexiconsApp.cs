@@ -67,7 +67,7 @@ namespace Calbelia.ApplicationInterfacers.LexiconsApp
                 {
                     foreach(LexiconsFile lexiconsFile in lexiconsFiles.Files)
                     {
-                        lexiconId = new LexiconId(lexiconsType.Type, owner, lexiconsFiles.Path, lexiconsFile.Name, lexiconsFile.FilePath);
+                        lexiconId = new LexiconId(lexiconsType.Type, owner, lexiconsFiles.Path, lexiconsFile.Name);
                         lexiconIds.Add(lexiconId);
                     }
                 }

@@ -9,6 +9,7 @@ namespace Calbelia.ApplicationInterfacers.LotusNotes
     using System.Text;
     using System.Reflection;
     using Win32;
+    using Constants = Calbelia.Win32.Constants;
     using System.Windows.Forms;
     using Calbelia.Lexicons;
     using Calbelia.Collections;

@@ -5,7 +5,7 @@ namespace Calbelia.ApplicationInterfacers.LotusNotes
 	/// <summary>
 	///	Application interface to Lotus Notes, uses COM interface
 	/// </summary>
-	public interface IApplication: IDisposable
+	public interface IApplication: IDisposable, IApplicationWrapper
 	{
 		/// <summary>
 		///	Returns the version number (e.g. 5.06) when connected to Lotus Notes

@@ -6,7 +6,7 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 
 using Calbelia.Diagnostics.DesignByContract;
-using Calbelia.Diagnostics.Exceptions;
+using Calbelia.Collections;
 using Calbelia.Diagnostics.Log;
 using Calbelia.Lexicons;
 using Calbelia.ApplicationInterfacers.LexiconsApp;

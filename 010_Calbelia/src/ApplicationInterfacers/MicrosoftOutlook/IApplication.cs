@@ -2,7 +2,7 @@ using System;
 
 namespace Calbelia.ApplicationInterfacers.MicrosoftOutlook
 {
-	public interface IApplication : IDisposable
+	public interface IApplication : IDisposable, IApplicationWrapper
 	{
 		int MajorVersion
 		{

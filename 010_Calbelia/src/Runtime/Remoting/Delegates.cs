@@ -2,7 +2,6 @@ using System;
 using System.Net.Sockets;
 using System.Runtime.Remoting;
 using Calbelia.Diagnostics;
-using Calbelia.Diagnostics.ExceptionManagement;
 using Calbelia.Diagnostics.Log;
 
 namespace Calbelia.Runtime.Remoting
@@ -98,7 +97,7 @@ namespace Calbelia.Runtime.Remoting
 					try
 					{
 						if(Log.IsVerboseEnabled)
-							Log.MethodEntryId(Calbelia.Runtime.Remoting.Delegates.GetDescription(m_preInvoke));
+							Log.MethodEntryId(Calbelia.Delegates.GetDescription(m_preInvoke));
 						invokeAllowed = m_preInvoke(this);
 					}
 					catch(Exception exception)
@@ -109,7 +108,7 @@ namespace Calbelia.Runtime.Remoting
 				finally
 				{
 					if(Log.IsVerboseEnabled)
-						Log.MethodExitId(Calbelia.Runtime.Remoting.Delegates.GetDescription(m_preInvoke), invokeAllowed);
+						Log.MethodExitId(Calbelia.Delegates.GetDescription(m_preInvoke), invokeAllowed);
 				}
 			}
 
@@ -124,7 +123,7 @@ namespace Calbelia.Runtime.Remoting
 					try
 					{
 						if(Log.IsVerboseEnabled)
-							Log.MethodEntryId(Calbelia.Runtime.Remoting.Delegates.GetDescription(m_postInvoke));
+							Log.MethodEntryId(Calbelia.Delegates.GetDescription(m_postInvoke));
 						m_postInvoke(this);
 					}
 					catch(Exception exception)
@@ -135,7 +134,7 @@ namespace Calbelia.Runtime.Remoting
 				finally
 				{
 					if(Log.IsVerboseEnabled)
-						Log.MethodExitId(Calbelia.Runtime.Remoting.Delegates.GetDescription(m_postInvoke));
+						Log.MethodExitId(Calbelia.Delegates.GetDescription(m_postInvoke));
 				}
 			}
 		}

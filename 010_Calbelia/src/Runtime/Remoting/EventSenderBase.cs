@@ -6,7 +6,7 @@ using System.Collections;
 using System.Diagnostics;
 using Calbelia.Diagnostics;
 using Calbelia.Threading;
-using Calbelia.Runtime.Remoting.Delegates;
+using RemoteEvent = Calbelia.Delegates.RemoteEvent;
 
 #endregion // Using Directives
 

@@ -1,7 +1,6 @@
 using System;
 using Calbelia.Diagnostics.Log;
 using System.Runtime.Remoting.Lifetime;
-using Calbelia.Runtime.MemoryManagement;
 using Calbelia.Runtime.Remoting.Configuration;
 
 namespace Calbelia.Runtime.Remoting

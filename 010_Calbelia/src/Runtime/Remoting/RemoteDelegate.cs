@@ -4,7 +4,6 @@ using System.Net.Sockets;
 using System.Runtime.Remoting;
 using Calbelia.Diagnostics;
 using Calbelia.Diagnostics.Log;
-using Calbelia.Diagnostics.ExceptionManagement;
 
 namespace Calbelia.Runtime.Remoting
 {	
@@ -129,7 +128,7 @@ namespace Calbelia.Runtime.Remoting
 		}
 		public static void BeginInvoke(Delegates.RemoteEvent handler, int id, object sender, EventArgs args)
 		{
-			Delegates.AsyncInvoke(new Calbelia.Runtime.Remoting.Delegates.InvokeRemoteEvent(InvokeSingle), handler, id, sender, args);
+			Delegates.AsyncInvoke(new Calbelia.Delegates.InvokeRemoteEvent(InvokeSingle), handler, id, sender, args);
 		}
 
 		internal static void Lock()
@@ -170,7 +169,7 @@ namespace Calbelia.Runtime.Remoting
 		}
 		private void BeginInvoke(Delegate[] handlers, int id, object sender, EventArgs args)
 		{
-			Delegates.AsyncInvoke(new Calbelia.Runtime.Remoting.Delegates.InvokeRemoteEvents(Invoke), handlers, id, sender, args);
+			Delegates.AsyncInvoke(new Calbelia.Delegates.InvokeRemoteEvents(Invoke), handlers, id, sender, args);
 		}
 		private static void InvokeSingle(Delegates.RemoteEvent handler, int id, object sender, EventArgs args)
 		{

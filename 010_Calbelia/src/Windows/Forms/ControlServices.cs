@@ -3,9 +3,6 @@ using System.Drawing.Design;
 using System.Drawing.Text;
 using System.Windows.Forms;
 
-using Calbelia.ComponentModel;
-using Calbelia.Drawing;
-using Calbelia.Reflection;
 using Calbelia.Win32;
 
 using Log = Calbelia.Diagnostics.Log.Log;

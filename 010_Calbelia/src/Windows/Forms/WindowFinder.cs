@@ -4,7 +4,7 @@ using System.Text.RegularExpressions;
 using Calbelia.Diagnostics.Log;
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Win32;
-using Calbelia.Win32.Native;
+using EnumWindowsCallback = Calbelia.Win32.Native.EnumWindowsCallback;
 
 namespace Calbelia.Windows.Forms
 {

@@ -1,5 +1,5 @@
 using System;
-using Calbelia.Collections.ArrayServices;
+using BigEndian = Calbelia.Collections.ArrayServices.BigEndian;
 using Calbelia.IO.Bluetooth;
 using Calbelia.IO.Hidpp.Reports;
 
