@@ -60,6 +60,7 @@ namespace Calbelia.Pen
             public const string BatteryLow = Settings + "BatteryLow";
             public const string Stamp = Settings + "Stamp";
             public const string DisablePageLocking = Settings + "DisablePageLocking";
+            public const string AttachDebugger = Settings + "AttachDebugger";
             public static string DefaultLocalApplicationDataDir
             {
                 get
@@ -74,8 +75,8 @@ namespace Calbelia.Pen
             {
                 get
                 {
-                    // Always ends with a backslash, so file names can be appended directly.
-                    return $"{System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments)}\\{Resources.MyIoDocuments}\\";
+                    // Always ends with a directory separator, so file names can be appended directly.
+                    return $"{System.Environment.GetFolderPath(System.Environment.SpecialFolder.MyDocuments)}{Path.DirectorySeparatorChar}{Resources.MyIoDocuments}{Path.DirectorySeparatorChar}";
                 }
             }
 
@@ -457,7 +458,7 @@ namespace Calbelia.Pen
                     // This key string is identical to Constants.UngroupFileNaming. Both name the
                     // same registry value.
                     return m_productSettings.GetInteger(Constants.Organizer + "FileNaming",
-                                                        (int)Calbelia.Pen.DocumentFiling.FileNaming.DeviceTime);
+                                                        (int)Calbelia.Pen.Organizer.FileNamingMode.DocNameAndPageNum);
                 }
                 set
                 {
@@ -554,13 +555,13 @@ namespace Calbelia.Pen
             {
                 // ProductSettings returns the same manager as m_productSettings, so Export
                 // settings live under the same product key.
-                get { return (Calbelia.Pen.Export.ImageResolutionEnum)ProductSettings.GetInteger(Constants.Export + "ImageResolution", (int)Calbelia.Pen.Export.ImageResolutionEnum.x100); }
+                get { return (Calbelia.Pen.Export.ImageResolutionEnum)ProductSettings.GetInteger(Constants.Export + "ImageResolution", (int)Calbelia.Pen.Export.ImageResolutionEnum.Resolution100); }
                 set { ProductSettings.SetInteger(Constants.Export + "ImageResolution", (int)value); }
             }
 
             public static Calbelia.Pen.Export.ImageExportFormats ImageFormat
             {
-                get { return (Calbelia.Pen.Export.ImageExportFormats)ProductSettings.GetInteger(Constants.Export + "ImageFormat", (int)Calbelia.Pen.Export.ImageExportFormats.JPEG); }
+                get { return (Calbelia.Pen.Export.ImageExportFormats)ProductSettings.GetInteger(Constants.Export + "ImageFormat", (int)Calbelia.Pen.Export.ImageExportFormats.Jpeg); }
                 set { ProductSettings.SetInteger(Constants.Export + "ImageFormat", (int)value); }
             }
 
@@ -667,6 +668,37 @@ namespace Calbelia.Pen
             set
             {
                 m_productSettings.SetBoolean(Constants.DisablePageLocking, value);
+            }
+        }
+
+        /// <summary>
+        /// Whether a program started with Calbelia.Diagnostics.AttachDebugger offers to attach a
+        /// debugger; off unless Settings\AttachDebugger is set.
+        /// </summary>
+        public static bool AttachDebugger
+        {
+            get
+            {
+                return m_productSettings.GetBoolean(Constants.AttachDebugger, false);
+            }
+        }
+
+        /// <summary>
+        /// Records the installed product version under Settings\Version (called by the installer).
+        /// </summary>
+        public static void RegisterVersion()
+        {
+            m_productSettings.SetString(Constants.Version, Version);
+        }
+
+        /// <summary>
+        /// Removes the version recorded by RegisterVersion; nothing happens when none is stored.
+        /// </summary>
+        public static void UnregisterVersion()
+        {
+            if (m_productSettings.Contains(Constants.Version))
+            {
+                m_productSettings.RemoveValue(Constants.Version);
             }
         }
 

@@ -40,7 +40,19 @@ namespace Calbelia.Pen
 			/// <summary>
 			/// It has a close Style.
 			/// </summary>
-			Close
+			Close,
+			/// <summary>
+			/// Previous item: the "precedent" images of the arrow-up style.
+			/// </summary>
+			Previous,
+			/// <summary>
+			/// Next item: the "apres" images of the arrow-down style.
+			/// </summary>
+			Next,
+			/// <summary>
+			/// Rolls the frame's content: the arrow-down images.
+			/// </summary>
+			wheeling
 		}
 
 		#endregion
@@ -91,6 +103,8 @@ namespace Calbelia.Pen
 			switch(m_buttonStyle)
 			{
 				case ButtonStyleEnum.ArrowDown:
+				case ButtonStyleEnum.Next:
+				case ButtonStyleEnum.wheeling:
 					m_imageList = new System.Windows.Forms.ImageList();
 					// Images added to the list are scaled to 27 by 26 pixels, whatever the size of
 					// the source files.
@@ -102,6 +116,7 @@ namespace Calbelia.Pen
 					this.ImageList = m_imageList;
 					break;
 				case ButtonStyleEnum.ArrowUp:
+				case ButtonStyleEnum.Previous:
 					m_imageList = new System.Windows.Forms.ImageList();
 					m_imageList.ImageSize = new System.Drawing.Size( 27,26 );
 					m_imageList.Images.Add ( Resources.ImageBtnUpNormal);

@@ -61,7 +61,7 @@ namespace Calbelia.Pen
 			// installers in the chain fail; Rollback then undoes it.
 			Configuration.RegisterVersion();
 			// Access the property so that it gets lazy loaded
-			Guid dummyGuid = Configuration.IOLocalGUID;
+			string dummyGuid = Configuration.IOLocalGUID;
 			base.Install( stateSaver );
 		}
 

@@ -136,7 +136,7 @@ namespace Calbelia.Pen
                 // Cleared right after Show returns, so a later cancel cannot close a stale handle.
                 m_messageBox = NativeWindowHandle.NullWindow;
                 // A box closed by cancellation reports Abort, not the result its Close produced.
-                if (Status == ActivationItemStatus.Canceled)
+                if (((IActivationItem)this).Status == ActivationItemStatus.Canceled)
                 {
                     m_dialogResult = DialogResult.Abort;
                 }

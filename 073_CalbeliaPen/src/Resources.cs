@@ -7,7 +7,6 @@ using Calbelia.Diagnostics;
 using Calbelia.Diagnostics.Log;
 using Calbelia.Resources;
 using Calbelia.Resources.Core;
-using Calbelia.Resources.Core.Utilities;
 
 namespace Calbelia.Pen
 {

@@ -5,7 +5,6 @@ using System.Diagnostics ;
 using Calbelia.Collections ;
 using Calbelia.Diagnostics;
 using Calbelia.Diagnostics.Log;
-using Calbelia.Events ;
 
 using Calbelia.Pen.Device;
 
@@ -115,7 +114,7 @@ namespace Calbelia.Pen {
 					/// <summary>
 					/// FileNaming.
 					/// </summary>
-					public const Ink.Download.FileNamingMode FileNaming = Ink.Download.FileNamingMode.SubjectAndPage;
+					public const Ink.Download.FileNamingMode FileNaming = Ink.Download.FileNamingMode.SubjectAndPageNumber;
 
 					/// <summary>
 					/// HasPenFileSupport.

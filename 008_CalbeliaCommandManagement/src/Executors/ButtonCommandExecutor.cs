@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Windows.Forms;
 using System.Drawing;
 using Calbelia.Diagnostics.DesignByContract;
-using Calbelia.Diagnostics.Trace;
 using Calbelia.CommandManagement.Events;
 
 namespace Calbelia.CommandManagement.Executors

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Windows.Forms;
 using Calbelia.Diagnostics.DesignByContract;
-using Calbelia.Diagnostics.Trace;
 using Calbelia.CommandManagement.Events;
 
 namespace Calbelia.CommandManagement.Executors

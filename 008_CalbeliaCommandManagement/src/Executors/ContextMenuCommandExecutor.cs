@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using Calbelia.Diagnostics.DesignByContract;
-using Calbelia.Diagnostics.Trace;
 using Calbelia.CommandManagement.Events;
 
 namespace Calbelia.CommandManagement.Executors

@@ -7,15 +7,15 @@ namespace Calbelia.Pen.Export
 	public enum ImageResolutionEnum
 	{
 		/// <summary>Image resolution in Dpi</summary>
-		ExtraLow = 72,
+		Resolution72 = 72,
 
 		/// <summary>Image resolution in Dpi</summary>
-		Low = 100,
+		Resolution100 = 100,
 
 		/// <summary>Image resolution in Dpi</summary>
-		Medium = 150,
+		Resolution150 = 150,
 
 		/// <summary>Image resolution in Dpi</summary>
-		High = 300
+		Resolution300 = 300
 	}
 }

@@ -9,26 +9,26 @@ namespace Calbelia.Pen.Organizer
 		/// <summary>
 		/// DocumentName/ Page (tennis_1.nba) or (untitled_1.nba)
 		/// </summary>
-		DocNameAndPage = 0,
+		DocNameAndPageNum = 0,
 
 		/// <summary>
 		/// DocumentName/Page/ New Date (tennis/1/2002-04-30.nba)
 		/// </summary>
-		DocNameAndPageAndUngroupDate,
+		DocNameAndPageNumAndDate,
 
 		/// <summary>
 		/// DocumentName/ New Date/ Page (tennis/2002-04-30/1.nba)
 		/// </summary>
-		DocNameAndUngroupDateAndPage,
+		DocNameAndDateAndPageNum,
 
 		/// <summary>
 		/// Page/ DocumentName (1/tennis.nba) or (1/untitled.nba)
 		/// </summary>
-		PageAndDocName,
+		PageNumAndDocName,
 
 		/// <summary>
 		/// Page/ DocumentName/ New Date (1/tennis/2002-04-30.nba)
 		/// </summary>
-		PageAndDocNameAndUngroupDate
+		PageNumAndDocNameAndDate
 	}
 }

@@ -8,7 +8,7 @@ namespace Calbelia.Runtime.Remoting
 	/// for replaying state to new subscribers, one for events raised with BeginRaiseEvent.
 	/// </summary>
 	[Serializable]
-	public class EventSender : EventSenderBase
+	public class EventSender : EventSenderBase, IDisposable
 	{
 		public EventSender()
 		{

@@ -21,11 +21,11 @@ namespace Calbelia.Pen.Device.Download
 		/// <summary>
 		/// Some of the pages was marked as failed in the pad.
 		/// </summary>
-		FailedPages, 
+		DisabledPages, 
 
 		/// <summary>
 		/// Pages that has been downloaded from the pen are missing in the pad.
 		/// </summary>
-		PadMissingPages
+		PadMissing
 	}
 }

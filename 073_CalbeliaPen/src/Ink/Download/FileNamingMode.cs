@@ -7,13 +7,13 @@ namespace Calbelia.Pen.Ink.Download
 	public enum FileNamingMode
 	{
 		/// <summary> Page Number/ New Page Date (page_1_2002-04-30.iaf)</summary>
-		PageAndDate = 0,
+		PageNumberAndDate = 0,
 
 		/// <summary> Notebook name (tennis.iaf) </summary>
 		Subject,
 
 		/// <summary> Notebook name/ Page number (tennis_1.iaf) </summary>
-		SubjectAndPage,
+		SubjectAndPageNumber,
 
 		/// <summary> Notebook name/ New Notebook date (tennis_2002-04-30.iaf) </summary>
 		SubjectAndDate,
