@@ -543,7 +543,22 @@ namespace Calbelia.Win32
 		/// <summary>The Windows Forms control that owns the handle, null if none.</summary>
 		private Control Control
 		{
-			get { return IsNull ? null : Control.FromHandle(m_handle); }
+			get
+			{
+				if (IsNull)
+				{
+					return null;
+				}
+				try
+				{
+					return Control.FromHandle(m_handle);
+				}
+				catch (InvalidCastException)
+				{
+					// Mono throws this for the handle of a NativeWindow that is no control.
+					return null;
+				}
+			}
 		}
 
 		/// <summary>The control or native window that owns the handle, null if none.</summary>

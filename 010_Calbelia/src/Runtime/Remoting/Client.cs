@@ -111,10 +111,11 @@ namespace Calbelia.Runtime.Remoting
 
 			try
 			{
-				object remoteObject = RemotingServices.Connect(serviceType.Type != null ? serviceType.Type : typeof(IRemoteObject), url);
-				// A first call tells a live server from an address left behind.
-				((IRemoteObject)remoteObject).GetRemoteHashCode();
-				return remoteObject;
+				object wellKnown = RemotingServices.Connect(serviceType.Type != null ? serviceType.Type : typeof(IRemoteObject), url);
+				// A first call tells a live server from an address left behind. It returns the
+				// object as the server hands it out elsewhere (event senders, parameters), so this
+				// process holds one proxy for it, whichever way it came.
+				return ((IRemoteObject)wellKnown).GetRemoteThis();
 			}
 			catch (SocketException e)
 			{
