@@ -29,6 +29,11 @@ namespace Calbelia.FileSystem.AccessManager
         FileMoving,
         FileMoved,
         FileLocked,
-        FileUnlocked
+        FileUnlocked,
+
+        /// <summary>
+        /// A file saved (through the engine or on disk) reaches clients as changed.
+        /// </summary>
+        FileSaved = FileChanged
     }
 }

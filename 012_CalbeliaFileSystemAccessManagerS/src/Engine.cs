@@ -5,7 +5,7 @@ using System.IO;
 using System.Globalization;
 using System.Windows.Forms;
 
-using Calbelia.Delegates;
+using RemoteEvent = Calbelia.Delegates.RemoteEvent;
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Diagnostics.Log;
 using Calbelia.FileSystem.AccessManager;

@@ -3,7 +3,6 @@ using System.IO;
 using System.Collections;
 using Calbelia.IO;
 using Calbelia.FileSystem.AccessManager;
-using Calbelia.FileSystem.AccessManager.Providers;
 using Calbelia.Runtime.Remoting;
 
 namespace Calbelia.FileSystem.AccessManager.Server
@@ -98,7 +97,7 @@ namespace Calbelia.FileSystem.AccessManager.Server
 		{
 			// The cast in InternalEngine requires this singleton to be the server Engine class, or
 			// an InvalidCastException results.
-			get { return AccessManager.Server.Engine.Instance; }
+			get { return Server.Engine.Instance; }
 		}
 
 		/// <summary>The parent folder.</summary>

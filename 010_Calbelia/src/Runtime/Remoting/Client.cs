@@ -153,9 +153,13 @@ namespace Calbelia.Runtime.Remoting
 			do
 			{
 				Thread.Sleep(StartPollInterval);
+				bool exited = server.HasExited;
 				object remoteObject = Connect(serviceType);
 				if (remoteObject != null)
 					return remoteObject;
+				// A server that ended without publishing will not publish any more.
+				if (exited)
+					break;
 			}
 			while (DateTime.Now < deadline);
 

@@ -133,12 +133,12 @@ namespace Calbelia.Runtime.Remoting.Forms
 			EventHandler load = Load;
 			if (load != null)
 				load(sender, args);
-			RaiseEvent((int)RemoteFormEvent.Load, sender, args);
+			RaiseEvent((int)RemoteFormEvent.Load, sender, EventArgs.Empty);
 		}
 
 		private void OnActivated(object sender, EventArgs args)
 		{
-			BeginRaiseEvent((int)RemoteFormEvent.Activated, sender, args);
+			BeginRaiseEvent((int)RemoteFormEvent.Activated, sender, EventArgs.Empty);
 		}
 
 		private void OnClosing(object sender, System.ComponentModel.CancelEventArgs args)
@@ -152,7 +152,8 @@ namespace Calbelia.Runtime.Remoting.Forms
 			{
 				m_form = null;
 			}
-			RaiseEvent((int)RemoteFormEvent.Closed, sender, args);
+			// The form's own arguments may not cross to the client.
+			RaiseEvent((int)RemoteFormEvent.Closed, sender, EventArgs.Empty);
 		}
 
 		/// <summary>
