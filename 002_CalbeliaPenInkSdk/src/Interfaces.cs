@@ -19,7 +19,41 @@ namespace Calbelia.Pen.Ink.Sdk
 		Angle_180 = 180,
 
 		/// <summary>Inverted Landscape orientation.</summary>
-		Angle_270 = 270
+		Angle_270 = 270,
+
+		// Names other parts use for the same angles (the value is the angle in degrees).
+		/// <summary>Same as <see cref="Angle_0"/>.</summary>
+		Zero = Angle_0,
+		/// <summary>Same as <see cref="Angle_0"/>.</summary>
+		O0 = Angle_0,
+		/// <summary>Same as <see cref="Angle_0"/>.</summary>
+		Portrait = Angle_0,
+		/// <summary>Same as <see cref="Angle_0"/>.</summary>
+		Page0 = Angle_0,
+		/// <summary>Same as <see cref="Angle_0"/>.</summary>
+		RotateNoneFlipNone = Angle_0,
+		/// <summary>Same as <see cref="Angle_90"/>.</summary>
+		Ninety = Angle_90,
+		/// <summary>Same as <see cref="Angle_90"/>.</summary>
+		O90 = Angle_90,
+		/// <summary>Same as <see cref="Angle_90"/>.</summary>
+		Rotate90 = Angle_90,
+		/// <summary>Same as <see cref="Angle_90"/>.</summary>
+		Rotate90FlipNone = Angle_90,
+		/// <summary>Same as <see cref="Angle_180"/>.</summary>
+		OneHundred_EightyDegres = Angle_180,
+		/// <summary>Same as <see cref="Angle_180"/>.</summary>
+		O180 = Angle_180,
+		/// <summary>Same as <see cref="Angle_180"/>.</summary>
+		Rotate180FlipNone = Angle_180,
+		/// <summary>Same as <see cref="Angle_270"/>.</summary>
+		TwoHundred_SeventyDegres = Angle_270,
+		/// <summary>Same as <see cref="Angle_270"/>.</summary>
+		O270 = Angle_270,
+		/// <summary>Same as <see cref="Angle_270"/>.</summary>
+		Rotate270 = Angle_270,
+		/// <summary>Same as <see cref="Angle_270"/>.</summary>
+		Rotate270FlipNone = Angle_270
 	}
 	#endregion
 

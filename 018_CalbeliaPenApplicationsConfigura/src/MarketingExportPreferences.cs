@@ -33,23 +33,23 @@ namespace Calbelia.Pen.ApplicationsConfiguration.Export
         }
 
         /// <summary>
-        /// ActionDraw and ActionTranscribe are each added twice, so one activity can lead to more
-        /// than one action name.
+        /// Drawing and Note are each added more than once, so one activity can lead to more than
+        /// one action name; Note serves both conversion to text and transcription.
         /// </summary>
         private void InitializeActions()
         {
             m_actions = new PreferredActions();
 
-            Actions.Add(ActivityType.ActionCalendar, "CreateCalendarEntry");
-            Actions.Add(ActivityType.ActionConvertToText, "ConvertToText");
-            Actions.Add(ActivityType.ActionDraw, "CreateImage");
-            Actions.Add(ActivityType.ActionDraw, "SaveAsImage");
-            Actions.Add(ActivityType.ActionMail, "CreateEmail");
-            Actions.Add(ActivityType.ActionProcessForm, "ProcessForm");
-            Actions.Add(ActivityType.ActionTranscribe, "CreateWordDocument");
-            Actions.Add(ActivityType.ActionTranscribe, "SaveAsWordDocument");
-            Actions.Add(ActivityType.ActionStickyNote, "CreatePostIt");
-            Actions.Add(ActivityType.ActionToDo, "CreateToDoEntry");
+            Actions.Add(ActivityType.Calendar, "CreateCalendarEntry");
+            Actions.Add(ActivityType.Note, "ConvertToText");
+            Actions.Add(ActivityType.Drawing, "CreateImage");
+            Actions.Add(ActivityType.Drawing, "SaveAsImage");
+            Actions.Add(ActivityType.EMail, "CreateEmail");
+            Actions.Add(ActivityType.Form, "ProcessForm");
+            Actions.Add(ActivityType.Note, "CreateWordDocument");
+            Actions.Add(ActivityType.Note, "SaveAsWordDocument");
+            Actions.Add(ActivityType.PostIt, "CreatePostIt");
+            Actions.Add(ActivityType.ToDo, "CreateToDoEntry");
         }
 
         /// <summary>

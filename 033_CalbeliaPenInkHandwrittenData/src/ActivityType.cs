@@ -36,6 +36,15 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		Form = 1024,
 
 		/// <summary>All activities.</summary>
-		All = 1983
+		All = 1983,
+
+		/// <summary>Page about the pen settings.</summary>
+		Settings = 2048,
+
+		/// <summary>Opens a PDF document.</summary>
+		OpenPDF = 4096,
+
+		/// <summary>Opens a web page.</summary>
+		OpenWebPage = 8192
 	}
 }

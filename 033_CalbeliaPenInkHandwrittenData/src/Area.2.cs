@@ -30,7 +30,19 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		LocalAction = 32,	
 
 		/// <summary>All areas</summary>
-		AllAreas = 65535  
+		AllAreas = 65535,
+
+		// Names the recognition and the editor use for the same areas.
+		/// <summary>The drawing area: recognized as cursive handwriting.</summary>
+		CursiveHandwriting = Drawing,
+		/// <summary>The drawing area: recognized as a custom (free text) field.</summary>
+		Custom = Drawing,
+		/// <summary>Text entry fields: recognized character by character.</summary>
+		IsolatedCharacterList = Text,
+		/// <summary>Text entry fields: recognized character by character.</summary>
+		Icr = Text,
+		/// <summary>Text entry fields: hold their text in "calbelia_recognition_result".</summary>
+		RecognitionResult = Text
 	};
 
 	/// <summary>

@@ -29,6 +29,28 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		/// <summary>Pages insertion into the already existing document failed.</summary>
 		UpdateFailed,
 		/// <summary>The already existing document was successfully updated.</summary>
-		Updated
+		Updated,
+
+		// Names other parts use for the same states.
+		/// <summary>Same as <see cref="New"/>.</summary>
+		CreationSucceeded = New,
+		/// <summary>Same as <see cref="Updated"/>.</summary>
+		UpdateSucceeded = Updated,
+		/// <summary>Same as <see cref="Updated"/>.</summary>
+		UPDATED = Updated,
+		/// <summary>Same as <see cref="Old"/>.</summary>
+		NOT_STARTED = Old,
+		/// <summary>Same as <see cref="Creating"/>.</summary>
+		Downloading = Creating,
+		/// <summary>Same as <see cref="Creating"/>.</summary>
+		underConstruction = Creating,
+		/// <summary>Same as <see cref="Updating"/>.</summary>
+		Synchronizing = Updating,
+		/// <summary>Same as <see cref="Updating"/>.</summary>
+		downloadQueued = Updating,
+		/// <summary>Same as <see cref="CreationFailed"/>.</summary>
+		downloadFailed = CreationFailed,
+		/// <summary>Same as <see cref="UpdateFailed"/>.</summary>
+		downloadSuspended = UpdateFailed
 	}
 }

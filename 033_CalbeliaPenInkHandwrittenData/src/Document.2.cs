@@ -26,7 +26,37 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		AllExceptStrokes,
 
 		/// <summary>For a full access to the document (new data insertion).</summary>
-		All
+		All,
+
+		// Names other parts use for the same models.
+		/// <summary>Nothing is loaded: the document keeps what it holds.</summary>
+		None = NameOnly,
+		/// <summary>Organizer list and cache: summary only.</summary>
+		OrganizerModel = ShortInfoOnly,
+		/// <summary>Organizer cache reload: summary only.</summary>
+		Basic = ShortInfoOnly,
+		/// <summary>Shell column information: summary only.</summary>
+		InformationOnly = ShortInfoOnly,
+		/// <summary>Download bookkeeping of the pages.</summary>
+		StorageModel = DownloadInfoOnly,
+		/// <summary>Properties, text and segments without the ink.</summary>
+		Properties = AllExceptStrokes,
+		/// <summary>Search: properties and recognized text.</summary>
+		Optimized = AllExceptStrokes,
+		/// <summary>Text indexing: properties and recognized text.</summary>
+		Document = AllExceptStrokes,
+		/// <summary>Shell menu: properties and recognized text.</summary>
+		Information = AllExceptStrokes,
+		/// <summary>Full document with its ink.</summary>
+		Ink = All,
+		/// <summary>Full document with its ink.</summary>
+		Physical = All,
+		/// <summary>Full document with its ink.</summary>
+		SignatureAndStrokes = All,
+		/// <summary>Full document with its ink.</summary>
+		Preview = All,
+		/// <summary>Full document with its ink.</summary>
+		ModelType_XHTML = All
 	}
 	
 	/// <summary>

@@ -15,7 +15,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 	/// its own stored path when it has no parent. Copies are deep: pages, properties and private
 	/// data are cloned.
 	/// </summary>
-	internal sealed class Document : FolderItem, IDocument
+	internal sealed class Document : FolderItem, IDocument, IProperties, ILssProperties, IHistory
 	{
 		#region Members
 

@@ -2,6 +2,7 @@ using System;
 using Calbelia.Collections;
 using Calbelia.ExtensionInterface;
 using Calbelia.Pen.Ink.Sdk;
+using IAdaptable = Calbelia.ExtensionInterface.IAdaptable;
 
 namespace Calbelia.Pen.Ink.HandwrittenData
 {

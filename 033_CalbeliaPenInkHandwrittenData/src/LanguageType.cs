@@ -36,6 +36,20 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		Swedish = 256,
 
 		/// <summary>All languages.</summary>
-		All = 511
+		All = 511,
+
+		/// <summary>Danish.</summary>
+		Danish = 512,
+
+		/// <summary>Norwegian.</summary>
+		Norway = 1024,
+
+		// Names other parts use for the same languages.
+		/// <summary>Same as <see cref="None"/>.</summary>
+		Undefined = None,
+		/// <summary>Same as <see cref="None"/>.</summary>
+		NotSupportedOrUnknown = None,
+		/// <summary>Same as <see cref="EnglishUK"/>.</summary>
+		English = EnglishUK
 	}
 }

@@ -39,7 +39,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 			Application = application;
 			// Each new owner id gets a fresh guid, so two owners with the same company and
 			// application still get different keys.
-			m_guid = Guid.NewGuid().ToString();
+			m_guid = System.Guid.NewGuid().ToString();
 		}
 
 		/// <summary>

@@ -155,7 +155,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		{
 			get
 			{
-				DateTime startEpoch = Constants.UtcReference;
+				DateTime startEpoch = Evmetix.Constants.UtcReference;
 				// StartMs is added as milliseconds on top of StartS seconds from
 				// Constants.UtcReference. Example: StartS 60 and StartMs 250 give the reference
 				// plus 1 minute 0.25 seconds.

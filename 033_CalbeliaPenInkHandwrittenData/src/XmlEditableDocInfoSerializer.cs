@@ -95,7 +95,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 
         /// <summary>
         /// Form has no 1.0 value and is stored as None; All maps to the 1.0 All mask, and every
-        /// other value is cast bit for bit.
+        /// other value goes to the 1.0 member of the same name.
         /// </summary>
         private static ActivityType_1_0 ConvertTo_1_0(ActivityType activity)
         {
@@ -111,16 +111,15 @@ namespace Calbelia.Pen.Ink.HandwrittenData
             }
             else
             {
-                // The cast keeps the numeric value, so the ActivityType members must share their
-                // bit values with the 1.0 enum.
-                return (ActivityType_1_0)activity;
+                // The two enums number the same activities differently (EMail is 2 here and 1 in
+                // 1.0), so the member is found by its name.
+                return (ActivityType_1_0)Enum.Parse(typeof(ActivityType_1_0), activity.ToString());
 
             }
         }
 
         /// <summary>
-        /// Values other than None and All are cast straight across, so unknown bits from a file
-        /// pass through unchanged.
+        /// Values other than None and All go to the member of the same name.
         /// </summary>
         public static ActivityType ConvertFrom_1_0(ActivityType_1_0 activity)
         {
@@ -134,7 +133,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
             }
             else
             {
-                return (ActivityType)activity;
+                return (ActivityType)Enum.Parse(typeof(ActivityType), activity.ToString());
             }
         }
         #endregion

@@ -141,7 +141,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
       }
       catch (Exception p_e)
       {
-        m_Trace.WarningId(XmlTags.EditableDocInfoNode.ActivityNode.Name, p_e);
+        t.WarningId(XmlTags.EditableDocInfoNode.ActivityNode.Name, p_e);
         return ActivityType.None;
       }
     }
@@ -173,7 +173,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
       }
       catch (Exception p_e)
       {
-        m_Trace.WarningId(XmlTags.EditableDocInfoNode.OrientationNode.Name, p_e);
+        t.WarningId(XmlTags.EditableDocInfoNode.OrientationNode.Name, p_e);
         return OrientationType.Zero;
       }
     }
@@ -412,6 +412,10 @@ namespace Calbelia.Pen.Ink.HandwrittenData
         {
           public const string Name = "CalendarEndTime";
           public const string FORMAT = "t";
+        }
+        public class KeywordsNode
+        {
+          public const string Name = XmlKeywordsSerializer_2_0.XmlTags.KeywordsNode.Name;
         }
         public class IsoLanguageNode
         {

@@ -3,6 +3,7 @@ using System.IO;
 using System.Text;
 using System.Xml;
 using Calbelia.Compression.Ansi;
+using Convert = System.Convert;
 using Calbelia.Diagnostics.DesignByContract;
 
 using Calbelia.Pen;
@@ -53,6 +54,14 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		/// </summary>
 		/// <param name="page">The page to Write</param>
 		public abstract void Write(IPage page);
+
+		/// <summary>
+		/// Write a layer list to the Xml file using an XmlTextWriter, compressed or not where the
+		/// version allows it.
+		/// </summary>
+		/// <param name="page">The page to Write</param>
+		/// <param name="compressed">true to compress the layers</param>
+		public abstract void Write(IPage page, bool compressed);
 		
 	}
 
@@ -189,6 +198,14 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 			}
 			// Layers
 			m_writer.WriteEndElement();
+		}
+
+		/// <summary>
+		/// 1.0 cannot compress, so the flag is ignored.
+		/// </summary>
+		public override void Write(IPage page, bool compressed)
+		{
+			Write( page );
 		}
 
 		protected virtual XmlAreaSerializer CreateAreaWriter( XmlTextWriter writer )
@@ -377,7 +394,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		/// Write a layer list to the Xml file using an XmlTextWriter
 		/// </summary>
 		/// <param name="page">The page to Write</param>
-		public virtual void Write(IPage page, bool compressed) 
+		public override void Write(IPage page, bool compressed) 
 		{
 			Require.IsTrue( null != m_writer );
 			
@@ -426,7 +443,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 
 				int outLength = 0;
 				byte[] lpLayersCompressed = null;
-				ZLib.Compress( strXmlStream, ref lpLayersCompressed, ref outLength );
+				ZLib.Compress( strXmlStream, out lpLayersCompressed, out outLength );
 
 				string base64Zone = Convert.ToBase64String( lpLayersCompressed, 0, outLength);
 			

@@ -78,7 +78,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 							switch ( this.m_reader.Name )
 							{
 							// Paper info is read for every model, including DownloadInfoOnly.
-							case XmlPaperInfoSerializer_2_0.XmlTags.PaperInfoNode.Name:
+							case XmlPaperInfoSerializer_2_0.XmlTags.PaperNode.Name:
 								XmlPaperInfoSerializer paperInfoSerializer = this.CreatePaperInfoReader();
 								paperInfoSerializer.Read(page);
 								break;
@@ -133,7 +133,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 								}
 								break;
 
-							case XmlRecognitionSegmentationsSerializer_2_0.XmlTags.RecoSegmentationsNode.Name:
+							case XmlRecognitionSegmentationsSerializer_2_0.XmlTags.RecognitionSegmentationsNode.Name:
 								if ( this.m_reader.NodeType == XmlNodeType.Element )
 								{
 									if ( page.Model != ModelType.DownloadInfoOnly )

@@ -75,7 +75,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 
 							switch ( this.m_reader.Name )
 							{
-							case XmlPaperInfoSerializer_2_0.XmlTags.PaperInfoNode.Name:
+							case XmlPaperInfoSerializer_2_0.XmlTags.PaperNode.Name:
 								XmlPaperInfoSerializer paperInfoSerializer = this.CreatePaperInfoReader();
 								paperInfoSerializer.Read(page);
 								break;
@@ -128,7 +128,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 								}
 								break;
 
-							case XmlRecognitionSegmentationsSerializer_2_0.XmlTags.RecoSegmentationsNode.Name:
+							case XmlRecognitionSegmentationsSerializer_2_0.XmlTags.RecognitionSegmentationsNode.Name:
 								if ( this.m_reader.NodeType == XmlNodeType.Element )
 								{
 									if ( page.Model != ModelType.DownloadInfoOnly )

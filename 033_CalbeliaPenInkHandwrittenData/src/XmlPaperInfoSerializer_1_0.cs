@@ -542,6 +542,11 @@ namespace Calbelia.Pen.Ink.HandwrittenData
                             {
                             public const string Name = "last";
                             }
+
+                        public class CustAttribsNode
+                            {
+                            public const string Name = "CustAttribs";
+                            }
                         }
                     }
 

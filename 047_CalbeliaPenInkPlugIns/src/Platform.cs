@@ -1,6 +1,7 @@
 using Calbelia.PlugIns.Core.Runtime;
 using Calbelia.PlugIns.Core.Runtime.Metadata;
 using Calbelia.Pen.Ink.PlugIns.Metadata;
+using Action = Calbelia.PlugIns.Core.Runtime.Metadata.Action;
 using System.Xml.Schema;
 
 namespace Calbelia.Pen.Ink.PlugIns

@@ -2,8 +2,6 @@ using System;
 
 using Calbelia.Diagnostics;
 using Calbelia.Diagnostics.DesignByContract;
-using Calbelia.Serialization;
-using Calbelia.PlugIns.Services;
 
 namespace Calbelia.PlugIns.Core.Runtime
 {

@@ -5,7 +5,6 @@ using System.Security.Policy;
 
 using Calbelia.Diagnostics;
 using Calbelia.Diagnostics.DesignByContract;
-using Calbelia.PlugIns.Client;
 using Calbelia.PlugIns.Core.Runtime.Metadata;
 
 namespace Calbelia.PlugIns.Core.Runtime

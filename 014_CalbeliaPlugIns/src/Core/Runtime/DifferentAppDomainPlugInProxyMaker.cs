@@ -6,8 +6,6 @@ namespace Calbelia.PlugIns.Core.Runtime
     using System.Reflection;
     using System.Security.Policy;    
 
-    using Configuration;
-
     using Calbelia.PlugIns.Core.Runtime.Metadata;
 
     using Calbelia.IO;
@@ -44,7 +42,7 @@ namespace Calbelia.PlugIns.Core.Runtime
             // The arguments are passed across the domain boundary, so platform and info must be
             // serializable or marshal-by-reference.
             return (PlugInProxy)appDomain.CreateInstanceAndUnwrap(
-                                    "Ixsavel.PlugIns",
+                                    typeof(PlugInProxy).Assembly.FullName,
                                     Constants.PlugIn.PlugInProxyClassName,
                                     true,
                                     BindingFlags.CreateInstance,

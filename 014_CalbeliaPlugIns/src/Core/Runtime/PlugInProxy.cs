@@ -4,9 +4,7 @@ using System.IO;
 
 using Calbelia.Diagnostics;
 using Calbelia.Diagnostics.DesignByContract;
-using Calbelia.Serialization;
 using Calbelia.IO;
-using Calbelia.PlugIns.Services;
 using Calbelia.PlugIns.Core.Runtime.Metadata;
 
 namespace Calbelia.PlugIns.Core.Runtime

@@ -2,7 +2,6 @@ using System.Collections;
 
 using Calbelia.PlugIns.Core.Runtime;
 using Calbelia.PlugIns.Core.Runtime.Metadata;
-using Calbelia.PlugIns.Client;
 using Calbelia.Diagnostics.DesignByContract;
 
 namespace Calbelia.PlugIns.Core.Runtime

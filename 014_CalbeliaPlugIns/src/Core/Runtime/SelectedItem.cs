@@ -33,6 +33,14 @@ namespace Calbelia.PlugIns.Core.Runtime
         }
 
         /// <summary>
+        /// Initializes the SelectedItem with no additional parameters.
+        /// </summary>
+        /// <param name="obj">Selected object.</param>
+        public SelectedItem(object obj) : this(obj, new object[0])
+        {
+        }
+
+        /// <summary>
         /// Additional parameters associated with this selection.
         /// </summary>
         public object[] Parameters

@@ -8,9 +8,7 @@ using Calbelia.Diagnostics;
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.UI;
 using Calbelia.UI.Extensions;
-using Calbelia.UI.Design;
 using Calbelia.PlugIns.Core.Runtime.Metadata;
-using Calbelia.PlugIns.Services;
 
 namespace Calbelia.PlugIns.Core.Runtime
 {

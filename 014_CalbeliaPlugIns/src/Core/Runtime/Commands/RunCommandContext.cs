@@ -50,6 +50,15 @@ namespace Calbelia.PlugIns.Core.Runtime.Commands
 			return enabled;
 		}
 
+		/// <summary>
+		/// Plug-ins serving one action for different applications share its widget; a click runs
+		/// the first activated context, so only an enabled one (the chosen plug-in) is activated.
+		/// </summary>
+		public override bool Activated(object sender, EventArgs args)
+		{
+			return Enabled(true);
+		}
+
 		public override object CommandArgs
 		{
 			get

@@ -13,7 +13,7 @@ namespace Calbelia.PlugIns.Core.Runtime.Metadata
 	/// Represents a plug-in metadata action.
 	/// </summary>
 	[Serializable]
-	[XmlRootAttribute(Namespace="www.plugin-vendor.example/plug-in-manifest", ElementName="Action")]
+	[XmlRootAttribute(Namespace=Constants.Manifest.NameSpace, ElementName="Action")]
 	public class Action
 	{
 		private string m_id;
@@ -55,7 +55,7 @@ namespace Calbelia.PlugIns.Core.Runtime.Metadata
 		/// <summary>
 		/// Gets or sets the identifier.
 		/// </summary>
-		[XmlAttribute(AttributeName="Id",Namespace="www.plugin-vendor.example/plug-in-manifest")]
+		[XmlAttribute(AttributeName="Id",Namespace=Constants.Manifest.NameSpace)]
 		public string Id
 		{
 			get
@@ -71,7 +71,7 @@ namespace Calbelia.PlugIns.Core.Runtime.Metadata
 		/// <summary>
 		/// Gets or sets the value indicating whether it is enabled for selection with only one as "1", at least two as "n", any as "*", one or more as "+".
 		/// </summary>
-		[XmlAttribute(AttributeName="EnabledFor", Namespace="www.plugin-vendor.example/plug-in-manifest")]
+		[XmlAttribute(AttributeName="EnabledFor", Namespace=Constants.Manifest.NameSpace)]
 		public string EnabledFor
 		{
 			get
@@ -87,7 +87,7 @@ namespace Calbelia.PlugIns.Core.Runtime.Metadata
 		/// <summary>
 		/// Gets or sets the path.
 		/// </summary>
-		[XmlAttribute(AttributeName="Path", Namespace="www.plugin-vendor.example/plug-in-manifest")]
+		[XmlAttribute(AttributeName="Path", Namespace=Constants.Manifest.NameSpace)]
 		public string Path
 		{
 			get
@@ -106,7 +106,7 @@ namespace Calbelia.PlugIns.Core.Runtime.Metadata
 		/// <value>
 		/// A <see cref="System.String"/> representing the identifier of the label to use when the action is disabled.
 		/// </value>
-		[XmlAttribute(AttributeName="DisabledLabel", Namespace="www.plugin-vendor.example/plug-in-manifest")]
+		[XmlAttribute(AttributeName="DisabledLabel", Namespace=Constants.Manifest.NameSpace)]
 		public string DisabledLabelId
 		{
 			get
@@ -125,7 +125,7 @@ namespace Calbelia.PlugIns.Core.Runtime.Metadata
 		/// <value>
 		/// A <see cref="System.String"/> representing the identifier of the label to use.
 		/// </value>
-		[XmlAttribute(AttributeName="Label", Namespace="www.plugin-vendor.example/plug-in-manifest")]
+		[XmlAttribute(AttributeName="Label", Namespace=Constants.Manifest.NameSpace)]
 		public string LabelId
 		{
 			get
@@ -144,7 +144,7 @@ namespace Calbelia.PlugIns.Core.Runtime.Metadata
 		/// <value>
 		/// A <see cref="System.String"/> representing the identifier of the description to use.
 		/// </value>
-		[XmlAttribute(AttributeName="Description", Namespace="www.plugin-vendor.example/plug-in-manifest")]
+		[XmlAttribute(AttributeName="Description", Namespace=Constants.Manifest.NameSpace)]
 		public string DescriptionId
 		{
 			get
@@ -163,7 +163,7 @@ namespace Calbelia.PlugIns.Core.Runtime.Metadata
 		/// <value>
 		/// A <see cref="System.String"/> representing the identifier of the icon to use.
 		/// </value>
-		[XmlAttribute(AttributeName="Icon", Namespace="www.plugin-vendor.example/plug-in-manifest")]
+		[XmlAttribute(AttributeName="Icon", Namespace=Constants.Manifest.NameSpace)]
 		public string ImageId
 		{
 			get
@@ -182,7 +182,7 @@ namespace Calbelia.PlugIns.Core.Runtime.Metadata
 		/// <value>
 		/// A <see cref="System.String"/> representing the category.
 		/// </value>
-		[XmlAttribute(AttributeName="Category", Namespace="www.plugin-vendor.example/plug-in-manifest")]
+		[XmlAttribute(AttributeName="Category", Namespace=Constants.Manifest.NameSpace)]
 		public string Category
 		{
 			get
@@ -202,7 +202,7 @@ namespace Calbelia.PlugIns.Core.Runtime.Metadata
 		/// <value>
 		/// A <see cref="System.Int32"/> representing the index to use.
 		/// </value>
-		[XmlAttribute(AttributeName="Index", Namespace="www.plugin-vendor.example/plug-in-manifest")]
+		[XmlAttribute(AttributeName="Index", Namespace=Constants.Manifest.NameSpace)]
 		public int Index
 		{
 			get
@@ -221,7 +221,7 @@ namespace Calbelia.PlugIns.Core.Runtime.Metadata
 		/// <value>
 		/// A <see cref="System.String"/> representing the ShellExecute parameter.
 		/// </value>
-		[XmlAttribute(AttributeName="ShellExecute", Namespace="www.plugin-vendor.example/plug-in-manifest")]
+		[XmlAttribute(AttributeName="ShellExecute", Namespace=Constants.Manifest.NameSpace)]
 		public string ShellExecute
 		{
 			get
@@ -398,9 +398,9 @@ namespace Calbelia.PlugIns.Core.Runtime.Metadata
 			if( m_anyElement != null )
 			{
 				XmlSerializer serializer = new XmlSerializer(type);
-				// Deserializes the element's inner XML with the given type, which must implement
+				// Deserializes the child element itself with the given type, which must implement
 				// IActionChild or the cast throws.
-				m_anyChild = (IActionChild) serializer.Deserialize(new XmlTextReader(m_anyElement.InnerXml,XmlNodeType.Element,null));
+				m_anyChild = (IActionChild) serializer.Deserialize(new XmlTextReader(m_anyElement.OuterXml,XmlNodeType.Element,null));
 				m_anyChild.Fill(this);
 				// Cleared so a second call does not deserialize again and replace the child.
 				m_anyElement = null;

@@ -81,9 +81,10 @@ namespace Calbelia.PlugIns.Core.Runtime.Metadata
 		
         internal bool Validate(IManifestValidationHandler validationHandler)
         {
-            // A non-candidate reports invalid, which makes the whole manifest fail validation.
+            // A non-candidate (another host's extension) has nothing to check here; Hook and Plug
+            // skip it, so it must not make the whole manifest fail validation.
             if (!IsCandidate)
-                return false;
+                return true;
             bool isValid = true;
             foreach (ObjectContribution objectContribution in ObjectContributions)
                 isValid &= objectContribution.Validate(validationHandler);

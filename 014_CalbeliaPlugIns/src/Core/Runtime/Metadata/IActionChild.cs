@@ -1,4 +1,3 @@
-using Calbelia.PlugIns.Client;
 
 namespace Calbelia.PlugIns.Core.Runtime.Metadata
 {

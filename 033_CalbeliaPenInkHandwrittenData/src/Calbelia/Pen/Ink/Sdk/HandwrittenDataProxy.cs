@@ -1130,7 +1130,7 @@ namespace Calbelia.Pen.Ink.Sdk
     /// Wraps a HandwrittenData Document. This class is not marked Serializable, unlike the other
     /// wrappers here.
     /// </summary>
-    internal sealed class Document : AdaptableObject, IDocument
+    internal sealed class Document : AdaptableObject, IDocument, IProperties, ILssProperties, IHistory
     {
         #region Construction / Destruction
 
@@ -1927,7 +1927,7 @@ namespace Calbelia.Pen.Ink.Sdk
     /// no base page.
     /// </summary>
     [Serializable]
-    internal sealed class Page : AdaptableObject, IPage, ILssPage
+    internal sealed class Page : AdaptableObject, IPage, ILssPage, IProperties, ILssProperties, IHistory
     {
         #region Construction / Destruction
 
