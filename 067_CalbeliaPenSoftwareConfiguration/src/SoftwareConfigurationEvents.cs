@@ -75,7 +75,7 @@ namespace Calbelia.Pen.SoftwareConfiguration
 			EventReceiver receiver = EventReceiver.Get(engine);
 
 			// Subscribe to interesting events.
-			receiver.AddEvent((int) EventReceiver.CoreEvent.Disposed, new EventHandler(OnDisposed), false);
+			receiver.AddEvent((int) EventSenderEvent.Disposed, new EventHandler(OnDisposed), false);
 			// Passing the configured Control makes the library raise Changed on that control's
 			// thread; if Control is still null when this runs, no control is used for this
 			// subscription.

@@ -201,6 +201,8 @@ namespace Calbelia.Runtime.Remoting.Forms
 					form.Closing += new System.ComponentModel.CancelEventHandler(m_servant.OnClosing);
 					form.Closed += new EventHandler(m_servant.OnClosed);
 					m_form = form;
+					// The servant's Load handlers read Form: it is set before the form loads.
+					m_servant.m_form = form;
 
 					Application.Run(form);
 				}
