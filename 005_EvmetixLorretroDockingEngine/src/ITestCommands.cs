@@ -12,7 +12,7 @@ namespace Evmetix.Lorretro.DockingEngine
         TypeLibType((short) 0x1040), 
         Guid("9F3A80B9-8B29-4116-B016-20914DD8F90E")
     ]
-    public interface ITestCommands
+    public partial interface ITestCommands
     {
         /// <summary>
         /// PageAddress goes across as a BSTR; PidgetId is a 16-bit short on the COM side, so

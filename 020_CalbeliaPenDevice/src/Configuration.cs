@@ -10,7 +10,6 @@ using Calbelia.IO;
 using Calbelia.Runtime.Remoting.Configuration;
 using Calbelia.Text;
 using Calbelia.Threading;
-using Calbelia.Utilities;
 using Calbelia.Pen;
 using Calbelia.Pen.Device.TransactionLog;
 

@@ -3,7 +3,6 @@ using System.Drawing;
 using Calbelia.Runtime.Remoting;
 using Calbelia.Diagnostics;
 using Calbelia.Diagnostics.Log;
-using Calbelia.Diagnostics.Trace;
 using Calbelia.Pen.Lpls;
 using Calbelia.Pen.Lpls.DockingEngine;
 using Calbelia.Pen.Device.Phal;

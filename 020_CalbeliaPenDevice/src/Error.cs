@@ -1,5 +1,5 @@
 using System;
-using Calbelia.Pen.Resources;
+using static Calbelia.Pen.Device.Resources;
 using LplsLib;
 
 namespace Calbelia.Pen.Device

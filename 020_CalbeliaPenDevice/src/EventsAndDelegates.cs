@@ -1,7 +1,6 @@
 using System;
 using LplsLib;
 using Calbelia.Runtime.Remoting;
-using Calbelia.Pen.Runtime;
 
 namespace Calbelia.Pen.Device
 {

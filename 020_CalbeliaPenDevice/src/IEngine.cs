@@ -1,7 +1,6 @@
 using System.Globalization;
 using Calbelia.Globalization;
 using Calbelia.Runtime.Remoting;
-using Calbelia.Utilities;
 using Calbelia.Pen;
 using Calbelia.Pen.Lpls;
 using Calbelia.Pen.Lpls.DockingEngine;
@@ -20,6 +19,10 @@ namespace Calbelia.Pen.Device
     PenUndocked,
     UnsupportedPenDocked,
     UnsupportedPenUndocked,
+
+    // The names the engine raises them under.
+    TransferModeChanged = TransferModeChange,
+    SynchronizeWhenChanged = SynchronizeWhenChange,
   }
 
   public interface IEngine

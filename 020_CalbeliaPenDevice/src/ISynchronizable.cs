@@ -1,5 +1,4 @@
 using System;
-using Calbelia.Utilities;
 using Calbelia.Pen.Lpls;
 using Calbelia.Runtime.Remoting;
 using Calbelia.Runtime.Remoting.Forms;

@@ -1,5 +1,4 @@
 using Calbelia.Runtime.Remoting;
-using Calbelia.Utilities;
 
 namespace Calbelia.Pen.Device
 {

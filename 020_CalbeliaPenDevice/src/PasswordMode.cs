@@ -11,5 +11,9 @@ namespace Calbelia.Pen.Device
     New,
     Change,
     Remove,
+
+    // The names the dialog and PenServices use.
+    Set = New,
+    Unlock = Authenticate,
   }
 }

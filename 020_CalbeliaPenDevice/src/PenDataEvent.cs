@@ -17,5 +17,9 @@ namespace Calbelia.Pen.Device
     DataReady = PenDataEvents.DataReady,
     StrokesDeleting,
     StrokesDeleted,
+
+    // The names the pen data raises them under.
+    DeletingStrokes = StrokesDeleting,
+    DeletedStrokes = StrokesDeleted,
   }
 }

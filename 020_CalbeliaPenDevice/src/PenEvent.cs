@@ -46,5 +46,8 @@ namespace Calbelia.Pen.Device
     /// Undocked sits last, after Misc, so adding members before it changes its value.
     /// </summary>
     Undocked,
+
+    // The name the pen raises it under.
+    AuthenticationEnded = AuthenticationDone,
   }
 }

@@ -1,7 +1,6 @@
 using System.Reflection;
 using System.Windows.Forms;
 using Calbelia.Resources;
-using Calbelia.Text.Unicode;
 using Calbelia.Pen;
 
 namespace Calbelia.Pen.Device

@@ -13,6 +13,13 @@ namespace Calbelia.Pen.Device
     PenDisconnect,
     EngineDisposed,
     AccessDenied,
-    Error
+    Error,
+
+    // The names the device engine uses.
+    Abort = EngineDisposed,
+    Cancel = Canceled,
+    UserCanceled = Canceled,
+    PenUndocked = PenDisconnect,
+    SynchError = Error,
   }
 }

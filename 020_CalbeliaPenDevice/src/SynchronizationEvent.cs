@@ -1,6 +1,5 @@
 using Calbelia.Pen.Device;
 using Calbelia.Runtime.Remoting;
-using Calbelia.Utilities;
 
 
 namespace Calbelia.Pen.Device

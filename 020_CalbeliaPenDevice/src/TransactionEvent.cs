@@ -23,5 +23,15 @@ namespace Calbelia.Pen.Device
     StateChanged = TransactionEvents.State,
 
     PenDetached,
+
+    // The names the transactions raise them under; Disposed is the event sender's own.
+    PenAttach = PenAttached,
+    PenDetach = PenDetached,
+    ProcessStarted = Processing,
+    ProcessCompleted = Processed,
+    PreDeleteStrokes = StrokesDeleting,
+    PostDeleteStrokes = StrokesDeleted,
+    StatusChanged = StateChanged,
+    Disposed = Calbelia.Runtime.Remoting.EventSenderEvent.Disposed,
   }
 }

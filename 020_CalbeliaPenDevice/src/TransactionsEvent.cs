@@ -8,5 +8,6 @@ namespace Calbelia.Pen.Device
   public enum TransactionsEvent
   {
     NewTransaction = PenDataEvents.Transactions,
+    Added = NewTransaction,
   }
 }

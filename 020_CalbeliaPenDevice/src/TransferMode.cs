@@ -10,5 +10,10 @@ namespace Calbelia.Pen.Device
   {
     Copy,
     Move,
+
+    // The names the device engine uses: a copy leaves the strokes in the pen, a move deletes them
+    // once synchronized.
+    Vanilla = Copy,
+    DeleteOnSynchronize = Move,
   }
 }

@@ -142,7 +142,7 @@ namespace Calbelia.Pen.Device.Server
 				Log.Error(e);
 			}
 		}
-		[@NonSerialized] private static Log.Log		Log	= new Log.Log();
+		[@NonSerialized] private static Calbelia.Diagnostics.Log.Log		Log	= new Calbelia.Diagnostics.Log.Log();
 		#endregion
 
 	}

@@ -3,10 +3,10 @@ namespace Calbelia.Pen.Device.Server
 using System.Runtime.InteropServices;
 using Calbelia;
 using Calbelia.Pen.Device;
-using Calbelia.Pen.Device.ApplicationInterfaces;
 using Calbelia.Pen.Lpls;
 using Calbelia.Pen.Lpls.DockingEngine;
 using ILplsTransactions = Calbelia.Pen.Lpls.DockingEngine.ITransactions;
+using IOutbox = Calbelia.Pen.Device.IOutbox;
 using ILplsOutbox = Calbelia.Pen.Lpls.DockingEngine.IOutbox;
 using ILplsOutboxItem = Calbelia.Pen.Lpls.DockingEngine.IOutboxItem;
 

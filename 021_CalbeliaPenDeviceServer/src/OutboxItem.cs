@@ -3,7 +3,7 @@ using System.Collections;
 using System.Runtime.InteropServices;
 using Calbelia.Pen.Lpls;
 using Calbelia.Pen.Lpls.DockingEngine;
-using Calbelia.Pen.Device.Resources;
+using static Calbelia.Pen.Device.Server.Resources;
 
 namespace Calbelia.Pen.Device.Server
 {
@@ -358,7 +358,7 @@ namespace Calbelia.Pen.Device.Server
 			{
 				try
 				{
-					return LplsOutboxItem.Type;
+					return (OutboxItemType)LplsOutboxItem.Type;
 				}
 				catch (COMException e)
 				{
@@ -389,7 +389,7 @@ namespace Calbelia.Pen.Device.Server
 					{
 						// Only a committed item that actually changes is written; an unchanged
 						// value returns early, which stops the recursion through related items.
-						if (LplsOutboxItem.Visited != value && LplsOutboxItem.Status == OutboxItemStatus.Committed)
+						if (LplsOutboxItem.Visited != value && LplsOutboxItem.Status == OutboxItemStatus.COMMITTED)
 							LplsOutboxItem.Visited = value;
 						else
 							return;
@@ -422,7 +422,7 @@ namespace Calbelia.Pen.Device.Server
 		private static String BuildName(Calbelia.Pen.Lpls.DockingEngine.IOutboxItem lplsItem)
 		{
 			String name = lplsItem.ServiceName;
-			String defaultName = lplsItem.IsNetworkService  ? Manager.GetString("NetworkTransaction", Configuration.CurrentUICulture) : Manager.GetString("LocalTransaction", Configuration.CurrentUICulture);
+			String defaultName = lplsItem.IsNetworkService  ? Manager.GetString("NetworkTransaction", Calbelia.Pen.Configuration.CurrentUICulture) : Manager.GetString("LocalTransaction", Calbelia.Pen.Configuration.CurrentUICulture);
 			// An empty service name falls back to a localized network or local label.
 			return name.Length == 0  ?  defaultName  :  name;
 		}

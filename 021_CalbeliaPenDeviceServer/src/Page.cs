@@ -6,6 +6,9 @@ using Calbelia.Pen.Lpls.PaperApi;
 
 namespace Calbelia.Pen.Device.Server
 {
+    // Error is the platform's (Calbelia.Pen.Lpls), not Calbelia.Pen.Device.Error, which the namespace would find first.
+    using Error = Calbelia.Pen.Lpls.Error;
+
 	/// <summary>
 	/// Handwritten page. Status is cached from the pen item on Refresh and raises StatusChanged
 	/// when it changes.
@@ -246,7 +249,7 @@ namespace Calbelia.Pen.Device.Server
 
 		#region Private members
 		
-		private IPenManager LplsPenManager
+		private Calbelia.Pen.Lpls.DockingEngine.IPenManager LplsPenManager
 		{
 			get { return (Owner.Pen as Pen).LplsPenManager; }
 		}

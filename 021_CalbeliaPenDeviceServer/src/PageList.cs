@@ -10,6 +10,9 @@ using Bridge = Calbelia.Pen.Lpls.DockingEngine;
 
 namespace Calbelia.Pen.Device.Server
 {
+    // Error is the platform's (Calbelia.Pen.Lpls), not Calbelia.Pen.Device.Error, which the namespace would find first.
+    using Error = Calbelia.Pen.Lpls.Error;
+
     /// <summary>
     /// An collection of <see cref="Page"/> objects. Page objects
     /// in the collection represent closed <see cref="Book"/> active

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Runtime.Remoting;
 using System.Text;
-using Calbelia.Pen.Device.Resources;
+using static Calbelia.Pen.Device.Server.Resources;
 using Calbelia.Pen.Lpls.PaperApi;
 using Calbelia.Runtime.Remoting;
 
@@ -205,7 +205,7 @@ namespace Calbelia.Pen.Device.Server
         {
             // The localized local-transaction text is the name when there is no item, and the base
             // when the notepad name is empty.
-            string name = Manager.GetString( "LocalTransaction", Configuration.CurrentUICulture );
+            string name = Manager.GetString( "LocalTransaction", Calbelia.Pen.Configuration.CurrentUICulture );
 
             if ( lplsItem == null )
                 return name;

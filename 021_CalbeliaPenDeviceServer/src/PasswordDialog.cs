@@ -4,8 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Calbelia;
 using Calbelia.Runtime.Remoting;
-using Calbelia.Pen.Phal;
-using Calbelia.Device;
 
 namespace Calbelia.Pen.Device.Server
 {
@@ -428,7 +426,7 @@ namespace Calbelia.Pen.Device.Server
 	}
 		private void InitializeComponentBrand()
 		{
-			Calbelia.Resources.IResourceTable resources = Calbelia.Pen.Phal.Resources.Manager;
+			Calbelia.Resources.IResourceTable resources = Resources.Manager;
 
 			this.Text = resources.GetString("PasswordDialog", "$this.Text");
 		}
@@ -635,7 +633,7 @@ namespace Calbelia.Pen.Device.Server
 				return true;
 
 			string errorKey = (length == 0) ? "PasswordRequired" : "PasswordLengthException";
-			SetControlError(control, Calbelia.Pen.Phal.Resources.Manager.GetString(errorKey));
+			SetControlError(control, Resources.Manager.GetString(errorKey));
 			return false;
 		}
 
@@ -646,7 +644,7 @@ namespace Calbelia.Pen.Device.Server
 
 			if (m_pen.IsUnlocked && !m_pen.IsPasswordValid(CurrentPassword))
 			{
-				SetControlError(m_textBoxCurrentPassword, Calbelia.Pen.Phal.Resources.Manager.GetString("InvalidPasswordException"));
+				SetControlError(m_textBoxCurrentPassword, Resources.Manager.GetString("InvalidPasswordException"));
 				return false;
 			}
 
@@ -660,7 +658,7 @@ namespace Calbelia.Pen.Device.Server
 
 			if (!ConfirmPassword.Equals(NewPassword))
 			{
-				SetControlError(m_textBoxConfirmPassword, Calbelia.Pen.Phal.Resources.Manager.GetString("PasswordNotIdentical"));
+				SetControlError(m_textBoxConfirmPassword, Resources.Manager.GetString("PasswordNotIdentical"));
 				return false;
 			}
 

@@ -10,13 +10,12 @@ using System.Runtime.Remoting;
 using System.Security.Principal;
 using Calbelia;
 using Calbelia.Runtime.Remoting;
-using Calbelia.Runtime.Remoting.Channels;
 using Calbelia.Runtime.Remoting.Configuration;
 using Calbelia.Pen.Device;
-using Calbelia.Pen.Device.ApplicationInterfaces;
 using Calbelia.Pen.Lpls;
 using Calbelia.Pen.Lpls.DockingEngine;
 using Calbelia.Pen.Device.Phal;
+using IPenManager = Calbelia.Pen.Device.IPenManager;
 /// <summary>
 /// PEN DEVICE ENGINE.
 /// </summary>
@@ -397,8 +396,8 @@ sealed public class Engine
    #region Start/Stop members
    private static void StartExtensions() 
    {
-      Configuration.Extension[] extensions = Configuration.Extensions;
-      foreach (Configuration.Extension extension in extensions)
+      Calbelia.Pen.Device.Configuration.Extension[] extensions = Calbelia.Pen.Device.Configuration.Extensions;
+      foreach (Calbelia.Pen.Device.Configuration.Extension extension in extensions)
       {
          try 
          {

@@ -5,12 +5,11 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Security.Permissions;
 
-using Calbelia.Delegates;
+using static Calbelia.Delegates;
 using Calbelia.Pen.Lpls;
 using Calbelia.Pen.Lpls.PaperApi;
 using ILpls = Calbelia.Pen.Lpls.DockingEngine;
 using IEPhal = Calbelia.Pen.Device.Phal;
-using Calbelia.Pen.Settings;
 using Calbelia.Runtime.Remoting;
 using Calbelia.Runtime.Remoting.Forms;
 using Calbelia.Threading;
@@ -19,6 +18,9 @@ using Log = Calbelia.Diagnostics.Log.Log;
 
 namespace Calbelia.Pen.Device.Server
 {
+    // Error is the platform's (Calbelia.Pen.Lpls), not Calbelia.Pen.Device.Error, which the namespace would find first.
+    using Error = Calbelia.Pen.Lpls.Error;
+
 	[Serializable]
 	partial class Pen : Synchronizable, IPen, ISerializable
 	{
@@ -1064,7 +1066,7 @@ namespace Calbelia.Pen.Device.Server
 					return false;
 
 				ActivationItemStatus status = synch.Status;
-				return status == ActivationItemStatus.Pending || status == ActivationItemStatus.Running;
+				return status == ActivationItemStatus.Waiting || status == ActivationItemStatus.Running;
 			}
 		}
 

@@ -4,11 +4,11 @@ using System;
 using System.Runtime.InteropServices;
 using Calbelia;
 using Calbelia.Pen.Device;
-using Calbelia.Pen.Device.ApplicationInterfaces;
 using Calbelia.Pen.Lpls;
 using Calbelia.Pen.Lpls.DockingEngine;
 using Calbelia.Runtime.Remoting;
 using ILplsTransactions = Calbelia.Pen.Lpls.DockingEngine.ITransactions;
+using IPen = Calbelia.Pen.Device.IPen;
 
 
 abstract class PenData : 

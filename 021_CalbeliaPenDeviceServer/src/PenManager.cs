@@ -798,7 +798,7 @@ namespace Calbelia.Pen.Device.Server
 		// Externalities
 		[NonSerialized]
 #pragma warning disable WeakItName // WeakItName: Dubious member name: "Log"
-        private static Log.Log Log = new Log.Log();
+        private static Calbelia.Diagnostics.Log.Log Log = new Calbelia.Diagnostics.Log.Log();
 #pragma warning restore WeakItName // WeakItName: Dubious member name: "Log"
 
 		// Access

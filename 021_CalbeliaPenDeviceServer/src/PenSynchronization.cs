@@ -1,6 +1,4 @@
 using System;
-using Calbelia.Loli.Pen.Device.Client;
-using Calbelia.Pen.Device.Engine;
 using EventArgs = System.EventArgs;
 
 namespace Calbelia.Pen.Device.Server

@@ -4,8 +4,6 @@ using Evmetix;
 using Calbelia;
 using Calbelia.Diagnostics;
 using Calbelia.IO;
-using Calbelia.Loli.Pen.Device.Client;
-using Calbelia.Pen.Device.Engine;
 using Calbelia.Pen.Lpls;
 using Calbelia.Pen.Lpls.DockingEngine;
 
@@ -256,7 +254,7 @@ namespace Calbelia.Pen.Device.Server
 
 		#region	PRIVATE DATA
 
-		[@NonSerialized] private static Log.Log	Log = new Log.Log();
+		[@NonSerialized] private static Calbelia.Diagnostics.Log.Log	Log = new Calbelia.Diagnostics.Log.Log();
 				private string					m_path;
 				private PgcFileParser			m_parser;
 				private Pen						m_pen;

@@ -1,6 +1,4 @@
 using System;
-using Calbelia.Loli.Pen.Device.Client;
-using Calbelia.Pen.Device.Engine;
 using Calbelia.Pen.Lpls.DockingEngine;
 
 using EventArgs = System.EventArgs;

@@ -1,6 +1,5 @@
 using Calbelia.Configuration;
 using Calbelia.Profile;
-using Calbelia.Ui;
 
 namespace Calbelia.Pen.Device.Server
 {

@@ -1,5 +1,5 @@
 using System;
-using Calbelia.Pen.Device.Resources;
+using static Calbelia.Pen.Device.Server.Resources;
 using Calbelia.Pen.Lpls;
 using Calbelia.Runtime.Remoting;
 

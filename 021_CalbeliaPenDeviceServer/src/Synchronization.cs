@@ -4,10 +4,12 @@ using System.Collections;
 using PenDevice = Calbelia.Pen.Device;
 using PenLpls = Calbelia.Pen.Lpls;
 using WinPower = Calbelia.Win32.PowerEvents;
-using Lpls = Calbelia;
 
 namespace Calbelia.Pen.Device.Server
 {
+    // Inside the namespace, so that it is not hidden by the namespace Calbelia.Pen.Lpls.
+    using Lpls = Calbelia;
+
     internal abstract class Synchronization : Runtime.Remoting.ShortLivingEventSender, ISynchronization, Lpls.Threading.IActivationItem
     {
         private int m_verbose = 0;

@@ -3,9 +3,6 @@ using System.Collections;
 using System.Threading;
 using Calbelia;
 using Calbelia.Diagnostics;
-using Calbelia.Exceptions;
-using Calbelia.Loli.Pen.Device.Client;
-using Calbelia.Pen.Device.Engine;
 using Calbelia.Pen.Lpls;
 using Calbelia.Pen.Lpls.DockingEngine;
 using Calbelia.Threading;
@@ -230,7 +227,7 @@ namespace Calbelia.Pen.Device.Server
 				// NOTE: It needs to be Cancelled or Completed before it can be restarted
 				//
 				if (existingItem != null)
-					if (existingItem.Status != ActivationItemStatus.Cancelled)
+					if (existingItem.Status != ActivationItemStatus.Canceled)
 						if (existingItem.Status != ActivationItemStatus.Completed)
 							return;
 			
@@ -263,7 +260,7 @@ namespace Calbelia.Pen.Device.Server
 
 		#region	PRIVATE MEMBERS
 
-		[@NonSerialized] private static Log.Log	Log = new Log.Log();
+		[@NonSerialized] private static Calbelia.Diagnostics.Log.Log	Log = new Calbelia.Diagnostics.Log.Log();
 				private ActivationQueue			m_queue = new ActivationQueue();
 
 		private delegate void StartHandler(ISynchronizable item);

@@ -16,6 +16,9 @@ using SortableListView=Calbelia.UI.Extensions.SortableListView;
 
 namespace Calbelia.Pen.Device.Server
 {
+    // Error is the platform's (Calbelia.Pen.Lpls), not Calbelia.Pen.Device.Error, which the namespace would find first.
+    using Error = Calbelia.Pen.Lpls.Error;
+
 	/// <summary>
 	/// Summary description for TransactionLog.
 	/// </summary>
@@ -35,7 +38,7 @@ namespace Calbelia.Pen.Device.Server
 		private System.Windows.Forms.GroupBox m_HeaderDivider;
 		private System.Windows.Forms.Label m_labelMemoryUsage;
 		private System.Windows.Forms.Panel panelDetails;
-		private Calbelia.Pen.FramedControl framedControlDetails;
+		private Calbelia.UI.Extensions.FramedControl framedControlDetails;
 		private System.Windows.Forms.Label label1;
 		private System.Windows.Forms.Button m_buttonClose;
 		private System.Windows.Forms.Panel panelName;
@@ -95,11 +98,11 @@ namespace Calbelia.Pen.Device.Server
 			m_lvItems.DefaultColumnSortings[(int)Columns.TimeStamp] = SortOrder.Descending;
 			m_lvItems.SortColumnIndex = (int)Columns.TimeStamp;
 
-			CultureSynchronizer.Synchronized += new Delegates.Void(OnCultureSynchronized);
+			Calbelia.Win32.CultureSynchronizer.Synchronized += new Delegates.Void(OnCultureSynchronized);
 
-			m_checkBoxShowAll.Visible = Configuration.TransactionLog.ShowAllVisible;
+			m_checkBoxShowAll.Visible = Calbelia.Pen.Device.Configuration.TransactionLog.ShowAllVisible;
 			// The checkbox means "show all", which is the opposite of the stored setting.
-			m_checkBoxShowAll.Checked = ! Configuration.TransactionLog.HideCompletedItems;
+			m_checkBoxShowAll.Checked = ! Calbelia.Pen.Device.Configuration.TransactionLog.HideCompletedItems;
 
 			PenId = m_pen.Id;
 		}
@@ -118,11 +121,11 @@ namespace Calbelia.Pen.Device.Server
 			}
 
 			// The inverted checkbox state is saved so the next dialog opens with the same filter.
-			Configuration.TransactionLog.HideCompletedItems = ! m_checkBoxShowAll.Checked;
+			Calbelia.Pen.Device.Configuration.TransactionLog.HideCompletedItems = ! m_checkBoxShowAll.Checked;
 
 			// This unhooks the culture event, since the static synchronizer would otherwise keep
 			// calling into a disposed form.
-			CultureSynchronizer.Synchronized -= new Delegates.Void(OnCultureSynchronized);
+			Calbelia.Win32.CultureSynchronizer.Synchronized -= new Delegates.Void(OnCultureSynchronized);
 			EventReceiver.Close(this);
 
 			base.Dispose( disposing );
@@ -158,7 +161,7 @@ namespace Calbelia.Pen.Device.Server
 			this.panelControl = new System.Windows.Forms.Panel();
 			this.m_checkBoxShowAll = new System.Windows.Forms.CheckBox();
 			this.panelDetails = new System.Windows.Forms.Panel();
-			this.framedControlDetails = new Calbelia.Pen.FramedControl();
+			this.framedControlDetails = new Calbelia.UI.Extensions.FramedControl();
 			this.panelItemDetails = new System.Windows.Forms.Panel();
 			this.panelMessage = new System.Windows.Forms.Panel();
 			this.panelMessageText = new System.Windows.Forms.Panel();
@@ -1347,7 +1350,7 @@ namespace Calbelia.Pen.Device.Server
 
 		private void OnPenUndocked(object sender, EventArgs args)
 		{
-			if ( Configuration.TransactionLog.CloseOnUndocked )
+			if ( Calbelia.Pen.Device.Configuration.TransactionLog.CloseOnUndocked )
 			{
 				Close();
 			}
@@ -1598,15 +1601,15 @@ namespace Calbelia.Pen.Device.Server
 			// Any MultiPageStyle that is not handled hides the transaction.
 			try
 			{
-				switch ( Configuration.TransactionLog.MultiPageStyle )
+				switch ( Calbelia.Pen.Device.Configuration.TransactionLog.MultiPageStyle )
 				{
-					case Pen.Device.TransactionLog.MultiPageStyle.ShowAllPages:
+					case Calbelia.Pen.Device.TransactionLog.MultiPageStyle.ShowAllPages:
 						return false;
 
-					case Pen.Device.TransactionLog.MultiPageStyle.ShowRootOnly:
+					case Calbelia.Pen.Device.TransactionLog.MultiPageStyle.ShowRootOnly:
 						return ! transaction.IsRoot;
 
-					case Pen.Device.TransactionLog.MultiPageStyle.ShowLastPage:
+					case Calbelia.Pen.Device.TransactionLog.MultiPageStyle.ShowLastPage:
 						return ! transaction.IsLastPage;
 
 					default:
@@ -1722,7 +1725,7 @@ namespace Calbelia.Pen.Device.Server
 		{
 			string name = transaction.Name;
 			if ( transaction.IsPartOfMultiPageForm 
-				&& Configuration.TransactionLog.MultiPageStyle != Pen.Device.TransactionLog.MultiPageStyle.ShowAllPages )
+				&& Calbelia.Pen.Device.Configuration.TransactionLog.MultiPageStyle != Calbelia.Pen.Device.TransactionLog.MultiPageStyle.ShowAllPages )
 			{
 				// The page count is the root plus its children. A child page counts its siblings
 				// through the parent, plus one for the root.

@@ -34,7 +34,8 @@ namespace Calbelia.Pen.Device.Server
         /// the item has been deleted by the Client and is awaiting
         /// deletion from LPLS
         /// </summary>
-        Deleted = 3
+        Deleted = 3,
+        NeverAttempted = Queued
     }
 
 }

@@ -16,6 +16,14 @@ namespace Calbelia.Pen.Device.Phal {
 		private string[] m_protocols;
 
 
+		public PenHeader( ulong serialNumber, int port, string brand, string platform, string[] protocols ) {
+			m_id = new PenId( serialNumber );
+			m_port = port;
+			m_brand = brand;
+			m_platform = platform;
+			m_protocols = protocols;
+		}
+
 		/// <summary>
 		/// Id, platform and brand are joined with no separator.
 		/// </summary>

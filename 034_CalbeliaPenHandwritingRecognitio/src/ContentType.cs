@@ -17,6 +17,21 @@ namespace Calbelia.Pen.HandwritingRecognition
 		separator	= 8,
 		oneChar		= 9,
 		drawing		= 10,
-        textMatcher = 11
+        textMatcher = 11,
+
+		// Names the callers use for the same content; config files keep the lowercase names.
+		Text = text,
+		Cursive = text,
+		Date = date,
+		Time = time,
+		Email = emailAddress,
+		EmailList = emailAddressList,
+		Digits = number,
+		Numeric = number,
+		Numerical = number,
+		TextLowerCase = tag,
+		None = free,
+		Separator = separator,
+		OneChar = oneChar
 	}
 }

@@ -7,6 +7,13 @@ namespace Calbelia.Pen.HandwritingRecognition
 	{
 		Icr = 0,
 		Handprinted = 1,
-		Cursive = 2
+		Cursive = 2,
+
+		// Names the callers and config files use for the same styles.
+		Isolated = Icr,
+		Undefined = Icr,
+		Handprint = Handprinted,
+		Print = Handprinted,
+		CursiveUpperCase = Handprinted
 	}
 }

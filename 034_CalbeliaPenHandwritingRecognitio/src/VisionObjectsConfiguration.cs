@@ -912,7 +912,7 @@ namespace Calbelia.Pen.HandwritingRecognition
             // style, then the file list for the language's ISO code. Each of the three lookups is
             // done by code not shown here, so a missing field, style or language is handled there
             // and not in this method.
-            string[] resourceFileNames = config.GetField(contentType.ToString()).GetRecognition(style).GetResourceFileNames(language.FromLanguageTypeToIso());
+            string[] resourceFileNames = config.GetField(contentType.ToString()).GetRecognition(style).GetResourceFileNames(LanguageConvert.FromLanguageTypeToIso(language));
 
             string[] absoluteResourceFilePaths = new string[resourceFileNames.Length];
 
@@ -1077,7 +1077,7 @@ namespace Calbelia.Pen.HandwritingRecognition
         /// </example>
         public static string GetResourcePath(VoConfig config, LanguageType language)
         {
-            string linguisticLanguageCode = language.FromLanguageTypeToIso();
+            string linguisticLanguageCode = LanguageConvert.FromLanguageTypeToIso(language);
 
             // Entries are matched with an exact, case-sensitive string comparison against the ISO
             // code, and the first match wins. A duplicate language entry later in the array is
@@ -1152,7 +1152,7 @@ namespace Calbelia.Pen.HandwritingRecognition
         /// </example>
         public static string GetFreeLkResourcePath(VoConfig config, LanguageType language)
         {
-            string linguisticLanguageCode = language.FromLanguageTypeToIso();
+            string linguisticLanguageCode = LanguageConvert.FromLanguageTypeToIso(language);
 
             foreach (ResourcePath resourcePath in config.FreeLkResourceFiles)
             {
@@ -1201,7 +1201,7 @@ namespace Calbelia.Pen.HandwritingRecognition
         /// </summary>
         public static string GetMyScriptCursiveResourcePath(VoConfig config, LanguageType language)
         {
-            string linguisticLanguageCode = language.FromLanguageTypeToIso();
+            string linguisticLanguageCode = LanguageConvert.FromLanguageTypeToIso(language);
 
             foreach (ResourcePath resourcePath in config.MyScriptCursiveResourceFiles)
             {
@@ -1221,7 +1221,7 @@ namespace Calbelia.Pen.HandwritingRecognition
         /// </summary>
         public static string GetMyScriptIsolatedResourcePath(VoConfig config, LanguageType language)
         {
-            string linguisticLanguageCode = language.FromLanguageTypeToIso();
+            string linguisticLanguageCode = LanguageConvert.FromLanguageTypeToIso(language);
 
             foreach (ResourcePath resourcePath in config.MyScriptIsolatedResourceFiles)
             {
@@ -1287,7 +1287,7 @@ namespace Calbelia.Pen.HandwritingRecognition
         /// </summary>
         public static string GetMyScriptNotesAdaptationCursiveResourcePath(VoConfig config, LanguageType language)
         {
-            string linguisticLanguageCode = language.FromLanguageTypeToIso();
+            string linguisticLanguageCode = LanguageConvert.FromLanguageTypeToIso(language);
 
             foreach (ResourcePath resourcePath in config.MyScriptNotesAdaptationCursiveResourceFiles)
             {
@@ -1305,7 +1305,7 @@ namespace Calbelia.Pen.HandwritingRecognition
         /// </summary>
         public static string GetMyScriptNotesAdaptationIsolatedResourcePath(VoConfig config, LanguageType language)
         {
-            string linguisticLanguageCode = language.FromLanguageTypeToIso();
+            string linguisticLanguageCode = LanguageConvert.FromLanguageTypeToIso(language);
 
             foreach (ResourcePath resourcePath in config.MyScriptNotesAdaptationIsolatedResourceFiles)
             {

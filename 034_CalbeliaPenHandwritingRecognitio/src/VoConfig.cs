@@ -21,7 +21,7 @@ namespace Calbelia.Pen.HandwritingRecognition
 			foreach( Field field in Fields )
 			{
 				// Case-insensitive compare: "Date" and "date" select the same field.
-				if( string.Compare(field.Type, type, true) == 0 )
+				if( string.Compare(field.Type, type, true) == 0 || IsSameContentType(field.Type, type) )
 				{
 					return field;
 				}
@@ -34,6 +34,21 @@ namespace Calbelia.Pen.HandwritingRecognition
 				type
 			);
 			throw new NoVoResourcesException(error);
+		}
+
+		/// <summary>
+		/// Names of one ContentType value match each other ("Email" finds the "emailAddress" field).
+		/// </summary>
+		private static bool IsSameContentType(string fieldType, string type)
+		{
+			try
+			{
+				return Enum.Parse(typeof(ContentType), fieldType, true).Equals(Enum.Parse(typeof(ContentType), type, true));
+			}
+			catch( ArgumentException )
+			{
+				return false;
+			}
 		}
 
 		#endregion // Public Method(s)

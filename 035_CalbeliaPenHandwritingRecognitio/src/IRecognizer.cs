@@ -8,6 +8,7 @@ using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Collections;
 using System.Drawing;
 using Calbelia.Pen.Ink.HandwrittenData;
+using IRecognitionSegment = Calbelia.Pen.Ink.HandwrittenData.IRecognitionSegment;
 
 namespace Calbelia.Pen.HandwritingRecognition
 {

@@ -10,6 +10,11 @@ using Calbelia.Pen.Ink.Sdk.Native.Controller;
 using Calbelia.Pen.Ink.Sdk.Orientation;
 using Calbelia.Pen.Ink.Sdk.StrokeRecognition;
 using VON = Calbelia.Pen.HandwritingRecognition.VisionObjectsWrapper;
+using EngineIdType = Calbelia.Pen.HandwritingRecognition.Controller.EngineIdType;
+using IArea = Calbelia.Pen.Ink.HandwrittenData.IArea;
+using IPage = Calbelia.Pen.Ink.HandwrittenData.IPage;
+using IStroke = Calbelia.Pen.Ink.HandwrittenData.IStroke;
+using IRecognitionSegment = Calbelia.Pen.Ink.HandwrittenData.IRecognitionSegment;
 
 namespace Calbelia.Pen.HandwritingRecognition
 {
@@ -320,6 +325,25 @@ namespace Calbelia.Pen.HandwritingRecognition
         #endregion ProtectedMethods
 
         #region PrivateMethods
+        /// <summary>
+        /// Copies of the strokes with every point mapped to upright page coordinates,
+        /// p' = matrix x p + vector. The given strokes are left unchanged.
+        /// </summary>
+        private IAreaStrokeList RotateStrokes(IAreaStrokeList strokes, int[,] matrix, int[] vector)
+        {
+            IStroke[] rotated = new IStroke[strokes.Count];
+            using (System.Drawing.Drawing2D.Matrix transform = new System.Drawing.Drawing2D.Matrix(
+                matrix[0, 0], matrix[1, 0], matrix[0, 1], matrix[1, 1], vector[0], vector[1]))
+            {
+                for (int i = 0; i < rotated.Length; i++)
+                {
+                    rotated[i] = (IStroke)strokes[i].Clone();
+                    rotated[i].Transform(transform);
+                }
+            }
+            return Factory.CreateAreaStrokeList(rotated);
+        }
+
         /// <summary>
         /// Builds the integer matrix and offset that map a stroke point on a turned page back to
         /// upright coordinates. Any orientation not listed is treated as upright, with the identity

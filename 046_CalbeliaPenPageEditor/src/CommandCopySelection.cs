@@ -61,7 +61,13 @@ namespace Calbelia.Pen.PageEditor
 			
 			// The clipboard receives both the selection object and its metafile rendering. The
 			// resolution is truncated to int, so 300.7 becomes 300.
-			Clipboard.CopyMultiFormat(mfo, (int) Configuration.Export.ImageResolution);
+			// Under Mono the Win32 clipboard calls and the metafile bitmap of CopyMultiFormat fail;
+			// the selection itself is then put on the clipboard.
+			bool copied;
+			try { copied = Clipboard.CopyMultiFormat(mfo, (int) Configuration.Export.ImageResolution); }
+			catch (ArgumentException) { copied = false; }
+			if (!copied)
+				System.Windows.Forms.Clipboard.SetDataObject(new System.Windows.Forms.DataObject(typeof(DraggedSelection).FullName, selection));
 		}
 
 		/// <summary>

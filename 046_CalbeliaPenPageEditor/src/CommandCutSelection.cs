@@ -70,7 +70,13 @@ namespace Calbelia.Pen.PageEditor
 			
 			ClipboardObject mfo = new ClipboardObject(selection, emf);
 			
-			Clipboard.CopyMultiFormat(mfo, (int) Configuration.Export.ImageResolution);
+			// Under Mono the Win32 clipboard calls and the metafile bitmap of CopyMultiFormat fail;
+			// the selection itself is then put on the clipboard.
+			bool copied;
+			try { copied = Clipboard.CopyMultiFormat(mfo, (int) Configuration.Export.ImageResolution); }
+			catch (ArgumentException) { copied = false; }
+			if (!copied)
+				System.Windows.Forms.Clipboard.SetDataObject(new System.Windows.Forms.DataObject(typeof(DraggedSelection).FullName, selection));
 
             m_pageControl.DrawingManager.DeleteSelection();
 

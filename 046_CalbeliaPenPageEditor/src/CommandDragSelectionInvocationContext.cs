@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using Calbelia.CommandManagement.Events;
 using Calbelia.CommandManagement;
-using Calbelia.CommandManagement.Contexts;
 
 namespace Calbelia.Pen.PageEditor
 {

@@ -6,7 +6,6 @@ using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
 using Calbelia.Diagnostics.Log;
 using Calbelia.Pen.Ink.HandwrittenData;
-using Calbelia.IO.CompoundFile;
 using System.Windows.Forms;
 
 namespace Calbelia.Pen.PageEditor

@@ -8,6 +8,8 @@ using System.Drawing.Drawing2D;
 using Calbelia.Pen.Ink.Sdk;
 using Calbelia.UI.Drawing;
 using IStroke = Calbelia.Pen.Ink.HandwrittenData.IStroke;
+using IComment = Calbelia.Pen.Ink.HandwrittenData.IComment;
+using IArea = Calbelia.Pen.Ink.HandwrittenData.IArea;
 
 namespace Calbelia.Pen.PageEditor
 {

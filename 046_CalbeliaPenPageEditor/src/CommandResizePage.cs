@@ -51,5 +51,14 @@ namespace Calbelia.Pen.PageEditor
 			m_pageControl.Size = m_previousSize;
 		}
 		#endregion
-	}
+	
+		public override object Clone()
+		{
+			CommandResizePage clone = new CommandResizePage(CommandName, m_pageControl);
+			clone.m_size = m_size;
+			clone.m_previousSize = m_previousSize;
+			CopyTo(clone);
+			return clone;
+		}
+}
 }

@@ -82,5 +82,16 @@ namespace Calbelia.Pen.PageEditor
             m_pageControl.Size = m_previousSize;
         }
         #endregion
-    }
+    
+        public override object Clone()
+        {
+            CommandRotateResizePage clone = new CommandRotateResizePage(CommandName, m_pageControl);
+            clone.m_rotationAngle = m_rotationAngle;
+            clone.m_previousRotationAngle = m_previousRotationAngle;
+            clone.m_size = m_size;
+            clone.m_previousSize = m_previousSize;
+            CopyTo(clone);
+            return clone;
+        }
+}
 }

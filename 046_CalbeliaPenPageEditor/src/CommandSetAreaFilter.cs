@@ -90,5 +90,15 @@ namespace Calbelia.Pen.PageEditor
 				m_pageControl.Scale = prevZoomFactor;
 		}
 		#endregion
-    }
+    
+		public override object Clone()
+		{
+			CommandSetAreaFilter clone = new CommandSetAreaFilter(CommandName, m_pageControl);
+			clone.m_setAreaFilterParam = m_setAreaFilterParam;
+			clone.m_previousAreaFilter = m_previousAreaFilter;
+			clone.m_previousSelection = m_previousSelection != null ? m_previousSelection.Clone() : null;
+			CopyTo(clone);
+			return clone;
+		}
+}
 }

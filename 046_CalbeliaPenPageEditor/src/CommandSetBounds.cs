@@ -75,5 +75,14 @@ namespace Calbelia.Pen.PageEditor
 				m_pageControl.Scale = prevZoomFactor;
         }
         #endregion
-	}
+	
+		public override object Clone()
+		{
+			CommandSetBounds clone = new CommandSetBounds(CommandName, m_pageControl);
+			clone.m_setBoundsParam = m_setBoundsParam;
+			clone.m_previousBounds = m_previousBounds;
+			CopyTo(clone);
+			return clone;
+		}
+}
 }

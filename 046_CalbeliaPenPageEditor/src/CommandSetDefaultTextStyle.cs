@@ -5,13 +5,7 @@ using System.Drawing;
 namespace Calbelia.Pen.PageEditor
 {
     // This class is used to pass paramaters using CommandHistory.Execute()
-    public class TextStyleParam
-    {
-        #region Members
-        public Font font;
-        public Color color;
-        #endregion
-    }
+    // TextStyleParam (font and color) is declared once, in CommandSetSelectionTextStyle.cs.
 
     /// <summary>
     /// Sets the font and comment colour used by the page control. This is a plain command with no

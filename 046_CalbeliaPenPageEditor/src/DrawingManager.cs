@@ -7,11 +7,16 @@ using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Diagnostics.Log;
 using Calbelia.Pen.Ink.Sdk;
 using Calbelia.Pen.Ink.HandwrittenData;
+using IPage = Calbelia.Pen.Ink.HandwrittenData.IPage;
+using IStroke = Calbelia.Pen.Ink.HandwrittenData.IStroke;
+using IComment = Calbelia.Pen.Ink.HandwrittenData.IComment;
+using IArea = Calbelia.Pen.Ink.HandwrittenData.IArea;
+using IRecognitionSegment = Calbelia.Pen.Ink.HandwrittenData.IRecognitionSegment;
 using Calbelia.UI.Drawing;
 
 namespace Calbelia.Pen.PageEditor
 {
-	public class DrawingManager
+	public partial class DrawingManager
 	{
 		protected GraphicsPage	m_graphicsPage = null;
 		protected DrawingContext m_drawingContext = null;
@@ -41,7 +46,9 @@ namespace Calbelia.Pen.PageEditor
         public enum HighlightStyleType
         {
             HighlightZone, 
-            TriangleMark
+            TriangleMark,
+            EnlargeStrokeStyle,
+            StireStringStyle
         }
 
         protected HighlightStyleType m_highlightStyle = HighlightStyleType.HighlightZone;

@@ -35,7 +35,18 @@ namespace Calbelia.Pen.PageEditor
 			SelectedStrokes,
 			NotSelectedStrokes,
 			StrokesFromLastSynchro,
-			StrokesNotFromLastSynchro
+			StrokesNotFromLastSynchro,
+
+			// Names the callers use for keeping the selected strokes.
+			Selected = SelectedStrokes,
+			KeepSelected = SelectedStrokes
+		}
+
+		/// <summary>Area filters for ExtractPage and ExtractGraphicsPage.</summary>
+		public class VisibleFilterType
+		{
+			/// <summary>Every area, so every layer keeps its strokes.</summary>
+			public const int SelectedLayers = (int)AreaType.AllAreas;
 		}
 
 		#region Constructor

@@ -8,6 +8,8 @@ using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
 using Calbelia.Pen.Ink.Sdk ;
 using Calbelia.Pen.Ink.HandwrittenData;
+using IPage = Calbelia.Pen.Ink.HandwrittenData.IPage;
+using IComment = Calbelia.Pen.Ink.HandwrittenData.IComment;
 using Calbelia;
 using Calbelia.Win32.Constants;
 using Calbelia.Diagnostics.Log;
@@ -413,6 +415,10 @@ namespace Calbelia.Pen.PageEditor
 			{
 				return m_dragOffset;
 			}
+			set
+			{
+				m_dragOffset = value;
+			}
 		}
 		public Image DraggedImage
 		{
@@ -430,6 +436,10 @@ namespace Calbelia.Pen.PageEditor
 			get
 			{
 				return m_draggingPoint;
+			}
+			set
+			{
+				m_draggingPoint = value;
 			}
 		}
 
@@ -942,7 +952,7 @@ namespace Calbelia.Pen.PageEditor
 					this.Cursor = Cursors.SizeAll;
 					break;
 				case SelectionToolEnum.Lasso:
-					this.Cursor = Resources.LassoCursor;
+					this.Cursor = Calbelia.Pen.Resources.LassoCursor;
 					break;
 				case SelectionToolEnum.Point:
 					this.Cursor = Cursors.Arrow;
@@ -951,16 +961,16 @@ namespace Calbelia.Pen.PageEditor
 					this.Cursor = Cursors.Cross;
 					break;
 				case SelectionToolEnum.Pen :
-					this.Cursor = Resources.StrokeCursor;
+					this.Cursor = Calbelia.Pen.Resources.StrokeCursor;
 					break;
 				case SelectionToolEnum.Line :
-					this.Cursor = Resources.LineCursor;
+					this.Cursor = Calbelia.Pen.Resources.LineCursor;
 					break;
 				case SelectionToolEnum.Text:
 					this.Cursor = Cursors.Cross;
 					break;
 				case SelectionToolEnum.EditComment:
-					this.Cursor = Resources.TextCursor;
+					this.Cursor = Calbelia.Pen.Resources.TextCursor;
 					break;
 				case SelectionToolEnum.Stretching:
 					switch(m_stretchingDirection)

@@ -1,5 +1,5 @@
 using Calbelia.Diagnostics;
-using Calbelia.ExtensionInterface.Platform;
+using static Calbelia.ExtensionInterface.Platform;
 using Calbelia.Pen.Ink.HandwrittenData;
 
 namespace Calbelia.Pen.Ink.Sdk

@@ -5,7 +5,7 @@ namespace Calbelia.Pen.HandwritingRecognition.VisionObjectsWrapper
 	/// <summary>
 	/// This class represents a <b>VOAPI</b> recognizer specialized for general numeric and alphabetic character recognition in sequence.
 	/// </summary>
-	public class VoAreaRecognizer:VoRecognizer
+	public partial class VoAreaRecognizer:VoRecognizer
 	{
 		/// <summary>
 		/// These handles stay null until set. Destroy releases each non-null one and sets it back

@@ -7,7 +7,7 @@ namespace Calbelia.Pen.HandwritingRecognition.VisionObjectsWrapper
     /// LABEL_CLASS_ID_EQUIVALENCES. Characters the table does not list map to 0, so callers cannot
     /// tell an unmapped character apart from the terminating entry's class id.
     /// </summary>
-    public sealed class VoHelper
+    public sealed partial class VoHelper
     {
         /// <summary>
         ///Map between unicode code UTF-16 and Vision Objects classId

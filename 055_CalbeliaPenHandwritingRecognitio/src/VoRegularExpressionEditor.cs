@@ -6,7 +6,7 @@ namespace Calbelia.Pen.HandwritingRecognition.VisionObjectsWrapper
 	/// expression resource. It enables a single recognizer to recognize multiple character sequences with
 	/// character position specific alphabets.
 	/// </summary>
-	public sealed class VoRegularExpressionEditor
+	public sealed partial class VoRegularExpressionEditor
 	{
 		private unsafe void* m_hApi;
 		/// <summary>

@@ -16,7 +16,13 @@ namespace Calbelia.Pen.Lexicons
 	public enum DictionaryType : uint
 	{
 		KeywordList,
-		Io2Dictionary
+		Io2Dictionary,
+
+		// Names the Editor, Organizer, TextConverter and settings use for the pen software's lexicon.
+		Io = Io2Dictionary,
+		IO = Io2Dictionary,
+		Custom = Io2Dictionary,
+		PenSoftware = Io2Dictionary
 	};
 
 
@@ -335,7 +341,7 @@ namespace Calbelia.Pen.Lexicons
 			}
 			set
 			{
-				DesignByContract.Require.IsNotNull( value, "value" );
+				Calbelia.Diagnostics.DesignByContract.Require.IsNotNull( value, "value" );
 
 				// The clone lets Cancel leave the caller's set unchanged; the list box gets the
 				// words but is not cleared first, so a second assignment adds them again.

@@ -20,7 +20,7 @@ namespace Calbelia.Pen.Lexicons
 		/// <summary>
 		/// Creates a new LexiconsApplication VO object.
 		/// </summary>
-		public LexiconsApplication() : this(ApplicationName.Unknown, true)
+		public LexiconsApplication() : this(default(ApplicationName), true)
 		{
 		}
 

@@ -471,7 +471,7 @@ namespace Calbelia.Pen.Lexicons
 				// A new id is built on each access. Its path is LocalApplicationData joined with
 				// "IoSoftwareLexicon.xml".
 				string lexiconPath = LexiconsConfiguration.GetIOLexiconPath(LexiconsConfiguration.IoSoftwareLexiconName);
-				return new LexiconId(LexiconType.User, LexiconOwner.IO, lexiconPath, LexiconsConfiguration.IoSoftwareLexiconName);
+				return new LexiconId(LexiconType.CustomDictionary, LexiconOwner.IOSoftware, lexiconPath, LexiconsConfiguration.IoSoftwareLexiconName);
 			}
 		}
 		
@@ -484,9 +484,9 @@ namespace Calbelia.Pen.Lexicons
 			get
 			{
 				// The path is LocalApplicationData joined with "Keywords.xml", and the type is
-				// KeyWord rather than User.
+				// KeywordDictionary rather than CustomDictionary.
 				string lexiconPath = LexiconsConfiguration.GetIOLexiconPath(LexiconsConfiguration.KeywordsLexiconName);
-				return new LexiconId(LexiconType.KeyWord, LexiconOwner.IO, lexiconPath, LexiconsConfiguration.KeywordsLexiconName);
+				return new LexiconId(LexiconType.KeywordDictionary, LexiconOwner.IOSoftware, lexiconPath, LexiconsConfiguration.KeywordsLexiconName);
 			}
 		}
 	}

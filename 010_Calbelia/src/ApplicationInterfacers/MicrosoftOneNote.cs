@@ -87,7 +87,7 @@ namespace Calbelia.ApplicationInterfacers
 		/// <returns>The loaded COM object, represented as a generic object</returns>
 		private object CreateInstance()
 		{
-			Type type = Type.GetTypeFromProgID( CSimpleImporterProgId );
+			Type type = ComObjects.GetTypeFromProgID( CSimpleImporterProgId );
 			// Fails here with a contract error instead of an ArgumentNullException inside
 			// CreateInstance.
 			Require.IsTrue( type != null );
@@ -111,7 +111,7 @@ namespace Calbelia.ApplicationInterfacers
 		{
 			if( m_simpleImporter != null )
 			{
-				Marshal.ReleaseComObject( m_simpleImporter );
+				ComObjects.ReleaseComObject( m_simpleImporter );
 				m_simpleImporter = null;
 			}
 		}

@@ -153,7 +153,7 @@ namespace Calbelia.ApplicationInterfacers
 		{
 			Calbelia.Diagnostics.DesignByContract.Require.IsTrue( IsInstalled );
 
-			object objInstance	= Activator.CreateInstance( Type.GetTypeFromProgID( ApplicationProgId ) );
+			object objInstance	= Activator.CreateInstance( ComObjects.GetTypeFromProgID( ApplicationProgId ) );
 
 			// EMF files go through the -i switch and every other format through -g. The quotes
 			// keep a path with spaces as one argument.
@@ -166,7 +166,7 @@ namespace Calbelia.ApplicationInterfacers
 				MakeNote( new object[] {"-g\"" + filePath + "\""} );
 			}
 			
-			Marshal.ReleaseComObject( objInstance );
+			ComObjects.ReleaseComObject( objInstance );
 			System.GC.Collect(System.GC.MaxGeneration);
 		}
 
@@ -212,7 +212,7 @@ namespace Calbelia.ApplicationInterfacers
 
 			// Each call binds late through the ProgID to a new COM instance. MakeNote is invoked
 			// by name, so args must match what that COM method accepts.
-			object objInstance	= Activator.CreateInstance( Type.GetTypeFromProgID( ApplicationProgId ) );
+			object objInstance	= Activator.CreateInstance( ComObjects.GetTypeFromProgID( ApplicationProgId ) );
 
 			objInstance.GetType().InvokeMember(	MakeNoteMethodName,
 				BindingFlags.InvokeMethod,
@@ -222,7 +222,7 @@ namespace Calbelia.ApplicationInterfacers
 
 			// Releasing the COM wrapper and then forcing a full collection frees the COM object
 			// now rather than at a later finalization.
-			Marshal.ReleaseComObject( objInstance );
+			ComObjects.ReleaseComObject( objInstance );
 			System.GC.Collect(System.GC.MaxGeneration);
 		}
 	}

@@ -553,8 +553,8 @@ namespace Calbelia.IO
 				return string.Empty;
 
 			// A single element is returned as is; for longer paths a leading ".\" is removed, so
-			// ".\src\lib\" becomes "src\lib".
-			if (trimmedDirectory.IndexOf(Path.DirectorySeparatorChar) == -1)
+			// ".\src\lib\" becomes "src\lib". A rooted path keeps its root ("/home/x" on Linux).
+			if (trimmedDirectory.IndexOf(Path.DirectorySeparatorChar) == -1 || Path.IsPathRooted(trimmedDirectory))
 				return trimmedDirectory;
 			else
 				return trimmedDirectory.TrimStart(CurrentDirectoryChar).TrimStart(Path.DirectorySeparatorChar);

@@ -11,5 +11,8 @@ namespace Calbelia.Pen.Device.TransactionLog
     ShowFirstPage = 1,
     ShowLastPage  = 2,
     ShowAllPages  = 3,
+
+    // The first page of a multi-page transaction is its root.
+    ShowRootOnly  = ShowFirstPage,
   }
 }

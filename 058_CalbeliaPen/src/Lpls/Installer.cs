@@ -3,7 +3,6 @@ using System.Collections;
 using System.ComponentModel;
 using System.Configuration.Install;
 using Calbelia.IO;
-using Calbelia.Pen.Lpls.Bridge;
 using C30 = Evmetix.Lpls30.DockingEngine;
 using H30   = Evmetix.Lpls30.NotificationHandler;
 using C42 = Evmetix.Lorretro.DockingEngine;

@@ -177,7 +177,7 @@ namespace Calbelia.ApplicationInterfacers.LotusNotes
         {
             if (m_session != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_session);
+                ComObjects.ReleaseComObject(m_session);
                 // Clearing the field makes a second Dispose do nothing and lets Session create a
                 // new COM session on next use.
                 m_session = null;
@@ -1240,7 +1240,7 @@ namespace Calbelia.ApplicationInterfacers.LotusNotes
                     // The COM session is created on first use and kept until Dispose. If the
                     // ProgID is not registered, creation throws, and the public callers log the
                     // error.
-                    return m_session = Activator.CreateInstance(System.Type.GetTypeFromProgID(Application.SessionProgId));
+                    return m_session = Activator.CreateInstance(ComObjects.GetTypeFromProgID(Application.SessionProgId));
                 }
                 return m_session;
             }

@@ -58,7 +58,7 @@ namespace Calbelia.ApplicationInterfacers.LotusNotes
 		{
 			if( m_database != null )
 			{
-				Marshal.ReleaseComObject( m_database );
+				ComObjects.ReleaseComObject( m_database );
 				m_database = null;
 			}
 		}

@@ -65,7 +65,7 @@ namespace Calbelia.ApplicationInterfacers.LotusNotes
 		{
 			if( m_document != null )
 			{
-				Marshal.ReleaseComObject( m_document );
+				ComObjects.ReleaseComObject( m_document );
 				m_document = null;
 			}
 		}

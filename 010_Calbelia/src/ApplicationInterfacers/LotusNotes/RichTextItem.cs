@@ -43,7 +43,7 @@ namespace Calbelia.ApplicationInterfacers.LotusNotes
 		{
 			if( m_body != null )
 			{
-				Marshal.ReleaseComObject( m_body );
+				ComObjects.ReleaseComObject( m_body );
 				m_body = null;
 			}
 		}

@@ -49,7 +49,7 @@ namespace Calbelia.ApplicationInterfacers.LotusNotes
 		{
 			if( m_view != null )
 			{
-				Marshal.ReleaseComObject( m_view );
+				ComObjects.ReleaseComObject( m_view );
 				m_view = null;
 			}
 		}

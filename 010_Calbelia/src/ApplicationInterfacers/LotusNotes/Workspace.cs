@@ -20,7 +20,7 @@ namespace Calbelia.ApplicationInterfacers.LotusNotes
         {
             // GetTypeFromProgID returns null when the ProgID is not registered. CreateInstance
             // then throws ArgumentNullException.
-            Type workspaceObjectType = Type.GetTypeFromProgID( WorkspaceProgId );
+            Type workspaceObjectType = ComObjects.GetTypeFromProgID( WorkspaceProgId );
             m_workspace = Activator.CreateInstance( workspaceObjectType );
         }
 
@@ -64,7 +64,7 @@ namespace Calbelia.ApplicationInterfacers.LotusNotes
         {
             if( m_workspace != null )
             {
-                Marshal.ReleaseComObject( m_workspace );
+                ComObjects.ReleaseComObject( m_workspace );
                 m_workspace = null;
             }
         }

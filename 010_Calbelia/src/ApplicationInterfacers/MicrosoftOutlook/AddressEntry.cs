@@ -102,7 +102,7 @@ namespace Calbelia.ApplicationInterfacers.MicrosoftOutlook
             {
                 // Nulling the field after the release stops a later Dispose or the finalizer from
                 // releasing the same COM object twice.
-                Marshal.ReleaseComObject(m_addressEntry);
+                ComObjects.ReleaseComObject(m_addressEntry);
                 m_addressEntry = null;
             }
         }

@@ -110,7 +110,7 @@ namespace Calbelia.ApplicationInterfacers.MicrosoftOutlook
             // Release the COM
             if (m_addressList != null)
             {
-                Marshal.ReleaseComObject(m_addressList);
+                ComObjects.ReleaseComObject(m_addressList);
                 m_addressList = null;
             }
         }

@@ -116,12 +116,12 @@ namespace Calbelia.ApplicationInterfacers.MicrosoftOutlook
         {
 			if (m_outlook != null)
 			{
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_outlook);
+                ComObjects.ReleaseComObject(m_outlook);
                 m_outlook = null;
 			}
 			if (m_namespace != null)
 			{
-				System.Runtime.InteropServices.Marshal.ReleaseComObject(m_namespace);
+				ComObjects.ReleaseComObject(m_namespace);
 				m_namespace = null;
 			}
         }
@@ -847,7 +847,7 @@ namespace Calbelia.ApplicationInterfacers.MicrosoftOutlook
             get
             {
                 // Starts or attaches to Outlook through its ProgID on first access.
-                return (m_outlook == null) ? m_outlook = Activator.CreateInstance(Type.GetTypeFromProgID(ApplicationProgId)) : m_outlook;
+                return (m_outlook == null) ? m_outlook = Activator.CreateInstance(ComObjects.GetTypeFromProgID(ApplicationProgId)) : m_outlook;
             }
         }
 

@@ -83,12 +83,12 @@ namespace Calbelia.ApplicationInterfacers.MicrosoftOutlook
         {
 			if (m_attachments != null)
 			{
-				System.Runtime.InteropServices.Marshal.ReleaseComObject(m_attachments);
+				ComObjects.ReleaseComObject(m_attachments);
 				m_attachments = null;
 			}
 			if (m_item != null)
 			{
-				System.Runtime.InteropServices.Marshal.ReleaseComObject(m_item);
+				ComObjects.ReleaseComObject(m_item);
 				m_item = null;
 			}
         }
@@ -204,7 +204,7 @@ namespace Calbelia.ApplicationInterfacers.MicrosoftOutlook
         {
             object obj = Attachments.GetType().InvokeMember(AddMethodName, BindingFlags.Default | BindingFlags.InvokeMethod, null, Attachments, new object[] { filePath, Missing.Value, Missing.Value, Missing.Value });
 			// The new attachment object is released at once. Nothing keeps a reference to it.
-			Marshal.ReleaseComObject(obj);
+			ComObjects.ReleaseComObject(obj);
         }
 
         /// <summary>

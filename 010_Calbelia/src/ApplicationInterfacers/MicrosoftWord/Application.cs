@@ -63,7 +63,7 @@ namespace Calbelia.ApplicationInterfacers.MicrosoftWord
             {
                 // Releases this wrapper's hold on the automation object. Any later use of
                 // ApplicationObject starts a new instance.
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_application);
+                ComObjects.ReleaseComObject(m_application);
                 m_application = null;
             }
         }
@@ -429,7 +429,7 @@ namespace Calbelia.ApplicationInterfacers.MicrosoftWord
                 // unregistered ProgID makes GetTypeFromProgID return null, and CreateInstance then
                 // throws ArgumentNullException. The callers' TargetInvocationException handlers do
                 // not catch that.
-                return (this.m_application != null) ? this.m_application : this.m_application = System.Activator.CreateInstance(Type.GetTypeFromProgID(ApplicationProgId));
+                return (this.m_application != null) ? this.m_application : this.m_application = System.Activator.CreateInstance(ComObjects.GetTypeFromProgID(ApplicationProgId));
             }
         }
         #endregion

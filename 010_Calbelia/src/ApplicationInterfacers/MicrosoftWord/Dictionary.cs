@@ -42,7 +42,7 @@ namespace Calbelia.ApplicationInterfacers.MicrosoftWord
             // twice.
             if (this.m_dictionary != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(this.m_dictionary);
+                ComObjects.ReleaseComObject(this.m_dictionary);
                 this.m_dictionary = null;
             }
         }

@@ -35,7 +35,7 @@ namespace Calbelia.ApplicationInterfacers.MicrosoftWord
             // The null check and reset make repeated disposal do nothing.
             if (m_document != null)
             {
-                System.Runtime.InteropServices.Marshal.ReleaseComObject(m_document);
+                ComObjects.ReleaseComObject(m_document);
                 m_document = null;
             }
         }

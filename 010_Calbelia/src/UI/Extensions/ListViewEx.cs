@@ -59,10 +59,10 @@ namespace Calbelia.UI.Extensions
 		}
 
 		/// <summary>
-		/// Mono draws the items in child controls of its own, which repaint and scroll without the
-		/// list receiving WM_PAINT; their invalidation and scrolling stand for the list's paint
-		/// there. Those children are not in Controls, Mono lists them through its internal
-		/// GetAllControls; on Windows the method does not exist and nothing is hooked.
+		/// Mono draws the items in child controls of its own, which cover the list, so the list
+		/// itself receives no WM_PAINT; the paint of those children stands for the list's there.
+		/// They are not in Controls, Mono lists them through its internal GetAllControls; on
+		/// Windows the method does not exist and nothing is hooked.
 		/// </summary>
 		protected override void OnHandleCreated(EventArgs e)
 		{
@@ -79,22 +79,12 @@ namespace Calbelia.UI.Extensions
 			}
 			foreach (Control child in (Control[])getAllControls.Invoke(Controls, null))
 			{
-				child.Invalidated += new InvalidateEventHandler(OnChildInvalidated);
-				ScrollBar scrollBar = child as ScrollBar;
-				if (scrollBar != null)
-				{
-					scrollBar.ValueChanged += new EventHandler(OnChildScrolled);
-				}
+				child.Paint += new PaintEventHandler(OnChildPaint);
 			}
 			m_childrenHooked = true;
 		}
 
-		private void OnChildInvalidated(object sender, InvalidateEventArgs e)
-		{
-			OnPaintList(new NotificationEventArgs(null));
-		}
-
-		private void OnChildScrolled(object sender, EventArgs e)
+		private void OnChildPaint(object sender, PaintEventArgs e)
 		{
 			OnPaintList(new NotificationEventArgs(null));
 		}

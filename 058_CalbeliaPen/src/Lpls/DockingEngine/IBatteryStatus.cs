@@ -1,5 +1,3 @@
-using Calbelia.Framework.Eventing;
-using Pen.Interactive.Types;
 
 namespace Calbelia.Pen.Lpls.DockingEngine 
 {

@@ -1,4 +1,3 @@
-using Calbelia.Framework.Eventing;
 
 namespace Calbelia.Pen.Lpls.DockingEngine 
 {

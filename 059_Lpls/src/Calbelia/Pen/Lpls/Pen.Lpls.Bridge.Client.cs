@@ -201,6 +201,20 @@ namespace Calbelia.Pen.Lpls
             return success ? ErrorCode.EVMETIX_S_OK : ErrorCode.EVMETIX_E_UNEXPECTED;
         }
 
+        /// <summary>
+        /// No exception is success; a COM failure carries its code in its HRESULT; anything else is
+        /// unexpected.
+        /// </summary>
+        public static ErrorCode FromException(Exception e)
+        {
+            if (e == null)
+                return ErrorCode.EVMETIX_S_OK;
+            System.Runtime.InteropServices.ExternalException com = e as System.Runtime.InteropServices.ExternalException;
+            if (com != null)
+                return (ErrorCode)com.ErrorCode;
+            return ErrorCode.EVMETIX_E_UNEXPECTED;
+        }
+
 
         public static string GetDescription(ErrorCode code, params object[] args)
         {
@@ -471,7 +485,20 @@ namespace Calbelia.Pen.Lpls
         EVMETIX_E_TEMPLATE_SERVICE_PACK_UNKNOWN = -2147220725,
         EVMETIX_E_TEMPLATE_SERVICE_PACK_VERSION = -2147220728,
         EVMETIX_E_UNEXPECTED = -2147418113,
-        EVMETIX_S_OK = 0
+        EVMETIX_S_OK = 0,
+
+        // The names the device engine's callers use for the codes above.
+        Success = EVMETIX_S_OK,
+        Succeed = EVMETIX_S_OK,
+        SynchOk = EVMETIX_S_OK,
+        NoError = EVMETIX_S_OK,
+        PenNotConnect = EVMETIX_E_PEN_NOT_CONNECTED,
+        InactivePen = EVMETIX_E_PEN_NOT_CONNECTED,
+        PenLocked = EVMETIX_E_PEN_ACCESS_NOT_ALLOWED,
+        ParameterNotFound = EVMETIX_E_NOSUCHPAGE,
+        e_NoPad = EVMETIX_E_PAD_NOT_FOUND,
+        PlPlsSyncUserNoBook = EVMETIX_E_PAD_NOT_FOUND,
+        OUTDATEDPAD = EVMETIX_E_PAD_NOT_FOUND
     }
 
     public interface IController : IDisposable
@@ -492,7 +519,22 @@ namespace Calbelia.Pen.Lpls
         R30 = 1,
         R40 = 2,
         R41 = 3,
-        R42 = 4
+        R42 = 4,
+
+        // The names callers use: the revisions, the R3 (Lpls30) platform, and the Lorretro (R4.2)
+        // platform, which also handles PGC files.
+        None = Unknown,
+        R3 = R30,
+        R4 = R40,
+        Lpls30 = R30,
+        LPLS30 = R30,
+        WindowsLpls30 = R30,
+        Lpls30DependentCode = R30,
+        Lpls41 = R41,
+        Lorretro = R42,
+        Stream = R42,
+        OpenPen = R42,
+        MagellanPgcFile = R42
     }
 }
 

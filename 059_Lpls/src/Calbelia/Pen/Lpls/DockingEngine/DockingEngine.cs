@@ -317,7 +317,13 @@ namespace Calbelia.Pen.Lpls.DockingEngine
         MMI_PEN_CONTROLLED,
         MMI_SENDING,
         MMI_SUCCEEDED,
-        MMI_FAILED
+        MMI_FAILED,
+
+        // The names the device engine uses.
+        Idle = MMI_PEN_CONTROLLED,
+        Downloading = MMI_SENDING,
+        Success = MMI_SUCCEEDED,
+        Failure = MMI_FAILED
     }
 
     public delegate void OutboxItemAddedHandler(IPenManager penManager, IPen pen, int timeStampSeconds, int timeStampMilliSeconds);

@@ -1,0 +1,204 @@
+using System;
+using System.Collections;
+using System.Configuration.Install;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Calbelia.Pen.Device;
+using Calbelia.Runtime.Remoting;
+using Xunit;
+
+namespace Calbelia.Tests
+{
+    /// <summary>
+    /// The device engine (021, started through 060's director by Pen.LplsHost.exe) on simulated
+    /// pens: the PHAL stand-in (stubs/Phal) reports the docking, the Lorretro driver stand-in
+    /// (stubs/EvmetixLorretro) reads the pen folders.
+    /// </summary>
+    public class DeviceEngineFixture : IDisposable
+    {
+        public readonly string Pens = Path.Combine(Path.GetTempPath(), "calbelia-pens-" + Guid.NewGuid().ToString("N"));
+        public readonly IEngine Engine;
+        private readonly Process m_phal;
+
+        public DeviceEngineFixture()
+        {
+            Directory.CreateDirectory(Pens);
+            // The PHAL service and the engine (started by Client.CreateObject) inherit it.
+            Environment.SetEnvironmentVariable("EVMETIX_PENS", Pens);
+            string bin = Path.GetDirectoryName(typeof(DeviceEngine).Assembly.Location);
+            ProcessStartInfo phal = new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "LPhal.exe") + "\"");
+            phal.UseShellExecute = false;
+            m_phal = Process.Start(phal);
+
+            Calbelia.Pen.Device.Server.Installer installer = new Calbelia.Pen.Device.Server.Installer();
+            installer.Context = new InstallContext();
+            installer.Install(new Hashtable());
+            Engine = DeviceEngine.Create();
+        }
+
+        /// <summary>Writes a pen folder (undocked) with one page of two strokes.</summary>
+        public string MakePen(string name, ulong serial, string extra)
+        {
+            string dir = Path.Combine(Pens, name);
+            Directory.CreateDirectory(Path.Combine(dir, "pages"));
+            File.WriteAllText(Path.Combine(dir, "pen.txt"),
+                "id=0x" + serial.ToString("X") + "\nplatform=X/R4.2/Dickens\nbrand=Calbelia\nbattery=70\nmemory-total=1000\n" + extra);
+            File.WriteAllText(Path.Combine(dir, "pages", "7.1.2.3.txt"),
+                "category=evmetix::notepad\npad=Test pad\nstroke 2026-01-02T10:00:00Z 10,10 20,20 30,25\nstroke 2026-01-02T10:00:05Z 50,50 60,70\n");
+            return new Evmetix.PenId(serial).ToString();
+        }
+
+        public void Dock(string name, bool docked)
+        {
+            string file = Path.Combine(Pens, name, "docked");
+            if (docked) File.WriteAllText(file, "");
+            else File.Delete(file);
+        }
+
+        public IPen WaitForPen(string id)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                IPen pen = Engine.PenManager.GetPen(id);
+                if (pen != null && pen.IsDocked && (pen.IsLocked || pen.BatteryInfoAvailable)) return pen;
+                Thread.Sleep(200);
+            }
+            throw new TimeoutException("pen " + id + " did not dock");
+        }
+
+        public void Dispose()
+        {
+            string host = Path.Combine(Path.GetDirectoryName(typeof(DeviceEngine).Assembly.Location), "Pen.LplsHost.exe");
+            Process[] engines = Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(host);
+            try { Engine.Exit(); } catch (Exception) { }
+            // The engine quits its message loop; it must be gone before the display it runs on.
+            foreach (Process engine in engines)
+                if (!engine.WaitForExit(15000)) engine.Kill();
+            try { m_phal.Kill(); } catch (Exception) { }
+            try { Directory.Delete(Pens, true); } catch (IOException) { }
+        }
+    }
+
+    public class DeviceEngineTests : IClassFixture<DeviceEngineFixture>
+    {
+        private readonly DeviceEngineFixture m_fixture;
+
+        public DeviceEngineTests(DeviceEngineFixture fixture)
+        {
+            m_fixture = fixture;
+        }
+
+        private static EventHandler Signal(ManualResetEvent done, ArrayList seen)
+        {
+            return delegate(object sender, EventArgs args)
+            {
+                PenArgs penArgs = args as PenArgs;
+                if (penArgs != null) lock (seen) seen.Add((string)penArgs.PenHeader.Id);
+                done.Set();
+            };
+        }
+
+        [Fact]
+        public void DockedPenShowsItsStateAndTakesOwnerAndClock()
+        {
+            string id = m_fixture.MakePen("dock", 0x1234567ABC, "");
+            ManualResetEvent docked = new ManualResetEvent(false), undocked = new ManualResetEvent(false);
+            ArrayList seen = new ArrayList();
+            EventReceiver receiver = EventReceiver.Get(m_fixture.Engine);
+            receiver.AddEvent((int)EngineEvent.PenDocked, Signal(docked, seen), true);
+            receiver.AddEvent((int)EngineEvent.PenUndocked, Signal(undocked, seen), true);
+
+            m_fixture.Dock("dock", true);
+            Assert.True(docked.WaitOne(20000), "no PenDocked event");
+            IPen pen = m_fixture.WaitForPen(id);
+            Assert.Equal(70, pen.RemainingBatteryCapacity);
+            Assert.Equal(2, pen.UsedStrokeMemory);
+
+            pen.OwnerInfo = "Ada Lovelace";
+            Assert.Equal("Ada Lovelace", pen.OwnerInfo);
+            DateTime clock = DateTime.UtcNow.AddHours(-2);
+            pen.UtcClock = clock;
+            Assert.InRange((pen.UtcClock - clock).TotalSeconds, -5, 5);
+
+            m_fixture.Dock("dock", false);
+            Assert.True(undocked.WaitOne(20000), "no PenUndocked event");
+            lock (seen) Assert.True(seen.Contains(id), "the events name another pen");
+        }
+
+        [Fact]
+        public void SynchronizationRunsToNotifySubscribers()
+        {
+            string id = m_fixture.MakePen("sync", 0x2345678BCD, "");
+            ManualResetEvent notified = new ManualResetEvent(false), completed = new ManualResetEvent(false);
+            string category = null;
+            SynchCompletionStatus status = SynchCompletionStatus.Error;
+            EventReceiver.Get(m_fixture.Engine.Synchronizer).AddEvent((int)SynchronizerEvent.NewSynchronization, delegate(object sender, EventArgs args)
+            {
+                ISynchronization synchronization = ((NewSynchronizationArgs)args).Synchronization;
+                if (synchronization.Synchronizee.Id != id) return;
+                EventReceiver receiver = EventReceiver.Get(synchronization);
+                receiver.AddEvent((int)SynchronizationEvent.NotifyDataApplication, delegate(object s, EventArgs a)
+                {
+                    category = ((NotifyDataApplicationArgs)a).Category;
+                    notified.Set();
+                }, true);
+                receiver.AddEvent((int)SynchronizationEvent.Completed, delegate(object s, EventArgs a)
+                {
+                    status = ((SynchCompletionStatusArgs)a).Status;
+                    completed.Set();
+                }, true);
+            }, true);
+
+            m_fixture.Dock("sync", true);
+            IPen pen = m_fixture.WaitForPen(id);
+            pen.Synchronize();
+            Assert.True(notified.WaitOne(30000), "the data application was not notified");
+            Assert.Equal("evmetix::notepad", category);
+            Assert.True(completed.WaitOne(30000), "the synchronization did not complete");
+            Assert.Equal(SynchCompletionStatus.Success, status);
+            // The local copy of the pen's pages is what the download engine reads.
+            Assert.True(File.Exists(Path.Combine(m_fixture.Pens, "sync", "local", "7.1.2.3.txt")));
+            m_fixture.Dock("sync", false);
+        }
+
+        [Fact]
+        public void PasswordDialogRefusesAWrongPassword()
+        {
+            string id = m_fixture.MakePen("locked", 0x3456789CDE, "password=secret6\n");
+            m_fixture.Dock("locked", true);
+            IPen pen = m_fixture.WaitForPen(id);
+            Assert.True(pen.IsLocked);
+
+            Form dialog = pen.PasswordDialog.Show(new object[] { pen, PasswordMode.Unlock });
+            Thread.Sleep(1000);
+            TextBox password = (TextBox)dialog.ActiveControl;
+            password.Text = "wrongpass";
+            dialog.AcceptButton.PerformClick();
+            Thread.Sleep(500);
+            Assert.True(pen.IsLocked);
+            Assert.True(dialog.Visible);
+
+            password.Text = "secret6";
+            dialog.AcceptButton.PerformClick();
+            Thread.Sleep(500);
+            Assert.False(pen.IsLocked);
+            m_fixture.Dock("locked", false);
+        }
+
+        [Fact]
+        public void TransactionLogOpens()
+        {
+            string id = m_fixture.MakePen("log", 0x456789ABCD, "");
+            m_fixture.Dock("log", true);
+            IPen pen = m_fixture.WaitForPen(id);
+            PenServices.ShowTransactionLog(pen);
+            // The log is open: showing it again hands back the same window.
+            Form log = pen.TransactionLog.Show(new object[] { pen });
+            Assert.True(log.Visible);
+            log.Close();
+            m_fixture.Dock("log", false);
+        }
+    }
+}
