@@ -1,6 +1,6 @@
 using System;
 using Calbelia.Runtime.Remoting;
-using Calbelia.Runtime.Remoting.Client;
+using Connection = Calbelia.Runtime.Remoting.Client.Connection;
 using Calbelia.Runtime.Remoting.Configuration;
 
 namespace Calbelia.Pen.Ink.Download

@@ -39,6 +39,13 @@ namespace Calbelia.Pen.Ink.Download
 		#endregion
 
 		#region Constructors and destructors
+		/// <summary>
+		/// For the XmlSerializer (RuleCollectionSerializer), which sets the properties afterwards.
+		/// </summary>
+		public Rule()
+		{
+		}
+
 
 		/// <summary>
 		/// Build a rule with
@@ -271,7 +278,7 @@ namespace Calbelia.Pen.Ink.Download
 			parametersList.Insert( 0, exportContext );
 
 			// Execute command
-			Platform.Instance.Run(
+			Calbelia.PlugIns.Core.Runtime.Platform.Instance.Run(
 				plugInId,
 				new Calbelia.PlugIns.Core.Runtime.Action( ActionId ),
 				new Selection( new SelectedItem[] { new SelectedItem( document ) } ),

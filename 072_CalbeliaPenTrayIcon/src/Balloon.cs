@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using Calbelia.Diagnostics;
 using Calbelia.Diagnostics.Log;
-using Calbelia.Delegates;
+using Void = Calbelia.Delegates.Void;
 using Calbelia.Threading;
 using Calbelia.UI;
 using Calbelia;

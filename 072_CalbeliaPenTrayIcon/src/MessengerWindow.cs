@@ -10,6 +10,7 @@ using Calbelia.Pen;
 using Calbelia.Pen.Device;
 using Calbelia.Resources;
 using Calbelia.Win32;
+using Calbelia.UI.Extensions;
 
 namespace Calbelia.Pen.TrayIcon
 {
@@ -85,7 +86,7 @@ namespace Calbelia.Pen.TrayIcon
 			FormBorderStyle = FormBorderStyle.None;
 			WindowState = FormWindowState.Maximized;
 			Show();
-			Hide();
+			base.Hide();
 			WindowState = FormWindowState.Normal;
 
 			ShowInTaskbar = false;
@@ -533,7 +534,7 @@ namespace Calbelia.Pen.TrayIcon
 			this.components = new System.ComponentModel.Container();
 			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(MessengerWindow));
 			this.m_timer = new System.Windows.Forms.Timer(this.components);
-			this.framedControl = new Calbelia.Pen.TrayIcon.FramedControl();
+			this.framedControl = new FramedControl();
 			this.labelDownload = new System.Windows.Forms.Label();
 			this.panelLogo = new System.Windows.Forms.Panel();
 			this.pictureBoxLogo = new System.Windows.Forms.PictureBox();

@@ -1,5 +1,7 @@
 using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Pen.Ink.Sdk;
+using IPage = Calbelia.Pen.Ink.HandwrittenData.IPage;
+using IRecognitionSegment = Calbelia.Pen.Ink.HandwrittenData.IRecognitionSegment;
 using Calbelia.Pen.HandwritingRecognition;
 
 

@@ -1,5 +1,7 @@
 using Calbelia.Collections;
 using Calbelia.Pen.Ink.Sdk;
+using IPage = Calbelia.Pen.Ink.HandwrittenData.IPage;
+using IStroke = Calbelia.Pen.Ink.HandwrittenData.IStroke;
 using Calbelia.Pen.Ink.HandwrittenData;
 
 

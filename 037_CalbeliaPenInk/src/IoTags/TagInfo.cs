@@ -5,7 +5,6 @@ using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Diagnostics.Log;
 using Calbelia.ExtensionInterface;
 using Calbelia.Pen.ApplicationsConfiguration.Export;
-using Calbelia.Pen.Configuration;
 using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Pen.Ink.PlugIns.Utilities;
 using Calbelia.Pen.PageEditor;
@@ -491,13 +490,13 @@ namespace Calbelia.Pen.Ink.IoTags
             IApplicationPlatform AppPlatform = Calbelia.PlugIns.Core.Runtime.Platform.Instance;
 
             // Export context
-            Ink.Sdk.IExportContext exportContext = new ExportContext(Export.ExportAsText, sdkTagInfo, false);
+            Ink.Sdk.IExportContext exportContext = new ExportContext(Calbelia.Pen.Configuration.Export.ExportAsText, sdkTagInfo, false);
 
             // execute the plugin
             AppPlatform.Run ( pluginId,
                               new Calbelia.PlugIns.Core.Runtime.Action(ActionId),
-                              new Selection (new SelectedItem[] {new SelectedItem(sdkDocument)}),
-                              exportContext 
+                              new Calbelia.PlugIns.Core.Runtime.Selection (new SelectedItem[] {new SelectedItem(sdkDocument)}),
+                              new object[] { exportContext }
                             );
         }
         #endregion Processing action

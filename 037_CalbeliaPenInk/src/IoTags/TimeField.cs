@@ -2,6 +2,8 @@ using System;
 using Calbelia.ExtensionInterface;
 using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Pen.Ink.Sdk;
+using IPage = Calbelia.Pen.Ink.HandwrittenData.IPage;
+using IRecognitionSegment = Calbelia.Pen.Ink.HandwrittenData.IRecognitionSegment;
 using Calbelia.Pen.HandwritingRecognition;
 
 namespace Calbelia.Pen.Ink.IoTags

@@ -29,7 +29,7 @@ namespace Calbelia.Pen.Ink.IoTags
 			// Only enabled automation points feed the merge, so tags of disabled actions are
 			// removed from a stored configuration.
 			Calbelia.PlugIns.Core.Runtime.AutomationPointCollection points = Calbelia.PlugIns.Core.Runtime.Platform.Instance.PlugInRepository.EnabledAutomationPoints(true);
-			TagConfiguration tagConfiguration = Calbelia.Pen.Ink.PlugIns.Utilities.Configuration.TagConfiguration;
+			TagConfiguration tagConfiguration = Configuration.TagConfiguration;
 			if (tagConfiguration == null)
 			{
 				// With no stored configuration, the first merge also takes the header field
@@ -261,7 +261,7 @@ namespace Calbelia.Pen.Ink.IoTags
 
 		private static ArrayList GetValidItems(TagConfigurationItem[] items)
 		{
-			if (Calbelia.Pen.Ink.PlugIns.Utilities.Configuration.EndMarkerAllowed)
+			if (Configuration.EndMarkerAllowed)
 			{
 				// End tags are allowed, so the caller's items are kept as given.
 				return new ArrayList(items);
@@ -304,7 +304,7 @@ namespace Calbelia.Pen.Ink.IoTags
 			string actionId = ioTags.Action.Id;
 			// When end markers are not allowed, the End action adds no tags, which keeps <END> and
 			// <ENDHEAD> from both existing.
-			if (!Calbelia.Pen.Ink.PlugIns.Utilities.Configuration.EndMarkerAllowed && actionId == EndActionId)
+			if (!Configuration.EndMarkerAllowed && actionId == EndActionId)
 			{
 				return 0;
 			}

@@ -1,0 +1,139 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Runtime.Remoting.Messaging;
+using System.Runtime.Remoting.Proxies;
+using System.Threading;
+using System.Windows.Forms;
+using Calbelia.Pen.Device;
+using Calbelia.Pen.TrayIcon;
+using Xunit;
+
+namespace Calbelia.Tests
+{
+    /// <summary>
+    /// The tray program (071/072): its hidden main form, the pens' balloons and icon, and the
+    /// messenger window, with the pen standing in a proxy that answers the properties it is given.
+    /// </summary>
+    public class TrayTests
+    {
+        private class FakePen : RealProxy
+        {
+            public readonly Dictionary<string, object> Values = new Dictionary<string, object>();
+
+            public FakePen() : base(typeof(IPen)) { }
+
+            public IPen Pen { get { return (IPen)GetTransparentProxy(); } }
+
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                MethodInfo method = (MethodInfo)call.MethodBase;
+                string name = method.Name.StartsWith("get_") ? method.Name.Substring(4) : method.Name;
+                object value;
+                if (!Values.TryGetValue(name, out value) && method.ReturnType.IsValueType && method.ReturnType != typeof(void))
+                    value = Activator.CreateInstance(method.ReturnType);
+                return new ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        static TrayTests()
+        {
+            // As MainApp does before it runs the main form.
+            Calbelia.Pen.TrayIcon.Resources.Manager.Add(typeof(MainForm).Assembly, true);
+        }
+
+        private static object Field(object target, string name)
+        {
+            return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
+        }
+
+        private static void Invoke(object target, string name, params object[] args)
+        {
+            target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
+        }
+
+        private static FakePen DockedPen()
+        {
+            FakePen pen = new FakePen();
+            pen.Values["Id"] = "P1";
+            pen.Values["FriendlyName"] = "Pen 1";
+            pen.Values["IsDocked"] = true;
+            pen.Values["IsUnlocked"] = true;
+            pen.Values["DataReady"] = true;
+            pen.Values["HasRecentData"] = true;
+            return pen;
+        }
+
+        private static bool PumpUntil(Func<bool> done)
+        {
+            DateTime deadline = DateTime.Now.AddSeconds(10);
+            while (!done() && DateTime.Now < deadline)
+            {
+                Application.DoEvents();
+                Thread.Sleep(20);
+            }
+            return done();
+        }
+
+        private static bool BalloonShown()
+        {
+            foreach (Form form in Application.OpenForms)
+                if (form.GetType().Name == "BalloonWindow" && form.Visible)
+                    return true;
+            return false;
+        }
+
+        [Fact]
+        public void MainFormWithoutEngineThenDockedAndUndockedPen()
+        {
+            using (MainForm form = new MainForm())
+            {
+                Calbelia.UI.NotifyIcon notifyIcon = (Calbelia.UI.NotifyIcon)Field(form, "notifyIcon");
+                // No device engine: the tray waits for one and says so.
+                Assert.Equal("Pen: the pen engine is not running", notifyIcon.Text);
+
+                // The engine is there and docks a pen: the event reaches the handler the form
+                // subscribed to the pen's Docked event.
+                form.GetType().GetField("m_engine", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, new FakeEngine().Engine);
+                FakePen pen = DockedPen();
+                Invoke(form, "OnPenDocked", pen.Pen, EventArgs.Empty);
+                Assert.Equal("Pen 1: docked", notifyIcon.Text);
+                Assert.True(PumpUntil(BalloonShown), "the docked pen's balloon shows");
+
+                pen.Values["IsDocked"] = false;
+                Invoke(form, "OnPenUndocked", pen.Pen, EventArgs.Empty);
+                Assert.Equal("Pen: no pen docked", notifyIcon.Text);
+                form.Close();
+            }
+        }
+
+        private class FakeEngine : RealProxy
+        {
+            public FakeEngine() : base(typeof(IEngine)) { }
+            public IEngine Engine { get { return (IEngine)GetTransparentProxy(); } }
+            public override IMessage Invoke(IMessage msg)
+            {
+                IMethodCallMessage call = (IMethodCallMessage)msg;
+                return new ReturnMessage(null, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void MessengerWindowListsADownload()
+        {
+            using (Form owner = new Form())
+            using (MessengerWindow messenger = new MessengerWindow())
+            {
+                messenger.Owner = owner;
+                messenger.PopUp(DockedPen().Pen, new ArrayList(new string[] { "Organizer", "Mail" }));
+
+                Label label = (Label)Field(messenger, "labelDownload");
+                Assert.Equal("The pages of Pen 1 were downloaded to: Organizer, Mail.", label.Text);
+                Assert.Equal(MessengerWindow.TaskbarStates.appearing, messenger.TaskbarState);
+                Assert.True(PumpUntil(() => messenger.TaskbarState == MessengerWindow.TaskbarStates.visible), "the window slides in");
+            }
+        }
+    }
+}
