@@ -142,7 +142,7 @@ namespace Calbelia.CommandManagement
 		/// criteria and 'event string' into account.
 		/// </remarks>
 		private MultipleHashtable m_commandContextPairsForControl = MultipleHashtable.Synchronized(
-			new MultipleHashtable(new HashCodeProvider(), null)
+			new MultipleHashtable(new HashCodeProvider(), new HashCodeProvider())
 			);
 
 		/// <summary>
@@ -744,10 +744,16 @@ namespace Calbelia.CommandManagement
 		}
 
 		/// <summary>
-		/// Hash code provider that uses the remote hash code of remote objects.
+		/// Hash code provider that uses the remote hash code of remote objects. As the comparer, it
+		/// tells keys apart by Equals (controls are not IComparable).
 		/// </summary>
-		private class HashCodeProvider : IHashCodeProvider
+		private class HashCodeProvider : IHashCodeProvider, IComparer
 		{
+			public int Compare(object a, object b)
+			{
+				return object.Equals(a, b) ? 0 : 1;
+			}
+
 			/// <summary>
 			/// Transparent proxies hash by their remote hash code, so the proxy's own GetHashCode
 			/// is not used for them.

@@ -35,14 +35,17 @@ namespace Calbelia.Pen.DocumentProperties
 		/// Only these activities get a localized name; any other value falls back to the base enum
 		/// text.
 		/// </summary>
+		// The list named an older activity set (Normal, ReferenceFax, Email, Meeting, Telephone,
+		// ReferenceEmail, Unspecified); it holds the activities of 033's ActivityType that
+		// 033's Resources names (Note, EMail, Calendar and None stand for Normal, Email, Meeting
+		// and Unspecified).
 		readonly ArrayList Activities = new ArrayList(new ActivityType[] {
-																				ActivityType.Normal,
-																				ActivityType.ReferenceFax,
-																				ActivityType.Email,
-																				ActivityType.Meeting,
-																				ActivityType.Telephone,
-                                        ActivityType.ReferenceEmail,
-																				ActivityType.Unspecified});
+																				ActivityType.Note,
+																				ActivityType.EMail,
+																				ActivityType.Calendar,
+																				ActivityType.ToDo,
+																				ActivityType.PostIt,
+																				ActivityType.None});
     
 		public ActivityTypeConverter():base(typeof(ActivityType))
 		{ }

@@ -35,7 +35,17 @@ namespace Calbelia.Pen.PageEditor
 			Text,
 			DragDrop,
 			EditComment,
-			Stretching
+			Stretching,
+			// Tools the editor (023/025) and the organizer (062) choose; the page control has no
+			// mouse handling of its own for them.
+			Eraser,
+			Highlighter,
+			MultiSelect,
+			SelectTimeSpan,
+			InputLine,
+			InputText,
+			InputUS,
+			TimeLineSelection
 		};
 		#endregion
 

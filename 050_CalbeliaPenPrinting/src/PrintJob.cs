@@ -305,7 +305,12 @@ namespace Calbelia.Pen.Printing
             m_ppd.Document = m_prnDoc;
 
             // This is a hack to intercept pushing the print button
-            ToolBar toolBar = (ToolBar)m_ppd.Controls[1];
+            // The toolbar is found by type: its index among the dialog's controls is 1 on .NET
+            // and differs under Mono.
+            ToolBar toolBar = null;
+            foreach (Control control in m_ppd.Controls)
+                if (control is ToolBar)
+                    toolBar = (ToolBar)control;
             // The tag marks the button so the click handler can tell it apart from the other
             // toolbar buttons.
             toolBar.Buttons[0].Tag = "PrintButton";
@@ -549,13 +554,20 @@ namespace Calbelia.Pen.Printing
                     // The rectangle is rounded outward to whole units, and the frame uses the same
                     // rectangle as the image.
                     Rectangle rect = Rectangle.Ceiling(newImgRect);
-                    g.DrawImage(avoidY2KCheaterMetafile, rect,
-                                m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? -DrawingManager.GraphicsPage.BoundingRect.X : 0,
-                                m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? -DrawingManager.GraphicsPage.BoundingRect.Y : 0,
-                                m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? DrawingManager.BackgroundImageEvmetixDotSize.Width : avoidY2KCheaterMetafile.Width,
-                                m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? DrawingManager.BackgroundImageEvmetixDotSize.Height : avoidY2KCheaterMetafile.Height,
-                                GraphicsUnit.Pixel,
-                                m_imageAttr);
+                    float sourceX = m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? -DrawingManager.GraphicsPage.BoundingRect.X : 0;
+                    float sourceY = m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? -DrawingManager.GraphicsPage.BoundingRect.Y : 0;
+                    float sourceWidth = m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? DrawingManager.BackgroundImageEvmetixDotSize.Width : avoidY2KCheaterMetafile.Width;
+                    float sourceHeight = m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? DrawingManager.BackgroundImageEvmetixDotSize.Height : avoidY2KCheaterMetafile.Height;
+                    try
+                    {
+                        g.DrawImage(avoidY2KCheaterMetafile, rect, sourceX, sourceY, sourceWidth, sourceHeight, GraphicsUnit.Pixel, m_imageAttr);
+                    }
+                    catch (NotImplementedException)
+                    {
+                        // libgdiplus (Mono) plays a metafile neither through image attributes nor
+                        // from a source rectangle: the whole metafile is then drawn into the rectangle.
+                        g.DrawImage(avoidY2KCheaterMetafile, rect);
+                    }
 
                     if (m_printSettings.PrintFrame)
                     {

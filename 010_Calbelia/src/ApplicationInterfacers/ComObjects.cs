@@ -49,7 +49,7 @@ namespace Calbelia.ApplicationInterfacers
 
 			using( RegistryKey clsidKey = Registry.ClassesRoot.OpenSubKey( progId + @"\CLSID" ) )
 			{
-				string clsid = ( clsidKey != null ) ? clsidKey.GetValue( null ) as string : null;
+				string clsid = ( clsidKey != null ) ? clsidKey.GetValue( string.Empty ) as string : null;
 				if( clsid == null )
 				{
 					return null;

@@ -14,7 +14,7 @@ namespace Calbelia.ApplicationInterfacers
 	/// <summary>
 	/// Summary description for MicrosoftOneNote.
 	/// </summary>
-	public sealed class MicrosoftOneNote : IApplicationWrapper
+	public sealed class MicrosoftOneNote : IApplicationWrapper, IDisposable
 	{
 		#region Constructor
 		public MicrosoftOneNote()
