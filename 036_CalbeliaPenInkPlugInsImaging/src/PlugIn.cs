@@ -129,7 +129,7 @@ namespace Calbelia.Pen.Ink.PlugIns.Imaging
 			{
 				global::Calbelia.Pen.Ink.Sdk.IExportContext exportContext = parameters[0] as global::Calbelia.Pen.Ink.Sdk.IExportContext;
 				bool exportAsText = exportContext.ExportAsText;
-				bool tagInfo = exportContext.TagInfo;
+				global::Calbelia.Pen.Ink.Sdk.ITagInfo tagInfo = exportContext.TagInfo;
 			}
 			// Empty means no folder was passed, so each document's own folder is used.
 			string destinationDirectory = string.Empty;

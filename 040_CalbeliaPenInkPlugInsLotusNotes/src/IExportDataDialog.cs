@@ -1,4 +1,3 @@
-using Calbelia.Pen.RecentDocuments;
 using Calbelia.PlugIns;
 using Calbelia.ExtensionInterface;
 using Calbelia.Pen;

@@ -697,7 +697,7 @@ namespace Calbelia.Pen.Ink.PlugIns.LotusNotes
                 imageGeneration.IncludePageComments = true;
 
                 // Resolution comes from the export configuration.
-                Image treeImage = imageGeneration.GetBitmap((float)Calbelia.Pen.ApplicationsConfiguration.Export.ImageResolution);
+                Bitmap treeImage = imageGeneration.GetBitmap((float)Calbelia.Pen.Configuration.Export.ImageResolution);
 
                 ImageSerializer.SaveAs(treeImage, filePath, ImageFormat.Jpeg);
                 

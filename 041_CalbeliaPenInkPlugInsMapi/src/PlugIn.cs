@@ -5,10 +5,8 @@ using System.Security.Cryptography;
 using System.IO;
 using System.Windows.Forms;
 
-using Calbelia.Base;
 using Calbelia.Persistence;
 using Calbelia.PlugIns;
-using Calbelia.Ink.Gui;
 
 using Calbelia.Pen.Ink.Sdk;
 using Calbelia.Pen.Ink.HandwrittenData;

@@ -12,7 +12,6 @@ namespace Calbelia.Pen.Ink.PlugIns.MyScriptNotes
     using Calbelia.Pen.Ink.HandwrittenData;
     using Calbelia.Pen.Ink.PlugIns.Utilities;
     using Calbelia.Pen.Ink.Sdk;
-    using Calbelia.Pen.Ink.Sdk.Extension;
     using Calbelia.Pen.Lexicons;
     using Calbelia.PlugIns;
     using Calbelia.Resources;

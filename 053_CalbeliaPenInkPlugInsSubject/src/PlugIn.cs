@@ -147,8 +147,8 @@ namespace Calbelia.Pen.Ink.PlugIns.Subject
 			string docName = subject == String.Empty ? doc.Name.Replace(".pen", "") : subject;
 			// The copy goes in the source document's folder and is named from docName and the
 			// current time.
-			_doc.FullName = FileNameBuilder.BuildDownloadFilePath(Path.GetDirectoryName(doc.FullName), "", DateTime.Now, docName, FileNamingMode.ParticipantAndTimestamp);
-			IDocumentSerializer ds = DocumentSerializerFactory.Create();
+			_doc.FullName = FileNameBuilder.BuildDownloadFilePath(Path.GetDirectoryName(doc.FullName), "", DateTime.Now, docName, FileNamingMode.SubjectAndDate);
+			IDocumentSerialization ds = DocumentSerializerFactory.Create();
 			ds.Save(_doc.FullName, _doc);
 		}
 		#endregion

@@ -138,7 +138,7 @@ namespace Calbelia.Pen.Ink.PlugIns.TextConverter
                     }
                 }
             }
-            IDocumentSerializer docSerializer = DocumentSerializerFactory.Create();
+            IDocumentSerialization docSerializer = DocumentSerializerFactory.Create();
             docSerializer.Save(fileName, document);
             // Quotes keep a path containing spaces as one argument; /new is added only for a temp
             // copy.

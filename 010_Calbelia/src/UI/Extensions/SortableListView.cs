@@ -12,7 +12,7 @@ namespace Calbelia.UI.Extensions
 	/// order. The items are then sorted by the text of that column, before ColumnClick
 	/// subscribers run, so they can sort again with their own comparer, which reads Sorting.
 	/// </summary>
-	public class SortableListView : System.Windows.Forms.ListView
+	public partial class SortableListView : System.Windows.Forms.ListView
 	{
 		#region Nested types
 		/// <summary>
