@@ -126,5 +126,137 @@ namespace Calbelia.Tests
             Assert.Contains("Subject: Budget", mail);
             Assert.Contains("To: anna@example.com", mail);
         }
+
+        /// <summary>The platform's error messages while it runs.</summary>
+        private static System.Collections.Generic.List<string> Errors(IApplicationPlatform platform)
+        {
+            System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+            platform.Log += (error, message) => { if (error) errors.Add(message); };
+            return errors;
+        }
+
+        /// <summary>The newest file matching pattern in folder.</summary>
+        private static string Newest(string folder, string pattern)
+        {
+            string[] files = Directory.GetFiles(folder, pattern);
+            Array.Sort(files, (a, b) => File.GetLastWriteTimeUtc(a).CompareTo(File.GetLastWriteTimeUtc(b)));
+            return files[files.Length - 1];
+        }
+
+        [Fact]
+        public void ImagingSaveAsImageWritesThePagesIntoANewFolder()
+        {
+            Directory.CreateDirectory(m_directory);
+            IApplicationPlatform platform = StartPlatform("Pen.Ink.ImagingPlugIn");
+            System.Collections.Generic.List<string> errors = Errors(platform);
+            Calbelia.Pen.Ink.Sdk.IDocument document = RecognizedSample("Call Anna back");
+            string destination = Path.Combine(Path.Combine(m_directory, "images"), "new");
+
+            platform.Run("Pen.Ink.ImagingPlugIn", new Calbelia.PlugIns.Core.Runtime.Action("SaveAsImage"), Select(document), new object[] { null, destination });
+
+            Assert.Empty(errors);
+            string[] images = Directory.GetFiles(destination, "Meeting*");
+            Assert.Equal(document.Pages.Count, images.Length);
+            Assert.All(images, image => Assert.True(new FileInfo(image).Length > 0));
+        }
+
+        [Fact]
+        public void LotusNotesCreateEmailGivesTheMemoWithTheDocumentFields()
+        {
+            Directory.CreateDirectory(m_directory);
+            new Calbelia.Stubs.LotusNotes.LotusNotesInstaller().Install(new System.Collections.Hashtable());
+            IApplicationPlatform platform = StartPlatform("Pen.Ink.LotusNotesPlugIn");
+            System.Collections.Generic.List<string> errors = Errors(platform);
+
+            platform.Run("Pen.Ink.LotusNotesPlugIn", new Calbelia.PlugIns.Core.Runtime.Action("CreateEmail"), Select(RecognizedSample("Call Anna back")), new object[0]);
+
+            Assert.Empty(errors);
+            string memo = File.ReadAllText(Newest(Calbelia.Stubs.LotusNotes.NotesSession.Folder, "Memo*.txt"));
+            Assert.StartsWith("Form: Memo", memo);
+            Assert.Contains("Subject: Budget", memo);
+            Assert.Contains("EnterSendTo: anna@example.com", memo);
+        }
+
+        [Fact]
+        public void PostItCreatePostItGivesANoteFromEachPageImage()
+        {
+            Directory.CreateDirectory(m_directory);
+            new Calbelia.Stubs.PostIt.PostItInstaller().Install(new System.Collections.Hashtable());
+            IApplicationPlatform platform = StartPlatform("Pen.Ink.PostItPlugIn");
+            System.Collections.Generic.List<string> errors = Errors(platform);
+
+            platform.Run("Pen.Ink.PostItPlugIn", new Calbelia.PlugIns.Core.Runtime.Action("CreatePostIt"), Select(RecognizedSample("Call Anna back")), new object[0]);
+
+            Assert.Empty(errors);
+            string note = File.ReadAllText(Newest(Calbelia.Stubs.PostIt.MakeANote.Folder, "Note*.txt"));
+            Assert.Matches(@"^Image: Note\d+\.jpg, [1-9]\d* bytes", note);
+        }
+
+        [Fact]
+        public void TextConvertStartsTheConverterOnATemporaryCopy()
+        {
+            // A program that records its arguments (the form processor's stand-in) stands as the TextConverter.
+            string recorder = Path.Combine(BinDirectory, "FormProcessor.exe");
+            string record = Path.Combine(BinDirectory, "FormProcessor.args.txt");
+            File.Delete(record);
+            string previous = Calbelia.Pen.Configuration.TextConverterPath;
+            Calbelia.Pen.Configuration.RegisterTextConverter(recorder, false);
+            try
+            {
+                IApplicationPlatform platform = StartPlatform("Pen.Ink.TextConverterPlugIn");
+                System.Collections.Generic.List<string> errors = Errors(platform);
+                object context = new Calbelia.Pen.Ink.PlugIns.Utilities.ExportContext(true, null, false);
+
+                platform.Run("Pen.Ink.TextConverterPlugIn", new Calbelia.PlugIns.Core.Runtime.Action("LaunchTextConverter"), Select(RecognizedSample("Call Anna back")), new object[] { context });
+
+                Assert.Empty(errors);
+                // Recorded as "<copy>" "/new": the document saved as a new file in the temp folder.
+                string[] arguments = WaitForFile(record).Trim().Split('"');
+                Assert.Equal(Path.GetFullPath(Path.GetTempPath()), Path.GetDirectoryName(arguments[1]) + Path.DirectorySeparatorChar);
+                Assert.StartsWith("Meeting", Path.GetFileName(arguments[1]));
+                Assert.True(File.Exists(arguments[1]));
+                Assert.Equal("/new", arguments[3]);
+                File.Delete(arguments[1]);
+            }
+            finally
+            {
+                if (previous != null)
+                    Calbelia.Pen.Configuration.RegisterTextConverter(previous, false);
+                else
+                    Calbelia.Pen.Configuration.UnregisterTextConverter(false);
+            }
+        }
+
+        /// <summary>The IO tag a user wrote, with one header field (the subject).</summary>
+        private sealed class SubjectTag : Calbelia.Pen.Ink.Sdk.ITagInfo, Calbelia.Pen.Ink.Sdk.IHeader, Calbelia.Pen.Ink.Sdk.IBody, Calbelia.Pen.Ink.Sdk.IField
+        {
+            public SubjectTag(string text) { Text = text; }
+            public Calbelia.Pen.Ink.Sdk.IHeader Header { get { return this; } }
+            public Calbelia.Pen.Ink.Sdk.IBody Body { get { return this; } }
+            public Calbelia.Pen.Ink.Sdk.IField[] Fields { get { return new Calbelia.Pen.Ink.Sdk.IField[] { this }; } }
+            public Calbelia.Pen.Ink.Sdk.IStroke[] Strokes { get { return new Calbelia.Pen.Ink.Sdk.IStroke[0]; } }
+            public string Text { get; private set; }
+            public string Id { get { return "Subject"; } }
+            public string Type { get { return "Text"; } }
+            public string Description { get { return "Subject"; } }
+            public object GetAdapter(Type adapter) { return null; }
+        }
+
+        [Fact]
+        public void SubjectWritesANewCopyWithTheSubjectToRecognizeAgain()
+        {
+            Directory.CreateDirectory(m_directory);
+            IApplicationPlatform platform = StartPlatform("Pen.Ink.SubjectPlugIn");
+            System.Collections.Generic.List<string> errors = Errors(platform);
+            object context = new Calbelia.Pen.Ink.PlugIns.Utilities.ExportContext(false, new SubjectTag("Budget review"));
+
+            platform.Run("Pen.Ink.SubjectPlugIn", new Calbelia.PlugIns.Core.Runtime.Action("CreateSubject"), Select(RecognizedSample("Call Anna back")), new object[] { context });
+
+            Assert.Empty(errors);
+            string copy = Assert.Single(Directory.GetFiles(m_directory, "Budget review*.pen"));
+            IDocument doc = DocumentSerializerFactory.Create().Load(copy, ModelType.All);
+            Assert.Equal("Budget review", doc.LssProperties.Subject);
+            Assert.Equal("True", doc.Pages[0].Areas.Drawing.CustomAttributes["calbelia_recognition_needed"]);
+        }
     }
 }

@@ -25,6 +25,9 @@ namespace Calbelia.FileSystem.Persistence
         public bool IsWritable(string path)
         {
             Require.IsNotNull(path, "path");
+            // A folder not created yet is as writable as its nearest existing folder.
+            while (!File.Exists(path) && !Directory.Exists(path) && !string.IsNullOrEmpty(Path.GetDirectoryName(path)))
+                path = Path.GetDirectoryName(path);
             return FileServices.IsWritable(path);
         }
 

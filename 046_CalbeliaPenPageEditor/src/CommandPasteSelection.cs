@@ -41,7 +41,8 @@ namespace Calbelia.Pen.PageEditor
                     return false;
 
                 IDataObject data = Clipboard.GetDataObject();
-                return data.GetDataPresent(typeof(DraggedSelection));
+                // Mono returns no data object at all while the clipboard is empty.
+                return data != null && data.GetDataPresent(typeof(DraggedSelection));
             }
         }
 

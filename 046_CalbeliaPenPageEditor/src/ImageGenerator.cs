@@ -232,8 +232,10 @@ namespace Calbelia.Pen.PageEditor
 				
 				// Draws all strokes whatever the selection.
 				drawingManager.Draw (drawGraph, Extractor.StrokesFilterType.AllStrokes);
-				// GetBitmap scales from this DPI to the requested resolution.
-				resolution = drawGraph.DpiX;
+				// GetBitmap scales from this DPI to the requested resolution. libgdiplus reports 0
+				// for a metafile's Graphics, which keeps the value above.
+				if (drawGraph.DpiX > 0)
+					resolution = drawGraph.DpiX;
 				drawGraph.Dispose ();
 			}
 			catch (Exception e)

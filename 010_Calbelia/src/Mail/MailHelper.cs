@@ -41,14 +41,14 @@ namespace Calbelia.Mail
 		public static string DefaultClientName
 		{
 			// Reads the unnamed default value of the HKLM mail clients key. Returns an empty
-			// string when that key is absent.
+			// string when that key or its value is absent.
 			get
 			{
 				RegistryKey key = Registry.LocalMachine.OpenSubKey(Constants.MailClientsKeyPath);
 
 				using (key)
 				{
-					return key != null ? (string) key.GetValue(string.Empty) : string.Empty;
+					return key != null ? (string) key.GetValue(string.Empty, string.Empty) : string.Empty;
 				}
 			}
 			// Opens the key writable, so this needs write access to HKLM, and the key must already
