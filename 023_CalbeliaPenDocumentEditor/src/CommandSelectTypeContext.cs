@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
 using Calbelia.Pen;
-using Calbelia.Pen.PageEditor.Selection;
+using static Calbelia.Pen.PageEditor.Selection;
 
 namespace Calbelia.Pen.DocumentEditor
 {

@@ -6,10 +6,9 @@ using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
 
 using Calbelia.Pen.PageEditor;
-using Calbelia.Pen.PageEditor.PageControl;
-using Calbelia.Pen.PageEditor.Selection;
+using static Calbelia.Pen.PageEditor.PageControl;
+using static Calbelia.Pen.PageEditor.Selection;
 using Calbelia.Pen.Ink.HandwrittenData;
-using Calbelia.Diagnostics.CodeInstrumentation;
 using Calbelia.Diagnostics.Log;
 
 namespace Calbelia.Pen.DocumentEditor

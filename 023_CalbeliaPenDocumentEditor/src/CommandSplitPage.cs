@@ -8,6 +8,7 @@ using Calbelia.CommandManagement.Events;
 using Calbelia.Pen.PageEditor;
 using Calbelia.Pen.Ink.Sdk;
 using Calbelia.Pen.Ink.HandwrittenData;
+using IArea = Calbelia.Pen.Ink.HandwrittenData.IArea;
 
 
 namespace Calbelia.Pen.DocumentEditor

@@ -8,6 +8,7 @@ using Calbelia.FileSystem.Persistence;
 using Calbelia.IO;
 using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Pen.Ink.Sdk;
+using IDocument = Calbelia.Pen.Ink.HandwrittenData.IDocument;
 
 namespace Calbelia.Pen.DocumentEditor
 {
@@ -15,7 +16,7 @@ namespace Calbelia.Pen.DocumentEditor
     ///	Description résumée de DocumentEditorPersistence.
     ///	Implémentation des opérations de la couche <c>persistence</c> pour une instance de <c>DocumentEditor</c>
     /// </summary>
-    public class DocumentEditorPersistence : Persistence, IDocumentEditorPersistence
+    public class DocumentEditorPersistence : Calbelia.FileSystem.Persistence.Persistence, IDocumentEditorPersistence
     {
         #region constructors
         /// <summary>

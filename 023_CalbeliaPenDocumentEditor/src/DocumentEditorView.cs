@@ -14,9 +14,10 @@ using Calbelia.IO;
 using Calbelia.Logic;
 using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Pen.PageEditor;
-using Calbelia.Pen.PageEditor.Selection;
-using Calbelia.Pen.PageEditor.Transcription;
+using static Calbelia.Pen.PageEditor.Selection;
 using Calbelia.Pen.Ink.Sdk;
+using IPage = Calbelia.Pen.Ink.HandwrittenData.IPage;
+using ILayer = Calbelia.Pen.Ink.HandwrittenData.ILayer;
 
 namespace Calbelia.Pen.DocumentEditor
 {
@@ -54,7 +55,7 @@ namespace Calbelia.Pen.DocumentEditor
 		private Calbelia.Pen.DocumentEditor.FilmStrip m_filmStrip;
 		private Calbelia.Pen.DocumentEditor.TimeLine m_timeLine;
 		private Calbelia.UI.Extensions.PanelEx m_panel;
-		private Calbelia.Pen.DocumentEditor.FramedControl m_framedControl;
+		private Calbelia.UI.Extensions.FramedControl m_framedControl;
 		private System.Windows.Forms.MenuItem menuItemEditPage;
 		private System.Windows.Forms.MenuItem menuItemRemovePage;
 		private System.Windows.Forms.MenuItem menuItemRotateLeft;
@@ -192,9 +193,9 @@ namespace Calbelia.Pen.DocumentEditor
             // Previous / next document buttons of the frame
             m_framedControl.GroupButton1Visible = true;
             m_framedControl.Button11Visible = true;
-            m_framedControl.Button11Style = FCButton.ButtonStyleEnum.Previous;
+            m_framedControl.Button11Style = FramedControl.ButtonStyleEnum.Previous;
             m_framedControl.Button12Visible = true;
-            m_framedControl.Button12Style = FCButton.ButtonStyleEnum.Next;
+            m_framedControl.Button12Style = FramedControl.ButtonStyleEnum.Next;
             m_framedControl.Button13Visible = false;
             m_framedControl.GroupButton2Visible = false;
 
@@ -236,7 +237,7 @@ namespace Calbelia.Pen.DocumentEditor
             this.menuItemPreviewProperties = new System.Windows.Forms.MenuItem();
             this.vScrollBar1 = new System.Windows.Forms.VScrollBar();
             this.hScrollBar1 = new System.Windows.Forms.HScrollBar();
-            this.m_framedControl = new Calbelia.Pen.DocumentEditor.FramedControl();
+            this.m_framedControl = new Calbelia.UI.Extensions.FramedControl();
             this.contextMenuFilmStripItem = new System.Windows.Forms.ContextMenu();
             this.menuItemEditPage = new System.Windows.Forms.MenuItem();
             this.menuItemRemovePage = new System.Windows.Forms.MenuItem();

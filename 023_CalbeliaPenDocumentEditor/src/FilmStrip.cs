@@ -59,7 +59,7 @@ namespace Calbelia.Pen.DocumentEditor
 			m_listView.ListViewItemSorter = new ItemComparer();
 
 			m_framedControl.BorderStyle = FramedControl.BorderStyleEnum.NoBorder;
-			m_framedControl.Button22Style = FCButton.ButtonStyleEnum.wheeling;
+			m_framedControl.Button22Style = FramedControl.ButtonStyleEnum.wheeling;
 			m_framedControl.Button21Visible = false;
 			m_framedControl.GroupButton1Visible = false;
 

@@ -23,7 +23,7 @@ namespace Calbelia.Pen.Organizer
 				Calbelia.Diagnostics.AttachDebugger.Attach(Configuration.AttachDebugger, "Organizer");
 				Log.LogMethodEntry(args);
 				// Register organizer.
-				Configuration.RegisterOrganizer(false);
+				Calbelia.Pen.Configuration.RegisterOrganizer(false);
 				// Run organizer.
 				Organizer.Main(args);
 				return 0;

@@ -7,6 +7,7 @@ using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Pen.Ink.PlugIns.Utilities;
 using Calbelia.Pen.Ink.Sdk;
+using IDocument = Calbelia.Pen.Ink.HandwrittenData.IDocument;
 
 namespace Calbelia.Pen.Organizer{ 
 	/// <summary>

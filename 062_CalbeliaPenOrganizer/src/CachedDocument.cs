@@ -8,13 +8,12 @@ namespace Calbelia.Pen.Organizer
 	using Calbelia.Diagnostics;
 	using Calbelia.Diagnostics.Log;
 
-	using Calbelia.Settings;
 	using Calbelia.Resources;
 
-	using Calbelia.Commands;
 
 	using Calbelia.Pen.Ink.HandwrittenData;
 	using Calbelia.Pen.Ink.Sdk;
+	using IDocument = Calbelia.Pen.Ink.HandwrittenData.IDocument;
 
 	/// <summary>
 	/// Wraps a document held in a cache; RemovedFromCache lets a holder see that the cache has

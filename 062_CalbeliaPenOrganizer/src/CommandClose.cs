@@ -6,10 +6,8 @@ using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Diagnostics.Log;
 
 using Calbelia.CommandManagement;
-using Calbelia.CommandManagement.Commands;
 using Calbelia.CommandManagement.Events;
 
-using Calbelia.PersistenceService.Common;
 using Calbelia.Pen.Ink.HandwrittenData;
 
 namespace Calbelia.Pen.Organizer

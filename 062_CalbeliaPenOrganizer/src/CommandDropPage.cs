@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.CommandManagement;
-using Calbelia.CommandManagement.Commands;
 using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Pen.DocumentEditor;
 

@@ -2,10 +2,8 @@ using System;
 using System.Windows.Forms;
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.CommandManagement;
-using Calbelia.CommandManagement.Commands;
 using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Pen.DocumentEditor;
-using Calbelia.PersistenceService.Common;
 
 namespace Calbelia.Pen.Organizer
 {

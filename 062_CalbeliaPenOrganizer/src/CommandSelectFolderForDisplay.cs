@@ -38,7 +38,7 @@ namespace Calbelia.Pen.Organizer
             // controller.
             IDocumentContainer folder = ((NotificationEventArgs) e).Data as IDocumentContainer;
             // The controller receives whatever the cast produced, including null.
-            m_controller.SelectFolderForDisplay(folder);
+            m_controller.SelectFolder(folder);
         }
     }
 }

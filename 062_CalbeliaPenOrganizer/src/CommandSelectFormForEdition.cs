@@ -92,7 +92,7 @@ namespace Calbelia.Pen.Organizer
         {
             // Same rule as document edition, plus the configuration switch; the null check must
             // come before the Properties access.
-            return m_controller.SelectedDocumentIsNotInTrash && m_controller.SelectedDocument != null && !m_controller.SelectedDocument.Properties.IsForm && Configuration.LfpaIsAvailable;
+            return m_controller.SelectedDocumentIsNotInTrash && m_controller.SelectedDocument != null && !m_controller.SelectedDocument.Properties.IsForm && Pen.Configuration.LfpaIsAvailable;
         }
         /// <summary>
         /// Command args.

@@ -85,7 +85,7 @@ namespace Calbelia.Pen.Organizer
 			m_engine = (IEngine) sender;
 
 			// register to IEngine for IDisposable interface
-			EventReceiver.Get(m_engine).AddEvent((int) IEngine.EventType.Disposed, new EventHandler(OnEngineDisposed));
+			EventReceiver.Get(m_engine).AddEvent((int) EventSenderEvent.Disposed, new EventHandler(OnEngineDisposed));
 
 			// forward arrival
 			if (Arrival != null)

@@ -114,7 +114,7 @@ namespace Calbelia.Pen.Organizer
             this.m_largeImageList = new System.Windows.Forms.ImageList(this.components);
             this.m_smallImageList = new System.Windows.Forms.ImageList(this.components);
             this.m_toolTip = new System.Windows.Forms.ToolTip(this.components);
-            this.m_framedControl = new Calbelia.Pen.FramedControl();
+            this.m_framedControl = new Calbelia.UI.Extensions.FramedControl();
             this.m_listView = new System.Windows.Forms.ListView();
             this.m_treeView = new System.Windows.Forms.TreeView();
             this.m_toolBar = new Calbelia.Pen.Organizer.FolderPaneToolBar();
@@ -1225,7 +1225,7 @@ namespace Calbelia.Pen.Organizer
         private ContextMenu m_contextMenu;
         private MenuItem m_searchContextMenuItem;
         private MenuItem m_createContextMenuItem;
-        private FramedControl m_framedControl;
+        private Calbelia.UI.Extensions.FramedControl m_framedControl;
         private MenuItem m_deleteContextMenuItem;
         private FolderPaneToolBar m_toolBar;
 

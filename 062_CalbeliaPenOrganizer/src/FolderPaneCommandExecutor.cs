@@ -1,10 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Calbelia.LoliFileSystem;
-using Calbelia.LoliSplashScreenService.Client;
 using Calbelia.CommandManagement;
-using Calbelia.CommandManagement.Commands;
 using Calbelia.CommandManagement.Events;
 using Calbelia.CommandManagement.Executors;
 using Calbelia.Diagnostics.DesignByContract;

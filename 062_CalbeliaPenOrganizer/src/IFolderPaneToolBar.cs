@@ -3,7 +3,6 @@ namespace Calbelia.Pen.Organizer
 	using System.Drawing;
 	using System.Windows.Forms;
 
-	using Calbelia.UI.Controls;
 
 	using Calbelia.Resources;
 

@@ -4,7 +4,6 @@ namespace Calbelia.Pen.Organizer
 	using System.Drawing;
 	using System.Windows.Forms;
 
-	using Calbelia.UI.Controls;
 
 	using Calbelia.Resources;
 

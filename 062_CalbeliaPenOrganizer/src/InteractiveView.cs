@@ -11,11 +11,11 @@ using Calbelia.PlugIns.Core.Runtime;
 using Calbelia.Core;
 using Calbelia.IO;
 using Calbelia.Pen.DocumentEditor;
-using Calbelia.Pen.FramedControl;
 using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Pen.Ink.Sdk;
+using IDocument = Calbelia.Pen.Ink.HandwrittenData.IDocument;
 using Calbelia.Pen.PageEditor;
-using Calbelia.Pen.PageEditor.Selection;
+using SelectionType = Calbelia.Pen.PageEditor.Selection.SelectionType;
 using Calbelia.UI.Extensions;
 
 namespace Calbelia.Pen.Organizer
@@ -1370,7 +1370,7 @@ namespace Calbelia.Pen.Organizer
 			this.m_documentEditorView.Enabled = ((bool)(resources.GetObject("m_documentEditorView.Enabled")));
 			this.m_documentEditorView.FilmStripVisible = true;
 			this.m_documentEditorView.Font = ((System.Drawing.Font)(resources.GetObject("m_documentEditorView.Font")));
-			this.m_documentEditorView.FrameBorderStyle = Calbelia.Pen.FramedControl.BorderStyleEnum.LinesAndImages;
+			this.m_documentEditorView.FrameBorderStyle = Calbelia.UI.Extensions.FramedControl.BorderStyleEnum.LinesAndImages;
 			this.m_documentEditorView.ImeMode = ((System.Windows.Forms.ImeMode)(resources.GetObject("m_documentEditorView.ImeMode")));
 			this.m_documentEditorView.Location = ((System.Drawing.Point)(resources.GetObject("m_documentEditorView.Location")));
 			this.m_documentEditorView.Name = "m_documentEditorView";
@@ -1499,7 +1499,7 @@ namespace Calbelia.Pen.Organizer
 			// and not anymore in the invoker implementation i.e. ContextualMenu, MainMenu, LargePanel, etc...)
 
 			// No invocation context.
-			CommandManager.Commands.Add(new CommandSelectUserTool(DocumentEditor.Controller));
+			CommandManager.Commands.Add(new Calbelia.Pen.DocumentEditor.CommandSelectUserTool(DocumentEditor.Controller));
 
 			// Invocation context list.
 			GetCommand(DocumentEditorCommands.ShowHideFilmStrip).InvocationContexts.Add(

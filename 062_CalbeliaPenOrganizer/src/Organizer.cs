@@ -60,9 +60,9 @@ namespace Calbelia.Pen.Organizer
 		{
 			bool makingCommandLineApplication = false;
 			CommandLineParser parser = new CommandLineParser();
-			parser.AddAllowedOption( "group", CommandLineOptionType.Flag );
-			parser.AddAllowedOption( "ungroup", CommandLineOptionType.Flag );
-			parser.AddAllowedOption( "open", CommandLineOptionType.Flag );
+			parser.AddAllowedOption( "group", CommandLineOptionType.BooleanOption );
+			parser.AddAllowedOption( "ungroup", CommandLineOptionType.BooleanOption );
+			parser.AddAllowedOption( "open", CommandLineOptionType.BooleanOption );
 
 			parser.Parse( args );
 

@@ -11,6 +11,7 @@ using Calbelia.Pen.Device;
 using Calbelia.Pen.Ink;
 using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Pen.Lexicons;
+using IPage = Calbelia.Pen.Ink.HandwrittenData.IPage;
 
 namespace Calbelia.Pen.Organizer
 {
@@ -476,7 +477,7 @@ namespace Calbelia.Pen.Organizer
 					string[] pgcFilePaths = openFileDialog.FileNames;
 					// All selected files are passed together and synchronized at once as a manual
 					// transfer.
-					synchronizer.Start(pgcFilePaths, SynchronizeWhen.Immediately, TransferMode.Manual);
+					synchronizer.Start(pgcFilePaths, SynchronizeWhen.ImmediateVerbose, TransferMode.Copy);
 				}
 			}
 		}

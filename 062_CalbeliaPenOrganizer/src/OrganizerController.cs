@@ -10,14 +10,12 @@ using System.Windows.Forms;
 using Calbelia.Core;
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Diagnostics.Log;
-using Calbelia.ExtensionInterface;
 using Calbelia.FileSystem.Persistence;
 using Calbelia.IO;
 using Calbelia.Logic;
 using Calbelia.PlugIns;
 using Calbelia.PlugIns.Core.Runtime;
 using Calbelia.Pen.ApplicationsConfiguration.Export;
-using Calbelia.Pen.Device.Engine.Client;
 using Calbelia.Pen.DocumentEditor;
 using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Pen.Ink.IoTags;
@@ -26,8 +24,6 @@ using Calbelia.Pen.Lexicons;
 using Calbelia.Pen.PageEditor;
 using Calbelia.Pen.Printing;
 using Calbelia.Pen.Search;
-using Calbelia.Pen.SoftwareConfiguration.Client;
-using Calbelia.Pen.Util;
 using Calbelia.UI.Extensions;
 
 using IAccessManager = Calbelia.FileSystem.AccessManager.IAccessManager;
@@ -1056,7 +1052,7 @@ namespace Calbelia.Pen.Organizer
                 // just those strokes. Otherwise they receive the selected documents.
                 ISelectedItem[] selection = View.SelectedDocuments.Length == 1 && SomeStrokesAreSelected
                     ? GetStrokesSelection() : GetSelectedDocuments();
-                return new Selection(selection);
+                return new Calbelia.PlugIns.Core.Runtime.Selection(selection);
             }
         }
 
@@ -1811,7 +1807,7 @@ namespace Calbelia.Pen.Organizer
 
             if (SearchEndedHandler != null)
             {
-                SearchEndedHandler(this, e, true, (Control)View.NavigationPane);
+                SearchEndedHandler.Invoke(this, e, true, (Control)View.NavigationPane);
             }
         }
 
@@ -3853,7 +3849,7 @@ namespace Calbelia.Pen.Organizer
         public void Closed()
         {
             Stop();
-            Application.Exit();
+            System.Windows.Forms.Application.Exit();
         }
 
         public void ChangeLocalUserPreference()

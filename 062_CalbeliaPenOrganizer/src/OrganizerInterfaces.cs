@@ -8,9 +8,9 @@ namespace Calbelia.Pen.Organizer
   using Calbelia.UI.Extensions;
   using Calbelia.PlugIns.Core.Runtime;
   using Calbelia.Pen.Ink.Sdk;
+  using IDocument = Calbelia.Pen.Ink.HandwrittenData.IDocument;
   using System.Drawing.Printing;
 
-  using Calbelia.Pen.Ink.DocumentProperties;
   using System.Drawing.Imaging;
   /// <summary>
   /// Interface required by ItemListView. A View must implement such an interface

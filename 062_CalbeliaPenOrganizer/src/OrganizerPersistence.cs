@@ -14,7 +14,7 @@ namespace Calbelia.Pen.Organizer
 	/// <remarks>
 	/// Responsibility: Allows repository and document loading and saving
 	/// </remarks> 
-	public class OrganizerPersistence : Persistence, IOrganizerPersistence
+	public class OrganizerPersistence : Calbelia.FileSystem.Persistence.Persistence, IOrganizerPersistence
 	{
 		[ NonSerialized ]
 		private static readonly Calbelia.Diagnostics.Log.Log Log = new Calbelia.Diagnostics.Log.Log();

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Resources;
 using System.Windows.Forms;
 using Calbelia.UI;
-using Calbelia.Pen.Ink.PageEditor;
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Runtime;
 using Calbelia.UI.Extensions;

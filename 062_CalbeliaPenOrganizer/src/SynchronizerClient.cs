@@ -118,8 +118,8 @@ namespace Calbelia.Pen.Organizer
 		{
 			ISynchronizer _synchronizer = (ISynchronizer) sender;
 			EventReceiver _receiver = EventReceiver.Get(_synchronizer);
-			_receiver.SubscribeEvent((int) ISynchronizer.EventType.NewDocumentSet, new EventHandler(OnNewDocumentSet));
-			_receiver.AddEvent((int) ISynchronizer.EventType.Disposed, new EventHandler(OnSynchronizerDisposed));
+			_receiver.SubscribeEvent((int) SynchronizerEvent.NewDocumentSet, new EventHandler(OnNewDocumentSet));
+			_receiver.AddEvent((int) EventSenderEvent.Disposed, new EventHandler(OnSynchronizerDisposed));
 		}
 
 		/// <summary>
@@ -150,11 +150,11 @@ namespace Calbelia.Pen.Organizer
 		{
 			IDocumentSet _documentSet = (IDocumentSet) sender;
 			EventReceiver _receiver = EventReceiver.Get(_documentSet);
-			_receiver.SubscribeEvent((int) IDocumentSet.EventType.DocumentSetUpdated, new EventHandler(OnDocumentSetUpdated),
+			_receiver.SubscribeEvent((int) DocumentSetEvent.Updated, new EventHandler(OnDocumentSetUpdated),
 				true, (Control) m_controller.View);
-			_receiver.SubscribeEvent((int) IDocumentSet.EventType.DocumentCompleted, new EventHandler(OnDocumentCompleted),
+			_receiver.SubscribeEvent((int) DocumentSetEvent.DocumentCompleted, new EventHandler(OnDocumentCompleted),
 				true, (Control) m_controller.View);
-			_receiver.SubscribeEvent((int) IDocumentSet.EventType.DocumentSetCompleted, new EventHandler(OnDocumentSetCompleted), 
+			_receiver.SubscribeEvent((int) DocumentSetEvent.Completed, new EventHandler(OnDocumentSetCompleted), 
 				true, (Control) m_controller.View);
 		}
 
@@ -193,7 +193,7 @@ namespace Calbelia.Pen.Organizer
 				Log.MethodEntry();
 			
 				IDocumentSet _documentSet = (IDocumentSet) sender;
-				Calbelia.Pen.Ink.Download.Status _status = ((DocumentSetCompletedArgs) args).Status;
+				DocumentSetCompletionStatus _status = ((DocumentSetCompletedArgs) args).Status;
 
 				// Closing first stops further events from this set reaching the client. The
 				// receiver is left open with the mock synchronizer.

@@ -383,7 +383,7 @@ namespace Calbelia.Pen.Organizer
       IDocument doc = serializer.Load(m_newDoc, ModelType.Physical);
       // The new copy is marked NOT_STARTED, while both updated copies are marked UPDATED.
       doc.DownloadStatus = DownloadStatusType.NOT_STARTED;
-      m_newTargetPath = FileNameBuilder.BuildNewFilePath(Path.Combine(Configuration.DocumentsDir, Path.GetFileName(m_newDoc)));
+      m_newTargetPath = FileNameBuilder.BuildNewFilePath(Path.Combine(Pen.Configuration.DocumentsDir, Path.GetFileName(m_newDoc)));
       serializer.Save(m_newTargetPath, doc);
       m_newDocumentCreated = true;
     }
@@ -392,7 +392,7 @@ namespace Calbelia.Pen.Organizer
       IDocumentSerialization serializer = DocumentSerializerFactory.Create();
       IDocument doc = serializer.Load (m_updated, ModelType.Physical);
       doc.DownloadStatus = DownloadStatusType.UPDATED ;
-      m_updatedTargetPath = Path.Combine(Configuration.DocumentsDir, Path.GetFileName(m_updated));
+      m_updatedTargetPath = Path.Combine(Pen.Configuration.DocumentsDir, Path.GetFileName(m_updated));
       serializer.Save(m_updatedTargetPath, doc);
       m_updatedDocumentCreated = true;
     }
@@ -401,7 +401,7 @@ namespace Calbelia.Pen.Organizer
       IDocumentSerialization serializer = DocumentSerializerFactory.Create();
       IDocument doc = serializer.Load(m_updatedBelow, ModelType.Physical);
       doc.DownloadStatus = DownloadStatusType.UPDATED ;
-      m_updatedBelowTargetPath = Path.Combine(Configuration.DocumentsDir + FOLDER, Path.GetFileName(m_updatedBelow));
+      m_updatedBelowTargetPath = Path.Combine(Pen.Configuration.DocumentsDir + FOLDER, Path.GetFileName(m_updatedBelow));
       serializer.Save(m_updatedBelowTargetPath, doc);
       m_updatedBelowDocumentCreated = true;
     }
@@ -460,7 +460,7 @@ namespace Calbelia.Pen.Organizer
       ManageFiles();
       GetDocumentSet();
 
-      m_synchronizerClient.OnDocumentSetUpdated(m_documentSet, new DocumentSetCompletedArgs(DocumentSetCompletionStatus.Completed));
+      m_synchronizerClient.OnDocumentSetUpdated(m_documentSet, new DocumentSetCompletedArgs(DocumentSetCompletionStatus.Success));
 
       m_newDocumentStarted = m_documentSet.NewDocuments.Length > 0;
       // UpdatedDocuments alone cannot tell which updated sample it holds, so the checked radio
@@ -503,7 +503,7 @@ namespace Calbelia.Pen.Organizer
 
       // Files are cleaned only after the notification, so the client can still open them during
       // the callback.
-      m_synchronizerClient.OnDocumentSetCompleted(m_documentSet, new DocumentSetCompletedArgs(DocumentSetCompletionStatus.Completed));
+      m_synchronizerClient.OnDocumentSetCompleted(m_documentSet, new DocumentSetCompletedArgs(DocumentSetCompletionStatus.Success));
 
       CleanFiles();
       m_newDocumentStarted = false;

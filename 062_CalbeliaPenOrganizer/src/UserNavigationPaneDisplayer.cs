@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
-using Calbelia.Drawing;
 
 using Calbelia.Pen.Ink;
 using Calbelia.Pen.Ink.HandwrittenData;

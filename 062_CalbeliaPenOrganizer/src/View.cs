@@ -13,6 +13,7 @@ using Calbelia.UI;
 using Calbelia.UI.Extensions;
 using Calbelia.Runtime;
 using Calbelia.Runtime.Remoting;
+using FolderBrowserDialog = Calbelia.UI.Extensions.FolderBrowserDialog;
 
 namespace Calbelia.Pen.Organizer
 {

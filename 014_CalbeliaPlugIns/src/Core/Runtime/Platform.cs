@@ -72,11 +72,12 @@ namespace Calbelia.PlugIns.Core.Runtime
 		}
 
 		/// <summary>
-		/// The platform of the running host.
+		/// The platform of the running host; a plain platform (no plug-ins yet) until the host sets
+		/// its own, so hosts may report selection changes before they initialize their plug-ins.
 		/// </summary>
 		public static Platform Instance
 		{
-			get { return s_instance; }
+			get { if (s_instance == null) s_instance = new Platform(); return s_instance; }
 			set { s_instance = value; }
 		}
 

@@ -1,0 +1,195 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Configuration.Install;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Calbelia.Pen.Ink.HandwrittenData;
+using Calbelia.Pen.Organizer;
+using Xunit;
+using IDocument = Calbelia.Pen.Ink.HandwrittenData.IDocument;
+using IFolder = Calbelia.Pen.Ink.HandwrittenData.IFolder;
+
+namespace Calbelia.Tests
+{
+    /// <summary>
+    /// The Organizer (061/062) started through Organizer.Main as Launcher starts it: the main
+    /// window on a first launch, its folder and trash jobs, and the headless /group and /ungroup.
+    /// </summary>
+    public class OrganizerTests
+    {
+        private static string NewDocumentsDir()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "calbelia-organizer-" + Guid.NewGuid().ToString("N"), "Documents") + "/";
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        private static string SetUp(string documentsDir)
+        {
+            // As Launcher and the setup do: settings first, the access manager server registered.
+            Calbelia.Pen.Settings.Initialize();
+            Calbelia.FileSystem.AccessManager.Server.Installer installer = new Calbelia.FileSystem.AccessManager.Server.Installer();
+            installer.Context = new InstallContext();
+            installer.Install(new Hashtable());
+            string previous = Calbelia.Pen.Configuration.DocumentsDir;
+            Calbelia.Pen.Configuration.DocumentsDir = documentsDir;
+            return previous;
+        }
+
+        /// <summary>The controls under a control, with those Mono keeps out of Controls (a list
+        /// view's label editor).</summary>
+        private static IEnumerable<Control> Descendants(Control control)
+        {
+            MethodInfo all = typeof(Control.ControlCollection).GetMethod("GetAllControls", BindingFlags.Instance | BindingFlags.NonPublic);
+            IEnumerable children = all != null ? (IEnumerable)all.Invoke(control.Controls, null) : control.Controls;
+            foreach (Control child in children)
+            {
+                yield return child;
+                foreach (Control grandChild in Descendants(child))
+                    yield return grandChild;
+            }
+        }
+
+        private static void RunOnStaThread(ThreadStart start)
+        {
+            Thread thread = new Thread(start);
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            Assert.True(thread.Join(TimeSpan.FromSeconds(120)), "the Organizer did not finish");
+        }
+
+        [Fact]
+        public void MainWindowOpensWithTheSampleAndManagesFoldersAndTheTrash()
+        {
+            string documents = NewDocumentsDir();
+            string previous = SetUp(documents);
+            // A user entry that differs from the machine's is a first launch after a reinstall.
+            Calbelia.Pen.Organizer.Configuration.OrganizerProfile.CurrentUser.SetValue("InstallGuid", Guid.NewGuid().ToString());
+
+            Thread ui = new Thread(() => Organizer.Main(new string[0]));
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.Start();
+            InteractiveView view = null;
+            DateTime deadline = DateTime.Now.AddSeconds(60);
+            while (view == null && DateTime.Now < deadline)
+            {
+                Thread.Sleep(200);
+                view = Application.OpenForms.OfType<InteractiveView>().FirstOrDefault(v => v.IsHandleCreated && v.Visible);
+            }
+            Assert.NotNull(view);
+            OrganizerController controller = view.Controller;
+
+            // Every message box is answered Yes (or OK) and its title kept.
+            List<string> titles = new List<string>();
+            view.Invoke((MethodInvoker)delegate
+            {
+                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+                answer.Interval = 200;
+                answer.Tick += delegate
+                {
+                    Form[] forms;
+                    try { forms = Application.OpenForms.Cast<Form>().ToArray(); }
+                    catch (InvalidOperationException) { return; } // the splash thread changed the list
+                    foreach (Form box in forms)
+                    {
+                        if (box != view && box.Modal && !box.InvokeRequired)
+                        {
+                            lock (titles) titles.Add(box.Text);
+                            box.DialogResult = DialogResult.Yes;
+                        }
+                    }
+                };
+                answer.Start();
+            });
+
+            try
+            {
+                view.Invoke((MethodInvoker)delegate
+                {
+                    IRepository repository = controller.Repository;
+                    Assert.Equal(Path.GetFullPath(documents), Path.GetFullPath(repository.FullName + "/"));
+                    IFolder samples = repository.GetFolder(Folders.SamplesName);
+                    Assert.True(samples.ContainsDocument("Sample.pen"));
+                    Assert.True(File.Exists(Path.Combine(documents, Folders.SamplesName, "Sample.pen")));
+
+                    // A new folder opens its name for editing; the user types a name and leaves the box.
+                    controller.NewFolder();
+                    Assert.True(Directory.Exists(Path.Combine(documents, "New Folder")));
+                    TextBox editor = Descendants((Control)view.FolderPane).OfType<TextBox>().First(t => t.Visible);
+                    editor.Text = "Projects";
+                    ((Control)view.NavigationPane).Focus();
+                });
+                view.Invoke((MethodInvoker)delegate
+                {
+                    IRepository repository = controller.Repository;
+                    Assert.True(Directory.Exists(Path.Combine(documents, "Projects")));
+                    Assert.False(Directory.Exists(Path.Combine(documents, "New Folder")));
+                    // A name another folder has is refused with the code's message.
+                    Assert.False(controller.EndRenameFolder(repository.GetFolder("Projects"), Folders.SamplesName));
+                });
+                Assert.Contains("Error Renaming Folder", titles);
+                view.Invoke((MethodInvoker)delegate
+                {
+                    controller.DeleteFolders(controller.Repository.GetFolder("Projects"));
+                    Assert.False(Directory.Exists(Path.Combine(documents, "Projects")));
+
+                    // The sample to the trash and back (restored documents go to the repository root).
+                    IRepository repository = controller.Repository;
+                    IDocument sample = repository.GetFolder(Folders.SamplesName).GetDocument("Sample.pen");
+                    controller.MoveDocumentsToTrash(new IDocument[] { sample }, false);
+                    Assert.True(File.Exists(Path.Combine(repository.TrashFolder.FullName, "Sample.pen")));
+                    Assert.True(repository.TrashFolder.ContainsDocument("Sample.pen"));
+                    controller.RestoreDocuments(new IDocument[] { repository.TrashFolder.GetDocument("Sample.pen") });
+                    Assert.True(File.Exists(Path.Combine(documents, "Sample.pen")));
+                    Assert.False(repository.TrashFolder.ContainsDocument("Sample.pen"));
+                });
+            }
+            finally
+            {
+                view.Invoke((MethodInvoker)delegate { view.Close(); });
+                Assert.True(ui.Join(TimeSpan.FromSeconds(30)));
+                Calbelia.Pen.Configuration.DocumentsDir = previous;
+            }
+        }
+
+        [Fact]
+        public void GroupAndUngroupRunHeadlessFromTheCommandLine()
+        {
+            string documents = NewDocumentsDir();
+            string previous = SetUp(documents);
+            string sample = Path.Combine(Path.GetDirectoryName(typeof(OrganizerTests).Assembly.Location), "data", "sample.pen");
+            string first = Path.Combine(documents, "First.pen");
+            string second = Path.Combine(documents, "Second.pen");
+            File.Copy(sample, first);
+            File.Copy(sample, second);
+
+            try
+            {
+                RunOnStaThread(() => Organizer.Main(new string[] { "/group", first, second }));
+
+                // The group takes the first document's place; the other goes to the trash.
+                string trash = Path.Combine(documents, Folders.TrashName);
+                string[] grouped = Directory.GetFiles(documents, "*.pen");
+                Assert.Equal(new[] { first }, grouped);
+                Assert.Equal(new[] { "Second.pen" }, Directory.GetFiles(trash, "*.pen").Select(Path.GetFileName));
+                IRepository repository = new RepositorySerializer(".pen", documents).Load(ModelType.ShortInfoOnly);
+                IDocument group = repository.GetDocument(Path.GetFileName(grouped[0]));
+                Assert.Equal(2, group.Pages.Count);
+
+                RunOnStaThread(() => Organizer.Main(new string[] { "/ungroup", grouped[0] }));
+
+                // One document a page comes back; the group goes to the trash.
+                Assert.Equal(2, Directory.GetFiles(documents, "*.pen").Length);
+                Assert.Equal(2, Directory.GetFiles(trash, "*.pen").Length);
+            }
+            finally
+            {
+                Calbelia.Pen.Configuration.DocumentsDir = previous;
+            }
+        }
+    }
+}
