@@ -98,7 +98,7 @@ namespace Calbelia.Pen.Gds
 				}
 
 				// Register component's server
-				RegistrationServices reg_service = new RegistrationServices();
+				RegistrationServices reg_service = new ComRegistrationServices();
 				// SetCodeBase records the assembly path so the search host can load it from
 				// outside the global assembly cache.
 				reg_service.RegisterAssembly( Assembly.GetExecutingAssembly(), AssemblyRegistrationFlags.SetCodeBase );
@@ -135,7 +135,7 @@ namespace Calbelia.Pen.Gds
 				Indexer.Unregister();
 
 				// Unregister component's server
-				RegistrationServices reg_service = new RegistrationServices();
+				RegistrationServices reg_service = new ComRegistrationServices();
 				reg_service.UnregisterAssembly( Assembly.GetExecutingAssembly() );
 			}
 			catch ( Exception e )
@@ -160,7 +160,7 @@ namespace Calbelia.Pen.Gds
 				Indexer.Unregister();
 
 				// Unregister component's server
-				RegistrationServices reg_service = new RegistrationServices();
+				RegistrationServices reg_service = new ComRegistrationServices();
 				reg_service.UnregisterAssembly( Assembly.GetExecutingAssembly() );
 			}
 			catch ( Exception e )

@@ -138,7 +138,7 @@ namespace MySTrainingSynchHandler
                 // so only this client's handlers are removed.
                     
                 // write training filename to file           
-                if (documentSetCompletionStatus == DocumentSetCompletionStatus.Completed)
+                if (documentSetCompletionStatus == DocumentSetCompletionStatus.Success)
                 {
                     // CreateText replaces any earlier TrainingFiles.txt in the working directory.
                     // Updated documents are listed before new ones, and a batch with no documents

@@ -2,9 +2,7 @@ using System;
 using System.Windows.Forms;
 using Calbelia.Win32;
 using Calbelia.Runtime.Remoting;
-using Calbelia.Pen.Device.Engine.Client;
 using Calbelia.Windows.Forms;
-using Calbelia.Delegates;
 using Calbelia.Threading;
 
 namespace Calbelia.Pen.Device.Download

@@ -71,7 +71,7 @@ namespace Calbelia.Pen.Ink.Download.Host
             {
                 Log.LogMethodEntry();
 
-                Calbelia.Pen.Ink.Download.Server.Synchronizer.ServiceType.RegisterServer( Assembly.GetExecutingAssembly().Location );
+                Calbelia.Pen.Ink.Download.Synchronizer.ServiceType.RegisterServer( Assembly.GetExecutingAssembly().Location );
                 Configuration.RegisterAsDeviceEngineExtension();
                 // Reads the IOLocalGUID setting; the value itself is not stored.
                 string iolocalGUID = Calbelia.Pen.Configuration.IOLocalGUID;
@@ -94,7 +94,7 @@ namespace Calbelia.Pen.Ink.Download.Host
             {
                 Log.LogMethodEntry();
                 Configuration.UnregisterAsDeviceEngineExtension();
-                Calbelia.Pen.Ink.Download.Server.Synchronizer.ServiceType.Unregister();
+                Calbelia.Pen.Ink.Download.Synchronizer.ServiceType.Unregister();
             }
             catch (Exception e)
             {
@@ -113,7 +113,7 @@ namespace Calbelia.Pen.Ink.Download.Host
             {
                 Log.LogMethodEntry();
                 Configuration.UnregisterAsDeviceEngineExtension();
-                Calbelia.Pen.Ink.Download.Server.Synchronizer.ServiceType.Unregister();
+                Calbelia.Pen.Ink.Download.Synchronizer.ServiceType.Unregister();
             }
             catch (Exception e)
             {

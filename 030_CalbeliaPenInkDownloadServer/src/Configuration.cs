@@ -32,17 +32,17 @@ namespace Calbelia.Pen.Ink.Download.Server {
         public static bool AlwaysApplyRules {
             // Each read goes to the profile, so a change made through the setter is seen by the
             // next read.
-            get { return m_download.GetValue<bool>(Constants.Entry.AlwaysApplyRules, Constants.Default.AlwaysApplyRules); }
+            get { return m_download.GetValue(Constants.Entry.AlwaysApplyRules, Constants.Default.AlwaysApplyRules); }
             set { m_download.SetValue(Constants.Entry.AlwaysApplyRules, value); }
         }
 
         public static bool ShowDownloadAdvertisement {
-            get { return m_download.GetValue<bool>(Constants.Entry.ShowDownloadAdvertisement, Constants.Default.ShowDownloadAdvertisement); }
+            get { return m_download.GetValue(Constants.Entry.ShowDownloadAdvertisement, Constants.Default.ShowDownloadAdvertisement); }
             set { m_download.SetValue(Constants.Entry.ShowDownloadAdvertisement, value); }
         }
 
         public static bool ShowIoTagsDoubleProcessingAdvertisement {
-            get { return m_download.GetValue<bool>(Constants.Entry.ShowIoTagsDoubleProcessingAdvertisement, Constants.Default.ShowIoTagsDoubleProcessingAdvertisement); }
+            get { return m_download.GetValue(Constants.Entry.ShowIoTagsDoubleProcessingAdvertisement, Constants.Default.ShowIoTagsDoubleProcessingAdvertisement); }
             set { m_download.SetValue(Constants.Entry.ShowIoTagsDoubleProcessingAdvertisement, value); }
         }
         #endregion // Properties

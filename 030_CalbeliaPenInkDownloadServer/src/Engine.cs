@@ -2,13 +2,16 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Runtime.CompilerServices;
-using Calbelia.Delegates;
+using RemoteEvent = Calbelia.Delegates.RemoteEvent;
 using Calbelia.Runtime.Remoting;
 using Calbelia.Pen.Device;
-using Calbelia.FileSystem.Locator;
 using Calbelia.FileSystem.AccessManager;
 using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Pen.Ink.Download.Services;
+using IEngine = Calbelia.Pen.Device.IEngine;
+using EngineEvent = Calbelia.Pen.Device.EngineEvent;
+using IPen = Calbelia.Pen.Device.IPen;
+using IPenManager = Calbelia.Pen.Device.IPenManager;
 
 namespace Calbelia.Pen.Ink.Download.Server
 {
@@ -26,6 +29,8 @@ namespace Calbelia.Pen.Ink.Download.Server
         // Holds a reference to our singleton
         [NonSerialized] private static Engine m_engine;
         private DocumentSet m_lastDocumentSet;
+        // The device engine whose pens this service downloads.
+        private IEngine m_deviceEngine;
 
         public static Engine Instance { get { return m_engine; } }
 
@@ -202,17 +207,105 @@ namespace Calbelia.Pen.Ink.Download.Server
         }
 
         /// <summary>
-        /// Once the device engine exists, the service exits when it is disposed and listens for its
-        /// synchronizer to become available.
+        /// Once the device engine exists, the service exits when it is disposed, listens for its
+        /// synchronizer to become available and follows its pens.
         /// </summary>
         private void OnDeviceEngine(object sender, EventArgs args)
         {
             IEngine engine = (IEngine)sender;
             EventReceiver receiver = EventReceiver.Get(engine);
-            receiver.AddEvent((int)EngineEvent.Disposing, new EventHandler(OnEngineDisposing));
+            receiver.AddEvent((int)EventSenderEvent.Disposing, new EventHandler(OnEngineDisposing));
 
             EventReceiver receiver1 = EventReceiver.Get(engine.Synchronizer);
             receiver1.Subscribe(new EventHandler(OnSynchronizerSubscribe));
+
+            m_deviceEngine = engine;
+            EventReceiver.Get(engine.PenManager).Subscribe(new EventHandler(OnPenManagerSubscribe));
+        }
+
+        /// <summary>
+        /// Every pen the device engine knows, and every new one, is followed so that its docking
+        /// can start its download.
+        /// </summary>
+        private void OnPenManagerSubscribe(object sender, EventArgs args)
+        {
+            IPenManager penManager = (IPenManager)sender;
+            EventReceiver.Get(penManager).AddEvent((int)PenManagerEvent.NewPen, new EventHandler(OnNewPen));
+
+            foreach (IPen pen in penManager)
+                EventReceiver.Get(pen).Subscribe(new EventHandler(OnPenSubscribe));
+        }
+
+        private void OnNewPen(object sender, EventArgs args)
+        {
+            EventReceiver.Get(((NewPenArgs)args).Pen).Subscribe(new EventHandler(OnPenSubscribe));
+        }
+
+        private void OnPenSubscribe(object sender, EventArgs args)
+        {
+            EventReceiver.Get((IPen)sender).AddEvent((int)PenEvent.Docked, new EventHandler(OnPenDocked));
+        }
+
+        /// <summary>
+        /// A docked pen is downloaded as the device engine's SynchronizeWhen says: at once
+        /// (silently or verbosely), after the user agrees (Ask), or not until a download is
+        /// started by hand (Later). The question is asked on its own thread, so the pen's events
+        /// go on meanwhile.
+        /// </summary>
+        private void OnPenDocked(object sender, EventArgs args)
+        {
+            IPen pen = (IPen)sender;
+            Log.MethodEntry(pen.Id);
+
+            switch (m_deviceEngine.SynchronizeWhen)
+            {
+                case SynchronizeWhen.ImmediateSilent:
+                case SynchronizeWhen.ImmediateVerbose:
+                    pen.Synchronize();
+                    break;
+                case SynchronizeWhen.Ask:
+                    if (Settings.Download.BlockingWindowsAllowed)
+                        new AskDownload(pen).Start();
+                    break;
+            }
+        }
+
+        private class AskDownload
+        {
+            private IPen m_pen;
+
+            public AskDownload(IPen pen)
+            {
+                m_pen = pen;
+                ClientSponsor.AddRef(m_pen);
+            }
+
+            public void Start()
+            {
+                System.Threading.Thread thread = new System.Threading.Thread(new System.Threading.ThreadStart(Run));
+                thread.SetApartmentState(System.Threading.ApartmentState.STA);
+                thread.Start();
+            }
+
+            private void Run()
+            {
+                try
+                {
+                    if (MessageBox.Show(string.Format(Resources.Manager.GetString("AskDownloadText"), m_pen.FriendlyName),
+                                        Resources.Manager.GetString("AskDownloadCaption"),
+                                        MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes
+                        && m_pen.IsDocked)
+                        m_pen.Synchronize();
+                }
+                catch (Exception e)
+                {
+                    Log.Warning(e);
+                }
+                finally
+                {
+                    ClientSponsor.Release(m_pen);
+                }
+            }
         }
 
         private void OnEngineDisposing(object sender, EventArgs args)
@@ -225,7 +318,7 @@ namespace Calbelia.Pen.Ink.Download.Server
             Calbelia.Pen.Device.ISynchronizer synchronizer = (Calbelia.Pen.Device.ISynchronizer)sender;
             EventReceiver receiver = EventReceiver.Get(synchronizer);
 
-            receiver.SubscribeEvent((int)SynchronizerEvent.NewSynchronization,
+            receiver.SubscribeEvent((int)Calbelia.Pen.Device.SynchronizerEvent.NewSynchronization,
                   new EventHandler(OnNewSynchronization));
         }
 
@@ -238,6 +331,9 @@ namespace Calbelia.Pen.Ink.Download.Server
             ISynchronization synchronization = ((NewSynchronizationArgs)args).Synchronization;
 
             Log.MethodEntry(synchronization.Synchronizee.Id);
+
+            if (m_deviceEngine != null && m_deviceEngine.SynchronizeWhen == SynchronizeWhen.ImmediateVerbose)
+                synchronization.SetVerbose();
 
             new Synchronization(synchronization);
         }

@@ -10,6 +10,9 @@ using Calbelia.Pen.ApplicationsConfiguration.Export;
 using Calbelia.Pen.Ink.IoTags;
 using Calbelia.Pen.Ink.Download.Services;
 using Calbelia.Pen.Ink.Download.StrokeStorage;
+using IPen = Calbelia.Pen.Lpls.StorageApi.IPen;
+using IPage = Calbelia.Pen.Ink.HandwrittenData.IPage;
+using IPageList = Calbelia.Pen.Ink.HandwrittenData.IPageList;
 
 namespace Calbelia.Pen.Ink.Download.Server
 {
@@ -574,7 +577,7 @@ namespace Calbelia.Pen.Ink.Download.Server
 
                         try
                         {
-                            Calbelia.PlugIns.Core.Runtime.Platform.Instance.Run(point.PlugInId, new Calbelia.PlugIns.Core.Runtime.Action(point.ActionId), selection, exportContext);
+                            Calbelia.PlugIns.Core.Runtime.Platform.Instance.Run(point.PlugInId, new Calbelia.PlugIns.Core.Runtime.Action(point.ActionId), selection, new object[] { exportContext });
                         }
                         catch (Exception e)
                         {

@@ -19,11 +19,10 @@ using Calbelia.Pen.Ink.PlugIns.Utilities;
 using Calbelia.Pen.Ink.Sdk;
 using Calbelia.PlugIns.Core.Runtime;
 using Calbelia.Pen.Lpls.StorageApi;
-using Calbelia.Pen.Settings;
 using Calbelia.Runtime.Remoting;
 using Calbelia.Threading;
 using Calbelia.Windows.Forms;
-using Application=Calbelia.PlugIns.Core.Runtime.Application;
+using Application=Calbelia.PlugIns.Core.Runtime.Metadata.Application;
 using Action=Calbelia.PlugIns.Core.Runtime.Action;
 using IDocument=Calbelia.Pen.Ink.HandwrittenData.IDocument;
 using IPage=Calbelia.Pen.Ink.HandwrittenData.IPage;
@@ -144,7 +143,7 @@ namespace Calbelia.Pen.Ink.Download.Server
 
 			Log.MethodEntry(id, completionStatus);
 
-			if (completionStatus != Device.SynchCompletionStatus.Ok)
+			if (completionStatus != Device.SynchCompletionStatus.Success)
 				Cancel(id);
 		}
 
@@ -158,7 +157,7 @@ namespace Calbelia.Pen.Ink.Download.Server
 
 			// On a non-Ok status, OnSynchCompleting has already cancelled everything, so nothing
 			// is flushed.
-			if (status == Device.SynchCompletionStatus.Ok)
+			if (status == Device.SynchCompletionStatus.Success)
 			{
 				// Queued before Flush so that the drain after the loop still runs it on the
 				// dispatcher thread.
@@ -253,18 +252,18 @@ namespace Calbelia.Pen.Ink.Download.Server
 
 				if (m_documentSet != null)
 				{
-					m_documentSet.Complete(status == Device.SynchCompletionStatus.Ok);
+					m_documentSet.Complete(status == Device.SynchCompletionStatus.Success);
                     ProcessPostDownloadPlugins(m_documentSet);
 					
 					CheckCancel();
 
 					// A cancel raised during the plug-ins stops here, before the organizer is
 					// launched.
-					if(deviceSynch.IsVerbose() && Configuration.OrganizerPresent && Settings.Download.LaunchOrganizerAfterDownload)
+					if(deviceSynch.IsVerbose() && Pen.Configuration.OrganizerPresent && Settings.Download.LaunchOrganizerAfterDownload)
 					{
 						try
 						{
-							Process.Start(Configuration.OrganizerPath);
+							Process.Start(Pen.Configuration.OrganizerPath);
 						}
 						catch(Exception e)
 						{
@@ -321,7 +320,7 @@ namespace Calbelia.Pen.Ink.Download.Server
 				// No documents exist yet before the download, so the plug-ins get an empty
 				// selection.
 				Selection selection = (Selection)Selection.Empty;
-				IExportContext exportContext = new ExportContext(Configuration.Export.ExportAsText, null);
+				IExportContext exportContext = new ExportContext(Pen.Configuration.Export.ExportAsText, null);
 
                 foreach (AutomationPoint ap in Platform.Instance.PlugInRepository.EnabledAutomationPoints(true))
                 {
@@ -329,7 +328,7 @@ namespace Calbelia.Pen.Ink.Download.Server
                     {
                         try
                         {
-                            Platform.Instance.Run(ap.PlugInId, new Action(ap.ActionId), selection, exportContext);
+                            Platform.Instance.Run(ap.PlugInId, new Action(ap.ActionId), selection, new object[] { exportContext });
                         }
                         catch (Exception ex)
                         {
@@ -424,7 +423,7 @@ namespace Calbelia.Pen.Ink.Download.Server
 
 			try
 			{
-				IPage downloadedPage = Calbelia.Pen.Ink.HandwrittenData.Factory.CreatePage(notification.PenId, stackPage.PageAddress, stackPage.CopyNumber, Configuration.IOLocalGUID);
+				IPage downloadedPage = Calbelia.Pen.Ink.HandwrittenData.Factory.CreatePage(notification.PenId, stackPage.PageAddress, stackPage.CopyNumber, Pen.Configuration.IOLocalGUID);
 
 				// Retrieve documents containing this page
 				IDocument[] documentsContainingdownloadedPage = m_pageIndex.GetDocuments(downloadedPage);
@@ -609,7 +608,7 @@ namespace Calbelia.Pen.Ink.Download.Server
 		}
 
 		/// <summary>
-		/// Note pages and forms always get a fixed name in Default mode with no page number. Other
+		/// Note pages and forms always get a fixed name in Subject mode with no page number. Other
 		/// pages start as untitled. In the three subject modes the "subject" area is recognised
 		/// with patterns only, and an empty result or a failed recognition keeps the untitled name.
 		/// </summary>
@@ -618,10 +617,10 @@ namespace Calbelia.Pen.Ink.Download.Server
 			Log.MethodEntry();
 
 			if(builder.Service.ToLower() == "3m::notes")
-				return FileNameBuilder.BuildDownloadFilePath(Startup.DocumentsDir, "", System.DateTime.Now, Resources.PostItFileName, FileNamingMode.Default);
+				return FileNameBuilder.BuildDownloadFilePath(Startup.DocumentsDir, "", System.DateTime.Now, Pen.Resources.PostItFileName, FileNamingMode.Subject);
 
 			if(builder.Category.ToLower() == "calbelia::form")
-				return FileNameBuilder.BuildDownloadFilePath(Startup.DocumentsDir, "", System.DateTime.Now, Resources.FormFileName, FileNamingMode.Default);
+				return FileNameBuilder.BuildDownloadFilePath(Startup.DocumentsDir, "", System.DateTime.Now, Pen.Resources.FormFileName, FileNamingMode.Subject);
 
 			IPage page = builder.GetPage(false);
 
@@ -629,15 +628,15 @@ namespace Calbelia.Pen.Ink.Download.Server
 
 			switch (Settings.Download.FileNaming)
 			{
-				case FileNamingMode.DateTimeAndSubject:
-				case FileNamingMode.PenIdDateTimeAndSubject:
-				case FileNamingMode.SubjectOnly:
+				case FileNamingMode.SubjectAndDate:
+				case FileNamingMode.SubjectAndPageNumber:
+				case FileNamingMode.Subject:
 				{
                     if (builder.AddStrokesFromArea("subject", ref page))
                     {
                         try
                         {
-                            Controller.Process(page, Controller.RecognitionType.PatternsOnly);
+                            Controller.Process(page, Controller.RecognitionType.IsolatedCharacters);
                             string name = page.Areas["subject"].CustomAttributes["calbelia_recognition_result"].ToString();
                             if (name.Length != 0)
                                 fileName = name;
@@ -800,7 +799,7 @@ namespace Calbelia.Pen.Ink.Download.Server
 			try
 			{
 				Selection selection = null;
-				IExportContext exportContext = new ExportContext(Configuration.Export.ExportAsText, null);
+				IExportContext exportContext = new ExportContext(Pen.Configuration.Export.ExportAsText, null);
 
 				foreach (AutomationPoint ap in Platform.Instance.PlugInRepository.EnabledAutomationPoints(true))
 				{
@@ -813,7 +812,7 @@ namespace Calbelia.Pen.Ink.Download.Server
 
 						try
 						{
-							Platform.Instance.Run(ap.PlugInId, new Action(ap.ActionId), selection, exportContext);
+							Platform.Instance.Run(ap.PlugInId, new Action(ap.ActionId), selection, new object[] { exportContext });
 						}
 						catch (Exception ex)
 						{
@@ -927,7 +926,7 @@ namespace Calbelia.Pen.Ink.Download.Server
 				{
 					try
 					{
-						Process.Start("hh.exe", String.Format("{0}::{1}", Configuration.HelpFilePath, "/html/iotags_overview.htm"));
+						Process.Start("hh.exe", String.Format("{0}::{1}", Pen.Configuration.HelpFilePath, "/html/iotags_overview.htm"));
 					}
 					catch (Exception e)
 					{
@@ -1155,7 +1154,7 @@ namespace Calbelia.Pen.Ink.Download.Server
 
                 // Handlers on this thread load localized strings from Resources.Manager, so the
                 // thread takes the configured UI culture first.
-                Configuration.SetCurrentUICulture();
+                Pen.Configuration.SetCurrentUICulture();
 
                 WaitHandle[] wait = new WaitHandle[] { queue.DataAvailableEvent, m_killedEvent };
 

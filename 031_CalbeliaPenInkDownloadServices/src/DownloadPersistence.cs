@@ -62,7 +62,7 @@ namespace Calbelia.Pen.Ink.Download.Services
                 SerializeDocument(document);
                 return;
 			}
-			else if (modifiable == Calbelia.Logic.Bool.No || document.NestedInTrash)
+			else if (modifiable == Calbelia.Logic.Bool.False || document.NestedInTrash)
 			{
                 document.FullName = FileNameBuilder.BuildNewFilePath(document.FullName);
                 SerializeDocument(document);
@@ -173,18 +173,18 @@ namespace Calbelia.Pen.Ink.Download.Services
         {
             t.MethodEntry(page.Id, directoryPath);
 
-            if (page.Properties.Activity == ActivityType.PostitActivity)
+            if (page.Properties.Activity == ActivityType.PostIt)
             {
                 return FileNameBuilder.BuildDownloadBackupFilePath(
                     directoryPath, "",
                     DateTime.Now,
-                    Resources.PostItFileName, FileNamingMode.Unique);
+                    Resources.PostItFileName, FileNamingMode.Subject);
             }
-            else if (page.Properties.Activity == ActivityType.FormActivity)
+            else if (page.Properties.Activity == ActivityType.Form)
             {
                 return FileNameBuilder.BuildDownloadBackupFilePath(directoryPath, "",
                     DateTime.Now,
-                    Resources.FormFileName, FileNamingMode.Unique);
+                    Resources.FormFileName, FileNamingMode.Subject);
             }
             else
             {

@@ -1,7 +1,6 @@
 using System ;
 using System.IO ;
 
-using Calbelia.ComponentModel ;
 using Calbelia.Collections ;
 using Calbelia.Diagnostics ;
 using Calbelia.Globalization ;

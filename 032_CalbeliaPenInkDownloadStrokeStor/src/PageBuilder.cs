@@ -110,9 +110,9 @@ namespace Calbelia.Pen.Ink.Download.StrokeStorage
         {
           page.Properties.Activity = HandwrittenData.ActivityType.Form;
         }
-        else if (Constants.Page.Service.Activities.ContainsKey(m_lplsPage.Service.ToLower()))
+        else if (HandwrittenData.Constants.Page.Service.Activities.ContainsKey(m_lplsPage.Service.ToLower()))
         {
-          page.Properties.Activity = (ActivityType)Constants.Page.Service.Activities[m_lplsPage.Service.ToLower()];
+          page.Properties.Activity = (ActivityType)HandwrittenData.Constants.Page.Service.Activities[m_lplsPage.Service.ToLower()];
         }
         else
         {
@@ -120,7 +120,7 @@ namespace Calbelia.Pen.Ink.Download.StrokeStorage
         }
 
         page.Properties.IsoLanguage = HandwritingRecognition.Configuration.IsoLanguage;
-        foreach (string name in m_lplsPage.AttributeList)
+        foreach (string name in (IEnumerable)m_lplsPage.AttributeList)
         {
           page.CustomAttributes.Add(name, m_lplsPage.GetAttribute(name));
         }
@@ -189,7 +189,7 @@ namespace Calbelia.Pen.Ink.Download.StrokeStorage
         Rectangle bounds = BuildAreaBounds(lplsArea);
 
         areaToReturn = Factory.CreateArea(name, lplsArea.Type, bounds);
-        foreach (string attName in lplsArea.AttributeList)
+        foreach (string attName in (IEnumerable)lplsArea.AttributeList)
         {
           areaToReturn.CustomAttributes.Add(attName, lplsArea.GetAttribute(attName));
         }

@@ -6,9 +6,7 @@ using System.Threading;
 
 using Calbelia.Configuration;
 using Calbelia.Configuration.Registry;
-using Calbelia.Platform.Utilities;
 using Calbelia.PlugIns;
-using Calbelia.Desktop.Utilities;
 
 using Microsoft.Ink;                    // Used for InkCollector/StrokeCollection/Strokes
 

@@ -21,7 +21,7 @@ namespace Calbelia.Pen.ShellExtension
 	/// One subclass per column, each writing one document value into the shell's VARIANT. The base
 	/// leaves the VARIANT untouched.
 	/// </summary>
-	internal class InitColumnData
+	internal partial class InitColumnData
 	{
 		public InitColumnData()
 		{
@@ -32,7 +32,7 @@ namespace Calbelia.Pen.ShellExtension
 		}
 	}
 
-	internal class InitColumnDataTo : InitColumnData
+	internal partial class InitColumnDataTo : InitColumnData
 	{
 		public InitColumnDataTo(): base()
 		{
@@ -47,7 +47,7 @@ namespace Calbelia.Pen.ShellExtension
 		static string Description { get { return Resources.Manager.GetString("ColumnToDescription"); }}
 	}
 
-	internal class InitColumnDataSubject : InitColumnData
+	internal partial class InitColumnDataSubject : InitColumnData
 	{
 		public InitColumnDataSubject(): base()
 		{
@@ -63,7 +63,7 @@ namespace Calbelia.Pen.ShellExtension
 	}
 
 
-	internal class InitColumnDataLastDownload : InitColumnData
+	internal partial class InitColumnDataLastDownload : InitColumnData
 	{
 		public InitColumnDataLastDownload(): base()
 		{
@@ -89,7 +89,7 @@ namespace Calbelia.Pen.ShellExtension
 		static string Description { get { return Resources.Manager.GetString("ColumnLastDownloadDescription"); }}
 	}
 
-	internal class InitColumnDataComment : InitColumnData
+	internal partial class InitColumnDataComment : InitColumnData
 	{
 		public InitColumnDataComment(): base()
 		{
@@ -181,22 +181,21 @@ namespace Calbelia.Pen.ShellExtension
 					return HRESULT.S_FALSE;
 				}
 
-				// Offset 12 in SHCOLUMNDATA is the extension pointer under a 32-bit layout. The
-				// compare ignores case, so ".PEN" also matches.
-				if(string.Compare(new string(*(char**)((byte*)pscd + 12)), ".pen", true) != 0)
+				// The compare ignores case, so ".PEN" also matches.
+				if(string.Compare(new string(pscd->pwszExt), ".pen", true) != 0)
 				{
 					return HRESULT.S_FALSE;
 				}
 
-				// Offset 16 in the column id is the column number. The unsigned cast makes
-				// negative values fail this check too.
-				if((UInt32)(*(int*)((byte*)pscid + 16)) >= m_columns.Length)
+				// The column number follows the format id. The unsigned cast makes negative
+				// values fail this check too.
+				if((UInt32)(*(int*)&pscid->pid) >= m_columns.Length)
 				{
 					return HRESULT.S_FALSE;
 				}
 
-				// Offset 16 is the inline full-path buffer.
-				norm = (SHCOLUMNDATA*)((byte*)pscd + 16);
+				// The inline full-path buffer (fields, not 32-bit offsets, so 64-bit reads right).
+				norm = (SHCOLUMNDATA*)pscd->wszFile;
 
 				// The compare ignores case, so a path that differs only in case reuses the cached
 				// document.
@@ -206,7 +205,7 @@ namespace Calbelia.Pen.ShellExtension
 					m_lastDocument = m_serializer.Load(m_lastFileName, ModelType.InformationOnly);
 				}
 
-				m_columns[*(int*)((byte*)pscid + 16)].InitItemData(m_lastDocument, pvarData);
+				m_columns[*(int*)&pscid->pid].InitItemData(m_lastDocument, pvarData);
 
 				return HRESULT.S_OK;
 			}

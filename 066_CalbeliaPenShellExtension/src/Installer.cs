@@ -9,7 +9,7 @@ using Calbelia.Diagnostics.Log;
 namespace Calbelia.Pen.ShellExtension
 {
 	[RunInstaller(true)]
-	public class Installer : System.Configuration.Install.Installer
+	public partial class Installer : System.Configuration.Install.Installer
 	{
 		static private Log m_log = new Log();
 
@@ -18,7 +18,7 @@ namespace Calbelia.Pen.ShellExtension
 		public Installer()
 			: base()
 		{
-			m_regServices = new RegistrationServices();
+			m_regServices = new ComRegistrationServices();
 		}
 
 		/// <summary>

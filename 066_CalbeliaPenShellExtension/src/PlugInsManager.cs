@@ -83,7 +83,7 @@ namespace Calbelia.Pen.ShellExtension
 		/// <summary>
 		/// Depth-first: submenus are copied before CloneWidget configures their parent item.
 		/// </summary>
-		private void Clone(Menu.MenuItemCollection pSource, Menu.MenuItemCollection pDest)
+		private void Clone(System.Windows.Forms.Menu.MenuItemCollection pSource, System.Windows.Forms.Menu.MenuItemCollection pDest)
 		{
 			Int32 i;
 
@@ -104,7 +104,7 @@ namespace Calbelia.Pen.ShellExtension
 		/// <summary>
 		/// Mirrors Clone, unregistering children before their parent item.
 		/// </summary>
-		private void Unregister(Menu.MenuItemCollection pCollection)
+		private void Unregister(System.Windows.Forms.Menu.MenuItemCollection pCollection)
 		{
 			Int32 i;
 			

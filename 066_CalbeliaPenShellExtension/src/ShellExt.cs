@@ -4,7 +4,6 @@ using System.Collections;
 using Microsoft.Win32;
 using Calbelia.Diagnostics.Log;
 using Calbelia.Pen.Ink.HandwrittenData;
-using Calbelia.Pen.Ink.DocumentProperties;
 using Calbelia.Pen.Preview;
 using System.Drawing;
 
@@ -13,7 +12,7 @@ namespace Calbelia.Pen.ShellExtension
 	/// <summary>
 	/// Class to write an icon for a single thread/async call given a LSS documents information.
 	/// </summary>
-	class CreateAsyncImage : IDisposable
+	partial class CreateAsyncImage : IDisposable
 	{
 		static private IDocumentSerialization		m_serializer;
 

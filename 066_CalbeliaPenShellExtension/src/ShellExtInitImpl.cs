@@ -6,7 +6,7 @@ using Calbelia.Pen.Ink.PlugIns.Utilities;
 
 namespace Calbelia.Pen.ShellExtension
 {
-	public class ShellExtInitImpl : gcIShellExtInit
+	public partial class ShellExtInitImpl : gcIShellExtInit
 	{
 		unsafe private void * m_hDrop;
 

@@ -2,7 +2,7 @@ namespace Calbelia.Pen.SoftwareConfiguration
 {
     using Calbelia.Resources;
 
-    internal class Resources
+    internal partial class Resources
     {
         private static Calbelia.Resources.ResourceStacks m_stacks;
 

@@ -97,34 +97,34 @@ namespace Calbelia.Pen.SoftwareConfiguration
             // failure in the default branch.
             switch( activity )
             {
-                case ActivityType.eEMail:
+                case ActivityType.EMail:
                     return this.Email;
 
-                case ActivityType.eToDoEntry:
+                case ActivityType.ToDo:
                     return this.ToDoEntry;
 
-                case ActivityType.eCalendarEntry:
+                case ActivityType.Calendar:
                     return this.CalendarEntry;
 
-                case ActivityType.eNote:
+                case ActivityType.Note:
                     return this.Note;
 
-                case ActivityType.ePostItNote:
+                case ActivityType.PostIt:
                     return this.PostItNote;
 
-                case ActivityType.eDrawing:
+                case ActivityType.Drawing:
                     return this.Drawing;
 
-                case ActivityType.eCustom:
+                case ActivityType.Custom:
                     return this.Custom;
 
-                case ActivityType.eNone:
+                case ActivityType.None:
                     return this.None;
 
                 // Opening a PDF or a web page has no configurable action, so these activities
                 // always get a fresh "no action" point instead of a stored one.
-                case ActivityType.eOpenPDF:
-                case ActivityType.eOpenWebPage:
+                case ActivityType.OpenPDF:
+                case ActivityType.OpenWebPage:
                     return AutomationPointConverter.NoActionAutomationPoint;
 
                 default:
@@ -161,36 +161,36 @@ namespace Calbelia.Pen.SoftwareConfiguration
             {
                 switch( rule.Activity )
                 {
-                    case ActivityType.eEMail:
+                    case ActivityType.EMail:
                         // A description that matches no known automation point becomes "no action"
                         // instead of failing.
                         m_emailActivity = (AutomationPoint) converter.ConvertFrom(rule.ActionDescription );
                         break;
-                    case ActivityType.eToDoEntry:
+                    case ActivityType.ToDo:
                         m_toDoEntryActivity = (AutomationPoint) converter.ConvertFrom( rule.ActionDescription );
                         break;
-                    case ActivityType.eCalendarEntry:
+                    case ActivityType.Calendar:
                         m_calendarEntryActivity = ( AutomationPoint ) converter.ConvertFrom( rule.ActionDescription );
                         break;
-                    case ActivityType.eNote:
+                    case ActivityType.Note:
                         m_noteActivity = (AutomationPoint) converter.ConvertFrom( rule.ActionDescription );
                         break;
-                    case ActivityType.ePostItNote:
+                    case ActivityType.PostIt:
                         m_postItNoteActivity = ( AutomationPoint ) converter.ConvertFrom( rule.ActionDescription );
                         break;
-                    case ActivityType.eDrawing:
+                    case ActivityType.Drawing:
                         m_drawingActivity = ( AutomationPoint ) converter.ConvertFrom( rule.ActionDescription );
                         break;
-                    case ActivityType.eCustom:
+                    case ActivityType.Custom:
                         m_customActivity = ( AutomationPoint ) converter.ConvertFrom( rule.ActionDescription );
                         break;
-                    case ActivityType.eNone:
+                    case ActivityType.None:
                         m_noneActivity = ( AutomationPoint ) converter.ConvertFrom( rule.ActionDescription );
                         break;
                     // Rules must not name web-page or PDF activities, since those have no setting
                     // to store them in.
-                    case ActivityType.eOpenWebPage:
-                    case ActivityType.eOpenPDF:
+                    case ActivityType.OpenWebPage:
+                    case ActivityType.OpenPDF:
                     default:
                         Diagnostics.DesignByContract.Require.Fail(
                            string.Format( "Unknown activity: '{0}'", rule.Activity ) );

@@ -4,7 +4,11 @@ using Calbelia.Pen;
 
 namespace Calbelia.Pen.SoftwareConfiguration
 {
-	public class Configuration
+	/// <summary>
+	/// This part's own setting (AttachDebugger) over the suite's settings (Calbelia.Pen.Configuration),
+	/// which the files here read as Configuration.PageEditor, Configuration.DocumentsDir, ...
+	/// </summary>
+	public class Configuration : Calbelia.Pen.Configuration
 	{
         [NonSerialized]
         private static ISingleSectionProfile m_profile;

@@ -539,21 +539,21 @@ namespace Calbelia.Pen.SoftwareConfiguration
 		{
 			switch(activity)
 			{
-				case ActivityType.Email:
+				case ActivityType.EMail:
 					return m_emailParameters;
-				case ActivityType.ToDoItem:
+				case ActivityType.ToDo:
 					return m_toDoEntryParameters;
-				case ActivityType.ScheduleItem:
+				case ActivityType.Calendar:
 					return m_calendarParameters;
                 case ActivityType.Note:
                     return m_noteParameters;
-                case ActivityType.PostItNote:
+                case ActivityType.PostIt:
                     return m_postItNoteParameters;
                 case ActivityType.None:
                     return m_noneParameters;
                 case ActivityType.Drawing:
                     return m_drawingParameters;
-                case ActivityType.Other:
+                case ActivityType.Custom:
                     return m_otherParameters;
 				// An unknown activity gets a fresh list each time, so anything written to it is
 				// discarded and reads always come back empty.

@@ -466,10 +466,9 @@ namespace Calbelia.Pen.SoftwareConfiguration
                 // hosted at exactly that depth; with fewer ancestors Parent becomes null and this
                 // line throws.
                 string messageBoxTitle = this.Parent.Parent.Parent.Parent.Text;
-                // The message text is read from the core library's own resources, so the wording
-                // matches the framework's path-not-found message in the user's language.
-                ResourceManager resManager = new ResourceManager("mscorlib", System.Reflection.Assembly.GetAssembly(typeof(System.String)));
-                System.Windows.Forms.MessageBox.Show(this, String.Format(resManager.GetString("IO.PathNotFound_Path"), m_folderSelection.Folder), messageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                // The framework's path-not-found wording, kept under the framework's key in this
+                // part's strings (Mono's core library has no such resources).
+                System.Windows.Forms.MessageBox.Show(this, String.Format(Calbelia.Pen.SoftwareConfiguration.Resources.Base.GetString("IO.PathNotFound_Path"), m_folderSelection.Folder), messageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 
                 // Resetting Folder may raise FolderChanged and so report a settings change before
                 // the error state is left.
@@ -483,8 +482,7 @@ namespace Calbelia.Pen.SoftwareConfiguration
             if(Calbelia.IO.FileServices.IsAccessRefused(folderName))
             {
                 string messageBoxTitle = this.Parent.Parent.Parent.Parent.Text;
-                ResourceManager resManager = new ResourceManager("mscorlib", System.Reflection.Assembly.GetAssembly(typeof(System.String)));
-                System.Windows.Forms.MessageBox.Show(this, String.Format(resManager.GetString("UnauthorizedAccess_IODenied_Path"), m_folderSelection.Folder), messageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+                System.Windows.Forms.MessageBox.Show(this, String.Format(Calbelia.Pen.SoftwareConfiguration.Resources.Base.GetString("UnauthorizedAccess_IODenied_Path"), m_folderSelection.Folder), messageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 
                  m_folderSelection.Folder = m_folderSelection.InitialFolder;
                  e.Cancel = true;

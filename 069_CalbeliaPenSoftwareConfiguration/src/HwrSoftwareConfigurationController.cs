@@ -72,13 +72,13 @@ namespace Calbelia.Pen.SoftwareConfiguration
                 LexiconsApplication lexApp;
                 // Applications missing from the word-list configuration are skipped, keeping their
                 // stored setting.
-                lexApp = m_lexiconsConfig[ApplicationName.MsWord];
+                lexApp = m_lexiconsConfig[ApplicationName.MicrosoftWord];
                 if (lexApp != null)
                     lexApp.UseLexicons = m_view.UseWordLexicons;
-                lexApp = m_lexiconsConfig[ApplicationName.MsOutlook];
+                lexApp = m_lexiconsConfig[ApplicationName.MicrosoftOutlook];
                 if (lexApp != null)
                     lexApp.UseLexicons = m_view.UseOutlookLexicons;
-                lexApp = m_lexiconsConfig[ApplicationName.IBM_LotusNotes];
+                lexApp = m_lexiconsConfig[ApplicationName.LotusNotes];
                 if (lexApp != null)
                     lexApp.UseLexicons = m_view.UseLotusNotesLexicons;
                 // Saved on every apply, including when no application entry was found.
@@ -100,14 +100,14 @@ namespace Calbelia.Pen.SoftwareConfiguration
             // show Import dates
             SetImportedOnTimes();
 
-            bool wordAvailable = LexiconsManager.GetManager().ApplicationsManager[ApplicationName.MsWord] != null;
-            bool outlookAvailable = LexiconsManager.GetManager().ApplicationsManager[ApplicationName.MsOutlook] != null;
-            bool lotusNotesAvailable = LexiconsManager.GetManager().ApplicationsManager[ApplicationName.IBM_LotusNotes] != null;
+            bool wordAvailable = LexiconsManager.GetManager().ApplicationsManager[ApplicationName.MicrosoftWord] != null;
+            bool outlookAvailable = LexiconsManager.GetManager().ApplicationsManager[ApplicationName.MicrosoftOutlook] != null;
+            bool lotusNotesAvailable = LexiconsManager.GetManager().ApplicationsManager[ApplicationName.LotusNotes] != null;
             // An application with no configuration entry counts as using word lists, so it shows
             // checked when installed.
-            bool lexAppWordTrue = (m_lexiconsConfig[ApplicationName.MsWord] == null || m_lexiconsConfig[ApplicationName.MsWord].UseLexicons);
-            bool lexAppOutlookTrue = (m_lexiconsConfig[ApplicationName.MsOutlook] == null || m_lexiconsConfig[ApplicationName.MsOutlook].UseLexicons);
-            bool lexAppLotusNotesTrue = (m_lexiconsConfig[ApplicationName.IBM_LotusNotes] == null || m_lexiconsConfig[ApplicationName.IBM_LotusNotes].UseLexicons);
+            bool lexAppWordTrue = (m_lexiconsConfig[ApplicationName.MicrosoftWord] == null || m_lexiconsConfig[ApplicationName.MicrosoftWord].UseLexicons);
+            bool lexAppOutlookTrue = (m_lexiconsConfig[ApplicationName.MicrosoftOutlook] == null || m_lexiconsConfig[ApplicationName.MicrosoftOutlook].UseLexicons);
+            bool lexAppLotusNotesTrue = (m_lexiconsConfig[ApplicationName.LotusNotes] == null || m_lexiconsConfig[ApplicationName.LotusNotes].UseLexicons);
             // A box is checked only when its application is installed.
             m_view.UseWordLexicons = (wordAvailable && lexAppWordTrue);
             m_view.UseOutlookLexicons = (outlookAvailable && lexAppOutlookTrue);
@@ -223,8 +223,8 @@ namespace Calbelia.Pen.SoftwareConfiguration
 
         private void SetImportedOnTimes()
         {
-            DateTime dt = LexiconsManager.GetManager().GetLastImportDate(ApplicationName.IBM_LotusNotes);
-            DateTime odt = LexiconsManager.GetManager().GetLastImportDate(ApplicationName.MsOutlook);
+            DateTime dt = LexiconsManager.GetManager().GetLastImportDate(ApplicationName.LotusNotes);
+            DateTime odt = LexiconsManager.GetManager().GetLastImportDate(ApplicationName.MicrosoftOutlook);
             m_view.LexiconsLotusNotesImportedOn = Resources.StringLexiconsLotusNotes + " "
                                          + (dt.Equals(DateTime.MinValue) ? "" : 
                                          string.Format(Resources.StringImportedOn, 

@@ -56,8 +56,8 @@ namespace Calbelia.Pen.SoftwareConfiguration
 	
 			// A mail program counts as available only when the applications manager returns a
 			// wrapper for it; both checkboxes start ticked exactly for the available programs.
-			bool isOutlookAvailable = (LexiconsManager.GetManager().ApplicationsManager[ApplicationName.Outlook] != null);
-			bool isLotusNotesAvailable = (LexiconsManager.GetManager().ApplicationsManager[ApplicationName.Notes] != null);
+			bool isOutlookAvailable = (LexiconsManager.GetManager().ApplicationsManager[ApplicationName.MicrosoftOutlook] != null);
+			bool isLotusNotesAvailable = (LexiconsManager.GetManager().ApplicationsManager[ApplicationName.LotusNotes] != null);
 
 			View.ImportOutlookLexicons = isOutlookAvailable;
 			View.ImportLotusNotesLexicons = isLotusNotesAvailable;
@@ -143,30 +143,30 @@ namespace Calbelia.Pen.SoftwareConfiguration
 				
 				switch (message)
 				{
-					case ImportMessage.Importation:
-						if (applicationName == ApplicationName.Notes)
+					case ImportMessage.ErrorConnecting:
+						if (applicationName == ApplicationName.LotusNotes)
 						{
 							errorMessage = Resources.StringErrorConnectingLotusNotesMessage;
 						}
-						if (applicationName == ApplicationName.Outlook)
+						if (applicationName == ApplicationName.MicrosoftOutlook)
 						{
 							errorMessage = Resources.StringErrorConnectingMicrosoftOutlookMessage;
 						}
 						break;
-					case ImportMessage.AddWordsToLexicon:
+					case ImportMessage.ErrorAddingWordsToLexicon:
 						errorMessage = Resources.StringErrorAddingWordsToLexiconMessage;
 						break;
-					case ImportMessage.QueryDataStore:
-						if (applicationName == ApplicationName.Notes)
+					case ImportMessage.ErrorAccessingAddressBooks:
+						if (applicationName == ApplicationName.LotusNotes)
 						{
 							errorMessage = Resources.StringErrorAccessingAddressBooksLotusNotesMessage;
 						}
-						if (applicationName == ApplicationName.Outlook)
+						if (applicationName == ApplicationName.MicrosoftOutlook)
 						{
 							errorMessage = Resources.StringErrorAccessingAddressBooksMicrosoftOutlookMessage;
 						}
 						break;
-					case ImportMessage.PenTabletDictionary:
+					case ImportMessage.ErrorAccessingDictionary:
 						errorMessage = Resources.StringErrorAccessingDictionaryMessage;
 						break;
 				}

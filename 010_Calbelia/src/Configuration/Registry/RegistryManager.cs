@@ -201,8 +201,9 @@ namespace Calbelia.Configuration.Registry
 		protected void SetValue(string keyPath, object val)
 		{
 			RegistryValuePath rkp = new RegistryValuePath(keyPath);
-			// CreateSubKey makes any missing keys on the way.
-			rkp.RootRegistryKey.CreateSubKey(rkp.KeyPath).SetValue(rkp.ValueName, val);
+			// CreateSubKey makes any missing keys on the way; closing the key writes the value out.
+			using (Microsoft.Win32.RegistryKey key = rkp.RootRegistryKey.CreateSubKey(rkp.KeyPath))
+				key.SetValue(rkp.ValueName, val);
 		}
 
 		void IConfiguration.RemoveValue(string keyPath)

@@ -204,7 +204,8 @@ namespace Calbelia.Runtime.Remoting.Forms
 					// The servant's Load handlers read Form: it is set before the form loads.
 					m_servant.m_form = form;
 
-					Application.Run(form);
+					// Modal, so that buttons with a DialogResult close it.
+					form.ShowDialog();
 				}
 				catch (Exception e)
 				{

@@ -1,0 +1,98 @@
+using System;
+using System.Collections;
+using System.Configuration.Install;
+using System.IO;
+using System.Threading;
+using Calbelia.PlugIns;
+using Calbelia.PlugIns.Core.Runtime;
+using Xunit;
+
+namespace Calbelia.Tests
+{
+    /// <summary>The Journal plug-in (038), the desktop-search indexer (007) and the shell extension (066).</summary>
+    public class JournalGdsShellTests : IDisposable
+    {
+        private static readonly string BinDirectory = Path.GetDirectoryName(typeof(JournalGdsShellTests).Assembly.Location);
+        private static readonly string Sample = Path.Combine(Path.Combine(BinDirectory, "data"), "sample.pen");
+        private readonly string m_directory = Path.Combine(Path.GetTempPath(), "jgs-" + Guid.NewGuid().ToString("N"));
+
+        public void Dispose()
+        {
+            if (Calbelia.PlugIns.Core.Runtime.Platform.Instance != null)
+                Calbelia.PlugIns.Core.Runtime.Platform.Instance.Stop();
+            if (Directory.Exists(m_directory))
+                Directory.Delete(m_directory, true);
+        }
+
+        [Fact]
+        public void JournalNoteGivesJournalTheStrokesOfTheDocument()
+        {
+            new Calbelia.Stubs.Journal.JournalInstaller().Install(new Hashtable());
+            string record = Path.Combine(BinDirectory, "Journal.args.txt");
+            File.Delete(record);
+            string target = Directory.CreateDirectory(Path.Combine(Path.Combine(m_directory, "PlugIns"), "Pen.Ink.JournalPlugIn")).FullName;
+            foreach (string file in Directory.GetFiles(Path.Combine(Path.Combine(BinDirectory, "PlugIns"), "Pen.Ink.JournalPlugIn")))
+                File.Copy(file, Path.Combine(target, Path.GetFileName(file)));
+            IApplicationPlatform platform = Calbelia.Pen.Ink.PlugIns.Platform.Initialize();
+            platform.ApplicationDirectory = m_directory;
+            platform.ApplicationModelAssembly = typeof(string).Assembly;
+            platform.AddApplicationId("Calbelia.Pen.Organizer");
+            platform.Scan();
+            platform.Start();
+            System.Collections.Generic.List<string> errors = new System.Collections.Generic.List<string>();
+            platform.Log += (error, message) => { if (error) errors.Add(message); };
+            ISelection selection = new Selection(new ISelectedItem[] { new SelectedItem(Calbelia.Pen.Ink.Sdk.DocumentSerializer.Load(Sample)) });
+
+            platform.Run("Pen.Ink.JournalPlugIn", new Calbelia.PlugIns.Core.Runtime.Action("CreateJournalNote"), selection, new object[0]);
+
+            Assert.Empty(errors);
+            for (int i = 0; i < 100 && !File.Exists(record); i++)
+                Thread.Sleep(100);
+            Assert.Contains("Journal note.isf\" | 2 strokes", File.ReadAllText(record));
+        }
+
+        [Fact]
+        public void IndexerRegistersThroughItsInstallerAndSendsTheDocumentFields()
+        {
+            Calbelia.Pen.Gds.Installer installer = new Calbelia.Pen.Gds.Installer();
+            installer.Context = new InstallContext();
+            string registration = GdsLib.Store.RegistrationFile(typeof(Calbelia.Pen.Gds.Indexer).FullName);
+
+            installer.Install(new Hashtable());
+            Assert.Contains("Extension: pen", File.ReadAllText(registration));
+
+            int before = File.Exists(GdsLib.Store.IndexFile) ? File.ReadAllText(GdsLib.Store.IndexFile).Length : 0;
+            new Calbelia.Pen.Gds.Indexer().HandleFile(Sample, new GdsLib.GoogleDesktopSearchEventFactory());
+            string indexed = File.ReadAllText(GdsLib.Store.IndexFile).Substring(before);
+            Assert.Contains("content: Project meeting, budget, planning, AJX-AAA-BBB-CC, ", indexed);
+            Assert.Contains("uri: " + Sample, indexed);
+            Assert.Contains("author: Anna Meyer", indexed);
+
+            installer.Uninstall(new Hashtable());
+            Assert.False(File.Exists(registration));
+        }
+
+        [Fact]
+        public void ShellExampleShowsTheMenuColumnsInfoTipAndThumbnailOfTheSample()
+        {
+            string thumbnail = Path.Combine(Directory.CreateDirectory(m_directory).FullName, "sample.png");
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo(Path.Combine(BinDirectory, "ShellExample.exe"), "\"" + Sample + "\" \"" + thumbnail + "\"");
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            string output;
+            using (System.Diagnostics.Process example = System.Diagnostics.Process.Start(start))
+            {
+                output = example.StandardOutput.ReadToEnd().Replace("\r", "");
+                example.WaitForExit();
+            }
+
+            string lastDownloaded = new DateTime(2008, 5, 14, 10, 20, 30).ToString();
+            Assert.Contains("\n  Print\n  Group\n", output);
+            Assert.DoesNotContain("Ungroup", output);
+            Assert.Contains("Columns:\n  To: \n  Subject: Project meeting\n  Last downloaded: " + lastDownloaded + "\n  Comment: \n", output);
+            Assert.Contains("Info tip:\n  Subject: Project meeting\n  Pages: 1\n  Last downloaded: " + lastDownloaded + "\n  Keywords: budget, planning\n", output);
+            using (System.Drawing.Image image = System.Drawing.Image.FromFile(thumbnail))
+                Assert.Equal(96, image.Width);
+        }
+    }
+}

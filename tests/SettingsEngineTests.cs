@@ -1,0 +1,204 @@
+using System;
+using System.Collections;
+using System.Configuration.Install;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using System.Windows.Forms;
+using Calbelia.Pen.SoftwareConfiguration;
+using Calbelia.Runtime.Remoting;
+using Calbelia.Runtime.Remoting.Forms;
+using Calbelia.UI.Extensions;
+using Xunit;
+using PenConfiguration = Calbelia.Pen.Configuration;
+
+namespace Calbelia.Tests
+{
+    /// <summary>Lets the settings engine go once the tests are done.</summary>
+    public class SettingsEngineFixture : IDisposable
+    {
+        public void Dispose()
+        {
+            // The engine quits (IEngine.Exit); it must be gone before the display it runs on.
+            IEngine engine = SoftwareConfigurationEngine.Get();
+            if (engine != null)
+                try { engine.Exit(); } catch (Exception) { }
+            for (int i = 0; i < 100 && engine != null; i++, Thread.Sleep(200))
+            {
+                ClientSponsor.Release(engine);
+                engine = SoftwareConfigurationEngine.Get();
+            }
+        }
+    }
+
+    /// <summary>
+    /// The settings engine (069, started by Client.CreateObject from its installer's registration) and
+    /// its Options dialog, shown for a client through RemoteForm (067 IEngine.ConfigurationForm).
+    /// </summary>
+    public class SettingsEngineTests : IDisposable, IClassFixture<SettingsEngineFixture>
+    {
+        private readonly string m_folder = Path.Combine(Path.GetTempPath(), "calbelia-documents-" + Guid.NewGuid().ToString("N"));
+        private readonly int m_oldWidth;
+        private readonly string m_oldFolder;
+
+        public SettingsEngineTests()
+        {
+            Directory.CreateDirectory(m_folder);
+            // Registered as the setup does (installutil runs this installer).
+            Calbelia.Pen.SoftwareConfiguration.Installer installer = new Calbelia.Pen.SoftwareConfiguration.Installer();
+            installer.Context = new InstallContext();
+            installer.Install(new Hashtable());
+            m_oldWidth = PenConfiguration.PageEditor.LineWidth;
+            m_oldFolder = PenConfiguration.DocumentsDir;
+        }
+
+        public void Dispose()
+        {
+            PenConfiguration.PageEditor.LineWidth = m_oldWidth;
+            PenConfiguration.DocumentsDir = m_oldFolder;
+            try { Directory.Delete(m_folder, true); } catch (IOException) { }
+        }
+
+        /// <summary>
+        /// Any control of the server's form (through its proxy), by name, once the form has loaded (a
+        /// tab's view is a container of its own).
+        /// </summary>
+        private static Control Find(Form form, string name)
+        {
+            for (int i = 0; i < 200; i++, Thread.Sleep(100))
+            {
+                Control control = Find((Control)form, name);
+                if (control != null)
+                    return control;
+            }
+            throw new InvalidOperationException(name + " not found");
+        }
+
+        private static Control Find(Control parent, string name)
+        {
+            for (Control control = parent.GetNextControl(null, true); control != null; control = parent.GetNextControl(control, true))
+            {
+                if (control.Name == name)
+                    return control;
+                Control found = control is ContainerControl ? Find(control, name) : null;
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+
+        /// <summary>
+        /// Opens the Options dialog as Tools > Options does (engine started on demand), lets user act on
+        /// the shown form, and returns what the dialog returned; the engine is let go afterwards.
+        /// </summary>
+        private static DialogResult ShowOptions(Action<Form> user)
+        {
+            IEngine engine = SoftwareConfigurationEngine.Create();
+            IRemoteFormLink link = engine.ConfigurationForm;
+            DialogResult result = DialogResult.None;
+            Thread client = new Thread(delegate() { result = new RemoteForm(null, link).ShowDialog(); });
+            client.IsBackground = true;
+            client.Start();
+            Form form = null;
+            for (int i = 0; i < 300 && form == null; i++)
+            {
+                Thread.Sleep(100);
+                form = link.Form;
+            }
+            Assert.NotNull(form);
+            // Loaded: the controller has added its tabs (the last one is Export).
+            Find(form, "ExportRulesView");
+            user(form);
+            Assert.True(client.Join(30000), "the Options dialog did not close");
+            ClientSponsor.Release(engine);
+            return result;
+        }
+
+        private int OtherWidth
+        {
+            get { return m_oldWidth == 3 ? 4 : 3; }
+        }
+
+        [Fact]
+        public void OptionsShowTheSettingsAndSaveTheEditAndFileTabsOnOkForTheClients()
+        {
+            ManualResetEvent changed = new ManualResetEvent(false);
+            EventHandler onChanged = delegate { changed.Set(); };
+            SoftwareConfigurationEvents.Changed += onChanged;
+            try
+            {
+                DialogResult result = ShowOptions(delegate(Form form)
+                {
+                    // The user opens the Edit tab (its view loads the settings as it is shown).
+                    TabControl tabs = (TabControl)Find(form, "m_tabControl");
+                    form.Invoke(new Action<int>(tabs.SelectTab), 1);
+                    ComboBox width = (ComboBox)Find(form, "m_comboBoxLineWidth");
+                    FolderSelectionControl folder = (FolderSelectionControl)Find(form, "m_folderSelection");
+                    Assert.Equal(m_oldWidth, (int)width.SelectedItem);
+                    Assert.Equal(m_oldFolder, folder.Folder);
+
+                    width.SelectedItem = OtherWidth;
+                    folder.Folder = m_folder;
+                    form.Invoke(new MethodInvoker(((Button)Find(form, "m_okButton")).PerformClick));
+                });
+
+                Assert.Equal(DialogResult.OK, result);
+                Assert.True(changed.WaitOne(20000), "no Changed event");
+                Assert.Equal(OtherWidth, PenConfiguration.PageEditor.LineWidth);
+                Assert.Equal(m_folder.TrimEnd('/'), PenConfiguration.DocumentsDir.TrimEnd('/', '\\'));
+            }
+            finally
+            {
+                SoftwareConfigurationEvents.Changed -= onChanged;
+            }
+        }
+
+        [Fact]
+        public void CancelKeepsTheOldSettings()
+        {
+            DialogResult result = ShowOptions(delegate(Form form)
+            {
+                TabControl tabs = (TabControl)Find(form, "m_tabControl");
+                form.Invoke(new Action<int>(tabs.SelectTab), 1);
+                ((ComboBox)Find(form, "m_comboBoxLineWidth")).SelectedItem = OtherWidth;
+                ((FolderSelectionControl)Find(form, "m_folderSelection")).Folder = m_folder;
+                form.Invoke(new MethodInvoker(((Button)Find(form, "m_cancelButton")).PerformClick));
+            });
+
+            Assert.Equal(DialogResult.Cancel, result);
+            Assert.Equal(m_oldWidth, PenConfiguration.PageEditor.LineWidth);
+            Assert.Equal(m_oldFolder, PenConfiguration.DocumentsDir);
+        }
+
+        [Fact]
+        public void ADocumentsFolderThatDoesNotExistIsRefused()
+        {
+            string missing = Path.Combine(m_folder, "missing");
+            DialogResult result = ShowOptions(delegate(Form form)
+            {
+                FolderSelectionControl folder = (FolderSelectionControl)Find(form, "m_folderSelection");
+                Control text = Find(form, "m_textBox");
+                Button ok = (Button)Find(form, "m_okButton");
+                form.Invoke(new MethodInvoker(text.Select));
+                folder.Folder = missing;
+                // The user leaves the folder for the OK button: the folder is checked, an error shown.
+                Thread user = new Thread(delegate() { form.Invoke(new MethodInvoker(ok.Select)); });
+                user.IsBackground = true;
+                user.Start();
+                Form box = null;
+                for (int i = 0; i < 200 && box == null; i++, Thread.Sleep(100))
+                    box = form.OwnedForms.Length > 0 ? form.OwnedForms[0] : null;
+                Assert.NotNull(box);
+                Assert.Equal(form.Text, box.Text);
+                box.Invoke(new MethodInvoker(box.Close));
+                Assert.True(user.Join(20000));
+                // The folder went back to the one the dialog opened with; OK saves that one.
+                Assert.Equal(m_oldFolder, folder.Folder);
+                form.Invoke(new MethodInvoker(ok.PerformClick));
+            });
+
+            Assert.Equal(DialogResult.OK, result);
+            Assert.Equal(m_oldFolder, PenConfiguration.DocumentsDir);
+        }
+    }
+}
