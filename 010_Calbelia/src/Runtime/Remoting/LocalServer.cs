@@ -13,7 +13,9 @@ namespace Calbelia.Runtime.Remoting
 	/// on the loopback address, on a port the system picks: it carries the calls a process makes
 	/// and the calls it receives (published services, and the events and lease renewals that come
 	/// back to a client). A published service records the channel's address in its service type,
-	/// where clients find it.
+	/// where clients find it. The address holds a name of this process's own: the remoting runtime
+	/// keeps one proxy per object Uri, so a client must not take a restarted server's service for
+	/// the ended one it still holds.
 	/// </summary>
 	public sealed class LocalServer
 	{
@@ -22,6 +24,7 @@ namespace Calbelia.Runtime.Remoting
 		private static readonly object m_syncChannel = new object();
 		private static TcpChannel m_channel;
 		private static string m_channelUrl;
+		private static readonly string m_instance = Guid.NewGuid().ToString("N");
 		private static readonly Hashtable m_published = new Hashtable();
 
 		[NonSerialized]
@@ -54,7 +57,7 @@ namespace Calbelia.Runtime.Remoting
 					TcpChannel channel = new TcpChannel(properties, new BinaryClientFormatterSinkProvider(), serverProvider);
 					ChannelServices.RegisterChannel(channel, false);
 
-					m_channelUrl = ((ChannelDataStore)channel.ChannelData).ChannelUris[0];
+					m_channelUrl = ((ChannelDataStore)channel.ChannelData).ChannelUris[0] + "/" + m_instance;
 					m_channel = channel;
 
 					// Follows from now on what this process marshals.
@@ -84,7 +87,7 @@ namespace Calbelia.Runtime.Remoting
 				}
 
 				MarshalByRefObject publishedObject = factory.Create(serviceType);
-				RemotingServices.Marshal(publishedObject, serviceType.Uri);
+				RemotingServices.Marshal(publishedObject, m_instance + "/" + serviceType.Uri);
 				m_published[serviceType.Uri] = publishedObject;
 				serviceType.Publish(channelUrl);
 
