@@ -7,6 +7,7 @@ using System.Collections;
 using System.ComponentModel;
 using System.Configuration.Install;
 using Calbelia.Diagnostics.Log;
+using Calbelia.Runtime;
 
 
 namespace Calbelia.Pen.Gds

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Configuration.Install;
 using System.Diagnostics;
 using Calbelia.Diagnostics.Log;
+using Calbelia.Runtime;
 
 namespace Calbelia.Pen.ShellExtension
 {

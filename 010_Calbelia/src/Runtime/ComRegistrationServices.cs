@@ -3,7 +3,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.Win32;
 
-namespace Calbelia.Pen.Gds
+namespace Calbelia.Runtime
 {
 	/// <summary>
 	/// RegistrationServices where there is no COM registration (Mono, whose RegisterAssembly is not
@@ -11,7 +11,7 @@ namespace Calbelia.Pen.Gds
 	/// HKCR the way regasm writes them (ProgID\CLSID and CLSID\{clsid}\InprocServer32 with Class,
 	/// Assembly and CodeBase), so a host finds the managed class from its ProgID.
 	/// </summary>
-	internal class ComRegistrationServices : RegistrationServices
+	public class ComRegistrationServices : RegistrationServices
 	{
 		public override bool RegisterAssembly( Assembly assembly, AssemblyRegistrationFlags flags )
 		{
