@@ -7,10 +7,22 @@ PACKAGES=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //'
 RUNNER="$PACKAGES/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 export MONO_IOMAP=all
 OUT=$(mktemp)
-xvfb-run -a -s "-screen 0 1280x1024x24" timeout 1500 mono "$RUNNER" bin/Calbelia.Tests.dll -noappdomain -noshadow "$@" > $OUT 2>&1
-status=$?
+status=0
+run() {
+    xvfb-run -a -s "-screen 0 1280x1024x24" timeout 1500 mono "$RUNNER" bin/Calbelia.Tests.dll -noappdomain -noshadow "$@" >> $OUT 2>&1 || status=1
+}
+# Each program is a process of its own, and its window registers its commands in the process-wide
+# command manager: the tests of each program run in a runner process of their own.
+PROGRAMS="OrganizerTests EditorTests TextConverterTests"
+if [ $# -gt 0 ]; then
+    run "$@"
+else
+    OTHERS=""
+    for c in $PROGRAMS; do run -class Calbelia.Tests.$c; OTHERS="$OTHERS -noclass Calbelia.Tests.$c"; done
+    run $OTHERS
+fi
 cat $OUT
 # One closing line 'N passed, N failed' from the runner's summary.
-sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' $OUT | tail -1 |
-    awk '{ printf "%d passed, %d failed, %d skipped\n", $1 - $2 - $3 - $4, $2 + $3, $4 }'
+sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' $OUT |
+    awk '{ t += $1; e += $2; f += $3; k += $4 } END { printf "%d passed, %d failed, %d skipped\n", t - e - f - k, e + f, k }'
 exit $status

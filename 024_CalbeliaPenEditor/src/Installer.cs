@@ -65,7 +65,7 @@ namespace Calbelia.Pen.Editor
 			try
 			{
 				Log.LogMethodEntry();
-				Configuration.RegisterEditor(Assembly.GetExecutingAssembly().Location, true);
+				Calbelia.Pen.Configuration.RegisterEditor(Assembly.GetExecutingAssembly().Location, true);
 			}
 			catch (Exception e)
 			{
@@ -85,7 +85,7 @@ namespace Calbelia.Pen.Editor
 				// The editor starts only when launch was asked for and no restart is pending.
 				if (!Reboot && Launch)
 				{
-					System.Diagnostics.Process.Start(Configuration.EditorPath);
+					System.Diagnostics.Process.Start(Calbelia.Pen.Configuration.EditorPath);
 				}
 			}
 			catch (Exception e)
@@ -102,7 +102,7 @@ namespace Calbelia.Pen.Editor
 			{
 				Log.LogMethodEntry();
 				// Rollback and Uninstall undo the registration the same way.
-				Configuration.UnregisterEditor(true);
+				Calbelia.Pen.Configuration.UnregisterEditor(true);
 			}
 			catch (Exception e)
 			{
@@ -117,7 +117,7 @@ namespace Calbelia.Pen.Editor
 			try
 			{
 				Log.LogMethodEntry();
-				Configuration.UnregisterEditor(true);
+				Calbelia.Pen.Configuration.UnregisterEditor(true);
 			}
 			catch (Exception e)
 			{

@@ -18,7 +18,7 @@ namespace Calbelia.Pen.Editor
 				// Attaching comes after settings load because the flag is read from Configuration.
 				Calbelia.Diagnostics.AttachDebugger.Attach(Configuration.AttachDebugger, "Editor");
 				Log.LogMethodEntry(args);
-				Configuration.RegisterEditor(false);
+				Calbelia.Pen.Configuration.RegisterEditor(false);
 				return EditorComponent.Main(args);
 			}
 			catch (Exception e)

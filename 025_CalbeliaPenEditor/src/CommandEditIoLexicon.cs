@@ -4,7 +4,6 @@ using Calbelia.Lexicons;
 using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Pen.Lexicons;
 using Calbelia.Resources.Core;
-using Calbelia.Resources.Data;
 
 namespace Calbelia.Pen.Editor
 {

@@ -39,7 +39,7 @@ namespace Calbelia.Pen.Editor
         {
             get
             {
-                CoreResourcesManager resources = Pen.Resources.Manager;
+                Calbelia.Resources.ResourceStacks resources = Pen.Resources.Manager;
                 // The tooltip text comes from the resources on every read, so it follows the
                 // current resource language.
                 return (resources.GetString("CommandPrintToolTip"));

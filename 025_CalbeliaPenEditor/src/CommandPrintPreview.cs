@@ -38,7 +38,7 @@ namespace Calbelia.Pen.Editor
         {
             get
             {
-                CoreResourcesManager resources = Pen.Resources.Manager;
+                Calbelia.Resources.ResourceStacks resources = Pen.Resources.Manager;
                 // Looked up on each read, so a change of resources shows on the next tooltip.
                 return (resources.GetString("CommandPrintPreviewToolTip"));
             }

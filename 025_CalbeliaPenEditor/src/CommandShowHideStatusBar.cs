@@ -37,7 +37,7 @@ namespace Calbelia.Pen.Editor
 		{
 			get 
 			{
-				CoreResourcesManager resources = Calbelia.Pen.Resources.Manager;
+				Calbelia.Resources.ResourceStacks resources = Calbelia.Pen.Resources.Manager;
 				// The tooltip names the action a click would do: hide when the bar is visible,
 				// show otherwise.
 				return (resources.GetString((m_controller.View.StatusBarVisible)?"CommandHideStatusBarToolTip":"CommandShowStatusBarToolTip"));

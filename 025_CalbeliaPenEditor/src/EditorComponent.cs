@@ -2,12 +2,10 @@ using System;
 using System.IO;
 using System.Diagnostics;
 using System.Windows.Forms;
-using Calbelia.Productivity.EConsole.Tracing;
 using Calbelia.Win32;
 using Calbelia.Pen;
 using Calbelia.Diagnostics;
 using Calbelia.Diagnostics.Log;
-using Calbelia.Diagnostics.Debugger;
 using Microsoft.Win32;
 using Calbelia.UI.CommandLine;
 using Calbelia.FileSystem.AccessManager;
@@ -109,7 +107,7 @@ namespace Calbelia.Pen.Editor
 				int    nSelectedPage          = 0;
 
 				CommandLineParser cmdLineParser = new CommandLineParser();
-				cmdLineParser.AddAllowedOption(SELECT_PAGE_COMMAND_LINE_OPTION, CommandLineOptionType.Integer);
+				cmdLineParser.AddAllowedOption(SELECT_PAGE_COMMAND_LINE_OPTION, CommandLineOptionType.IntegerOption);
 
 				cmdLineParser.Parse(args);
 

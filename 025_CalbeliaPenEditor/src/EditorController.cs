@@ -13,15 +13,12 @@ using Calbelia.Diagnostics.Log;
 
 using Calbelia.IO;
 using Calbelia.Resources.Core;
-using Calbelia.Resources.Data;
 
 using Calbelia.FileSystem.AccessManager;
-using Calbelia.FileSystem.AccessManager.Client;
 
 using Calbelia.Pen.ApplicationsConfiguration;
 using Calbelia.Pen.ApplicationsConfiguration.Export;
 
-using Calbelia.Pen.Diagnostics.Log;
 
 using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Pen.Ink.IoTags;
@@ -31,13 +28,10 @@ using Calbelia.Pen.Ink.PlugIns.Utilities;
 using Calbelia.Pen.Lexicons;
 
 using Calbelia.Pen.PageEditor;
-using Calbelia.Pen.PlugIns.Utilities;
 
 using Calbelia.Pen.Printing;
 
-using Calbelia.PlugInsClient;
 
-using Calbelia.Pen.SoftwareConfiguration.Client;
 
 namespace Calbelia.Pen.Editor
 {
@@ -253,7 +247,7 @@ namespace Calbelia.Pen.Editor
         {
             return new object[] { 
                 new ExportContext(
-                    Configuration.Export.ExportAsText, 
+                    Calbelia.Pen.Configuration.Export.ExportAsText, 
                     null, 
                     !SomeStrokesAreSelected) };
         }
@@ -267,7 +261,7 @@ namespace Calbelia.Pen.Editor
             get
             {
                 ISelectedItem[] selection = SomeStrokesAreSelected ? GetStrokesSelection() : GetSelectedDocument();
-                return new Selection(selection);
+                return new Calbelia.PlugIns.Core.Runtime.Selection(selection);
             }
         }
 
@@ -299,7 +293,7 @@ namespace Calbelia.Pen.Editor
                 UInt16.MaxValue,
                 PageEditor.Extractor.StrokesFilterType.SelectedStrokes));
 
-            if (Configuration.Export.ExportAsText)
+            if (Calbelia.Pen.Configuration.Export.ExportAsText)
             {
                 // The engine's running state is recorded first so it is stopped again only if this
                 // method started it.
@@ -333,7 +327,7 @@ namespace Calbelia.Pen.Editor
             TagConfiguration configuration = TagConfiguration.Get();
             foreach (IPage page in View.ActiveDocument.Pages)
             {
-                if (Configuration.Export.ExportAsText)
+                if (Calbelia.Pen.Configuration.Export.ExportAsText)
                 {
                     if (page.Areas.Drawing != null && page.Areas.Drawing.RecognitionDirty)
                     {
@@ -358,7 +352,7 @@ namespace Calbelia.Pen.Editor
                 new SelectedItem(
                     ((Calbelia.ExtensionInterface.IAdaptable) View.ActiveDocument).GetAdapter(
                         typeof(Calbelia.Pen.Ink.Sdk.IDocument)),
-                    View.DocumentEditor.SelectedPageIndexes)
+                    new object[]{ View.DocumentEditor.SelectedPageIndexes })
             };
         }
 
@@ -450,7 +444,7 @@ namespace Calbelia.Pen.Editor
             FileAccessManagerClient.FileExtensionFilter = ".pen";
 
             // add document repository so that file event gets to us
-            FileAccessManagerClient.AddRepository(Configuration.DocumentsDir);
+            FileAccessManagerClient.AddRepository(Calbelia.Pen.Configuration.DocumentsDir);
 
             // Must make sure that the contextual help tool tips are initialized before the page editor is created,
             // otherwise some hooks are missing in the page editor.
@@ -542,7 +536,7 @@ namespace Calbelia.Pen.Editor
         public void PenSettings()
         {
             // Launched through the shell; any failure is logged and not shown to the user.
-            string path = Configuration.PenSettingsPath;
+            string path = Calbelia.Pen.Configuration.PenSettingsPath;
             try
             {
                 System.Diagnostics.Process.Start(path);
@@ -574,11 +568,11 @@ namespace Calbelia.Pen.Editor
             // The constructor path is used when given; otherwise the name is built in the
             // documents folder, which is created if needed. FileNameBuilder then derives an unused
             // path from it.
-            string filePath = m_filePath != null ? m_filePath : PathServices.ForceDirectory(Configuration.DocumentsDir) + Resources.NewDocumentName + ".pen";
+            string filePath = m_filePath != null ? m_filePath : PathServices.ForceDirectory(Calbelia.Pen.Configuration.DocumentsDir) + Calbelia.Pen.Resources.NewDocumentName + ".pen";
             IDocument doc = Factory.CreateDocument(NewDocumentName(filePath));
             // The new document gets a single page whose size comes from the page editor
             // configuration.
-            doc.Pages.Add(Factory.CreatePage((System.Drawing.Printing.PaperKind)Configuration.PageEditor.PageSize));
+            doc.Pages.Add(Factory.CreatePage((System.Drawing.Printing.PaperKind)Calbelia.Pen.Configuration.PageEditor.PageSize));
             doc.History.LastDownloaded = System.DateTime.Now;
             return doc;
         }
@@ -637,6 +631,9 @@ namespace Calbelia.Pen.Editor
 
         public void SelectionChanged()
         {
+            // Start opens the document before the view's Load starts the plug-in platform; no
+            // plug-in can hear of that first selection.
+            if (Platform.Instance != null)
             Platform.Instance.SelectionChanged();
         }
 
@@ -673,7 +670,7 @@ namespace Calbelia.Pen.Editor
 
         public void Help()
         {
-            string helpPath = Configuration.HelpFilePath;
+            string helpPath = Calbelia.Pen.Configuration.HelpFilePath;
             // A null help path shows an error box instead of calling ShowHelp.
             if (helpPath == null)
             {
@@ -689,7 +686,7 @@ namespace Calbelia.Pen.Editor
         public void InfoPaper()
         {
             // UseShellExecute lets the configured link open in the default handler.
-            ProcessStartInfo startInfo = new ProcessStartInfo(Configuration.PaperInkMoreUrl);
+            ProcessStartInfo startInfo = new ProcessStartInfo(Calbelia.Pen.Configuration.PaperInkMoreUrl);
             startInfo.UseShellExecute = true;
             Process.Start(startInfo);
         }

@@ -165,12 +165,12 @@ namespace Calbelia.Pen.Editor
           DocumentEditor.AddToolBar(m_editionToolBar);
 
           // Update Toolbar property
-          Color penColor = Color.FromArgb(Configuration.PageEditor.LineColor);
+          Color penColor = Color.FromArgb(Calbelia.Pen.Configuration.PageEditor.LineColor);
           // The configured line colour is stored as an int and turned into a Color with FromArgb,
           // which reads it as packed ARGB.
-          float penWidth = Configuration.PageEditor.LineWidth;
-          Color commentColor = Configuration.PageEditor.CommentColor;
-          Font commentFont = Configuration.PageEditor.CommentFont;
+          float penWidth = Calbelia.Pen.Configuration.PageEditor.LineWidth;
+          Color commentColor = Calbelia.Pen.Configuration.PageEditor.CommentColor;
+          Font commentFont = Calbelia.Pen.Configuration.PageEditor.CommentFont;
 
           // These give the edition toolbar its starting pen and text style from the configuration,
           // before any command runs.

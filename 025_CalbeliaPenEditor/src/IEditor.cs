@@ -72,7 +72,7 @@ namespace Calbelia.Pen.Editor
 		Color			PenColor
 		{ get; set; }
 
-		Calbelia.Pen.Ink.Printing.TextStyle TextStyle
+		Calbelia.Pen.TextStyle TextStyle
 		{ get; set; }
 		
 		/// <summary>
