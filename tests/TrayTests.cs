@@ -44,12 +44,12 @@ namespace Calbelia.Tests
             Calbelia.Pen.TrayIcon.Resources.Manager.Add(typeof(MainForm).Assembly, true);
         }
 
-        private static object Field(object target, string name)
+        internal static object Field(object target, string name)
         {
             return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
         }
 
-        private static void Invoke(object target, string name, params object[] args)
+        internal static void Invoke(object target, string name, params object[] args)
         {
             target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
         }
@@ -66,9 +66,9 @@ namespace Calbelia.Tests
             return pen;
         }
 
-        private static bool PumpUntil(Func<bool> done)
+        internal static bool PumpUntil(Func<bool> done, int seconds = 10)
         {
-            DateTime deadline = DateTime.Now.AddSeconds(10);
+            DateTime deadline = DateTime.Now.AddSeconds(seconds);
             while (!done() && DateTime.Now < deadline)
             {
                 Application.DoEvents();
@@ -133,6 +133,67 @@ namespace Calbelia.Tests
                 Assert.Equal("The pages of Pen 1 were downloaded to: Organizer, Mail.", label.Text);
                 Assert.Equal(MessengerWindow.TaskbarStates.appearing, messenger.TaskbarState);
                 Assert.True(PumpUntil(() => messenger.TaskbarState == MessengerWindow.TaskbarStates.visible), "the window slides in");
+            }
+        }
+    }
+
+    /// <summary>
+    /// The tray on the device engine with a simulated pen (DeviceEngineFixture).
+    /// </summary>
+    public class TrayDeviceEngineTests : IClassFixture<DeviceEngineFixture>
+    {
+        private readonly DeviceEngineFixture m_fixture;
+
+        public TrayDeviceEngineTests(DeviceEngineFixture fixture)
+        {
+            m_fixture = fixture;
+            // TrayTests adds the tray's resources once, as MainApp does.
+            System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(TrayTests).TypeHandle);
+        }
+
+        private MainForm DockedTray(string pen, string id, out string name)
+        {
+            MainForm form = new MainForm();
+            Calbelia.UI.NotifyIcon notifyIcon = (Calbelia.UI.NotifyIcon)TrayTests.Field(form, "notifyIcon");
+            Assert.True(TrayTests.PumpUntil(() => notifyIcon.Text == "Pen: no pen docked", 30), notifyIcon.Text);
+            m_fixture.Dock(pen, true);
+            string docked = name = ((ISynchronizable)m_fixture.WaitForPen(id)).FriendlyName;
+            Assert.True(TrayTests.PumpUntil(() => notifyIcon.Text == docked + ": docked", 30), notifyIcon.Text);
+            return form;
+        }
+
+        [Fact]
+        public void DockAndUndockChangeTheIconAndTheMenuOpensThePenWindow()
+        {
+            string id = m_fixture.MakePen("tray", 0x56789ABCDE, ""), name;
+            using (MainForm form = DockedTray("tray", id, out name))
+            {
+                ContextMenu menu = (ContextMenu)TrayTests.Field(form, "contextMenu");
+                TrayTests.Invoke(form, "contextMenu_Popup", menu, EventArgs.Empty);
+                foreach (MenuItem item in menu.MenuItems)
+                    if (item.Text == name) item.PerformClick();
+                PenForm penForm = (PenForm)((Hashtable)TrayTests.Field(form, "m_penForms"))[id];
+                Assert.True(penForm.Visible && penForm.Text == name, "the pen's status window");
+
+                m_fixture.Dock("tray", false);
+                Calbelia.UI.NotifyIcon notifyIcon = (Calbelia.UI.NotifyIcon)TrayTests.Field(form, "notifyIcon");
+                Assert.True(TrayTests.PumpUntil(() => notifyIcon.Text == "Pen: no pen docked", 30), notifyIcon.Text);
+                form.Close();
+            }
+        }
+
+        [Fact]
+        public void ADownloadPopsUpTheMessengerWindow()
+        {
+            string id = m_fixture.MakePen("traysync", 0x6789ABCDEF, ""), name;
+            using (MainForm form = DockedTray("traysync", id, out name))
+            {
+                m_fixture.WaitForPen(id).Synchronize();
+                Assert.True(TrayTests.PumpUntil(() => TrayTests.Field(form, "m_messenger") != null, 30), "no messenger window");
+                Label label = (Label)TrayTests.Field(TrayTests.Field(form, "m_messenger"), "labelDownload");
+                Assert.Equal("The pages of " + name + " were downloaded to: evmetix::notepad.", label.Text);
+                m_fixture.Dock("traysync", false);
+                form.Close();
             }
         }
     }

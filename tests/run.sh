@@ -2,14 +2,19 @@
 # Builds the suite (Calbelia.sln) and runs the tests under Mono inside Xvfb.
 # Extra arguments go to xunit.console (for example: -class Calbelia.Tests.CompressionTests).
 cd "$(dirname "$0")/.."
-dotnet build Calbelia.sln -nologo -v q -clp:ErrorsOnly || exit 1
+# The runners below share one Xvfb display: a server that one of them starts on demand outlives it, and would end
+# with that runner's display.
+if [ -z "$TESTS_DISPLAY" ]; then
+    dotnet build Calbelia.sln -nologo -v q -clp:ErrorsOnly || exit 1
+    TESTS_DISPLAY=1 exec xvfb-run -a -s "-screen 0 1280x1024x24" bash "$0" "$@"
+fi
 PACKAGES=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 RUNNER="$PACKAGES/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 export MONO_IOMAP=all
 OUT=$(mktemp)
 status=0
 run() {
-    xvfb-run -a -s "-screen 0 1280x1024x24" timeout 1500 mono "$RUNNER" bin/Calbelia.Tests.dll -noappdomain -noshadow "$@" >> $OUT 2>&1 || status=1
+    timeout 1500 mono "$RUNNER" bin/Calbelia.Tests.dll -noappdomain -noshadow "$@" >> $OUT 2>&1 || status=1
 }
 # Each program is a process of its own, and its window registers its commands in the process-wide
 # command manager: the tests of each program run in a runner process of their own.

@@ -231,6 +231,7 @@ namespace Calbelia.Pen.TextConverter
                     areaToUpdate = updatedDocument.Pages[i].Areas[area.Name];
 
                     area.Segment = areaToUpdate.Segment;
+                    area.RecognitionDirty = areaToUpdate.RecognitionDirty;
 
                     // The recognition result is mirrored: copied when the source has one and
                     // removed when it does not, so undo also clears a result that conversion

@@ -1,6 +1,6 @@
 using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
-using Calbelia.Pen.PageEditor.PageControl;
+using static Calbelia.Pen.PageEditor.PageControl;
 
 namespace Calbelia.Pen.TextConverter
 {

@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
-using Calbelia.Pen.PageEditor.PageControl;
+using static Calbelia.Pen.PageEditor.PageControl;
 
 namespace Calbelia.Pen.TextConverter
 {

@@ -1,7 +1,6 @@
 using System.Reflection;
 using Calbelia.Resources;
 using Calbelia.Resources.Core;
-using Calbelia.Resources.Design;
 
 namespace Calbelia.Pen.TextConverter
 {

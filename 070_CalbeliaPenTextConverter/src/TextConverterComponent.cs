@@ -143,8 +143,8 @@ namespace Calbelia.Pen.TextConverter
 				// Options must be declared before Parse. "page" takes an int and "new" is a flag.
 				// Only the first positional argument is used, as the file path.
 				CommandLineParser parser = new CommandLineParser();
-				parser.AddAllowedOption(SELECT_PAGE_COMMAND_LINE_OPTION, CommandLineOptionType.Int);
-				parser.AddAllowedOption(NEW_DOCUMENT_COMMAND_LINE_OPTION, CommandLineOptionType.Void);
+				parser.AddAllowedOption(SELECT_PAGE_COMMAND_LINE_OPTION, CommandLineOptionType.IntegerOption);
+				parser.AddAllowedOption(NEW_DOCUMENT_COMMAND_LINE_OPTION, CommandLineOptionType.BooleanOption);
 				parser.Parse(args);
 				
 				if (parser.Arguments.Length > 0)

@@ -256,7 +256,7 @@ namespace Calbelia.Pen.TextConverter
 			get
 			{
 				ISelectedItem[] selectedItem = GetSelectedDocument();
-				return new Selection(selectedItem);
+				return new Calbelia.PlugIns.Core.Runtime.Selection(selectedItem);
 			}
 		}
 
@@ -358,7 +358,7 @@ namespace Calbelia.Pen.TextConverter
 
 			// Only .pen files are listed from the documents folder.
 			FileAccessManagerClient.FileExtensionFilter = ".pen";
-			FileAccessManagerClient.AddRepository(Configuration.DocumentsDir);
+			FileAccessManagerClient.AddRepository(Pen.Configuration.DocumentsDir);
 		}
 
 		public void Stop()
@@ -396,7 +396,7 @@ namespace Calbelia.Pen.TextConverter
 
 		public void PenSettings()
 		{
-			string settingsPath = Configuration.PenSettingsPath;
+			string settingsPath = Pen.Configuration.PenSettingsPath;
 			try
 			{
 				System.Diagnostics.Process.Start(settingsPath);
@@ -516,7 +516,7 @@ namespace Calbelia.Pen.TextConverter
 
 		public void Help()
 		{
-			string helpPath = Configuration.HelpFilePath;
+			string helpPath = Pen.Configuration.HelpFilePath;
 			if (helpPath == null)
 			{
 				WinForms.MessageBox.Show(Pen.Resources.Manager.GetString("ErrorHelpMessage"),
@@ -532,7 +532,7 @@ namespace Calbelia.Pen.TextConverter
 
 		public void InfoPaper()
 		{
-			System.Diagnostics.ProcessStartInfo processStartInfo = new System.Diagnostics.ProcessStartInfo(Configuration.PaperInkMoreUrl);
+			System.Diagnostics.ProcessStartInfo processStartInfo = new System.Diagnostics.ProcessStartInfo(Pen.Configuration.PaperInkMoreUrl);
 			processStartInfo.UseShellExecute = true;
 			System.Diagnostics.Process.Start(processStartInfo);
 		}
@@ -943,10 +943,10 @@ namespace Calbelia.Pen.TextConverter
 		{
 			// Without a path, the new document goes in the documents folder under the default
 			// name; NewDocumentName then derives a file path from it.
-			string filePath = (m_filePath != null) ? m_filePath : Calbelia.IO.PathServices.ForceDirectory(Configuration.DocumentsDir) + Pen.Resources.NewDocumentName + ".pen";
+			string filePath = (m_filePath != null) ? m_filePath : Calbelia.IO.PathServices.ForceDirectory(Pen.Configuration.DocumentsDir) + Pen.Resources.NewDocumentName + ".pen";
 			IDocument document = Factory.CreateDocument(NewDocumentName(filePath));
 			m_isNewDocument = true;
-			document.Pages.Add(Factory.CreatePage((PaperKind)Configuration.PageEditor.PageSize));
+			document.Pages.Add(Factory.CreatePage((PaperKind)Pen.Configuration.PageEditor.PageSize));
 			document.History.LastDownloaded = DateTime.Now;
 
 			// The language is forced to the user preferences a priori
@@ -980,7 +980,7 @@ namespace Calbelia.Pen.TextConverter
 					}
 				}
 			}
-			(document as IFolderItem).FullName = Path.Combine(Configuration.DocumentsDir, name + ".pen");
+			(document as IFolderItem).FullName = Path.Combine(Pen.Configuration.DocumentsDir, name + ".pen");
 		}
 
 		private void ConvertDirtyPages()
@@ -1037,6 +1037,7 @@ namespace Calbelia.Pen.TextConverter
 					// longer has one.
 					IArea recognizedArea = updatedDocument.Pages[pageCpt].Areas[currentArea.Name];
 					currentArea.Segment = recognizedArea.Segment;
+					currentArea.RecognitionDirty = recognizedArea.RecognitionDirty;
 					if (recognizedArea.CustomAttributes.Contains("calbelia_recognition_result"))
 					{
 						currentArea.CustomAttributes["calbelia_recognition_result"] = recognizedArea.CustomAttributes["calbelia_recognition_result"];
@@ -1192,6 +1193,15 @@ namespace Calbelia.Pen.TextConverter
 		{
 			SelectPage(selectedPage);
 			ActiveDocument = View.DocumentEditor.Controller.Document;
+			// The text caret decides which page the ink shows (EnsureInkVisible): it goes to the
+			// first character of the selected page, else the ink goes back to the first page.
+			int firstChar = 0;
+			while (firstChar < m_textDocument.Length && m_textDocument.GetPageIndexAt(firstChar) < selectedPage)
+				firstChar++;
+			TextSelectionInfo pageStart = new TextSelectionInfo(firstChar, 0, String.Empty);
+			View.TextEditor.TextBox.Select(firstChar, 0);
+			TrackNavigation(pageStart);
+			EnsureInkVisible(pageStart);
 		}
 
 		protected void DoOpenDocument(string filePath, int selectedPage)

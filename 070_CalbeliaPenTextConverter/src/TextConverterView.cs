@@ -17,6 +17,7 @@ using Calbelia.Pen.PageEditor;
 using Calbelia.Pen.Ink.IoTags;
 using Calbelia.PlugIns.Core.Runtime;
 using Calbelia.Runtime.Remoting;
+using Calbelia.Win32.Constants;
 
 
 namespace Calbelia.Pen.TextConverter
@@ -173,7 +174,7 @@ namespace Calbelia.Pen.TextConverter
 			m_documentEditorView.DockPadding.Right = 6;
 			m_documentEditorView.DockPadding.Bottom = 6;
 			m_documentEditorView.DockPadding.Top = 0;
-			this.DocumentEditor.FrameBorderStyle = FramedControl.BorderStyleEnum.Rectangular;
+			m_documentEditorView.FrameBorderStyle = FramedControl.BorderStyleEnum.Rectangular;
 			this.DocumentEditor.TimeLineVisible = false;
 			// The ink view is read-only here, and its UI state is set by this form rather than
 			// loaded from the user configuration.
@@ -214,7 +215,7 @@ namespace Calbelia.Pen.TextConverter
 			#endregion
 
 			// Set icon
-			this.Icon = Resources.EditorIcon;
+			this.Icon = Pen.Resources.EditorIcon;
 		}
 
 		#endregion
@@ -1538,7 +1539,7 @@ namespace Calbelia.Pen.TextConverter
 		/// <summary>
 		/// Gets the text editor
 		/// </summary>
-		public DocumentEditor.ITextEditor TextEditor
+		public ITextEditor TextEditor
 		{
 			get
 			{

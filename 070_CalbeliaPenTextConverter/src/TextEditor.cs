@@ -7,7 +7,7 @@ namespace Calbelia.Pen.TextConverter
 {
 	public class TextEditor : System.Windows.Forms.UserControl, ITextEditor
 	{
-		private FramedControl m_framedControl;
+		private Calbelia.UI.Extensions.FramedControl m_framedControl;
 		private OptimizerTextBox m_richTextBox;
 		private System.Windows.Forms.Panel caretControl;
 		private System.Windows.Forms.Panel textPanel;
@@ -46,7 +46,7 @@ namespace Calbelia.Pen.TextConverter
 		{
             this.components = new System.ComponentModel.Container();
             System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(TextEditor));
-            this.m_framedControl = new Calbelia.Pen.TextConverter.FramedControl();
+            this.m_framedControl = new Calbelia.UI.Extensions.FramedControl();
             this.textPanel = new System.Windows.Forms.Panel();
             this.caretControl = new System.Windows.Forms.Panel();
             this.m_richTextBox = new Calbelia.Pen.TextConverter.OptimizerTextBox();
@@ -186,6 +186,22 @@ namespace Calbelia.Pen.TextConverter
     public class OptimizerTextBox : RichTextBox
     {
         private const int WM_KEYDOWN = 0x0100;
+
+        /// <summary>
+        /// Mono raises SelectionChanged when the start of the selection is set, with the length
+        /// it had before, and not when the length is set: Select(start, length) would report a
+        /// wrong selection (Find next then finds the same word again).
+        /// </summary>
+        public override int SelectionLength
+        {
+            get { return base.SelectionLength; }
+            set
+            {
+                base.SelectionLength = value;
+                if (Type.GetType("Mono.Runtime") != null)
+                    OnSelectionChanged(EventArgs.Empty);
+            }
+        }
 
         /// <summary>
         /// Overridden from Control

@@ -200,6 +200,10 @@ namespace Calbelia.Pen.TrayIcon
 			catch (Exception e)
 			{
 				Log.Error(e);
+				// An engine still answering while it goes away refuses the subscriptions: the
+				// tray waits for the next one.
+				m_engine = null;
+				ConnectEngine();
 			}
 
 			UpdateTrayIcon();
