@@ -67,7 +67,7 @@ namespace Calbelia.Pen.PenSettings
                 Log.LogMethodEntry();
                 // The path of this assembly is the one registered, so the registration follows
                 // wherever setup placed the file.
-                Configuration.RegisterPenSettings(Assembly.GetExecutingAssembly().Location, true);
+                Calbelia.Pen.Configuration.RegisterPenSettings(Assembly.GetExecutingAssembly().Location, true);
             }
             catch (Exception e)
             {
@@ -91,7 +91,7 @@ namespace Calbelia.Pen.PenSettings
                 // pending, since a pending restart would cut it off.
                 if (!Reboot && Launch)
                 {
-                    Process.Start(Configuration.PenSettingsPath);
+                    Process.Start(Calbelia.Pen.Configuration.PenSettingsPath);
                 }
             }
             catch (Exception e)
@@ -112,7 +112,7 @@ namespace Calbelia.Pen.PenSettings
             {
                 Log.LogMethodEntry();
                 // Rollback undoes the registration made by Install, so both must stay in step.
-                Configuration.UnregisterPenSettings(true);
+                Calbelia.Pen.Configuration.UnregisterPenSettings(true);
             }
             catch (Exception e)
             {
@@ -132,7 +132,7 @@ namespace Calbelia.Pen.PenSettings
             {
                 Log.LogMethodEntry();
                 // Removal clears the same registration as rollback.
-                Configuration.UnregisterPenSettings(true);
+                Calbelia.Pen.Configuration.UnregisterPenSettings(true);
             }
             catch (Exception e)
             {

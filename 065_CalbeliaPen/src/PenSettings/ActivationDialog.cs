@@ -4,7 +4,6 @@ namespace Calbelia.Pen.PenSettings {
 	using System.ComponentModel;
 	using System.Windows.Forms;
 	using Calbelia.Pen.Device;
-	using Calbelia.Pen.Epls;
 	using Calbelia.Runtime.Remoting;
 
 	public class ActivationDialog : Form {

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using Calbelia.Pen.Device;
 using Calbelia.Pen.Lpls.DockingEngine;
+using IPen = Calbelia.Pen.Device.IPen;
 using Calbelia.Pen.PenSettings;
 
 namespace Calbelia.Pen.PenSettings

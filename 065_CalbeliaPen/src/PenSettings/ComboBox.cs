@@ -127,9 +127,21 @@ namespace Calbelia.Pen.PenSettings
 
 		public override void Refresh()
 		{
-			for (int i = 0; i < m_dataSet.Count; i++)
+			// Mono's Items[index] setter calls Refresh() again: the flag stops that recursion.
+			if (! m_inRefresh)
 			{
-				Refresh(i);
+				m_inRefresh = true;
+				try
+				{
+					for (int i = 0; i < m_dataSet.Count; i++)
+					{
+						Refresh(i);
+					}
+				}
+				finally
+				{
+					m_inRefresh = false;
+				}
 			}
 			base.Refresh();
 		}
@@ -197,5 +209,6 @@ namespace Calbelia.Pen.PenSettings
 		private int m_previousIndex = -1;
 		private int m_currentIndex = -1;
 		private bool m_inOnSelectedIndexChangedMethod = false;
+		private bool m_inRefresh = false;
 	}
 }

@@ -4,9 +4,10 @@ namespace Calbelia.Pen.PenSettings {
     using System.Drawing;
     using System.Windows.Forms;
 
-    using Calbelia.Delegates;
+    using Void = Calbelia.Delegates.Void;
     using Calbelia.Pen.Device;
     using Calbelia.Pen.Lpls.DockingEngine;
+    using IPen = Calbelia.Pen.Device.IPen;
 
     /// <summary>
     /// Panel for editing a pen's delivery address. It loads from and applies to the selected pen

@@ -116,8 +116,8 @@ namespace Calbelia.Pen.PenSettings
 		{
 			// A checked box means the pen is cleared after transfer. Unchecked means a plain
 			// device-to-PC transfer.
-			get { return m_checkBoxClearPen.Checked ? TransferMode.DeviceToPcAndClearPen : TransferMode.DeviceToPc; }
-			set	{ m_checkBoxClearPen.Checked = value == TransferMode.DeviceToPcAndClearPen; }
+			get { return m_checkBoxClearPen.Checked ? TransferMode.Move : TransferMode.Copy; }
+			set	{ m_checkBoxClearPen.Checked = value == TransferMode.Move; }
 		}
 
         /// <summary>
@@ -131,15 +131,15 @@ namespace Calbelia.Pen.PenSettings
                 // are disabled on download, Unchecked means warn on archive, and Checked means
                 // warn on download.
                 if (m_checkBoxWarning.CheckState == CheckState.Indeterminate)
-                    return WarningMode.DisableWarningMessageOnDownload;
+                    return WarningMode.NoWarnings;
                 else if (m_checkBoxWarning.CheckState != CheckState.Checked)
-                    return WarningMode.EnableWarningMessageOnArchive;
+                    return WarningMode.SomeWarnings;
                 else
-                    return WarningMode.EnableWarningMessageOnDownload;
+                    return WarningMode.AllWarnings;
             }
             set
             {
-                if (value == WarningMode.DisableWarningMessageOnDownload)
+                if (value == WarningMode.NoWarnings)
                 {
                     // ThreeState is turned on only to show the disabled mode. In every other mode
                     // it is off, so user clicks toggle between checked and unchecked and cannot
@@ -151,7 +151,7 @@ namespace Calbelia.Pen.PenSettings
                 {
                     m_checkBoxWarning.ThreeState = false;
 
-                    m_checkBoxWarning.CheckState = value == WarningMode.EnableWarningMessageOnArchive 
+                    m_checkBoxWarning.CheckState = value == WarningMode.SomeWarnings 
                                                    ? CheckState.Unchecked : CheckState.Checked;
                 }
             }
@@ -870,7 +870,7 @@ namespace Calbelia.Pen.PenSettings
 					// Bluetooth pens are always cleared after transfer, so the box is forced on
 					// and locked. The user's own choice in m_transferMode is kept because the flag
 					// is set.
-					TransferMode = TransferMode.DeviceToPcAndClearPen;
+					TransferMode = TransferMode.Move;
 					m_checkBoxClearPen.Enabled = false;
 				}
 				else

@@ -6,7 +6,9 @@ using System.Text.RegularExpressions;
 
 using Calbelia.Pen.Device;
 using Calbelia.Diagnostics.Log;
+using IEngine = Calbelia.Pen.Device.IEngine;
 using Calbelia.Pen.Lpls.DockingEngine;
+using IPen = Calbelia.Pen.Device.IPen;
 
 namespace Calbelia.Pen.PenSettings
 {
@@ -37,8 +39,8 @@ namespace Calbelia.Pen.PenSettings
         private GroupBox m_groupBoxSettings;
         private Label m_labelTimeZone;
         private Label m_labelLanguage;
-        private ComboBox m_comboBoxTimeZone;
-        private ComboBox m_comboBoxLanguage;
+        private System.Windows.Forms.ComboBox m_comboBoxTimeZone;
+        private System.Windows.Forms.ComboBox m_comboBoxLanguage;
         private GroupBox m_groupBoxEplsEnable;
         private LinkLabel m_helpLinkLabel;
         private TextBox m_textBoxURLEpls;
@@ -1054,7 +1056,7 @@ namespace Calbelia.Pen.PenSettings
         /// <param name="e"></param>
         private void OnHelp(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Windows.Forms.Help.ShowHelp(this, Configuration.HelpFilePath, "/html/internet_and_net_serv_ov.htm");
+            System.Windows.Forms.Help.ShowHelp(this, Calbelia.Pen.Configuration.HelpFilePath, "/html/internet_and_net_serv_ov.htm");
         }
 
         #endregion Help Request
@@ -1158,7 +1160,7 @@ namespace Calbelia.Pen.PenSettings
             // LinkArea(4,4) covers exactly "help".
             string labelText = m_helpLinkLabel.Text;
 
-            if (System.IO.File.Exists(Configuration.HelpFilePath))
+            if (System.IO.File.Exists(Calbelia.Pen.Configuration.HelpFilePath))
             {
                 int linkStartIndex = labelText.IndexOf("#");
                 int linkLength = labelText.LastIndexOf("#") - linkStartIndex - 1;

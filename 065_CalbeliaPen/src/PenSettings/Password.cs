@@ -2,9 +2,8 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Calbelia.Delegates;
+using Void = Calbelia.Delegates.Void;
 using Calbelia.Pen.Device;
-using Calbelia.Pen.LPAC;
 
 namespace Calbelia.Pen.PenSettings {
     /// <summary>

@@ -2,14 +2,6 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using Calbelia.Pen.DeviceEngine.Client;
-using Calbelia.Pen.PenLibrary;
-using Calbelia.Pen.PenParts;
-using Calbelia.Pen.PenUtilitiesTab.Utilities;
-using Loli.Core.GUI.IO;
-using Calbelia.Pen.Utilities.Common;
-using Calbelia.Utilities.Localization;
-using CalbeliaPen = Calbelia.Pen.PenLibrary.CalbeliaPen;
 
 
 namespace Calbelia.Pen.PenSettings
@@ -76,7 +68,7 @@ namespace Calbelia.Pen.PenSettings
 			this.m_tabTLog = new Calbelia.Pen.PenSettings.TransactionLog();
 			this.m_tabPageClock = new System.Windows.Forms.TabPage();
 			this.m_clockControl = new Calbelia.Pen.PenSettings.Clock();
-			this.m_errorProvider = new System.Windows.Forms.ErrorProvider();
+			this.m_errorProvider = new TabPageErrorProvider();
 			this.m_imageListStatus = new System.Windows.Forms.ImageList(this.components);
 			this.m_panelFooter.SuspendLayout();
 			this.m_panelPenInfo.SuspendLayout();

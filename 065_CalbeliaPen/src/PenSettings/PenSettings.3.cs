@@ -6,7 +6,6 @@ using System.Windows.Forms;
 
 using Calbelia.Win32;
 using Calbelia.Runtime.Remoting;
-using Calbelia.Properties.Windows;
 using Calbelia.Pen.Device;
 
 namespace Calbelia.Pen.PenSettings
@@ -229,7 +228,7 @@ namespace Calbelia.Pen.PenSettings
 
 		private void OnHelp(object sender, LinkLabelLinkClickedEventArgs e)
 		{
-			Help.ShowHelp(this, Configuration.HelpFilePath, "/html/internet_and_net_serv_ov.htm");
+			System.Windows.Forms.Help.ShowHelp(this, Calbelia.Pen.Configuration.HelpFilePath, "/html/internet_and_net_serv_ov.htm");
 		}
 
 		#endregion
@@ -333,13 +332,13 @@ namespace Calbelia.Pen.PenSettings
 		{
 			Calbelia.Pen.Device.IEngine engine = (Calbelia.Pen.Device.IEngine) sender;
 			EventReceiver receiver = EventReceiver.Get(engine);
-			receiver.AddEvent((int) EngineEvent.LoggedIn, 
+			receiver.AddEvent((int) EngineEvent.TransferModeChanged, 
 				              new EventHandler(OnEngineChanged),
 				              true, this);
-			receiver.AddEvent((int) EngineEvent.LoggedOut, 
+			receiver.AddEvent((int) EngineEvent.SynchronizeWhenChanged, 
 				              new EventHandler(OnEngineChanged),
 				              true, this);
-			receiver.AddEvent((int) SynchronizerEvent.Disposing, new EventHandler(OnEngineDisposing));
+			receiver.AddEvent((int) EventSenderEvent.Disposing, new EventHandler(OnEngineDisposing));
 		}
 
 		private void OnEngineChanged(object sender, EventArgs args)
@@ -397,7 +396,7 @@ namespace Calbelia.Pen.PenSettings
 		{
 			IPen pen = (IPen) sender;
 			EventReceiver receiver = EventReceiver.Get(pen);
-			receiver.SubscribeEvent((int) PenEvent.OwnerInfoChanged,
+			receiver.SubscribeEvent((int) PenEvent.OwnerInfoChange,
 				                    new EventHandler(OnPenOwnerInfoChanged),
 				                    true, this);
 			receiver.SubscribeEvent((int) PenEvent.Undocked,
@@ -475,7 +474,7 @@ namespace Calbelia.Pen.PenSettings
 			IPen pen = (IPen) sender;
 			Log.MethodEntry(pen.Id);
 			EventReceiver receiver = EventReceiver.Get(pen);
-			receiver.RemoveEvent((int) PenEvent.OwnerInfoChanged, 
+			receiver.RemoveEvent((int) PenEvent.OwnerInfoChange, 
 				                 new EventHandler(OnPenOwnerInfoChanged));
 			receiver.RemoveEvent((int) PenEvent.Undocked, 
 				                 new EventHandler(OnPenUndocked));
@@ -550,15 +549,15 @@ namespace Calbelia.Pen.PenSettings
 			EventReceiver receiver = EventReceiver.Get(pen);
 			receiver.SubscribeEvent((int) PenEvent.Unlocked,	   
 				                    new EventHandler(OnSelectedPenUnlocked), true, this);
-			receiver.SubscribeEvent((int) PenEvent.MemoryChanged,  
+			receiver.SubscribeEvent((int) PenEvent.MemoryChange,  
 				                    new EventHandler(OnSelectedPenMemoryChanged),  true, this);
-			receiver.SubscribeEvent((int) PenEvent.CaptureDeleted, 
+			receiver.SubscribeEvent((int) PenEvent.StrokesDeleted, 
 				                    new EventHandler(OnSelectedPenChanged), true, this);
-			receiver.SubscribeEvent((int) PenEvent.OwnerInfoChanged, 
+			receiver.SubscribeEvent((int) PenEvent.OwnerInfoChange, 
 				                    new EventHandler(OnSelectedPenChanged), true, this);
-			receiver.SubscribeEvent((int) PenEvent.BatteryChanged, 
+			receiver.SubscribeEvent((int) PenEvent.BatteryChange, 
 				                    new EventHandler(OnSelectedPenBatteryChanged), true, this);
-			receiver.SubscribeEvent((int) PenEvent.AuthenticationTypeChanged, 
+			receiver.SubscribeEvent((int) PenEvent.PasswordChange, 
 				                    new EventHandler(OnSelectedPenChanged), true, this);
 		}
 
@@ -571,15 +570,15 @@ namespace Calbelia.Pen.PenSettings
 			try
 			{
 				EventReceiver receiver = EventReceiver.Get(pen);
-				receiver.RemoveEvent((int) PenEvent.AuthenticationTypeChanged, 
+				receiver.RemoveEvent((int) PenEvent.PasswordChange, 
 					                 new EventHandler(OnSelectedPenChanged));
-				receiver.RemoveEvent((int) PenEvent.BatteryChanged, 
+				receiver.RemoveEvent((int) PenEvent.BatteryChange, 
 					                 new EventHandler(OnSelectedPenBatteryChanged));
-				receiver.RemoveEvent((int) PenEvent.OwnerInfoChanged, 
+				receiver.RemoveEvent((int) PenEvent.OwnerInfoChange, 
 					                 new EventHandler(OnSelectedPenChanged));
-				receiver.RemoveEvent((int) PenEvent.CaptureDeleted, 
+				receiver.RemoveEvent((int) PenEvent.StrokesDeleted, 
 					                 new EventHandler(OnSelectedPenChanged));
-				receiver.RemoveEvent((int) PenEvent.MemoryChanged, 
+				receiver.RemoveEvent((int) PenEvent.MemoryChange, 
 					                 new EventHandler(OnSelectedPenMemoryChanged));
 				receiver.RemoveEvent((int) PenEvent.Unlocked, 
 					                 new EventHandler(OnSelectedPenUnlocked));

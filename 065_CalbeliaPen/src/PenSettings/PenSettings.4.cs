@@ -9,7 +9,6 @@ using Calbelia.Pen.Device;
 using Calbelia.Win32;
 
 using PenResources = Calbelia.Pen.Resources;
-using Resources = Calbelia.Pen.Resources;
 
 namespace Calbelia.Pen.PenSettings {
 	/// <summary>

@@ -5,26 +5,8 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using System.Windows.Forms;
 using Calbelia.Win32;
-using Calbelia.Debug;
 using Calbelia.Pen;
 using Calbelia.Pen.Device;
-using Calbelia.Pen.Data;
-using Calbelia.Pen.Data.Info;
-using Calbelia.Pen.Data.BleDevice;
-using Calbelia.Pen.Data.NbosDevice;
-using Calbelia.Pen.Data.ConfigInfo;
-using Calbelia.Pen.Drivers;
-using Calbelia.Pen.Drivers.Bootloader;
-using Calbelia.Pen.Drivers.Setting;
-using Calbelia.Pen.Utilities;
-using Calbelia.Data;
-using Calbelia.Values;
-using Calbelia.Win32.Bugreport;
-using Calbelia.Win32.Bugreport.Report;
-using Calbelia.Win32.Bugreport.TransactionLog;
-using Calbelia.Driver;
-using Driver = Calbelia.Pen.Drivers;
-using Loli.Core;
 
 namespace Calbelia.Pen.PenSettings
 {
@@ -77,7 +59,7 @@ namespace Calbelia.Pen.PenSettings
 		private System.Windows.Forms.Label m_labelOwnerInfo;
 		private DeliveryAddress m_deliveryAddressControl;
 		private InvoiceAddress m_invoiceAddressControl;
-		private System.Windows.Forms.ErrorProvider m_errorProvider;
+		private TabPageErrorProvider m_errorProvider;
 		private System.Windows.Forms.Label m_labelFirmwareVersion;
 		private System.Windows.Forms.Button m_buttonApply;
 		private System.Windows.Forms.PictureBox m_pictureBoxStatus;

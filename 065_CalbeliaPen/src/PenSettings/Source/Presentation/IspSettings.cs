@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Calbelia.Pen.Device;
-using Calbelia.Pen.Utilities;
-using Pen.Utilities;
 
 namespace Calbelia.Pen.PenSettings.Source.Presentation
 {

@@ -1,0 +1,205 @@
+using System;
+using System.Threading;
+using System.Windows.Forms;
+using Calbelia.Pen.Device;
+using Xunit;
+
+namespace Calbelia.Tests
+{
+    /// <summary>
+    /// The pen settings program (064/065) on a simulated pen docked to the device engine: its main
+    /// view, applying an edit to the pen, the password dialog it opens and setting the pen's clock.
+    /// </summary>
+    public class PenSettingsTests : IClassFixture<DeviceEngineFixture>
+    {
+        private readonly DeviceEngineFixture m_fixture;
+
+        public PenSettingsTests(DeviceEngineFixture fixture)
+        {
+            m_fixture = fixture;
+        }
+
+        private static bool WaitUntil(Func<bool> done)
+        {
+            DateTime deadline = DateTime.Now.AddSeconds(30);
+            while (!done() && DateTime.Now < deadline) Thread.Sleep(50);
+            return done();
+        }
+
+        private static void OnUi(Form form, Action action)
+        {
+            form.Invoke(action);
+        }
+
+        /// <summary>
+        /// Closes the view and drops its engine subscriptions, as the program's exit does
+        /// (EventReceiver's process-exit hook): this runner keeps running after it.
+        /// </summary>
+        private static void Close(Form form)
+        {
+            OnUi(form, form.Close);
+            Calbelia.Runtime.Remoting.EventReceiver.Close(form);
+        }
+
+        private static Control Find(Control parent, string name)
+        {
+            return parent.Controls.Find(name, true)[0];
+        }
+
+        /// <summary>
+        /// A control of a window in the engine's process: its Controls collection does not cross
+        /// processes, its tab order does.
+        /// </summary>
+        private static Control FindRemote(Control form, string name)
+        {
+            for (Control c = form.GetNextControl(null, true); c != null; c = form.GetNextControl(c, true))
+                if (c.Name == name) return c;
+            throw new ArgumentException(name);
+        }
+
+        /// <summary>Opens the program's main view, as PenSettings.Main does, on a docked pen.</summary>
+        private Form Open(string name, ulong serial, string extra, out IPen pen)
+        {
+            string id = m_fixture.MakePen(name, serial, extra);
+            m_fixture.Dock(name, true);
+            pen = m_fixture.WaitForPen(id);
+            if (pen.IsLocked) pen.Authenticate("secret6", false);
+            // As PenSettings.Main runs it: its own message loop, on an STA thread.
+            Form form = null;
+            ManualResetEvent loaded = new ManualResetEvent(false);
+            Thread ui = new Thread(delegate()
+            {
+                form = new Calbelia.Pen.PenSettings.PenSettings();
+                form.Load += delegate { loaded.Set(); };
+                Application.Run(form);
+            });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
+            Assert.True(loaded.WaitOne(30000), "the program did not start");
+            Control owner = Find(form, "m_labelOwner");
+            Assert.True(WaitUntil(() => owner.Text.Length > 0 && Find(form, "m_textBoxOwnerInfo").Enabled), "the pen was not loaded");
+            return form;
+        }
+
+        [Fact]
+        public void MainViewShowsTheDockedPen()
+        {
+            IPen pen;
+            Form form = Open("view", 0x56789ABCDE, "password-hint=Ada Lovelace\n", out pen);
+            try
+            {
+                Assert.Contains(pen.Id, Find(form, "m_comboBoxPenIds").Text);
+                Assert.Equal("Ada Lovelace", Find(form, "m_labelOwner").Text);
+                Control battery = Find(form, "m_labelBatteryInfo");
+                Assert.True(WaitUntil(() => battery.Text.Contains("70")), "battery: " + battery.Text);
+            }
+            finally
+            {
+                Close(form);
+                m_fixture.Dock("view", false);
+            }
+        }
+
+        [Fact]
+        public void ApplyWritesTheOwnerAndDeliveryAddressToThePen()
+        {
+            IPen pen;
+            Form form = Open("apply", 0x6789ABCDEF, "password-hint=Ada Lovelace\n", out pen);
+            try
+            {
+                Button apply = (Button)Find(form, "m_buttonApply");
+                OnUi(form, delegate
+                {
+                    Find(form, "m_textBoxOwnerInfo").Text = "Grace Hopper";
+                    Find(Find(form, "m_deliveryAddressControl"), "m_textBoxStreetLine1").Text = "1 Navy Road";
+                    Assert.True(apply.Enabled);
+                    apply.PerformClick();
+                });
+                Assert.Equal("Grace Hopper", pen.OwnerInfo);
+                Assert.Equal("1 Navy Road", pen.UserData.DeliveryAddress.Street);
+                Assert.True(WaitUntil(() => !apply.Enabled), "Apply stays enabled after the data went to the pen");
+            }
+            finally
+            {
+                Close(form);
+                m_fixture.Dock("apply", false);
+            }
+        }
+
+        [Fact]
+        public void ChangingThePasswordWithAWrongOldPasswordIsRefused()
+        {
+            IPen pen;
+            Form form = Open("password", 0x789ABCDEF1, "password=secret6\npassword-hint=Ada\n", out pen);
+            try
+            {
+                bool refused = false;
+                Exception failure = null;
+                Thread user = new Thread(delegate()
+                {
+                    try
+                    {
+                        Form dialog = null;
+                        for (int i = 0; i < 150 && (dialog == null || !dialog.Visible); i++)
+                        {
+                            Thread.Sleep(200);
+                            dialog = pen.PasswordDialog.Form;
+                        }
+                        FindRemote(dialog, "m_textBoxCurrentPassword").Text = "wrongpass";
+                        FindRemote(dialog, "m_textBoxNewPassword").Text = "newpass7";
+                        FindRemote(dialog, "m_textBoxConfirmPassword").Text = "newpass7";
+                        dialog.AcceptButton.PerformClick();
+                        Thread.Sleep(500);
+                        refused = dialog.Visible && pen.IsPasswordValid("secret6");
+                        dialog.DialogResult = DialogResult.Cancel;
+                        dialog.Close();
+                    }
+                    catch (Exception e)
+                    {
+                        failure = e;
+                    }
+                });
+                user.Start();
+                // The Password tab's button: the dialog runs in the engine while the program waits.
+                TabControl tabs = (TabControl)Find(form, "m_tabControlConfig");
+                Button set = (Button)Find(form, "m_buttonSetPassword");
+                OnUi(form, delegate { tabs.SelectedTab = (TabPage)set.Parent.Parent; });
+                form.BeginInvoke(new Action(set.PerformClick));
+                Assert.True(user.Join(40000), "the password dialog did not open");
+                Assert.Null(failure);
+                Assert.True(refused, "a wrong old password was accepted");
+                Assert.True(pen.IsPasswordValid("secret6"));
+            }
+            finally
+            {
+                Close(form);
+                m_fixture.Dock("password", false);
+            }
+        }
+
+        [Fact]
+        public void SetClockWritesTheComputersTimeToThePen()
+        {
+            IPen pen;
+            Form form = Open("clock", 0x89ABCDEF12, "password-hint=Ada\n", out pen);
+            try
+            {
+                pen.UtcClock = DateTime.UtcNow.AddHours(-2);
+                TabControl tabs = (TabControl)Find(form, "m_tabControlConfig");
+                Button set = (Button)Find(form, "m_buttonSetClock");
+                OnUi(form, delegate
+                {
+                    tabs.SelectedTab = (TabPage)set.Parent.Parent;
+                    set.PerformClick();
+                });
+                Assert.InRange((pen.UtcClock - DateTime.UtcNow).TotalSeconds, -5, 5);
+            }
+            finally
+            {
+                Close(form);
+                m_fixture.Dock("clock", false);
+            }
+        }
+    }
+}
