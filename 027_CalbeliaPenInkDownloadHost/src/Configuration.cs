@@ -61,9 +61,9 @@ namespace Calbelia.Pen.Ink.Download.Host
 
         public static void RegisterAsDeviceEngineExtension()
         {
-            // Registers the extension id against the ISynchronizer type name; Install and every
-            // launch both call this.
-            Calbelia.Pen.Device.Configuration.SetExtensionRemoteUri(Constants.InkDownload.ExtensionId, typeof(ISynchronizer).FullName);
+            // Registers the extension id against the synchronizer service's Uri, which the device
+            // engine resolves to the server's code base; Install and every launch both call this.
+            Calbelia.Pen.Device.Configuration.SetExtensionRemoteUri(Constants.InkDownload.ExtensionId, Synchronizer.ServiceType.Uri);
         }
 
         public static void UnregisterAsDeviceEngineExtension()

@@ -88,6 +88,20 @@ namespace Calbelia.Profile
 				return (key == null) ? new string[0] : key.GetSubKeyNames();
 			}
 		}
+
+		/// <summary>The sections are nested keys here: the subkeys of rootSection, as full section paths.</summary>
+		public override string[] GetSections(string rootSection)
+		{
+			using (RegistryKey key = OpenKey(rootSection, false))
+			{
+				string[] sections = (key == null) ? new string[0] : key.GetSubKeyNames();
+				for (int i = 0; i < sections.Length; i++)
+				{
+					sections[i] = rootSection + "\\" + sections[i];
+				}
+				return sections;
+			}
+		}
 		#endregion
 
 		internal override IProfile Create(ProfileId id)

@@ -114,7 +114,8 @@ namespace Calbelia.Threading
 			}
 			string directory = Path.Combine(Path.GetTempPath(), "Calbelia.Events");
 			Directory.CreateDirectory(directory);
-			return Path.Combine(directory, fileName.ToString());
+			// Lower case: names are also read back from Mono's registry, which keeps key names in lower case.
+			return Path.Combine(directory, fileName.ToString().ToLowerInvariant());
 		}
 
 		private static bool IsRunning(int processId)

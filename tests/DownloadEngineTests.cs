@@ -1,0 +1,181 @@
+using System;
+using System.Collections;
+using System.Configuration.Install;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using Calbelia.Pen;
+using Calbelia.Pen.Device;
+using Calbelia.Pen.Ink.Download;
+using Calbelia.Pen.Ink.HandwrittenData;
+using Calbelia.Profile;
+using Xunit;
+
+namespace Calbelia.Tests
+{
+    /// <summary>
+    /// The download engine (027 Pen.Ink.Download.Host, 030-032) as the device engine's extension,
+    /// on a simulated pen: the device engine (started through Pen.LplsHost.exe) starts it, a
+    /// docked pen is downloaded at once (SynchronizeWhen ImmediateSilent) and its pages become
+    /// documents in DocumentsDir; the training sync handler (017) hears the document set.
+    /// </summary>
+    public class DownloadEngineFixture : IDisposable
+    {
+        public readonly string Root = Path.Combine(Path.GetTempPath(), "calbelia-download-" + Guid.NewGuid().ToString("N"));
+        public readonly string Pens, Documents;
+        public readonly IEngine Engine;
+        private readonly Process m_phal;
+        private readonly string m_oldDocumentsDir, m_oldDirectory;
+        private readonly SynchronizeWhen m_oldSynchronizeWhen;
+        private readonly bool m_oldBlocking;
+        private readonly Calbelia.Pen.Ink.Download.FileNamingMode m_oldNaming;
+
+        public DownloadEngineFixture()
+        {
+            Pens = Path.Combine(Root, "pens");
+            Documents = Path.Combine(Root, "Documents") + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(Pens);
+            Directory.CreateDirectory(Documents);
+            Environment.SetEnvironmentVariable("EVMETIX_PENS", Pens);
+            string bin = Path.GetDirectoryName(typeof(DeviceEngine).Assembly.Location);
+            ProcessStartInfo phal = new ProcessStartInfo("mono", "\"" + Path.Combine(bin, "LPhal.exe") + "\"");
+            phal.UseShellExecute = false;
+            m_phal = Process.Start(phal);
+
+            Settings.Initialize();
+            // The Organizer's Inbox in another runner may have started a download engine, and it a
+            // device engine, that see other pens.
+            EndEngines(DeviceEngine.Get());
+            m_oldDocumentsDir = Calbelia.Pen.Configuration.DocumentsDir;
+            Calbelia.Pen.Configuration.DocumentsDir = Documents;
+            m_oldBlocking = Settings.Download.BlockingWindowsAllowed;
+            Settings.Download.BlockingWindowsAllowed = false;
+            m_oldNaming = Settings.Download.FileNaming;
+            Settings.Download.FileNaming = Calbelia.Pen.Ink.Download.FileNamingMode.Subject;
+            // The same install id for the machine and the user: a regular launch, no wizard.
+            SingleSectionProfile download = new SingleSectionProfile(ProfileRepository.CurrentProduct, "Download");
+            string installId = Guid.NewGuid().ToString();
+            download.LocalMachine.SetValue("InstallGuid", installId);
+            download.CurrentUser.SetValue("InstallGuid", installId);
+            // 017 writes TrainingFiles.txt in the current folder.
+            m_oldDirectory = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = Root;
+
+            Install(new Calbelia.FileSystem.AccessManager.Server.Installer());
+            Install(new Calbelia.Pen.Device.Server.Installer());
+            Install(new Calbelia.Pen.Ink.Download.Host.Installer());
+            Engine = DeviceEngine.Create();
+            m_oldSynchronizeWhen = Engine.SynchronizeWhen;
+            Engine.SynchronizeWhen = SynchronizeWhen.ImmediateSilent;
+        }
+
+        private static void Install(System.Configuration.Install.Installer installer)
+        {
+            installer.Context = new InstallContext();
+            installer.Install(new Hashtable());
+        }
+
+        /// <summary>Writes (or rewrites) a page of the pen "dl" with the given strokes.</summary>
+        public void WritePage(string address, params string[] strokes)
+        {
+            string dir = Path.Combine(Pens, "dl");
+            Directory.CreateDirectory(Path.Combine(dir, "pages"));
+            File.WriteAllText(Path.Combine(dir, "pen.txt"), "id=0x3456789CDE\nplatform=X/R4.2/Dickens\nbrand=Calbelia\nbattery=70\n");
+            File.WriteAllText(Path.Combine(dir, "pages", address + ".txt"),
+                "category=evmetix::notepad\npad=Test pad\n" + string.Join("", Array.ConvertAll(strokes, s => "stroke " + s + "\n")));
+        }
+
+        public void Dock(bool docked)
+        {
+            string file = Path.Combine(Pens, "dl", "docked");
+            if (docked) File.WriteAllText(file, "");
+            else File.Delete(file);
+        }
+
+        /// <summary>Docks the pen and returns the document set 017 wrote when the download ended.</summary>
+        public string[] Download()
+        {
+            File.Delete(Path.Combine(Root, "TrainingFiles.txt"));
+            ManualResetEvent done = new ManualResetEvent(false);
+            using (new MySTrainingSynchHandler.SynchronizerClient(done))
+            {
+                Dock(true);
+                Assert.True(done.WaitOne(120000), "the document set did not complete");
+            }
+            Dock(false);
+            // The PHAL stand-in polls the folder: the undocking must be seen before the next dock.
+            string id = new Evmetix.PenId(0x3456789CDE).ToString();
+            for (int i = 0; i < 100 && Engine.PenManager.GetPen(id).IsDocked; i++) Thread.Sleep(200);
+            return File.ReadAllLines(Path.Combine(Root, "TrainingFiles.txt"));
+        }
+
+        private static void EndEngines(IEngine engine)
+        {
+            string bin = Path.GetDirectoryName(typeof(DeviceEngine).Assembly.Location);
+            Process[] engines = Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Pen.LplsHost.exe"));
+            Process[] downloads = Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Pen.Ink.Download.Host.exe"));
+            try { Synchronizer.Get().Exit(); } catch (Exception) { }
+            try { engine.Exit(); } catch (Exception) { }
+            foreach (Process process in engines) if (!process.WaitForExit(15000)) process.Kill();
+            foreach (Process process in downloads) if (!process.WaitForExit(15000)) process.Kill();
+        }
+
+        public void Dispose()
+        {
+            try { Engine.SynchronizeWhen = m_oldSynchronizeWhen; } catch (Exception) { }
+            EndEngines(Engine);
+            // Other tests' device engines and other runners' programs start no download engine.
+            new Calbelia.Pen.Ink.Download.Host.Installer().Uninstall(new Hashtable());
+            try { m_phal.Kill(); } catch (Exception) { }
+            Calbelia.Pen.Configuration.DocumentsDir = m_oldDocumentsDir;
+            Settings.Download.BlockingWindowsAllowed = m_oldBlocking;
+            Settings.Download.FileNaming = m_oldNaming;
+            Environment.CurrentDirectory = m_oldDirectory;
+            try { Directory.Delete(Root, true); } catch (IOException) { }
+        }
+    }
+
+    public class DownloadEngineTests : IClassFixture<DownloadEngineFixture>
+    {
+        private readonly DownloadEngineFixture m_fixture;
+
+        public DownloadEngineTests(DownloadEngineFixture fixture)
+        {
+            m_fixture = fixture;
+        }
+
+        private static int StrokeCount(string path)
+        {
+            return DocumentSerializerFactory.Create().Load(path).Pages[0].Strokes.Count;
+        }
+
+        [Fact]
+        public void DockedPenPagesBecomeDocumentsAndALaterDownloadUpdatesThem()
+        {
+            string first = "2026-01-02T10:00:00Z 10,10 20,20 30,25", second = "2026-01-02T10:00:05Z 50,50 60,70";
+            m_fixture.WritePage("7.1.2.3", first, second);
+            m_fixture.WritePage("7.1.2.4", "2026-01-02T10:01:00Z 100,100 120,110");
+            string expected = FileNameBuilder.BuildDownloadFilePath(m_fixture.Documents, "", DateTime.Now, "Untitled",
+                                                                    Calbelia.Pen.Ink.Download.FileNamingMode.Subject);
+
+            string[] documents = m_fixture.Download();
+            Assert.Equal(2, documents.Length);
+            Assert.Contains(expected, documents);
+            foreach (string document in documents)
+            {
+                Assert.True(File.Exists(document), document);
+                Assert.Equal(Path.GetFullPath(m_fixture.Documents), Path.GetDirectoryName(document) + Path.DirectorySeparatorChar);
+            }
+            string page3 = Array.Find(documents, d => DocumentSerializerFactory.Create().Load(d).Pages[0].Address == "7.1.2.3");
+            Assert.Equal(2, StrokeCount(page3));
+
+            // The same page again, with one stroke more: its document is updated, none is made.
+            File.Delete(Path.Combine(m_fixture.Pens, "dl", "pages", "7.1.2.4.txt"));
+            m_fixture.WritePage("7.1.2.3", first, second, "2026-01-03T08:00:00Z 200,200 210,230");
+            string[] updated = m_fixture.Download();
+            Assert.Equal(new string[] { page3 }, updated);
+            Assert.Equal(3, StrokeCount(page3));
+            Assert.Equal(2, Directory.GetFiles(m_fixture.Documents, "*.pen").Length);
+        }
+    }
+}
