@@ -128,7 +128,10 @@ namespace Calbelia.Tests
             // The client lets the server go (as when it exits); the short living server then ends.
             manager.Dispose();
             ClientSponsor.Close(engine);
-            Assert.True(server.WaitForExit(60000), "the access manager server did not exit");
+            // Polled: Mono's WaitForExit returns at once for a process that another runner started.
+            for (int i = 0; i < 600 && !server.HasExited; i++)
+                Thread.Sleep(100);
+            Assert.True(server.HasExited, "the access manager server did not exit");
             Directory.Delete(repository, true);
         }
 

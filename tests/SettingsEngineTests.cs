@@ -5,6 +5,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Threading;
 using System.Windows.Forms;
+using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Pen.SoftwareConfiguration;
 using Calbelia.Runtime.Remoting;
 using Calbelia.Runtime.Remoting.Forms;
@@ -50,6 +51,8 @@ namespace Calbelia.Tests
             installer.Install(new Hashtable());
             m_oldWidth = PenConfiguration.PageEditor.LineWidth;
             m_oldFolder = PenConfiguration.DocumentsDir;
+            // The Organizer's first launch creates it; the dialog refuses a folder that is missing.
+            Directory.CreateDirectory(m_oldFolder);
         }
 
         public void Dispose()
@@ -199,6 +202,53 @@ namespace Calbelia.Tests
 
             Assert.Equal(DialogResult.OK, result);
             Assert.Equal(m_oldFolder, PenConfiguration.DocumentsDir);
+        }
+
+        [Fact]
+        public void TheDownloadHostsFirstStartRunsTheWizardThatSavesItsChoices()
+        {
+            // The wizard follows the device engine; the host's first start (a user entry unlike the
+            // machine's) shows it and waits for it.
+            Calbelia.Pen.Device.Server.Installer device = new Calbelia.Pen.Device.Server.Installer();
+            device.Context = new InstallContext();
+            device.Install(new Hashtable());
+            Calbelia.Pen.HandwritingRecognition.Configuration.Language = LanguageType.EnglishUS;
+            Calbelia.Pen.Ink.Download.Host.Configuration.Profile.CurrentUser.SetValue("InstallGuid", Guid.NewGuid().ToString());
+            IEngine engine = SoftwareConfigurationEngine.Create();
+            IRemoteFormLink link = engine.FirstLaunchWizard;
+            Thread host = new Thread(delegate() { new Calbelia.Pen.Ink.Download.Host.Startup(); });
+            host.IsBackground = true;
+            host.Start();
+            Form form = null;
+            for (int i = 0; i < 300 && form == null; i++, Thread.Sleep(100))
+                form = link.Form;
+            Assert.NotNull(form);
+            FirstLaunchWizardDialog wizard = (FirstLaunchWizardDialog)form;
+            // Loaded: it shows the language of the UI culture ("en").
+            LanguageType shown = LanguageType.None;
+            for (int i = 0; i < 300 && shown == LanguageType.None; i++, Thread.Sleep(100))
+                try { shown = wizard.DefaultLanguage; } catch (NullReferenceException) { }
+            Assert.Equal(LanguageType.EnglishUS, shown);
+
+            wizard.DefaultLanguage = LanguageType.German;
+            Control finish = form.GetNextControl(null, true);
+            while (!(finish is Button) || ((Button)finish).DialogResult != DialogResult.OK)
+                finish = form.GetNextControl(finish, true);
+            form.Invoke(new MethodInvoker(((Button)finish).PerformClick));
+            Assert.True(host.Join(30000), "the wizard did not close");
+            Assert.Equal(LanguageType.German, Calbelia.Pen.HandwritingRecognition.Configuration.Language);
+
+            // It opened the Organizer with the sample; the device engine goes before the display.
+            string bin = Path.GetDirectoryName(typeof(SettingsEngineTests).Assembly.Location);
+            Process[] organizers = Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Pen.Organizer.exe"));
+            Assert.NotEmpty(organizers);
+            foreach (Process organizer in organizers)
+                organizer.Kill();
+            Process[] engines = Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Pen.LplsHost.exe"));
+            try { Calbelia.Pen.Device.DeviceEngine.Get().Exit(); } catch (Exception) { }
+            foreach (Process deviceEngine in engines)
+                if (!deviceEngine.WaitForExit(15000)) deviceEngine.Kill();
+            ClientSponsor.Release(engine);
         }
     }
 }

@@ -40,9 +40,10 @@ namespace Calbelia.Pen.SoftwareConfiguration
 		private FirstLaunchWizardController m_controller;
 
 		/// <summary>
-		/// Same language list as the handwriting tab.
+		/// The handwriting tab's languages, with English (US): the language the controller
+		/// shows for the default culture ("en").
 		/// </summary>
-		private uint[] Languages = { (uint)LanguageType.French, (uint)LanguageType.German, (uint)LanguageType.English,
+		private uint[] Languages = { (uint)LanguageType.French, (uint)LanguageType.German, (uint)LanguageType.English, (uint)LanguageType.EnglishUS,
 									   (uint)LanguageType.Spanish, (uint)LanguageType.Italian, (uint)LanguageType.Danish,
 									   (uint)LanguageType.Norway, (uint)LanguageType.Swedish };
 		private Calbelia.Pen.HandwritingRecognition.LanguageComboBoxHelper m_languageHelper;

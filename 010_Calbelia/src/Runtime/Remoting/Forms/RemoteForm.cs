@@ -43,12 +43,9 @@ namespace Calbelia.Runtime.Remoting.Forms
 				if (ownerWindow != null)
 					ownerWindow.Enabled = false;
 
-				// The owner's thread keeps its window painted while the form is open.
-				while (!m_closed.WaitOne(50, false))
-				{
-					if (ownerWindow != null)
-						Application.DoEvents();
-				}
+				// Not Application.DoEvents: under Mono it does not return while the owner's thread
+				// always has messages (a docked tool bar laying itself out again and again).
+				m_closed.WaitOne();
 
 				try
 				{

@@ -199,13 +199,14 @@ namespace Calbelia.Runtime.Remoting.Forms
 					form.Load += new EventHandler(OnFormLoad);
 					form.Activated += new EventHandler(m_servant.OnActivated);
 					form.Closing += new System.ComponentModel.CancelEventHandler(m_servant.OnClosing);
-					form.Closed += new EventHandler(m_servant.OnClosed);
 					m_form = form;
 					// The servant's Load handlers read Form: it is set before the form loads.
 					m_servant.m_form = form;
 
 					// Modal, so that buttons with a DialogResult close it.
 					form.ShowDialog();
+					// After the form's own Closed handlers, which still read Form (the wizard saves there).
+					m_servant.OnClosed(form, EventArgs.Empty);
 				}
 				catch (Exception e)
 				{
