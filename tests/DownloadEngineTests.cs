@@ -106,6 +106,9 @@ namespace Calbelia.Tests
             // The PHAL stand-in polls the folder: the undocking must be seen before the next dock.
             string id = new Evmetix.PenId(0x3456789CDE).ToString();
             for (int i = 0; i < 100 && Engine.PenManager.GetPen(id).IsDocked; i++) Thread.Sleep(200);
+            Assert.False(Engine.PenManager.GetPen(id).IsDocked, "the undocking was not seen");
+            // Then the engine ends that dock's work; a user docks the pen again seconds later, not at once.
+            Thread.Sleep(3000);
             return File.ReadAllLines(Path.Combine(Root, "TrainingFiles.txt"));
         }
 

@@ -62,6 +62,62 @@ namespace Calbelia.Tests
             Assert.True(thread.Join(TimeSpan.FromSeconds(120)), "the Organizer did not finish");
         }
 
+        /// <summary>Runs on the window's thread, then lets its timers (selection, message boxes) run.</summary>
+        private static void Ui(Control view, Action action)
+        {
+            view.Invoke((MethodInvoker)delegate { action(); });
+            Thread.Sleep(500);
+        }
+
+        private static IEnumerable<IDocument> Documents(ListView list)
+        {
+            return list.Items.Cast<ListViewItem>().Select(i => (IDocument)i.Tag.GetType().GetProperty("Document").GetValue(i.Tag));
+        }
+
+        private static string[] Names(InteractiveView view, string listField)
+        {
+            ListView list = (ListView)view.NavigationPane.GetType().GetField(listField, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(view.NavigationPane);
+            return Documents(list).Select(d => d.Name).ToArray();
+        }
+
+        /// <summary>Clicks the folder pane's item of that name.</summary>
+        private static void SelectContainer(InteractiveView view, string name)
+        {
+            ListView list = Descendants((Control)view.FolderPane).OfType<ListView>().First();
+            foreach (ListViewItem item in list.Items)
+                item.Selected = ((IDocumentContainer)item.Tag).Name == name;
+        }
+
+        /// <summary>Selects these documents of the navigation pane, as clicks (then Ctrl+clicks) do.</summary>
+        private static void SelectDocuments(InteractiveView view, params string[] names)
+        {
+            ListView list = view.NavigationPane.CurrentListView;
+            IDocument[] documents = Documents(list).ToArray();
+            for (int i = 0; i < documents.Length; i++)
+                list.Items[i].Selected = names.Contains(documents[i].Name);
+        }
+
+        /// <summary>Drags the selected documents from the navigation pane over a folder of the folder
+        /// pane and drops them there when it accepts them; returns the effect it showed.</summary>
+        private static DragDropEffects Drop(InteractiveView view, string folder)
+        {
+            ListView list = Descendants((Control)view.FolderPane).OfType<ListView>().First();
+            ListViewItem item = list.Items.Cast<ListViewItem>().First(i => ((IDocumentContainer)i.Tag).Name == folder);
+            System.Drawing.Point point = list.PointToScreen(new System.Drawing.Point(item.Bounds.X + 5, item.Bounds.Y + 5));
+            DataObject data = new DataObject(typeof(IDocument[]).FullName, view.SelectedDocuments);
+            view.NavigationPane.DragDropInitiated = true;
+            DragEventArgs e = null;
+            foreach (string handler in new[] { "OnDragEnter", "OnDragOver", "OnDragDrop" })
+            {
+                if (e != null && e.Effect == DragDropEffects.None)
+                    break;
+                e = new DragEventArgs(data, 0, point.X, point.Y, DragDropEffects.All, e == null ? DragDropEffects.None : e.Effect);
+                typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(view.FolderPane, new object[] { e });
+            }
+            view.NavigationPane.DragDropInitiated = false;
+            return e.Effect;
+        }
+
         [Fact]
         public void MainWindowOpensWithTheSampleAndManagesFoldersAndTheTrash()
         {
@@ -96,7 +152,7 @@ namespace Calbelia.Tests
                     catch (InvalidOperationException) { return; } // the splash thread changed the list
                     foreach (Form box in forms)
                     {
-                        if (box != view && box.Modal && !box.InvokeRequired)
+                        if (box != view && box.Modal && !box.InvokeRequired && box.Visible)
                         {
                             lock (titles) titles.Add(box.Text);
                             box.DialogResult = DialogResult.Yes;
@@ -147,6 +203,27 @@ namespace Calbelia.Tests
                     Assert.True(File.Exists(Path.Combine(documents, "Sample.pen")));
                     Assert.False(repository.TrashFolder.ContainsDocument("Sample.pen"));
                 });
+
+                // The views: All lists every document; Inbox shows the unfiled ones beside it.
+                string samplesDir = Path.Combine(documents, Folders.SamplesName);
+                Ui(view, () => SelectContainer(view, FolderViews.InboxName));
+                Ui(view, () => Assert.Equal(new[] { "Sample.pen" }, Names(view, "m_unfiledListView")));
+                Ui(view, () => SelectContainer(view, FolderViews.AllName));
+                // Drag the sample onto the Samples folder: it moves there; onto its own folder is refused.
+                Ui(view, () => SelectDocuments(view, "Sample.pen"));
+                Ui(view, () => Assert.Equal(DragDropEffects.Move, Drop(view, Folders.SamplesName)));
+                Assert.True(File.Exists(Path.Combine(samplesDir, "Sample.pen")));
+                Ui(view, () => SelectContainer(view, Folders.SamplesName));
+                Ui(view, () => SelectDocuments(view, "Sample.pen"));
+                Ui(view, () => Assert.Equal(DragDropEffects.None, Drop(view, Folders.SamplesName)));
+                // Rename the document in its label editor.
+                Ui(view, () =>
+                {
+                    controller.BeginRenameDocument();
+                    Descendants((Control)view.NavigationPane).OfType<TextBox>().First(t => t.Visible).Text = "Meeting";
+                    ((Control)view.FolderPane).Focus();
+                });
+                Assert.Equal(new[] { "Meeting.pen" }, Directory.GetFiles(samplesDir).Select(Path.GetFileName));
             }
             finally
             {
