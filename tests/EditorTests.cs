@@ -39,8 +39,31 @@ namespace Calbelia.Tests
             ((Calbelia.UI.Extensions.ToolBarEx)button.Parent).OnButtonClick(button, new ToolBarButtonClickEventArgs(button));
         }
 
+        /// <summary>A press, a drag and a release of the left button on the control, as the mouse gives them.</summary>
+        private static void Drag(Control control, int x1, int y1, int x2, int y2)
+        {
+            foreach (object[] e in new[] { new object[] { "OnMouseDown", x1, y1 }, new object[] { "OnMouseMove", (x1 + x2) / 2, (y1 + y2) / 2 }, new object[] { "OnMouseMove", x2, y2 }, new object[] { "OnMouseUp", x2, y2 } })
+                typeof(Control).GetMethod((string)e[0], BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, (int)e[1], (int)e[2], 0) });
+        }
+
+        /// <summary>Clicks on the UI thread, and while the dialog the click opens is up, runs handle on it there.</summary>
+        private static void WithDialog<T>(Form view, MethodInvoker click, Action<T> handle) where T : Form
+        {
+            IAsyncResult clicked = view.BeginInvoke(click);
+            T dialog = null;
+            for (int i = 0; i < 100 && dialog == null; i++)
+            {
+                Thread.Sleep(100);
+                view.Invoke((MethodInvoker)delegate { dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible); });
+            }
+            Assert.NotNull(dialog);
+            view.Invoke((MethodInvoker)delegate { handle(dialog); });
+            Assert.True(clicked.AsyncWaitHandle.WaitOne(60000), "the dialog did not close");
+            view.EndInvoke(clicked);
+        }
+
         [Fact]
-        public void EditorOpensTheSampleAddsARotatedPageUndoesAndSavesIt()
+        public void EditorEditsTheSampleFromItsMenusAndToolBarsAndSavesIt()
         {
             // As Launcher and the setup do: settings first, the access manager server registered,
             // the documents folder there.
@@ -114,6 +137,72 @@ namespace Calbelia.Tests
                 Assert.Equal(2, saved.Pages.Count);
                 Assert.Equal(OrientationType.Angle_0, saved.Pages[0].Properties.Orientation);
                 Assert.Equal(OrientationType.Rotate90, saved.Pages[1].Properties.Orientation);
+
+                Calbelia.Pen.PageEditor.PageControl page0 = null;
+                view.Invoke((MethodInvoker)delegate
+                {
+                    // On page 1, two pages on from the tool bar, off from View; one page leaves the second control hidden.
+                    Click(editionToolBar.ToolBarButtonPreviousPage);
+                    Click(editionToolBar.ToolBarButton2Pages);
+                    Assert.True(documentEditor.UnselectedPageControl.Visible);
+                    Click(view, "m_viewTwoPageViewMenuItem");
+                    Assert.False(documentEditor.UnselectedPageControl.Visible);
+
+                    // A stroke drawn with the stroke tool; the rectangle tool selects all, the rotate
+                    // button turns the selection, Delete removes it and Edit > Undo brings it back.
+                    page0 = documentEditor.SelectedPageControl;
+                    Click(editionToolBar.ToolBarButtonstroke);
+                    Drag(page0, 40, 40, 120, 90);
+                    Assert.Equal(3, page0.DrawingManager.GraphicsPage.Page.Strokes.Count);
+                    Click(editionToolBar.ToolBarButtonRectangle);
+                    Drag(page0, 1, 1, page0.Width - 2, page0.Height - 2);
+                    Assert.Equal(3, page0.DrawingManager.Selection.Strokes.Count);
+                    System.Drawing.PointF before = page0.DrawingManager.GraphicsPage.Page.Strokes[0].Points[1];
+                    Click(editionToolBar.ToolBarButtonRotateRight);
+                    Assert.NotEqual(before, page0.DrawingManager.GraphicsPage.Page.Strokes[0].Points[1]);
+                    typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page0, new object[] { new KeyEventArgs(Keys.Delete) });
+                    Assert.Empty(page0.DrawingManager.GraphicsPage.Page.Strokes);
+                    Click(view, "m_editUndoMenuItem");
+                    Assert.Equal(3, page0.DrawingManager.GraphicsPage.Page.Strokes.Count);
+                });
+
+                // A comment typed in the box drawn with the text tool.
+                WithDialog<Calbelia.Pen.PageEditor.CommentEditionDialog>(view, delegate
+                {
+                    Click(editionToolBar.ToolBarButtonText);
+                    Drag(page0, 50, 200, 200, 260);
+                }, dialog =>
+                {
+                    ((TextBox)Field(dialog, "m_textBox")).Text = "Call Bob";
+                    ((Button)Field(dialog, "m_okButton")).PerformClick();
+                });
+
+                // File > Print Preview lays the pages out (Mono previews through the installed printer).
+                object previewPages = null;
+                WithDialog<PrintPreviewDialog>(view, delegate { Click(view, "m_filePrintPreviewMenuItem"); }, preview =>
+                {
+                    FieldInfo pages = typeof(PrintPreviewControl).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).First(f => f.FieldType == typeof(System.Drawing.Printing.PreviewPageInfo[]));
+                    System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+                    int ticks = 0;
+                    timer.Interval = 100;
+                    timer.Tick += delegate
+                    {
+                        previewPages = pages.GetValue(preview.PrintPreviewControl);
+                        if (previewPages != null || ++ticks > 100)
+                        {
+                            timer.Stop();
+                            preview.Close();
+                        }
+                    };
+                    timer.Start();
+                });
+                Assert.Equal(2, ((System.Drawing.Printing.PreviewPageInfo[])previewPages).Length);
+
+                // File > Save of edited pages asks first; Save writes them.
+                WithDialog<WarningPagesModified>(view, delegate { Click(view, "m_fileSaveMenuItem"); }, warning => ((Button)Field(warning, "buttonSave")).PerformClick());
+                saved = DocumentSerializerFactory.Create().Load(path, ModelType.All);
+                Assert.Equal(3, saved.Pages[0].Strokes.Count);
+                Assert.Contains(saved.Pages[0].Comments.Cast<Calbelia.Pen.Ink.HandwrittenData.IComment>(), c => c.Text == "Call Bob");
             }
             finally
             {

@@ -165,7 +165,7 @@ namespace Calbelia.Tests
         [Fact]
         public void DockAndUndockChangeTheIconAndTheMenuOpensThePenWindow()
         {
-            string id = m_fixture.MakePen("tray", 0x56789ABCDE, ""), name;
+            string id = m_fixture.MakePen("tray", 0x9ABCDEF123, ""), name;
             using (MainForm form = DockedTray("tray", id, out name))
             {
                 ContextMenu menu = (ContextMenu)TrayTests.Field(form, "contextMenu");
@@ -185,7 +185,7 @@ namespace Calbelia.Tests
         [Fact]
         public void ADownloadPopsUpTheMessengerWindow()
         {
-            string id = m_fixture.MakePen("traysync", 0x6789ABCDEF, ""), name;
+            string id = m_fixture.MakePen("traysync", 0xABCDEF1234, ""), name;
             using (MainForm form = DockedTray("traysync", id, out name))
             {
                 m_fixture.WaitForPen(id).Synchronize();

@@ -167,7 +167,7 @@ namespace Calbelia.Pen.Editor
 				this.toolBarButtonFilmStrip});
 			this.m_toolBar.ButtonSize = new System.Drawing.Size(24, 22);
 			this.m_toolBar.Divider = false;
-			this.m_toolBar.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_toolBar.Dock = System.Windows.Forms.DockStyle.Top;
 			this.m_toolBar.DropDownArrows = true;
 			this.m_toolBar.ImageList = this.m_imageList;
 			this.m_toolBar.Name = "m_toolBar";

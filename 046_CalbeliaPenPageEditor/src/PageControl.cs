@@ -37,15 +37,16 @@ namespace Calbelia.Pen.PageEditor
 			EditComment,
 			Stretching,
 			// Tools the editor (023/025) and the organizer (062) choose; the page control has no
-			// mouse handling of its own for them.
+			// mouse handling of its own for the first five. The Input tools are the editor's names
+			// of Line, Text and Pen.
 			Eraser,
 			Highlighter,
 			MultiSelect,
 			SelectTimeSpan,
-			InputLine,
-			InputText,
-			InputUS,
-			TimeLineSelection
+			TimeLineSelection,
+			InputLine = Line,
+			InputText = Text,
+			InputUS = Pen
 		};
 		#endregion
 

@@ -95,7 +95,7 @@ namespace Calbelia.Pen.TextConverter
 				this.separator3});
 			this.m_toolBar.ButtonSize = new System.Drawing.Size(80, 30);
 			this.m_toolBar.Divider = false;
-			this.m_toolBar.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.m_toolBar.Dock = System.Windows.Forms.DockStyle.Top;
 			this.m_toolBar.DropDownArrows = true;
 			this.m_toolBar.ImageList = this.m_toolBarImageList;
 			this.m_toolBar.Name = "m_toolBar";

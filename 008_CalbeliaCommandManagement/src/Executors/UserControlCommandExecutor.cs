@@ -37,5 +37,7 @@ namespace Calbelia.CommandManagement.Executors
       {
          // user controls are always visible and enabled
       }
+
+      public override void SetVisible(object controlInstance, bool visible) { }
    }
 }
