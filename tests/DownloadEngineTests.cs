@@ -180,5 +180,25 @@ namespace Calbelia.Tests
             Assert.Equal(3, StrokeCount(page3));
             Assert.Equal(2, Directory.GetFiles(m_fixture.Documents, "*.pen").Length);
         }
+
+        [Fact]
+        public void APageWithUnknownPaperIsDownloadedWithoutPadFileAndShownPadMissing()
+        {
+            string pages = Path.Combine(m_fixture.Pens, "dl", "pages"), file = Path.Combine(pages, "9.1.2.3.txt");
+            m_fixture.WritePage("9.1.2.3", "2026-01-04T10:00:00Z 10,10 20,20");
+            foreach (string old in Directory.GetFiles(pages)) if (old != file) File.Delete(old);
+            // No "pad=" line: the paper manager knows no paper for the page.
+            File.WriteAllText(file, File.ReadAllText(file).Replace("pad=Test pad\n", ""));
+            try
+            {
+                string[] documents = m_fixture.Download();
+                Assert.Single(documents);
+                Assert.False(DocumentSerializerFactory.Create().Load(documents[0]).Pages[0].PadFileProvided);
+                File.Delete(documents[0]);
+                IPen pen = m_fixture.Engine.PenManager.GetPen(new Evmetix.PenId(0x3456789CDE).ToString());
+                Assert.Contains(pen.PageList.PadMissing, t => t.PageAddress == "9.1.2.3#0");
+            }
+            finally { File.Delete(file); }
+        }
     }
 }
