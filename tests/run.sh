@@ -18,7 +18,7 @@ run() {
 }
 # Each program is a process of its own, and its window registers its commands in the process-wide
 # command manager: the tests of each program run in a runner process of their own.
-PROGRAMS="OrganizerTests EditorTests TextConverterTests"
+PROGRAMS="OrganizerTests EditorTests TextConverterTests PenSettingsTests TrayDeviceEngineTests"
 if [ $# -gt 0 ]; then
     run "$@"
 else
