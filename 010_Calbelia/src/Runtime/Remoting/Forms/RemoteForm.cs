@@ -43,8 +43,8 @@ namespace Calbelia.Runtime.Remoting.Forms
 				if (ownerWindow != null)
 					ownerWindow.Enabled = false;
 
-				// Not Application.DoEvents: under Mono it does not return while the owner's thread
-				// always has messages (a docked tool bar laying itself out again and again).
+				// Not Application.DoEvents: under Mono it returns only once the owner thread's queue
+				// is empty, which a busy owner may never reach. The owner stays disabled meanwhile.
 				m_closed.WaitOne();
 
 				try
