@@ -6,6 +6,7 @@ using System.IO;
 using System.Threading;
 using Calbelia.Pen;
 using Calbelia.Pen.Device;
+using Calbelia.Pen.ApplicationsConfiguration.Export;
 using Calbelia.Pen.Ink.Download;
 using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Profile;
@@ -199,6 +200,25 @@ namespace Calbelia.Tests
                 Assert.Contains(pen.PageList.PadMissing, t => t.PageAddress == "9.1.2.3#0");
             }
             finally { File.Delete(file); }
+        }
+
+        [Fact]
+        public void TheRuleOfAPageActivityRunsItsPlugInAfterTheDownload()
+        {
+            string pages = Path.Combine(m_fixture.Pens, "dl", "pages"), rules = new ExportConfiguration().RulesFilePath;
+            foreach (string old in Directory.GetFiles(pages)) File.Delete(old);
+            string images = Path.Combine(m_fixture.Root, "images");
+            Directory.CreateDirectory(Path.GetDirectoryName(rules));
+            RuleCollectionSerializer.Save(new RuleCollection(new[] { new Rule(ActivityType.Note, "SaveAsImage", new object[] { images }) }), rules);
+            m_fixture.WritePage("8.1.2.3", "2026-01-05T10:00:00Z 10,10 20,20");
+            File.AppendAllText(Path.Combine(pages, "8.1.2.3.txt"), "service=evmetix::note\n");
+            try
+            {
+                string[] documents = m_fixture.Download();
+                Assert.Single(documents);
+                Assert.Single(Directory.GetFiles(images, Path.GetFileNameWithoutExtension(documents[0]) + "*"));
+            }
+            finally { File.Delete(rules); }
         }
     }
 }
