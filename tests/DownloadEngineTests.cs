@@ -93,16 +93,23 @@ namespace Calbelia.Tests
             else File.Delete(file);
         }
 
-        /// <summary>Docks the pen and returns the document set 017 wrote when the download ended.</summary>
-        public string[] Download()
+        /// <summary>Runs start (a dock, an import) and returns the document set 017 wrote when the download ended.</summary>
+        public string[] DocumentSet(Action start)
         {
             File.Delete(Path.Combine(Root, "TrainingFiles.txt"));
             ManualResetEvent done = new ManualResetEvent(false);
             using (new MySTrainingSynchHandler.SynchronizerClient(done))
             {
-                Dock(true);
+                start();
                 Assert.True(done.WaitOne(120000), "the document set did not complete");
             }
+            return File.ReadAllLines(Path.Combine(Root, "TrainingFiles.txt"));
+        }
+
+        /// <summary>Docks the pen and returns the document set 017 wrote when the download ended.</summary>
+        public string[] Download()
+        {
+            string[] documents = DocumentSet(() => Dock(true));
             Dock(false);
             // The PHAL stand-in polls the folder: the undocking must be seen before the next dock.
             string id = new Evmetix.PenId(0x3456789CDE).ToString();
@@ -110,7 +117,7 @@ namespace Calbelia.Tests
             Assert.False(Engine.PenManager.GetPen(id).IsDocked, "the undocking was not seen");
             // Then the engine ends that dock's work; a user docks the pen again seconds later, not at once.
             Thread.Sleep(3000);
-            return File.ReadAllLines(Path.Combine(Root, "TrainingFiles.txt"));
+            return documents;
         }
 
         private static void EndEngines(IEngine engine)
@@ -217,8 +224,31 @@ namespace Calbelia.Tests
                 string[] documents = m_fixture.Download();
                 Assert.Single(documents);
                 Assert.Single(Directory.GetFiles(images, Path.GetFileNameWithoutExtension(documents[0]) + "*"));
+                File.Delete(documents[0]);
             }
             finally { File.Delete(rules); }
+        }
+
+        [Fact]
+        public void APgcFileIsImportedAsADocument()
+        {
+            // Pen 0x2345678ABC, which has no pen folder, saved page 5.1.2.3 (0x0005000100020003) in a file.
+            string path = Path.Combine(m_fixture.Root, "pen.pgc");
+            byte[] page = System.Text.Encoding.UTF8.GetBytes("pad=Test pad\nstroke 2026-01-05T10:00:00Z 10,10 20,20\nstroke 2026-01-05T10:00:02Z 30,30 40,45\n");
+            using (BinaryWriter w = new BinaryWriter(File.Create(path)))
+            {
+                Action<ulong, int> put = (value, size) => { for (int i = size - 1; i >= 0; i--) w.Write((byte)(value >> (8 * i))); };
+                put(0x0100, 2);                                                                   // version 1.0
+                put(24, 2); put(0x0005000100020003, 8); put(0, 2); put(0, 8); put(1, 2); put(1, 2); // request header: one page, one property
+                put(0x0005000100020003, 8); put((ulong)page.Length, 4); put(0, 3); w.Write(page);  // the page
+                put(0, 2); put(5, 1); put(0x2345678ABC, 8);                                        // PenId, a Long
+            }
+
+            string[] documents = m_fixture.DocumentSet(() => m_fixture.Engine.Synchronizer.Start(new[] { path }, SynchronizeWhen.ImmediateSilent, TransferMode.Copy));
+            Assert.Single(documents);
+            Assert.Equal("5.1.2.3", DocumentSerializerFactory.Create().Load(documents[0]).Pages[0].Address);
+            Assert.Equal(2, StrokeCount(documents[0]));
+            File.Delete(documents[0]);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace Calbelia.Pen.Ink.Download.Server
             PlatformId platformId = synchronizable.PlatformId;
             IStrokeStorage m_strokeStorage = Platform.Instance[platformId].StrokeStorage;
 
-			m_pen = m_strokeStorage.GetPen(synchronizable.Id);
+			m_pen = m_strokeStorage.GetPen(synchronizable.AssociatedPen.Id);
         }
 
         public override string ToString()

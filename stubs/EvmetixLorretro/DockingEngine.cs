@@ -1,5 +1,5 @@
 // Stands in for the Evmetix.Lorretro docking engine COM server (PenManagerClass and the pen,
-// page list, data handler and subscriber objects it hands out), working on the simulated pens
+// page list, data handler, subscriber and PGC handler objects it hands out), working on the simulated pens
 // of Evmetix.Simulation.
 using System;
 using System.Collections;
@@ -588,13 +588,73 @@ namespace Evmetix.Lorretro.DockingEngine
         public int SendPidgetEvent(string PageAddress, short PidgetId) { return 0; }
     }
 
-    /// <summary>PGC files (pen data saved as files) are not simulated: reading one reports a PGC read error.</summary>
+    /// <summary>
+    /// Reads a PGC file (pen data saved as a file; its bytes, big-endian): it copies the pages to
+    /// the PC side (local/) of the simulated pen named by the PenId property, making a pen folder
+    /// (not docked) for a pen it does not know. A page's stroke data is the UTF-8 text of a page
+    /// file; its 64-bit address is four 16-bit fields, high to low, written "1.2.3.4".
+    /// </summary>
     [ProgId("Evmetix.Lorretro.DockingEngine.PgcHandler.1")]
     public class PgcHandlerClass : IPgcHandler
     {
         public IDataHandler HandlePgc(object inData)
         {
-            throw Hresult.Error(Hresult.PgcReadError, "The simulated driver reads no PGC files");
+            byte[] data = (byte[])inData;
+            ulong penId = 0;
+            ArrayList pages = new ArrayList();
+            try
+            {
+                // Version (2 bytes), then the request header: its size first, the page count at byte 22.
+                int at = 2 + (int)Read(data, 2, 2);
+                int pageCount = (int)Read(data, 22, 2);
+                for (int i = 0; i < pageCount; i++)
+                {
+                    ulong address = Read(data, at, 8);
+                    int size = (int)Read(data, at + 8, 4);
+                    pages.Add(new object[] { address, System.Text.Encoding.UTF8.GetString(data, at + 15, size) });
+                    at += 15 + size;
+                }
+                // Properties (id, type, value) up to the end; the pen id is property 0, a Long (type 5).
+                while (at < data.Length)
+                {
+                    int id = (int)Read(data, at, 2), type = data[at + 2];
+                    // Null, Boolean, Byte, Short, Integer, Long; Utf8 and Binary hold a 16-bit byte count.
+                    int length = type < 6 ? new int[] { 0, 1, 1, 2, 4, 8 }[type] : type < 8 ? 2 + (int)Read(data, at + 3, 2) : -1;
+                    if (length < 0) throw Hresult.Error(Hresult.PgcReadError, "PGC value type " + type + " is not read");
+                    if (id == 0 && type == 5) penId = Read(data, at + 3, 8);
+                    at += 3 + length;
+                }
+            }
+            catch (IndexOutOfRangeException)
+            {
+                throw Hresult.Error(Hresult.PgcReadError, "The PGC file is cut short");
+            }
+            if (penId == 0)
+                throw Hresult.Error(Hresult.PgcReadError, "The PGC file names no pen");
+            string serial = "0x" + penId.ToString("X");
+            SimulatedPen pen = PenFolders.Find(serial);
+            if (pen == null)
+            {
+                string dir = Path.Combine(PenFolders.Root, "pgc-" + penId.ToString("X"));
+                Directory.CreateDirectory(dir);
+                File.WriteAllText(Path.Combine(dir, "pen.txt"), "id=" + serial + "\n");
+                pen = new SimulatedPen(dir);
+            }
+            Directory.CreateDirectory(pen.LocalFolder);
+            foreach (object[] page in pages)
+            {
+                ulong address = (ulong)page[0];
+                string name = (address >> 48) + "." + ((address >> 32) & 0xFFFF) + "." + ((address >> 16) & 0xFFFF) + "." + (address & 0xFFFF);
+                File.WriteAllText(Path.Combine(pen.LocalFolder, name + ".txt"), (string)page[1]);
+            }
+            return new Evmetix.Lorretro.NotificationHandler.DataHandlerClass(pen);
+        }
+
+        private static ulong Read(byte[] data, int at, int count)
+        {
+            ulong value = 0;
+            for (int i = 0; i < count; i++) value = (value << 8) | data[at + i];
+            return value;
         }
     }
 
