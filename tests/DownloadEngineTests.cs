@@ -66,6 +66,9 @@ namespace Calbelia.Tests
             Install(new Calbelia.Pen.Device.Server.Installer());
             Install(new Calbelia.Pen.Ink.Download.Host.Installer());
             Engine = DeviceEngine.Create();
+            // The device engine starts the download engine as its extension: once that is ready, the
+            // tests' clients (017) find it running and start no second one beside it.
+            Assert.True(Calbelia.Pen.Device.Configuration.Extension.CreateReadyEvent("Pen.Ink.Download").WaitOne(60000));
             m_oldSynchronizeWhen = Engine.SynchronizeWhen;
             Engine.SynchronizeWhen = SynchronizeWhen.ImmediateSilent;
         }
