@@ -215,13 +215,13 @@ namespace Calbelia.Tests
         [Fact]
         public void TheRuleOfAPageActivityRunsItsPlugInAfterTheDownload()
         {
-            string pages = Path.Combine(m_fixture.Pens, "dl", "pages"), rules = new ExportConfiguration().RulesFilePath;
-            foreach (string old in Directory.GetFiles(pages)) File.Delete(old);
+            string file = Path.Combine(m_fixture.Pens, "dl", "pages", "8.1.2.3.txt"), rules = new ExportConfiguration().RulesFilePath;
+            m_fixture.WritePage("8.1.2.3", "2026-01-05T10:00:00Z 10,10 20,20");
+            File.AppendAllText(file, "service=evmetix::note\n");
+            foreach (string old in Directory.GetFiles(Path.GetDirectoryName(file))) if (old != file) File.Delete(old);
             string images = Path.Combine(m_fixture.Root, "images");
             Directory.CreateDirectory(Path.GetDirectoryName(rules));
             RuleCollectionSerializer.Save(new RuleCollection(new[] { new Rule(ActivityType.Note, "SaveAsImage", new object[] { images }) }), rules);
-            m_fixture.WritePage("8.1.2.3", "2026-01-05T10:00:00Z 10,10 20,20");
-            File.AppendAllText(Path.Combine(pages, "8.1.2.3.txt"), "service=evmetix::note\n");
             try
             {
                 string[] documents = m_fixture.Download();
@@ -229,7 +229,7 @@ namespace Calbelia.Tests
                 Assert.Single(Directory.GetFiles(images, Path.GetFileNameWithoutExtension(documents[0]) + "*"));
                 File.Delete(documents[0]);
             }
-            finally { File.Delete(rules); }
+            finally { File.Delete(rules); File.Delete(file); }
         }
 
         [Fact]
