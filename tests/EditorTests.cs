@@ -128,6 +128,19 @@ namespace Calbelia.Tests
                     Click(view, "m_editRedoMenuItem");
                     Assert.Equal(OrientationType.Rotate90, page.Properties.Orientation);
 
+                    // A page dropped on the film strip over the second thumbnail goes in there; Edit > Undo takes it out.
+                    IPage first = controller.Document.Pages[0];
+                    ListView list = (ListView)Field(documentEditor.FilmStrip, "m_listView");
+                    System.Drawing.Rectangle icon = list.GetItemRect(1, ItemBoundsPortion.Icon);
+                    System.Drawing.Point point = list.PointToScreen(new System.Drawing.Point(icon.X + icon.Width / 2, icon.Y + icon.Height / 2));
+                    DataObject data = new DataObject(new DraggedPages(new IPage[] { first }));
+                    foreach (string handler in new[] { "OnDragEnter", "OnDragOver", "OnDragDrop" })
+                        typeof(Control).GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(documentEditor.FilmStrip, new object[] { new DragEventArgs(data, 0, point.X, point.Y, DragDropEffects.All, DragDropEffects.Copy) });
+                    Assert.Equal(3, controller.Document.Pages.Count);
+                    Assert.Same(first, controller.Document.Pages[0]);
+                    Click(view, "m_editUndoMenuItem");
+                    Assert.Equal(2, controller.Document.Pages.Count);
+
                     // File > Save writes the file in place.
                     Click(view, "m_fileSaveMenuItem");
                     Assert.False(controller.DocumentIsModified);

@@ -65,6 +65,15 @@ namespace Calbelia.Pen.DocumentEditor
             }
         }
 
+        /// <summary>
+        /// Keeps the pointer position of the drag, so the drop inserts the pages where it ends.
+        /// </summary>
+        public override DragDropEffects DragOver(object sender, DragEventArgs e)
+        {
+            m_screenPoint = new Point(e.X, e.Y);
+            return base.DragOver(sender, e);
+        }
+
         public override object CommandArgs
         {
             get
@@ -72,8 +81,7 @@ namespace Calbelia.Pen.DocumentEditor
                 DropPageArgs dragDropArgs = new DropPageArgs();
                 dragDropArgs.pages = m_pages.Pages;
                 bool res;
-                // This relies on m_screenPoint, which this class never assigns; the hit flag is
-                // ignored.
+                // The hit flag is ignored.
                 dragDropArgs.insertAt = m_controller.View.FilmStrip.GetPageIndexAt(m_screenPoint, out res);
                 return dragDropArgs;
             }

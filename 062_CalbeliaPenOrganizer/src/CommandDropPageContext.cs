@@ -90,6 +90,15 @@ namespace Calbelia.Pen.Organizer
 		}
 
 		/// <summary>
+		/// Keeps the pointer position of the drag, so the drop inserts the pages where it ends.
+		/// </summary>
+		public override DragDropEffects DragOver(Object sender, DragEventArgs e)
+		{
+			m_screenPoint = new Point(e.X, e.Y);
+			return base.DragOver(sender, e);
+		}
+
+		/// <summary>
 		/// Command arg getter
 		/// </summary>
 		public override object CommandArgs
