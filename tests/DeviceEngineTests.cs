@@ -70,12 +70,7 @@ namespace Calbelia.Tests
 
         public void Dispose()
         {
-            string host = Path.Combine(Path.GetDirectoryName(typeof(DeviceEngine).Assembly.Location), "Pen.LplsHost.exe");
-            Process[] engines = Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(host);
-            try { Engine.Exit(); } catch (Exception) { }
-            // The engine quits its message loop; it must be gone before the display it runs on.
-            foreach (Process engine in engines)
-                if (!engine.WaitForExit(15000)) engine.Kill();
+            DownloadEngineFixture.EndEngines(Engine);
             try { m_phal.Kill(); } catch (Exception) { }
             try { Directory.Delete(Pens, true); } catch (IOException) { }
         }

@@ -123,13 +123,15 @@ namespace Calbelia.Tests
             return documents;
         }
 
-        private static void EndEngines(IEngine engine)
+        /// <summary>Ends the device engine and the download engine, if one runs.</summary>
+        internal static void EndEngines(IEngine engine)
         {
             string bin = Path.GetDirectoryName(typeof(DeviceEngine).Assembly.Location);
             Process[] engines = Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Pen.LplsHost.exe"));
             Process[] downloads = Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Pen.Ink.Download.Host.exe"));
             try { Synchronizer.Get().Exit(); } catch (Exception) { }
             try { engine.Exit(); } catch (Exception) { }
+            // The engines quit their message loops; they must be gone before the display they run on.
             foreach (Process process in engines) if (!process.WaitForExit(15000)) process.Kill();
             foreach (Process process in downloads) if (!process.WaitForExit(15000)) process.Kill();
         }

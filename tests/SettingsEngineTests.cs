@@ -244,10 +244,7 @@ namespace Calbelia.Tests
             Assert.NotEmpty(organizers);
             foreach (Process organizer in organizers)
                 organizer.Kill();
-            Process[] engines = Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Pen.LplsHost.exe"));
-            try { Calbelia.Pen.Device.DeviceEngine.Get().Exit(); } catch (Exception) { }
-            foreach (Process deviceEngine in engines)
-                if (!deviceEngine.WaitForExit(15000)) deviceEngine.Kill();
+            DownloadEngineFixture.EndEngines(Calbelia.Pen.Device.DeviceEngine.Get());
             ClientSponsor.Release(engine);
         }
     }
