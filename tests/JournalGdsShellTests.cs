@@ -46,7 +46,8 @@ namespace Calbelia.Tests
             platform.Run("Pen.Ink.JournalPlugIn", new Calbelia.PlugIns.Core.Runtime.Action("CreateJournalNote"), selection, new object[0]);
 
             Assert.Empty(errors);
-            for (int i = 0; i < 100 && !File.Exists(record); i++)
+            // Journal appends its line once it has read the file: wait for the whole line.
+            for (int i = 0; i < 100 && !(File.Exists(record) && File.ReadAllText(record).EndsWith(Environment.NewLine)); i++)
                 Thread.Sleep(100);
             Assert.Contains("Journal note.isf\" | 2 strokes", File.ReadAllText(record));
         }

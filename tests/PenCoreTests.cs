@@ -74,6 +74,8 @@ namespace Calbelia.Tests
         public void DocumentsDirIsAUsableFolderUnderMyDocuments()
         {
             Settings.Initialize();
+            // The first launch sets the default (027 Startup); other runners' engines may have stored another.
+            Calbelia.Pen.Configuration.InitializeDocumentsDir();
             string dir = Calbelia.Pen.Configuration.DocumentsDir;
             // The program's first launch builds the repository there (033 Startup).
             Directory.CreateDirectory(dir);
