@@ -157,7 +157,7 @@ namespace Calbelia.Tests
             Assert.Empty(errors);
             string[] images = Directory.GetFiles(destination, "Meeting*");
             Assert.Equal(document.Pages.Count, images.Length);
-            Assert.All(images, image => Assert.True(new FileInfo(image).Length > 0));
+            Assert.All(images, image => { using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(image)) Assert.True(PageEditorTests.DarkPixels(bitmap) > 5); });
         }
 
         [Fact]

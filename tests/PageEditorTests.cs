@@ -60,13 +60,18 @@ namespace Calbelia.Tests
             using (Bitmap bitmap = new Bitmap(control.Width, control.Height))
             {
                 control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
-                int dark = 0;
-                for (int x = 0; x < bitmap.Width; x++)
-                    for (int y = 0; y < bitmap.Height; y++)
-                        if (bitmap.GetPixel(x, y).GetBrightness() < 0.5f)
-                            dark++;
-                return dark;
+                return DarkPixels(bitmap);
             }
+        }
+
+        internal static int DarkPixels(Bitmap bitmap)
+        {
+            int dark = 0;
+            for (int x = 0; x < bitmap.Width; x++)
+                for (int y = 0; y < bitmap.Height; y++)
+                    if (bitmap.GetPixel(x, y).GetBrightness() < 0.5f)
+                        dark++;
+            return dark;
         }
 
         [Fact]
@@ -140,6 +145,7 @@ namespace Calbelia.Tests
             Image thumbnail = Calbelia.Pen.Preview.ThumbnailMaker.MakeThumbnail(Load("sample.pen").Pages[0]);
             Assert.True(thumbnail.Height <= Calbelia.Pen.Preview.ThumbnailMaker.THUMBNAIL_EFFECTIVE_HEIGHT + 1);
             Assert.True(thumbnail.Width > 0 && thumbnail.Width <= Calbelia.Pen.Preview.ThumbnailMaker.THUMBNAIL_EFFECTIVE_WIDTH + 1);
+            Assert.True(DarkPixels((Bitmap)thumbnail) > 5);
         }
 
         [Fact]
@@ -167,7 +173,7 @@ namespace Calbelia.Tests
             Assert.True(PrintManager.Available, "No printer is installed.");
             IDocument doc = Load("words.pen");
             PreviewPageInfo[] pages = null;
-            int ticks = 0;
+            int ticks = 0, ink = 0;
             Timer timer = new Timer();
             timer.Interval = 200;
             timer.Tick += delegate
@@ -183,6 +189,8 @@ namespace Calbelia.Tests
                         pages = (PreviewPageInfo[])field.GetValue(preview.PrintPreviewControl);
                 if (pages != null || ++ticks > 50)
                 {
+                    // The preview's page images go with it when it closes.
+                    ink = pages == null ? 0 : DarkPixels((Bitmap)pages[0].Image);
                     timer.Stop();
                     preview.Close();
                 }
@@ -196,6 +204,7 @@ namespace Calbelia.Tests
             timer.Dispose();
             Assert.NotNull(pages);
             Assert.Equal(doc.Pages.Count, pages.Length);
+            Assert.True(ink > 5);
         }
 
         private static Button FindButton(Control parent, string text)

@@ -101,14 +101,14 @@ namespace Calbelia.Pen.Ink.PlugIns.OneNote
 
 			
 			// Adding ink image
-                	string imageFileReference = Path.Combine(Path.GetTempPath(), Title) + m_fileNumber.ToString() + ".emf";
+                	string imageFileReference = Path.Combine(Path.GetTempPath(), Title) + m_fileNumber.ToString() + ".png";
                 	m_fileNumber++;
                 
 			IImageGeneration imageGenerator = ImageGeneratorFactory.Create(inkPage.Areas.Drawing);
 			imageGenerator.IncludePageComments = true;
 
-			Metafile image = imageGenerator.GetMetafile();
-			ImageSerializer.SaveAs(image, imageFileReference, ImageFormat.Emf);
+			Bitmap image = imageGenerator.GetBitmap();
+			ImageSerializer.SaveAs(image, imageFileReference, ImageFormat.Png);
 
 			m_filesPath.Add(imageFileReference);
 			outline.AddObject(new MicrosoftOneNoteImage(imageFileReference));

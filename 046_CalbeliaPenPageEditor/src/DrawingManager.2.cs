@@ -34,13 +34,13 @@ namespace Calbelia.Pen.PageEditor
 		/// <summary>
 		/// Draws the page on the graphics: background, highlights, the strokes the filter keeps
 		/// (selected ones marked when all are drawn), and the comments. The graphics is left with
-		/// the page-to-screen transform.
+		/// the page-to-screen transform, applied before the transform it had.
 		/// </summary>
 		public void Draw(Graphics graphics, Extractor.StrokesFilterType strokesFilter)
 		{
 			graphics.SmoothingMode = m_smoothingMode;
 			graphics.PixelOffsetMode = m_pixelOffsetMode;
-			graphics.Transform = GetTransformationMatrix();
+			graphics.MultiplyTransform(GetTransformationMatrix());
 
 			// 1. background
 			graphics.FillRectangle(m_backgroundBrush, m_drawingRect);

@@ -15,7 +15,7 @@ namespace Calbelia.Pen.PageEditor
 	{
 		/// <summary>
 		/// Derives from Form to get a screen device context, which InitializeMetafile uses as the
-		/// metafile reference.
+		/// metafile reference and GetBitmap for the screen's resolution.
 		/// </summary>
 		static protected Log t = new Log();
 
@@ -151,41 +151,28 @@ namespace Calbelia.Pen.PageEditor
 		#region bitmap conversion
 		protected Bitmap GetBitmap (DrawingManager drawingManager)
 		{
-			float resolution = 0;
-			Metafile metafile = this.GenerateMetafile (drawingManager, out resolution);
-			if (metafile == null)
-			{
-				return null;
-			}
-			// The bitmap has the same pixel size as the metafile.
-			Bitmap bitmap = new Bitmap (metafile.Width, metafile.Height);
+			// The page is drawn straight into the bitmap, at the size a metafile of it would have:
+			// libgdiplus (Mono) records nothing into a metafile.
+			SizeF imageSize = new SizeF (drawingManager.CurrentDrawingSize.Width * drawingManager.Scale,
+									 drawingManager.CurrentDrawingSize.Height * drawingManager.Scale);
+			Bitmap bitmap = new Bitmap ((int)imageSize.Width, (int)imageSize.Height);
 			Graphics graphics = Graphics.FromImage (bitmap);
-			graphics.FillRectangle (drawingManager.BackgroundBrush, 0, 0, metafile.Width, metafile.Height);
-			graphics.DrawImage (metafile, 0, 0, metafile.Width, metafile.Height);
+			graphics.FillRectangle (drawingManager.BackgroundBrush, 0, 0, bitmap.Width, bitmap.Height);
+			drawingManager.Draw (graphics, Extractor.StrokesFilterType.AllStrokes);
 			graphics.Dispose ();
 			return bitmap;
 		}
 
 		protected Bitmap GetBitmap (DrawingManager drawingManager, float resolution)
 		{
-			float metafileResolution = 0;
-			Metafile metafile = this.GenerateMetafile (drawingManager, out metafileResolution);
-			if (metafile == null)
-			{
-				return null;
-			}
-			// For example, 300 dpi requested over a 96 dpi metafile gives a ratio of 3.125, so 800
+			// For example, 300 dpi requested over a 96 dpi screen gives a ratio of 3.125, so 800
 			// px wide becomes 2500.
-			float ratio = resolution / metafileResolution;
-			int width = Convert.ToInt32 (metafile.Width * ratio);
-			int height = Convert.ToInt32 (metafile.Height * ratio);
-			Bitmap bitmap = new Bitmap (width, height);
-			Graphics graphics = Graphics.FromImage (bitmap);
-			graphics.FillRectangle (drawingManager.BackgroundBrush, 0, 0, width, height);
+			Graphics screen = base.CreateGraphics ();
+			drawingManager.Scale *= resolution / screen.DpiX;
+			screen.Dispose ();
+			Bitmap bitmap = this.GetBitmap (drawingManager);
 			// This only tags the DPI. The pixel size is already fixed above.
 			bitmap.SetResolution (resolution, resolution);
-			graphics.DrawImage (metafile, 0, 0, width, height);
-			graphics.Dispose ();
 			return bitmap;
 		}
 

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
 using System.Drawing.Imaging;
+using System.Drawing.Drawing2D;
 
 using Calbelia.Diagnostics.DesignByContract;
 using Calbelia.Pen.PageEditor;
@@ -523,17 +524,18 @@ namespace Calbelia.Pen.Printing
                     // Scale image to fill available print area
                     RectangleF newImgRect;
                     // With physical bounds the image is scaled to the background's dot size and
-                    // not to the metafile bounds.
+                    // not to the metafile bounds. Only the ratio of the two resolutions counts: the
+                    // sheet's stands for the metafile's, which libgdiplus (Mono) leaves unset.
                     if (m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes)
                         newImgRect = m_printHelper.GetScaledImageRect(new RectangleF(new PointF(0, 0), DrawingManager.BackgroundImageEvmetixDotSize),
-                                                                      avoidY2KCheaterMetafile.HorizontalResolution, avoidY2KCheaterMetafile.VerticalResolution,
+                                                                      g.DpiX, g.DpiY,
                                                                       imageAreas[i++]);
                     else
                     {
                         GraphicsUnit graphicsUnit = GraphicsUnit.Pixel;
                         newImgRect = m_printHelper.GetScaledImageRect(avoidY2KCheaterMetafile.GetBounds(ref graphicsUnit),
-                                                                      avoidY2KCheaterMetafile.HorizontalResolution,
-                                                                      avoidY2KCheaterMetafile.VerticalResolution, imageAreas[i++]);
+                                                                      g.DpiX,
+                                                                      g.DpiY, imageAreas[i++]);
                     }
 
                     // Add margin window left and top
@@ -564,9 +566,15 @@ namespace Calbelia.Pen.Printing
                     }
                     catch (NotImplementedException)
                     {
-                        // libgdiplus (Mono) plays a metafile neither through image attributes nor
-                        // from a source rectangle: the whole metafile is then drawn into the rectangle.
-                        g.DrawImage(avoidY2KCheaterMetafile, rect);
+                        // libgdiplus (Mono) neither plays nor records a metafile: the page is drawn
+                        // straight onto the sheet, placed as the metafile's source rectangle would be.
+                        GraphicsState state = g.Save();
+                        g.SetClip(rect);
+                        g.TranslateTransform(rect.X, rect.Y);
+                        g.ScaleTransform(rect.Width / sourceWidth, rect.Height / sourceHeight);
+                        g.TranslateTransform(-sourceX, -sourceY);
+                        DrawingManager.Draw(g, Extractor.StrokesFilterType.AllStrokes);
+                        g.Restore(state);
                     }
 
                     if (m_printSettings.PrintFrame)

@@ -156,7 +156,7 @@ namespace Calbelia.Pen.Ink.PlugIns.Word
               String pictureFileName = imageName + "-" + Path.GetFileNameWithoutExtension(inkDocument.Name);
               if (inkDocument.Pages.Count > 1)
                 pictureFileName = pictureFileName + "-" + page.Index.ToString("000");
-              pictureFileName = pictureFileName + ".emf";
+              pictureFileName = pictureFileName + ".png";
               String pictureFilePath = Path.Combine(Path.GetTempPath(), pictureFileName);
               // The path is recorded before the file is written so the finally block deletes it
               // even if saving or inserting fails.
@@ -164,8 +164,8 @@ namespace Calbelia.Pen.Ink.PlugIns.Word
 
               IImageGeneration imageGenerator = ImageGeneratorFactory.Create(page.Areas.Drawing);
               imageGenerator.IncludePageComments = true;
-              Metafile image = imageGenerator.GetMetafile();
-              ImageSerializer.SaveAs(image, pictureFilePath, ImageFormat.Emf);
+              System.Drawing.Bitmap image = imageGenerator.GetBitmap();
+              ImageSerializer.SaveAs(image, pictureFilePath, ImageFormat.Png);
               WordApplication.AddPicture(pictureFilePath);
               // Page indexes are zero based here; with 3 pages, breaks follow pages 0 and 1 only.
               if (page.Index < inkDocument.Pages.Count - 1)
@@ -278,13 +278,13 @@ namespace Calbelia.Pen.Ink.PlugIns.Word
               String pictureFileName = imageName + "-" + Path.GetFileNameWithoutExtension(inkDocument.Name);
               if (inkDocument.Pages.Count > 1)
                 pictureFileName = pictureFileName + "-" + page.Index.ToString("000");
-              pictureFileName = pictureFileName + ".emf";
+              pictureFileName = pictureFileName + ".png";
               String pictureFilePath = Path.Combine(Path.GetTempPath(), pictureFileName);
 
               IImageGeneration imageGenerator = ImageGeneratorFactory.Create(page.Areas.Drawing);
               imageGenerator.IncludePageComments = true;
-              Metafile image = imageGenerator.GetMetafile();
-              ImageSerializer.SaveAs(image, pictureFilePath, ImageFormat.Emf);
+              System.Drawing.Bitmap image = imageGenerator.GetBitmap();
+              ImageSerializer.SaveAs(image, pictureFilePath, ImageFormat.Png);
               WordApplication.AddPicture(pictureFilePath);
               aListImageFiles.Add(pictureFilePath);
 

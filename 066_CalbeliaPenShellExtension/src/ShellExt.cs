@@ -50,7 +50,8 @@ namespace Calbelia.Pen.ShellExtension
 
 					// Size in inches (pixels / dpi), so unequal resolutions keep the true aspect.
 					// For example, 800×600 px at 100×50 dpi gives 8×12 in.
-					SizeF size = new SizeF(image.Width / image.HorizontalResolution, image.Height / image.VerticalResolution);
+					// libgdiplus (Mono) gives a new bitmap no resolution (0): its pixels then stand.
+					SizeF size = image.HorizontalResolution > 0 ? new SizeF(image.Width / image.HorizontalResolution, image.Height / image.VerticalResolution) : new SizeF(image.Width, image.Height);
 
 					// One pixel column is held back on the left. The smaller scale wins so the
 					// whole page fits. For example, in a 97×96 bitmap an 8×12 in page gives h=12
