@@ -42,8 +42,9 @@ namespace Calbelia.Pen.PageEditor
 			graphics.PixelOffsetMode = m_pixelOffsetMode;
 			graphics.MultiplyTransform(GetTransformationMatrix());
 
-			// 1. background
-			graphics.FillRectangle(m_backgroundBrush, m_drawingRect);
+			// 1. background; a page with nothing to frame (a blank page framed on its strokes) is
+			// shown with the background over the whole graphics
+			graphics.FillRectangle(m_backgroundBrush, m_drawingRect.IsEmpty ? graphics.VisibleClipBounds : m_drawingRect);
 			if (m_backgroundImage != null)
 			{
 				Rectangle imageRect = m_pageRect;
