@@ -333,8 +333,8 @@ namespace Calbelia.Pen.Printing
         {
             // Extract the tag we added previously
             ToolBarButton xtolbarbutton = tbcea.Button;
-            // Other preview buttons carry no tag and are ignored.
-            if (xtolbarbutton.Tag != null)
+            // Other preview buttons carry no tag (under Mono, one that is no string) and are ignored.
+            if (xtolbarbutton.Tag is string)
             {
                 string xrole = (string)xtolbarbutton.Tag;
                 if (xrole.CompareTo("PrintButton") == 0)
