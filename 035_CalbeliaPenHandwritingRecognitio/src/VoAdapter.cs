@@ -289,7 +289,19 @@ namespace Calbelia.Pen.HandwritingRecognition
         protected override string RecognizeTag(IAreaStrokeList strokes, IPage page, StringSet definedTags, IRecognitionSegment wholeTextSegment)
         {
             string replExp = GetTagRexExp(definedTags);
-            return RecognizeCustomField(strokes, page, ContentType.TextLowerCase, wholeTextSegment, replExp);
+            string tag = RecognizeCustomField(strokes, page, ContentType.TextLowerCase, wholeTextSegment, replExp);
+            // The engine's tag markers become the surrounding characters the callers look for.
+            foreach (Calbelia.Pen.Ink.HandwrittenData.IRecognitionCandidate candidate in wholeTextSegment.Candidates)
+            {
+                candidate.Text = ToSurrounding(candidate.Text);
+            }
+            return ToSurrounding(tag);
+        }
+
+        private static string ToSurrounding(string text)
+        {
+            return text.Replace(VisionObjectsConfiguration.OpenSurroundingUTF16Char, Configuration.OpenSurrounding)
+                       .Replace(VisionObjectsConfiguration.CloseSurroundingUTF16Char, Configuration.CloseSurrounding);
         }
 
         /// <summary>

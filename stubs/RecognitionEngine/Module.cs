@@ -13,6 +13,9 @@
 //    Words of a line are joined with ' ', lines with '\n' (' ' when line breaks are off).
 //    With recognition units (boxed characters), each unit gives one character, from the same rule
 //    applied to all points of the unit, and AddSpace gives a space.
+//  - Tags: when a regular expression attached to the context holds the tag markers (U+F0000 open,
+//    U+F0001 close) and the first or last stroke's box encloses all the others (a circle), that stroke
+//    gives no letter, the others are read as above, and the text is wrapped in the markers.
 //  - Candidates per word and for the whole text: the label, then its case-swapped first letter, then
 //    its reverse; scores 0.9, 0.6, 0.3.
 //  - Every vo* call before __crt_dll_initialize returns "license not valid" (see CrtDll in 055).
@@ -54,6 +57,8 @@ public static unsafe class Module
     private const string LowerCase = "abcdefghijklmnopqrstuvwxyz";
     private const string UpperCaseAndDigits = "ABCDEFGHIJKLMNOPQRSTUVWXYZ0123456789";
     private const string Digits = "0123456789";
+    private const string OpenMarker = "\uDB80\uDC00";
+    private const string CloseMarker = "\uDB80\uDC01";
 
     private static readonly object s_lock = new object();
     private static int s_crtClients;
@@ -421,11 +426,13 @@ public static unsafe class Module
             return VO_NO_RESULT;
         }
         string alphabet;
+        int circle;
         lock (api)
         {
             alphabet = Alphabet(ctx);
+            circle = Circle(ctx);
         }
-        ctx.Result = ctx.Units.Count > 0 ? RecognizeUnits(ctx, alphabet) : RecognizeFreeInk(ctx, alphabet);
+        ctx.Result = ctx.Units.Count > 0 ? RecognizeUnits(ctx, alphabet) : RecognizeFreeInk(ctx, alphabet, circle);
         ctx.Strokes.Clear();
         ctx.Units.Clear();
         ctx.GuideBox = null;
@@ -587,6 +594,30 @@ public static unsafe class Module
         return alphabet;
     }
 
+    /// <summary>
+    /// Index of the circle of a tag: the first or last stroke when its box encloses all the others and
+    /// a regular expression of the context holds the tag markers; otherwise -1.
+    /// </summary>
+    private static int Circle(Context ctx)
+    {
+        bool markers = false;
+        foreach (Resource res in ctx.Resources)
+            markers |= res.RegularExpression != null && res.RegularExpression.Contains(OpenMarker) && res.RegularExpression.Contains(CloseMarker);
+        int last = ctx.Strokes.Count - 1;
+        if (!markers || last == 0)
+            return -1;
+        return Encloses(ctx.Strokes, 0) ? 0 : Encloses(ctx.Strokes, last) ? last : -1;
+    }
+
+    private static bool Encloses(ArrayList strokes, int index)
+    {
+        Stroke c = (Stroke)strokes[index];
+        foreach (Stroke s in strokes)
+            if (s.MinX < c.MinX || s.MaxX > c.MaxX || s.MinY < c.MinY || s.MaxY > c.MaxY)
+                return false;
+        return true;
+    }
+
     private static char Letter(string alphabet, int pointCount, float width, float h)
     {
         int index = (pointCount + (int)(10 * width / h)) % alphabet.Length;
@@ -601,16 +632,21 @@ public static unsafe class Module
         return Math.Max(1f, sum / strokes.Count);
     }
 
-    private static Result RecognizeFreeInk(Context ctx, string alphabet)
+    private static Result RecognizeFreeInk(Context ctx, string alphabet, int circle)
     {
-        float h = MeanHeight(ctx.Strokes);
+        ArrayList letters = new ArrayList(ctx.Strokes);
+        if (circle >= 0)
+            letters.RemoveAt(circle);
+        float h = MeanHeight(letters);
         Result result = new Result();
-        StringBuilder text = new StringBuilder();
+        StringBuilder text = new StringBuilder(circle >= 0 ? OpenMarker : "");
         StringBuilder word = null;
         Word current = null;
         float lineBottom = 0, wordRight = 0;
         for (int i = 0; i < ctx.Strokes.Count; i++)
         {
+            if (i == circle)
+                continue;
             Stroke s = (Stroke)ctx.Strokes[i];
             bool newLine = current == null || s.MinY > lineBottom;
             bool newWord = newLine || s.MinX > wordRight + h / 2;
@@ -624,7 +660,7 @@ public static unsafe class Module
                 current = new Word();
                 current.FirstStroke = i;
                 result.Words.Add(current);
-                word = new StringBuilder();
+                word = new StringBuilder(circle >= 0 && result.Words.Count == 1 ? OpenMarker : "");
                 if (newLine)
                     lineBottom = s.MaxY;
                 wordRight = s.MaxX;
@@ -636,6 +672,19 @@ public static unsafe class Module
             current.LastPoint = s.PointCount - 1;
             lineBottom = Math.Max(lineBottom, s.MaxY);
             wordRight = Math.Max(wordRight, s.MaxX);
+        }
+        if (circle >= 0)
+        {
+            // The markers stand for the circle: the first word starts at it, the last ends at it.
+            word.Append(CloseMarker);
+            text.Append(CloseMarker);
+            if (circle == 0)
+                ((Word)result.Words[0]).FirstStroke = 0;
+            else
+            {
+                current.LastStroke = circle;
+                current.LastPoint = ((Stroke)ctx.Strokes[circle]).PointCount - 1;
+            }
         }
         Finish(current, word.ToString());
         result.Text = WholeText(ctx, text.ToString());
