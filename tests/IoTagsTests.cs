@@ -131,20 +131,59 @@ namespace Calbelia.Tests
             TagsConfiguration.TagStyle = TagsConfiguration.TagStyleType.CircleIsBefore;
             try
             {
-                TagConfiguration tags = new TagConfiguration(";", new[] {
-                    new TagConfigurationItem(tagText.ToUpper(), "CreateEmail", "Create e-mail",
-                        new HeaderConfiguration(";", new[] { new FieldConfiguration("To", FieldType.Text.ToString(), "To") })) });
-                Calbelia.Pen.Ink.Sdk.IDocument document = Calbelia.Pen.Ink.Sdk.DocumentSerializer.Load(path);
-
-                new IoTagsManager(tags, m_preferences).Process(new Selection(new ISelectedItem[] { new SelectedItem(document) }));
+                ProcessTags(path, tagText);
             }
             finally
             {
                 TagsConfiguration.TagStyle = savedStyle;
-                Controller.StopEngine();
             }
 
             Assert.Equal("CreateEmail|1|1|To=" + headerText, AppDomain.CurrentDomain.GetData(ExportTestPlugIn.RunSlot));
+        }
+
+        private void ProcessTags(string path, string tag)
+        {
+            TagConfiguration tags = new TagConfiguration(";", new[] {
+                new TagConfigurationItem(tag.ToUpper(), "CreateEmail", "Create e-mail",
+                    new HeaderConfiguration(";", new[] { new FieldConfiguration("To", FieldType.Text.ToString(), "To") })) });
+            try
+            {
+                new IoTagsManager(tags, m_preferences).Process(new Selection(new ISelectedItem[] {
+                    new SelectedItem(Calbelia.Pen.Ink.Sdk.DocumentSerializer.Load(path)) }));
+            }
+            finally
+            {
+                Controller.StopEngine();
+            }
+        }
+
+        /// <summary>
+        /// circled.pen: two strokes of a word, then a circle around them (the default tag style), then
+        /// two strokes of the header to its right.
+        /// </summary>
+        [Fact]
+        public void WordCircledAfterwardsInTheDefaultTagStyleRunsTheActionOfItsTag()
+        {
+            string path = CopyToTemp("circled.pen");
+            IPage page = DocumentSerializerFactory.Create().Load(path, ModelType.All).Pages[0];
+            string tagText = Recognize(new[] { page.Strokes[0], page.Strokes[1] }, page);
+            string headerText = Recognize(new[] { page.Strokes[3], page.Strokes[4] }, page);
+            Assert.Equal(TagsConfiguration.TagStyleType.CircleIsAfter, TagsConfiguration.TagStyle);
+
+            ProcessTags(path, tagText);
+
+            Assert.Equal("CreateEmail|1|1|To=" + headerText, AppDomain.CurrentDomain.GetData(ExportTestPlugIn.RunSlot));
+        }
+
+        [Fact]
+        public void CircledWordThatIsNoConfiguredTagRunsNothing()
+        {
+            string path = CopyToTemp("circled.pen");
+            IPage page = DocumentSerializerFactory.Create().Load(path, ModelType.All).Pages[0];
+
+            ProcessTags(path, Recognize(new[] { page.Strokes[0], page.Strokes[1] }, page) + "x");
+
+            Assert.Null(AppDomain.CurrentDomain.GetData(ExportTestPlugIn.RunSlot));
         }
 
         [Fact]
