@@ -5,7 +5,6 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Runtime.InteropServices;
-using System.Threading;
 using Evmetix.Simulation;
 
 namespace Evmetix.Lorretro.DockingEngine
@@ -45,8 +44,7 @@ namespace Evmetix.Lorretro.DockingEngine
     [ProgId("Evmetix.Lorretro.DockingEngine.PenManager.1")]
     public class PenManagerClass : PenManager, IDisposable
     {
-        private readonly Hashtable m_docked = new Hashtable();
-        private Timer m_timer;
+        private readonly DockWatch m_watch;
         private bool m_padFilterEnabled;
 
         public event _IPenManagerEvents_PenDockedEventHandler PenDocked;
@@ -58,53 +56,23 @@ namespace Evmetix.Lorretro.DockingEngine
         public PenManagerClass()
         {
             // Pens already docked when the manager starts are reported by Pens, not as events.
-            foreach (SimulatedPen pen in PenFolders.All())
-                if (pen.IsLorretro && pen.Docked)
-                    m_docked[pen.Id] = pen;
-            m_timer = new Timer(new TimerCallback(Poll), null, 500, 500);
+            m_watch = new DockWatch(delegate(SimulatedPen pen) { return pen.IsLorretro; }, new DockWatch.Handler(OnDockChange));
         }
 
         public void Dispose()
         {
-            Timer timer = m_timer;
-            m_timer = null;
-            if (timer != null) timer.Dispose();
+            m_watch.Dispose();
         }
 
-        private void Poll(object state)
+        private void OnDockChange(SimulatedPen pen, bool docked)
         {
-            if (!Monitor.TryEnter(m_docked)) return;
-            try
+            if (docked)
             {
-                Hashtable now = new Hashtable();
-                foreach (SimulatedPen pen in PenFolders.All())
-                    if (pen.IsLorretro && pen.Docked)
-                        now[pen.Id] = pen;
-                foreach (string id in new ArrayList(m_docked.Keys))
-                {
-                    if (!now.ContainsKey(id))
-                    {
-                        m_docked.Remove(id);
-                        SimPen.Lock(id);
-                        if (PenUndocked != null) PenUndocked(id);
-                    }
-                }
-                foreach (string id in now.Keys)
-                {
-                    if (!m_docked.ContainsKey(id))
-                    {
-                        m_docked[id] = now[id];
-                        if (PenDocked != null) PenDocked(id);
-                    }
-                }
+                if (PenDocked != null) PenDocked(pen.Id);
+                return;
             }
-            catch (IOException)
-            {
-            }
-            finally
-            {
-                Monitor.Exit(m_docked);
-            }
+            SimPen.Lock(pen.Id);
+            if (PenUndocked != null) PenUndocked(pen.Id);
         }
 
         internal void RaiseUnlocked(string id)
@@ -167,7 +135,7 @@ namespace Evmetix.Lorretro.DockingEngine
     {
         private static readonly Hashtable s_unlocked = Hashtable.Synchronized(new Hashtable());
 
-        private readonly SimulatedPen m_pen;
+        protected readonly SimulatedPen m_pen;
         private readonly PenManagerClass m_manager;
 
         public SimPen(SimulatedPen pen, PenManagerClass manager)
@@ -176,7 +144,7 @@ namespace Evmetix.Lorretro.DockingEngine
             m_manager = manager;
         }
 
-        internal static void Lock(string id) { s_unlocked.Remove(id); }
+        public static void Lock(string id) { s_unlocked.Remove(id); }
 
         public int Type { get { return m_pen.GetInt("type", 0); } }
         public string Id { get { return m_pen.Id; } }
@@ -185,13 +153,13 @@ namespace Evmetix.Lorretro.DockingEngine
         public ITestCommands TestCommands { get { return new SimTestCommands(m_pen); } }
         public Calbelia.Pen.Lpls.DockingEngine.BearerEnum Bearer { get { return (Calbelia.Pen.Lpls.DockingEngine.BearerEnum)m_pen.GetInt("bearer", 0); } }
 
-        private void CheckDocked()
+        protected void CheckDocked()
         {
             if (!m_pen.Docked)
                 throw Hresult.Error(Hresult.PenNotConnected, "Pen " + Id + " is not connected");
         }
 
-        private void CheckAccess()
+        protected void CheckAccess()
         {
             CheckDocked();
             if (IsLocked())
@@ -305,7 +273,13 @@ namespace Evmetix.Lorretro.DockingEngine
         {
             bool wasLocked = IsLocked();
             s_unlocked[Id] = true;
-            if (wasLocked && m_manager != null) m_manager.RaiseUnlocked(Id);
+            if (wasLocked) OnUnlocked();
+        }
+
+        /// <summary>Tells the pen's manager that the pen was unlocked.</summary>
+        protected virtual void OnUnlocked()
+        {
+            if (m_manager != null) m_manager.RaiseUnlocked(Id);
         }
 
         public bool AllowAccess()
@@ -727,7 +701,7 @@ namespace Evmetix.Lorretro.NotificationHandler
                     list.Add(page.Address + "#0");
                 }
                 ArrayList subscribers = new ArrayList();
-                Hashtable apps = SimulatedPen.Applications();
+                Hashtable apps = m_pen.Applications();
                 ArrayList progIds = new ArrayList(apps.Keys);
                 progIds.Sort();
                 ArrayList categories = new ArrayList(byCategory.Keys);

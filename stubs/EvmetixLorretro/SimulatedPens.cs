@@ -1,11 +1,13 @@
-// Stands in for the pen itself and the PC-side stroke store of the Evmetix Lorretro driver: a
-// simulated pen is a folder a user writes (see README.md), read by every process that uses the
-// driver classes, so the device engine and the download engine see the same pen.
+// Stands in for the pen itself and the PC-side stroke store of the Evmetix drivers (Lorretro, and
+// Lpls 3.0 in ../EvmetixLpls30): a simulated pen is a folder a user writes (see README.md), read by
+// every process that uses the driver classes, so the device engine and the download engine see
+// the same pen.
 using System;
 using System.Collections;
 using System.Globalization;
 using System.IO;
 using System.Text;
+using System.Threading;
 
 namespace Evmetix.Simulation
 {
@@ -103,14 +105,19 @@ namespace Evmetix.Simulation
         }
         public string Brand { get { return Get("brand", "Calbelia"); } }
 
-        public bool IsLorretro
+        /// <summary>The platform's revision, the second part of "platform=": R3, R4.1, R4.2.</summary>
+        public string Revision
         {
             get
             {
                 string[] parts = Platform.Split('/');
-                return parts.Length > 1 && (parts[1] == "R4.1" || parts[1] == "R4.2");
+                return parts.Length > 1 ? parts[1] : "";
             }
         }
+
+        public bool IsLorretro { get { return Revision == "R4.1" || Revision == "R4.2"; } }
+
+        public bool IsLpls30 { get { return Revision == "R3"; } }
 
         public bool Docked { get { return File.Exists(Path.Combine(m_dir, "docked")); } }
 
@@ -147,45 +154,12 @@ namespace Evmetix.Simulation
         /// <summary>Sets one key of pen.txt (null removes it), keeping the other lines.</summary>
         public void Set(string key, string value)
         {
-            lock (typeof(SimulatedPen))
-            {
-                string[] lines = File.Exists(PenFile) ? File.ReadAllLines(PenFile) : new string[0];
-                StringBuilder text = new StringBuilder();
-                bool done = false;
-                foreach (string line in lines)
-                {
-                    int eq = line.IndexOf('=');
-                    if (eq > 0 && line.Substring(0, eq).Trim() == key)
-                    {
-                        if (!done && value != null) text.Append(key).Append('=').Append(value).Append('\n');
-                        done = true;
-                        continue;
-                    }
-                    text.Append(line).Append('\n');
-                }
-                if (!done && value != null) text.Append(key).Append('=').Append(value).Append('\n');
-                // Written beside and moved over pen.txt, so that another process never reads it half
-                // written.
-                string temporary = PenFile + "." + System.Diagnostics.Process.GetCurrentProcess().Id + ".tmp";
-                File.WriteAllText(temporary, text.ToString());
-                if (File.Exists(PenFile)) File.Replace(temporary, PenFile, null);
-                else File.Move(temporary, PenFile);
-            }
+            KeyValueFile.Set(PenFile, key, value);
         }
 
         private Hashtable Read()
         {
-            Hashtable values = new Hashtable();
-            if (!File.Exists(PenFile)) return values;
-            foreach (string line in File.ReadAllLines(PenFile))
-            {
-                string trimmed = line.Trim();
-                if (trimmed.Length == 0 || trimmed.StartsWith("#")) continue;
-                int eq = trimmed.IndexOf('=');
-                if (eq <= 0) continue;
-                values[trimmed.Substring(0, eq).Trim()] = trimmed.Substring(eq + 1).Trim();
-            }
-            return values;
+            return KeyValueFile.Read(PenFile);
         }
 
         // ---- pages ----
@@ -246,10 +220,10 @@ namespace Evmetix.Simulation
 
         /// <summary>
         /// The applications registered with the driver: applications.txt in the pens folder holds
-        /// lines "ProgId=category;category"; without it, the pen host's data application is
-        /// registered for the categories its director declares.
+        /// lines "ProgId=category;category"; without it, the pen host's data application of the
+        /// pen's driver is registered for the categories its director declares.
         /// </summary>
-        public static Hashtable Applications()
+        public Hashtable Applications()
         {
             Hashtable apps = new Hashtable();
             string file = Path.Combine(PenFolders.Root, "applications.txt");
@@ -264,9 +238,120 @@ namespace Evmetix.Simulation
             }
             else
             {
-                apps["Calbelia.Pen.LplsHost4.DataApplication42.1"] = "evmetix::notepad;evmetix::unknown;evmetix::note";
+                apps[IsLpls30 ? "Calbelia.Pen.LplsHost4.DataApplication30.1" : "Calbelia.Pen.LplsHost4.DataApplication42.1"] = "evmetix::notepad;evmetix::unknown;evmetix::note";
             }
             return apps;
+        }
+    }
+
+    /// <summary>A file of "key=value" lines (pen.txt, an outbox item), read and written by key.</summary>
+    public sealed class KeyValueFile
+    {
+        private KeyValueFile() { }
+
+        /// <summary>Sets one key (null removes it), keeping the other lines.</summary>
+        public static void Set(string file, string key, string value)
+        {
+            lock (typeof(KeyValueFile))
+            {
+                string[] lines = File.Exists(file) ? File.ReadAllLines(file) : new string[0];
+                StringBuilder text = new StringBuilder();
+                bool done = false;
+                foreach (string line in lines)
+                {
+                    int eq = line.IndexOf('=');
+                    if (eq > 0 && line.Substring(0, eq).Trim() == key)
+                    {
+                        if (!done && value != null) text.Append(key).Append('=').Append(value).Append('\n');
+                        done = true;
+                        continue;
+                    }
+                    text.Append(line).Append('\n');
+                }
+                if (!done && value != null) text.Append(key).Append('=').Append(value).Append('\n');
+                // Written beside and moved over the file, so that another process never reads it
+                // half written.
+                string temporary = file + "." + System.Diagnostics.Process.GetCurrentProcess().Id + ".tmp";
+                File.WriteAllText(temporary, text.ToString());
+                if (File.Exists(file)) File.Replace(temporary, file, null);
+                else File.Move(temporary, file);
+            }
+        }
+
+        public static Hashtable Read(string file)
+        {
+            Hashtable values = new Hashtable();
+            if (!File.Exists(file)) return values;
+            foreach (string line in File.ReadAllLines(file))
+            {
+                string trimmed = line.Trim();
+                if (trimmed.Length == 0 || trimmed.StartsWith("#")) continue;
+                int eq = trimmed.IndexOf('=');
+                if (eq <= 0) continue;
+                values[trimmed.Substring(0, eq).Trim()] = trimmed.Substring(eq + 1).Trim();
+            }
+            return values;
+        }
+    }
+
+    /// <summary>
+    /// Watches the "docked" files of the pens one driver handles, every half second, and reports
+    /// each pen that docks or undocks; the pens docked when the watch starts are not reported.
+    /// </summary>
+    public sealed class DockWatch : IDisposable
+    {
+        public delegate bool Filter(SimulatedPen pen);
+        public delegate void Handler(SimulatedPen pen, bool docked);
+
+        private readonly Filter m_handles;
+        private readonly Handler m_changed;
+        private Hashtable m_docked;
+        private Timer m_timer;
+
+        public DockWatch(Filter handles, Handler changed)
+        {
+            m_handles = handles;
+            m_changed = changed;
+            m_docked = Docked();
+            m_timer = new Timer(new TimerCallback(Poll), null, 500, 500);
+        }
+
+        public void Dispose()
+        {
+            Timer timer = m_timer;
+            m_timer = null;
+            if (timer != null) timer.Dispose();
+        }
+
+        /// <summary>The docked pens the driver handles, by display id.</summary>
+        private Hashtable Docked()
+        {
+            Hashtable docked = new Hashtable();
+            foreach (SimulatedPen pen in PenFolders.All())
+                if (m_handles(pen) && pen.Docked)
+                    docked[pen.Id] = pen;
+            return docked;
+        }
+
+        private void Poll(object state)
+        {
+            if (!Monitor.TryEnter(this)) return;
+            try
+            {
+                Hashtable now = Docked(), before = m_docked;
+                m_docked = now;
+                foreach (string id in before.Keys)
+                    if (!now.ContainsKey(id)) m_changed((SimulatedPen)before[id], false);
+                foreach (string id in now.Keys)
+                    if (!before.ContainsKey(id)) m_changed((SimulatedPen)now[id], true);
+            }
+            catch (IOException)
+            {
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
         }
     }
 
