@@ -1,15 +1,23 @@
 // Stands in for the Evmetix.Lorretro stroke storage (StrokeStorageClass) and paper manager
 // (PaperManagerClass) COM servers: the stroke storage reads the pages copied to the PC side of
 // each simulated pen (its local/ folder), the paper manager the page descriptions in them.
+// ../EvmetixLpls30 compiles this file too, with LPLS30 defined, as the Evmetix.Lpls30 (R3)
+// servers of the same two type libraries.
 using System;
 using System.Collections;
 using System.Runtime.InteropServices;
 using Evmetix.Lorretro.DockingEngine;
 using Evmetix.Simulation;
 
+#if LPLS30
+namespace Evmetix.Lpls30.StorageAPI
+{
+    [ProgId("Evmetix.Lpls30.StorageAPI.StrokeStorage.1")]
+#else
 namespace Evmetix.Lorretro.StorageAPI
 {
     [ProgId("Evmetix.Lorretro.StorageAPI.StrokeStorage.1")]
+#endif
     public class StrokeStorageClass : IStrokeStorage
     {
         public IPens Pens
@@ -18,7 +26,11 @@ namespace Evmetix.Lorretro.StorageAPI
             {
                 ArrayList pens = new ArrayList();
                 foreach (SimulatedPen pen in PenFolders.All())
+#if LPLS30
+                    if (pen.IsLpls30) pens.Add(new SimStoragePen(pen));
+#else
                     if (pen.IsLorretro) pens.Add(new SimStoragePen(pen));
+#endif
                 return new SimStoragePens(pens);
             }
         }
@@ -128,7 +140,10 @@ namespace Evmetix.Lorretro.StorageAPI
     /// A page with its strokes. The whole page is one area, "page"; other areas come from
     /// "area.NAME=left,top,right,bottom" lines and hold the strokes that start inside them.
     /// </summary>
-    public class SimStackPage : IStackPage, IBookPage, IRequestPage
+    public class SimStackPage : IStackPage, IBookPage
+#if !LPLS30
+        , IRequestPage
+#endif
     {
         private readonly SimulatedPage m_page;
 
@@ -336,10 +351,17 @@ namespace Evmetix.Lorretro.StorageAPI
     }
 }
 
+#if LPLS30
+namespace Evmetix.Lpls30.PaperAPI
+{
+    /// <summary>Describes the paper of the page addresses the simulated pens hold.</summary>
+    [ProgId("Evmetix.Lpls30.PaperAPI.PaperManager.1")]
+#else
 namespace Evmetix.Lorretro.PaperAPI
 {
     /// <summary>Describes the paper of the page addresses the simulated pens hold.</summary>
     [ProgId("Evmetix.Lorretro.PaperAPI.PaperManager.1")]
+#endif
     public class PaperManagerClass : IPaperManager
     {
         public IPage GetPage(string pageAddress)

@@ -1,7 +1,7 @@
 // Stands in for the Evmetix.Lpls30 (R3 pen driver) COM type libraries: the interfaces the 058
-// Lpls30 adapters call, in the form tlbimp gives them. The R3 driver is not simulated: its
-// server classes fail to create as unregistered COM classes do (see README.md). The enumerations
-// are the ones the bridge (059) mirrors one to one.
+// Lpls30 adapters call, in the form tlbimp gives them. The servers are in DockingEngine.cs and
+// ../EvmetixLorretro/StorageAndPaper.cs. The enumerations are the ones the bridge (059) mirrors
+// one to one.
 using System;
 using System.Collections;
 
@@ -374,12 +374,6 @@ namespace Evmetix.Lpls30.DockingEngine
         int BatteryMax { get; }
     }
 
-    /// <summary>The docking engine server of the R3 driver, which this machine does not have.</summary>
-    [System.Runtime.InteropServices.ProgId("Evmetix.Lpls30.DockingEngine.PenManager.1")]
-    public class PenManagerClass
-    {
-        public PenManagerClass() { throw Evmetix.Lpls30.NotInstalled.Error(typeof(PenManagerClass)); }
-    }
 }
 
 namespace Evmetix.Lpls30.StorageAPI
@@ -592,58 +586,12 @@ namespace Evmetix.Lpls30.PaperAPI
     }
 }
 
-
-namespace Evmetix.Lpls30.StorageAPI
-{
-    /// <summary>The stroke storage server of the R3 driver, which this machine does not have.</summary>
-    [System.Runtime.InteropServices.ProgId("Evmetix.Lpls30.StorageAPI.StrokeStorage.1")]
-    public class StrokeStorageClass : IStrokeStorage
-    {
-        public StrokeStorageClass() { throw Evmetix.Lpls30.NotInstalled.Error(typeof(StrokeStorageClass)); }
-        public IPens Pens { get { return null; } }
-        public IPen GetPen(string penid) { return null; }
-    }
-}
-
-namespace Evmetix.Lpls30.PaperAPI
-{
-    /// <summary>The paper manager server of the R3 driver, which this machine does not have.</summary>
-    [System.Runtime.InteropServices.ProgId("Evmetix.Lpls30.PaperAPI.PaperManager.1")]
-    public class PaperManagerClass : IPaperManager
-    {
-        public PaperManagerClass() { throw Evmetix.Lpls30.NotInstalled.Error(typeof(PaperManagerClass)); }
-        public IPage GetPage(string pageAddress) { return null; }
-    }
-}
-
 namespace Evmetix.Lpls30.NotificationHandler
 {
-    /// <summary>The notification server of the R3 driver, which this machine does not have.</summary>
-    [System.Runtime.InteropServices.ProgId("Evmetix.Lpls30.NotificationHandler.DataHandler.1")]
-    public class DataHandlerClass
-    {
-        public DataHandlerClass() { throw Evmetix.Lpls30.NotInstalled.Error(typeof(DataHandlerClass)); }
-    }
-
     /// <summary>An application the R3 data handler notifies with the pages of its category.</summary>
     public interface IDataApplication
     {
         string Category { get; }
         void Notify(string penId, string category, object addresses, int syncID);
-    }
-}
-
-namespace Evmetix.Lpls30
-{
-    /// <summary>Creating a class of a COM server that is not registered fails with REGDB_E_CLASSNOTREG.</summary>
-    public sealed class NotInstalled
-    {
-        private NotInstalled() { }
-
-        public static System.Runtime.InteropServices.COMException Error(System.Type type)
-        {
-            return new System.Runtime.InteropServices.COMException(
-                "The Evmetix Lpls 3.0 (R3) pen driver is not installed: class " + type.FullName + " is not registered", unchecked((int)0x80040154));
-        }
     }
 }
