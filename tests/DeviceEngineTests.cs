@@ -195,5 +195,26 @@ namespace Calbelia.Tests
             log.Close();
             m_fixture.Dock("log", false);
         }
+
+        [Fact]
+        public void AnR3PensOutboxItemsAreListedInItsTransactionLog()
+        {
+            string id = m_fixture.MakePen("r3log", 0x56789ABCD1, "platform=X/R3/Shakespeare\n");
+            string outbox = Path.Combine(m_fixture.Pens, "r3log", "outbox");
+            Directory.CreateDirectory(outbox);
+            File.WriteAllText(Path.Combine(outbox, "mail.txt"), "time=2026-01-02T10:05:00Z\nservice=Send mail\nnetwork=1\n");
+            File.WriteAllText(Path.Combine(outbox, "order.txt"), "time=2026-01-02T10:00:00.250Z\nservice=Order form\npage=7.1.2.3\n");
+            m_fixture.Dock("r3log", true);
+            IPen pen = m_fixture.WaitForPen(id);
+            Assert.True(pen.HasNetworkServiceSupport);
+            for (int i = 0; i < 100 && pen.Transactions.Length < 3; i++) Thread.Sleep(200);
+            // The outbox items, oldest first, then the page.
+            Assert.Equal(new[] { "Order form", "Send mail" }, Array.ConvertAll(pen.Outbox.Items, t => t.Name));
+            Assert.Equal(3, pen.Transactions.Length);
+            Form log = pen.TransactionLog.Show(new object[] { pen });
+            Assert.Equal("3 items", PenSettingsTests.FindRemote(log, "labelNbTransactions").Text);
+            log.Close();
+            m_fixture.Dock("r3log", false);
+        }
     }
 }

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Configuration.Install;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using Calbelia.Pen;
 using Calbelia.Pen.Device;
@@ -254,6 +255,35 @@ namespace Calbelia.Tests
             Assert.Equal("5.1.2.3", DocumentSerializerFactory.Create().Load(documents[0]).Pages[0].Address);
             Assert.Equal(2, StrokeCount(documents[0]));
             File.Delete(documents[0]);
+        }
+
+        [Fact]
+        public void AnR3PensPagesBecomeDocumentsAndItsOutboxItemsAreProcessed()
+        {
+            string dir = Path.Combine(m_fixture.Pens, "r3"), docked = Path.Combine(dir, "docked");
+            Directory.CreateDirectory(Path.Combine(dir, "pages"));
+            Directory.CreateDirectory(Path.Combine(dir, "outbox"));
+            File.WriteAllText(Path.Combine(dir, "pen.txt"), "id=0x4567890DEF\nplatform=X/R3/Shakespeare\n");
+            // Strokes written now: newer than the pen's last download, whenever the test runs.
+            string now = DateTime.UtcNow.ToString("s") + "Z";
+            foreach (string address in new[] { "6.1.2.3", "6.1.2.4" })
+                File.WriteAllText(Path.Combine(dir, "pages", address + ".txt"), "pad=Test pad\nstroke " + now + " 10,10 20,20\n");
+            File.WriteAllText(Path.Combine(dir, "outbox", "order.txt"), "time=" + now + "\nservice=Order form\npage=6.1.2.3\n");
+            File.WriteAllText(Path.Combine(dir, "outbox", "mail.txt"), "time=" + now + "\nservice=Send mail\nnetwork=1\n");
+            string[] documents = null;
+            try
+            {
+                documents = m_fixture.DocumentSet(() => File.WriteAllText(docked, ""));
+                Assert.Equal(new[] { "6.1.2.3", "6.1.2.4" }, documents.Select(d => DocumentSerializerFactory.Create().Load(d).Pages[0].Address).OrderBy(a => a));
+                IPen pen = m_fixture.Engine.PenManager.GetPen(new Evmetix.PenId(0x4567890DEF).ToString());
+                Assert.Equal(2, pen.Outbox.Items.Length);
+                Assert.All(pen.Outbox.Items, item => Assert.True(item.Processed, item.Name));
+            }
+            finally
+            {
+                File.Delete(docked);
+                if (documents != null) foreach (string document in documents) File.Delete(document);
+            }
         }
     }
 }

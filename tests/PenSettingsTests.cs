@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Calbelia.Pen.Device;
@@ -50,7 +51,7 @@ namespace Calbelia.Tests
         /// A control of a window in the engine's process: its Controls collection does not cross
         /// processes, its tab order does.
         /// </summary>
-        private static Control FindRemote(Control form, string name)
+        internal static Control FindRemote(Control form, string name)
         {
             for (Control c = form.GetNextControl(null, true); c != null; c = form.GetNextControl(c, true))
                 if (c.Name == name) return c;
@@ -199,6 +200,34 @@ namespace Calbelia.Tests
             {
                 Close(form);
                 m_fixture.Dock("clock", false);
+            }
+        }
+
+        [Fact]
+        public void AnR3PensEnterpriseServiceSettingsAreShownAndAppliedToThePen()
+        {
+            IPen pen;
+            Form form = Open("r3", 0x9ABCDEF123, "platform=X/R3/Shakespeare\npassword-hint=Ada\nowner-timezone=60\n", out pen);
+            try
+            {
+                TabControl tabs = (TabControl)Find(form, "m_tabControlConfig");
+                Control service = Find(form, "m_eServiceControl");
+                ComboBox zone = (ComboBox)Find(service, "m_comboBoxTimeZone");
+                Button apply = (Button)Find(form, "m_buttonApply");
+                Assert.Contains((TabPage)service.Parent, tabs.TabPages.Cast<TabPage>());
+                Assert.True(WaitUntil(() => zone.Enabled && zone.Text == "(UTC+01:00)"), "time zone: " + zone.Text);
+                OnUi(form, delegate
+                {
+                    tabs.SelectedTab = (TabPage)service.Parent;
+                    zone.SelectedIndex = zone.Items.IndexOf("(UTC+02:00)");
+                    apply.PerformClick();
+                });
+                Assert.Equal(120, pen.UserData.Timezone);
+            }
+            finally
+            {
+                Close(form);
+                m_fixture.Dock("r3", false);
             }
         }
     }
