@@ -64,7 +64,7 @@ namespace Calbelia.Tests
             string id = m_fixture.MakePen(name, serial, extra);
             m_fixture.Dock(name, true);
             pen = m_fixture.WaitForPen(id);
-            if (pen.IsLocked) pen.Authenticate("secret6", false);
+            if (pen.IsLocked && pen.IsPasswordSet) pen.Authenticate("secret6", false);
             // As PenSettings.Main runs it: its own message loop, on an STA thread.
             Form form = null;
             ManualResetEvent loaded = new ManualResetEvent(false);
