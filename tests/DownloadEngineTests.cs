@@ -250,6 +250,8 @@ namespace Calbelia.Tests
                 put(0, 2); put(5, 1); put(0x2345678ABC, 8);                                        // PenId, a Long
             }
 
+            // The Organizer's Import PGC opens its file dialog there: with no Bluetooth stack, the documents folder.
+            Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.Personal), m_fixture.Engine.PgcFolder);
             string[] documents = m_fixture.DocumentSet(() => m_fixture.Engine.Synchronizer.Start(new[] { path }, SynchronizeWhen.ImmediateSilent, TransferMode.Copy));
             Assert.Single(documents);
             Assert.Equal("5.1.2.3", DocumentSerializerFactory.Create().Load(documents[0]).Pages[0].Address);

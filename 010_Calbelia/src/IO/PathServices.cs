@@ -343,7 +343,10 @@ namespace Calbelia.IO
 		/// <returns>The path</returns>
 		public static string GetComServerPath(string progId)
 		{
-			return GetComServerPath(NativeMethods.ClsIdFromProgId(progId));
+			// The class registered for the ProgId, found also where there is no COM (Mono); a
+			// ProgId that is not registered has no server.
+			Type type = Calbelia.ApplicationInterfacers.ComObjects.GetTypeFromProgID(progId);
+			return (type != null) ? GetComServerPath(type) : null;
 		}
 		private static string GetComLocalServerPath(Guid clsid)
 		{
