@@ -9,7 +9,8 @@ namespace Calbelia.Tests
 {
     /// <summary>
     /// The pen settings program (064/065) on a simulated pen docked to the device engine: its main
-    /// view, applying an edit to the pen, the password dialog it opens and setting the pen's clock.
+    /// view, applying an edit to the pen, the password dialog it opens, the Bluetooth passkey and setting
+    /// the pen's clock.
     /// </summary>
     public class PenSettingsTests : IClassFixture<DeviceEngineFixture>
     {
@@ -176,6 +177,38 @@ namespace Calbelia.Tests
             {
                 Close(form);
                 m_fixture.Dock("password", false);
+            }
+        }
+
+        [Fact]
+        public void ThePasskeyChangesTwiceInARowAndAnEmptyOneIsRefused()
+        {
+            IPen pen;
+            Form form = Open("passkey", 0x9ABCDEF123, "password-hint=Ada\n", out pen);
+            try
+            {
+                TabControl tabs = (TabControl)Find(form, "m_tabControlConfig");
+                Button change = (Button)Find(form, "m_buttonChangePassKey");
+                OnUi(form, delegate { tabs.SelectedTab = (TabPage)change.Parent.Parent; });
+                foreach (string passkey in new[] { "1234", "5678" })
+                {
+                    form.BeginInvoke(new Action(change.PerformClick));
+                    Form dialog = null;
+                    Assert.True(WaitUntil(() => (dialog = Application.OpenForms.OfType<Calbelia.Pen.PenSettings.BtChangePassKeyDialog>().FirstOrDefault(d => d.Visible)) != null), "the passkey dialog did not open");
+                    Control box = Find(dialog, "m_textBoxNewPassKey");
+                    Button ok = (Button)dialog.AcceptButton;
+                    // The key has the focus; going to OK validates it: an empty key is refused and the focus stays.
+                    Assert.True(WaitUntil(() => box.Focused), "the passkey box has no focus");
+                    OnUi(dialog, delegate { ok.Focus(); });
+                    Assert.True(box.Focused && dialog.Visible, "an empty passkey was accepted");
+                    OnUi(dialog, delegate { box.Text = passkey; ok.Focus(); ok.PerformClick(); });
+                    Assert.True(WaitUntil(() => pen.BtPinCode == passkey), "passkey: " + pen.BtPinCode);
+                }
+            }
+            finally
+            {
+                Close(form);
+                m_fixture.Dock("passkey", false);
             }
         }
 

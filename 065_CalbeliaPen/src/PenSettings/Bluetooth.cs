@@ -391,8 +391,9 @@ namespace Calbelia.Pen.PenSettings
 		private void OnDisableControls(IPen pen)
 		{
 			// Closes an open passkey dialog before the page is disabled and the device list
-			// emptied.
-			m_changePassKeyDialog.Close();
+			// emptied; closing one that is not shown would dispose it.
+			if (m_changePassKeyDialog.Visible)
+				m_changePassKeyDialog.Close();
 			Enabled = false;
 			m_listBoxPairedDevices.Items.Clear();
 		}

@@ -261,13 +261,14 @@ namespace Calbelia.Pen.PenSettings
 
 		/// <summary>
 		/// Clears the key before the base call shows the form, so every showing of a reused dialog
-		/// starts with an empty field.
+		/// starts with an empty field, focused so that OK validates it.
 		/// </summary>
 		protected override void SetVisibleCore(bool visible)
 		{
 			if(visible == true)
 			{
 				m_textBoxNewPassKey.Text = string.Empty;
+				ActiveControl = m_textBoxNewPassKey;
 			}
 			base.SetVisibleCore (visible);
 		}
