@@ -3,8 +3,12 @@
  * GetMenuItemInfoA, GetMenuItemCount, GetMenuItemID, GetMenuStringA) kept in this process's memory, and
  * DragQueryFileA, which reads a DROPFILES file list; and, for the host's part, CreateFileListDataObject,
  * the data object the shell hands a context menu (GetData gives the file list as CF_HDROP). Mono maps "user32" and "shell32" to this library
- * through the .dll.config files written beside the extension and the example. */
+ * through the .dll.config files written beside the extension and the example. Also SHGetFolderPath for 010's
+ * Core.Environment (Calbelia.dll.config maps its "shell32" here): the common program files folder. */
+#define _GNU_SOURCE
+#include <dlfcn.h>
 #include <stdint.h>
+#include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 
@@ -223,4 +227,16 @@ void *CreateFileListDataObject(const char *names)
 	memcpy(object->names, names, object->length);
 	object->vtbl = dataObjectMethods;
 	return object;
+}
+
+/* The common program files folder (CSIDL_PROGRAM_FILES_COMMON) is "Common Files" beside this library, where
+ * the PHAL stand-in's build puts the PHAL service and its driver; no other folder is known here. */
+int32_t SHGetFolderPath(void *owner, int32_t folder, void *token, uint32_t flags, char *path)
+{
+	Dl_info info;
+	const char *slash;
+	if ((folder & 0xff) != 0x2b || !dladdr((void *)SHGetFolderPath, &info) || !(slash = strrchr(info.dli_fname, '/')))
+		return (int32_t)0x80004005; /* E_FAIL */
+	snprintf(path, 256, "%.*sCommon Files", (int)(slash + 1 - info.dli_fname), info.dli_fname);
+	return 0;
 }
