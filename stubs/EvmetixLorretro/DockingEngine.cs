@@ -353,7 +353,7 @@ namespace Evmetix.Lorretro.DockingEngine
         public void LocalTemplateUpdate() { }
         public int GetPressureMin() { return 0; }
         public int GetPressureMax() { return 255; }
-        public int GetAutoPowerOff() { CheckAccess(); return m_pen.GetInt("auto-power-off", 20); }
+        public int GetAutoPowerOff() { CheckAccess(); return m_pen.GetInt("auto-power-off", 1800); }
         public void SetAutoPowerOff(int val) { CheckAccess(); m_pen.Set("auto-power-off", val.ToString()); }
         public void SetAllowPenDisconnectBt(bool value) { CheckAccess(); m_pen.Set("bt-allow-disconnect", value ? "1" : "0"); }
         public bool GetAllowPenDisconnectBt() { return m_pen.GetBool("bt-allow-disconnect", true); }
