@@ -184,7 +184,7 @@ namespace Calbelia.Tests
         public void ThePasskeyChangesTwiceInARowAndAnEmptyOneIsRefused()
         {
             IPen pen;
-            Form form = Open("passkey", 0x9ABCDEF123, "password-hint=Ada\n", out pen);
+            Form form = Open("passkey", 0xBCDEF12345, "password-hint=Ada\n", out pen);
             try
             {
                 TabControl tabs = (TabControl)Find(form, "m_tabControlConfig");
