@@ -145,6 +145,12 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 				case LanguageType.Swedish:
 					text = Manager.GetString("Swedish");
 					break;
+				case LanguageType.Danish:
+					text = Manager.GetString("Danish");
+					break;
+				case LanguageType.Norway:
+					text = Manager.GetString("Norwegian");
+					break;
 				case LanguageType.All:
 					text = Manager.GetString("AllLanguages");
 					break;

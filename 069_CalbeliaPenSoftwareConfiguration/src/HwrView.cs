@@ -44,6 +44,7 @@ namespace Calbelia.Pen.SoftwareConfiguration
 		uint[] Languages = { (uint)Calbelia.Pen.Ink.HandwrittenData.LanguageType.French,
 							   (uint)Calbelia.Pen.Ink.HandwrittenData.LanguageType.German,
 							   (uint)Calbelia.Pen.Ink.HandwrittenData.LanguageType.English,
+							   (uint)Calbelia.Pen.Ink.HandwrittenData.LanguageType.EnglishUS,
 							   (uint)Calbelia.Pen.Ink.HandwrittenData.LanguageType.Spanish,
 							   (uint)Calbelia.Pen.Ink.HandwrittenData.LanguageType.Italian,
 							   (uint)Calbelia.Pen.Ink.HandwrittenData.LanguageType.Danish,
