@@ -113,6 +113,14 @@ namespace Calbelia.Runtime.Remoting
 			}
 		}
 
+		internal static bool IsPublished(object obj)
+		{
+			lock (m_published.SyncRoot)
+			{
+				return m_published.ContainsValue(obj);
+			}
+		}
+
 		/// <summary>
 		/// Cuts the object from its remote clients.
 		/// </summary>

@@ -58,7 +58,9 @@ namespace Calbelia.Runtime.Remoting
 		}
 
 		/// <summary>
-		/// Disconnects every object this process has marshaled and that is still connected.
+		/// Disconnects every object this process has marshaled and that is still connected, but the
+		/// published ones: a published object disposing calls this, and tells its clients it goes
+		/// before it disconnects itself (PublishedObject.PostDispose).
 		/// </summary>
 		public void DisconnectAll()
 		{
@@ -71,6 +73,8 @@ namespace Calbelia.Runtime.Remoting
 
 			foreach (object obj in objects)
 			{
+				if (LocalServer.IsPublished(obj))
+					continue;
 				try
 				{
 					RemotingServices.Disconnect((MarshalByRefObject)obj);
