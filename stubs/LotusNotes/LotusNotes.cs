@@ -3,7 +3,10 @@
 // plug-in. The session reads its environment strings (MailServer, MailFile, Location) from
 // LotusNotesStandIn/notes.ini under the temp folder. Each composed document (Memo, To Do, Calendar
 // Entry) is written, at every change, to LotusNotesStandIn/<Form>N.txt: its form, server, database,
-// location, fields and Body (imported JPEG images are copied beside it).
+// location, fields and Body (imported JPEG images are copied beside it). The session's address books
+// (ADDRESSBOOKS, all local) are the files in LotusNotesStandIn/AddressBooks: one book a file, one document a
+// line, "Person: first name; last name; internet address" in the People view and "Group: name" in the
+// Groups view (lines starting with # are comments).
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -52,6 +55,140 @@ namespace Calbelia.Stubs.LotusNotes
 			}
 			return string.Empty;
 		}
+
+		/// <summary>The address books, one a file (an entry of the folder that is not a readable file, such as
+		/// a folder or a broken link, is a book that cannot be opened).</summary>
+		public object[] ADDRESSBOOKS
+		{
+			get
+			{
+				string folder = Path.Combine( Folder, "AddressBooks" );
+				Directory.CreateDirectory( folder );
+				string[] paths = Directory.GetFileSystemEntries( folder );
+				Array.Sort( paths );
+				ArrayList books = new ArrayList();
+				foreach( string path in paths )
+				{
+					books.Add( new NotesDatabase( path ) );
+				}
+				return books.ToArray();
+			}
+		}
+	}
+
+	/// <summary>A local address book: its file is read when it is opened.</summary>
+	public class NotesDatabase
+	{
+		private readonly string m_path;
+		private ArrayList m_lines;
+
+		internal NotesDatabase( string path )
+		{
+			m_path = path;
+		}
+
+		public string SERVER { get { return string.Empty; } }
+
+		public string FILEPATH { get { return Path.GetFileName( m_path ); } }
+
+		public string FILENAME { get { return Path.GetFileName( m_path ); } }
+
+		public bool ISOPEN { get { return m_lines != null; } }
+
+		/// <summary>Reads the book's file: a file that cannot be read throws.</summary>
+		public bool OPEN( string Server, string DbFile )
+		{
+			ArrayList lines = new ArrayList();
+			foreach( string line in File.ReadAllLines( m_path ) )
+			{
+				if( line.Trim().Length > 0 && !line.TrimStart().StartsWith( "#" ) )
+				{
+					lines.Add( line.Trim() );
+				}
+			}
+			m_lines = lines;
+			return true;
+		}
+
+		/// <summary>People holds the "Person:" lines, Groups the "Group:" lines; any other view is missing (null).</summary>
+		public NotesView GETVIEW( string ViewName )
+		{
+			string prefix = ViewName == "People" ? "Person:" : ViewName == "Groups" ? "Group:" : null;
+			if( prefix == null )
+			{
+				return null;
+			}
+			ArrayList documents = new ArrayList();
+			foreach( string line in m_lines )
+			{
+				if( line.StartsWith( prefix, StringComparison.OrdinalIgnoreCase ) )
+				{
+					documents.Add( line.Substring( prefix.Length ) );
+				}
+			}
+			return new NotesView( ViewName, documents );
+		}
+	}
+
+	public class NotesView
+	{
+		private readonly string m_name;
+		private readonly ArrayList m_documents;
+
+		internal NotesView( string name, ArrayList documents )
+		{
+			m_name = name;
+			m_documents = documents;
+		}
+
+		public int ENTRYCOUNT { get { return m_documents.Count; } }
+
+		/// <summary>The document of the 1-based position: a person's FirstName, LastName and InternetAddress, or a
+		/// group's ListName; a line without them is a document that cannot be read.</summary>
+		public NotesDocument GETNTHDOCUMENT( int Position )
+		{
+			string[] values = ( (string)m_documents[Position - 1] ).Split( ';' );
+			string[] names = m_name == "People" ? new string[] { "FirstName", "LastName", "InternetAddress" } : new string[] { "ListName" };
+			Hashtable items = new Hashtable();
+			for( int i = 0; i < names.Length && i < values.Length; i++ )
+			{
+				if( values[i].Trim().Length > 0 )
+				{
+					items[names[i]] = new NotesItem( values[i].Trim() );
+				}
+			}
+			if( items.Count == 0 )
+			{
+				throw new InvalidDataException( m_name + " document " + Position + " is empty" );
+			}
+			return new NotesDocument( items );
+		}
+	}
+
+	public class NotesDocument
+	{
+		private readonly Hashtable m_items;
+
+		internal NotesDocument( Hashtable items )
+		{
+			m_items = items;
+		}
+
+		/// <summary>The item of that name, or null when the document has none.</summary>
+		public NotesItem GETFIRSTITEM( string Name )
+		{
+			return (NotesItem)m_items[Name];
+		}
+	}
+
+	public class NotesItem
+	{
+		internal NotesItem( string text )
+		{
+			TEXT = text;
+		}
+
+		public string TEXT { get; private set; }
 	}
 
 	[ComVisible( true ), ProgId( "Notes.NotesUIWorkspace" ), Guid( "8CAD50FF-2007-43B3-8F95-51DC6FA8C06C" )]

@@ -1,7 +1,9 @@
 // Stand-in for Microsoft Outlook's automation server (ProgID "Outlook.Application"): only the members
 // 010's MicrosoftOutlook interfacer calls. Each item (mail 0, appointment 1, task 3) is written, when
 // saved or displayed, to OutlookStandIn/<EntryID>.txt under the temp folder: its kind, fields, body
-// and attachments (the attachment files are copied beside it).
+// and attachments (the attachment files are copied beside it). The address lists (MAPI AddressLists) are the
+// files in OutlookStandIn/AddressLists: one list a file, named by the file, one entry a line
+// ("Display name; address", lines starting with # are comments).
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -47,6 +49,115 @@ namespace Calbelia.Stubs.Outlook
 		{
 			return Item.Find( EntryIDItem );
 		}
+
+		public AddressLists AddressLists
+		{
+			get
+			{
+				string folder = Path.Combine( Item.Folder, "AddressLists" );
+				Directory.CreateDirectory( folder );
+				string[] paths = Directory.GetFileSystemEntries( folder );
+				Array.Sort( paths );
+				return new AddressLists( paths );
+			}
+		}
+	}
+
+	/// <summary>The address lists, one a file (an entry of the folder that is not a readable file, such as a
+	/// folder or a broken link, is a list that cannot be opened).</summary>
+	public class AddressLists : IEnumerable
+	{
+		private readonly ArrayList m_lists = new ArrayList();
+
+		internal AddressLists( string[] paths )
+		{
+			foreach( string path in paths )
+			{
+				m_lists.Add( new AddressList( path ) );
+			}
+		}
+
+		public int Count { get { return m_lists.Count; } }
+
+		public IEnumerator GetEnumerator()
+		{
+			return m_lists.GetEnumerator();
+		}
+	}
+
+	public class AddressList
+	{
+		private readonly string m_path;
+
+		internal AddressList( string path )
+		{
+			m_path = path;
+		}
+
+		public string Name { get { return Path.GetFileNameWithoutExtension( m_path ); } }
+
+		/// <summary>Reads the list's file now: a file that cannot be read throws.</summary>
+		public AddressEntries AddressEntries
+		{
+			get
+			{
+				ArrayList lines = new ArrayList();
+				foreach( string line in File.ReadAllLines( m_path ) )
+				{
+					if( line.Trim().Length > 0 && !line.TrimStart().StartsWith( "#" ) )
+					{
+						lines.Add( line );
+					}
+				}
+				return new AddressEntries( lines );
+			}
+		}
+	}
+
+	public class AddressEntries : IEnumerable
+	{
+		private readonly ArrayList m_lines;
+
+		internal AddressEntries( ArrayList lines )
+		{
+			m_lines = lines;
+		}
+
+		public int Count { get { return m_lines.Count; } }
+
+		/// <summary>The entry of the 1-based index; a line without a name is an entry that cannot be read.</summary>
+		public AddressEntry Item( int Index )
+		{
+			string line = (string)m_lines[Index - 1];
+			int separator = line.IndexOf( ';' );
+			string name = ( separator < 0 ? line : line.Substring( 0, separator ) ).Trim();
+			if( name.Length == 0 )
+			{
+				throw new InvalidDataException( "Address entry " + Index + " has no name: " + line );
+			}
+			return new AddressEntry( name, separator < 0 ? string.Empty : line.Substring( separator + 1 ).Trim() );
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			for( int i = 1; i <= Count; i++ )
+			{
+				yield return Item( i );
+			}
+		}
+	}
+
+	public class AddressEntry
+	{
+		internal AddressEntry( string name, string address )
+		{
+			Name = name;
+			Address = address;
+		}
+
+		public string Name { get; private set; }
+
+		public string Address { get; private set; }
 	}
 
 	public class Item

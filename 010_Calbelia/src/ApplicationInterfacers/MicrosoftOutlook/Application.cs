@@ -19,7 +19,7 @@ namespace Calbelia.ApplicationInterfacers.MicrosoftOutlook
     /// objects are created on first use, not in the constructor. It also builds, saves and reloads
     /// the single address book lexicon.
     /// </summary>
-    public sealed class Application : IApplication
+    public sealed class Application : IApplication, ISerializableLexiconsAppWrapper
     {
         /// <summary>
         /// Each address list raises one progress notification when it starts and one when it ends.
