@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Collections.Generic;
 using System.Configuration.Install;
 using System.Diagnostics;
 using System.IO;
@@ -157,6 +158,32 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void TheProgramsHearTheChangesOfTheNextEngineOnceOneHasEnded()
+        {
+            ManualResetEvent changed = new ManualResetEvent(false);
+            EventHandler onChanged = delegate { changed.Set(); };
+            SoftwareConfigurationEvents.Changed += onChanged;
+            try
+            {
+                for (int engine = 0; engine < 2; engine++)
+                {
+                    changed.Reset();
+                    ShowOptions(delegate(Form form) { form.Invoke(new MethodInvoker(((Button)Find(form, "m_okButton")).PerformClick)); });
+                    Assert.True(changed.WaitOne(20000), "no Changed event from engine " + engine);
+                    // Its last client has let it go: the engine ends, and tells its clients.
+                    string bin = Path.GetDirectoryName(typeof(SettingsEngineTests).Assembly.Location);
+                    foreach (Process server in Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Calbelia.Pen.SoftwareConfiguration.Server.exe")))
+                        for (int i = 0; i < 600 && !server.HasExited; i++)
+                            Thread.Sleep(100);
+                }
+            }
+            finally
+            {
+                SoftwareConfigurationEvents.Changed -= onChanged;
+            }
+        }
+
+        [Fact]
         public void CancelKeepsTheOldSettings()
         {
             DialogResult result = ShowOptions(delegate(Form form)
@@ -202,6 +229,123 @@ namespace Calbelia.Tests
 
             Assert.Equal(DialogResult.OK, result);
             Assert.Equal(m_oldFolder, PenConfiguration.DocumentsDir);
+        }
+
+        [Fact]
+        public void TheHandwritingTabListsAndSelectsTheDefaultLanguageAndNamesEveryLanguage()
+        {
+            string old = Calbelia.Pen.HandwritingRecognition.Configuration.IsoLanguage;
+            // A fresh profile's language: the default the recognition configuration falls back to.
+            Calbelia.Pen.HandwritingRecognition.Configuration.IsoLanguage = "en-us";
+            try
+            {
+                ShowOptions(delegate(Form form)
+                {
+                    TabControl tabs = (TabControl)Find(form, "m_tabControl");
+                    form.Invoke(new Action<int>(tabs.SelectTab), 2);
+                    ComboBox language = (ComboBox)Find(form, "m_language");
+                    Assert.Equal("English (US)", language.Text);
+                    Assert.True(language.FindStringExact("Danish") >= 0 && language.FindStringExact("Norwegian") >= 0);
+                    form.Invoke(new MethodInvoker(((Button)Find(form, "m_cancelButton")).PerformClick));
+                });
+            }
+            finally
+            {
+                Calbelia.Pen.HandwritingRecognition.Configuration.IsoLanguage = old;
+            }
+        }
+
+        [Fact]
+        public void AnIoTagIsAddedThroughItsDialogWhichRefusesAnEmptyTag()
+        {
+            Calbelia.Pen.Ink.IoTags.TagConfiguration old = Calbelia.Pen.Ink.IoTags.Configuration.TagConfiguration;
+            try
+            {
+                ShowOptions(delegate(Form form)
+                {
+                    TabControl tabs = (TabControl)Find(form, "m_tabControl");
+                    form.Invoke(new Action<int>(tabs.SelectTab), 3);
+                    Button add = (Button)Find(form, "m_buttonAdd");
+                    // The dialog is modal: the user's click returns once it is closed.
+                    Thread user = new Thread(delegate() { form.Invoke(new MethodInvoker(add.PerformClick)); });
+                    user.IsBackground = true;
+                    user.Start();
+                    Form dialog = null;
+                    for (int i = 0; i < 200 && dialog == null; i++, Thread.Sleep(100))
+                        dialog = (Form)form.Invoke(new Func<Form>(OpenTagDialog));
+                    Assert.NotNull(dialog);
+                    TextBox tag = (TextBox)Find(dialog, "m_textBoxTag");
+                    Button ok = (Button)Find(dialog, "m_buttonOk");
+                    // The user leaves the empty tag for OK: refused, the tag keeps the focus.
+                    dialog.Invoke(new MethodInvoker(ok.Select));
+                    Assert.True(tag.Focused);
+                    Assert.True(dialog.Visible);
+                    tag.Text = "TESTTAG";
+                    dialog.Invoke(new MethodInvoker(ok.PerformClick));
+                    Assert.True(user.Join(20000), "the tag dialog did not close");
+                    form.Invoke(new MethodInvoker(((Button)Find(form, "m_okButton")).PerformClick));
+                });
+                Assert.NotNull(Calbelia.Pen.Ink.IoTags.Configuration.TagConfiguration["TESTTAG"]);
+            }
+            finally
+            {
+                Calbelia.Pen.Ink.IoTags.Configuration.TagConfiguration = old;
+            }
+        }
+
+        /// <summary>The IO tag dialog the settings engine shows (run there, on its form's thread).</summary>
+        private static Form OpenTagDialog()
+        {
+            foreach (Form open in Application.OpenForms)
+                if (open is EditIoTagDialog)
+                    return open;
+            return null;
+        }
+
+        [Fact]
+        public void TheImportWizardAddsTheNamesOfTheAddressBooksToTheWordLists()
+        {
+            new Calbelia.Stubs.Outlook.OutlookInstaller().Install(new Hashtable());
+            new Calbelia.Stubs.LotusNotes.LotusNotesInstaller().Install(new Hashtable());
+            string name = "Test" + Guid.NewGuid().ToString("N");
+            string list = Path.Combine(Calbelia.Stubs.Outlook.Item.Folder, "AddressLists", name + ".txt");
+            string book = Path.Combine(Calbelia.Stubs.LotusNotes.NotesSession.Folder, "AddressBooks", name + ".nsf");
+            Directory.CreateDirectory(Path.GetDirectoryName(list));
+            Directory.CreateDirectory(Path.GetDirectoryName(book));
+            // Berg and Lund are known once their first entry is read.
+            File.WriteAllText(list, "Anna Berg; anna.berg@example.com\nCarl Berg; carl.berg@example.com\n");
+            File.WriteAllText(book, "Person: Eva; Lund; eva.lund@example.com\nPerson: Olof; Lund; olof.lund@example.com\n");
+            try
+            {
+                IEngine engine = SoftwareConfigurationEngine.Create();
+                IRemoteFormLink link = engine.LexiconsImportWizard;
+                Thread client = new Thread(delegate() { new RemoteForm(null, link).ShowDialog(); });
+                client.IsBackground = true;
+                client.Start();
+                Form form = null;
+                for (int i = 0; i < 300 && form == null; i++, Thread.Sleep(100))
+                    form = link.Form;
+                Assert.NotNull(form);
+                Button close = (Button)Find(form, "m_buttonClose");
+                form.Invoke(new MethodInvoker(((Button)Find(form, "m_buttonImport")).PerformClick));
+                for (int i = 0; i < 300 && !close.Enabled; i++)
+                    Thread.Sleep(100);
+                form.Invoke(new MethodInvoker(close.PerformClick));
+                Assert.True(client.Join(30000), "the wizard did not close");
+                ClientSponsor.Release(engine);
+
+                string[] outlook = Calbelia.Lexicons.LexiconSerializer.Load(Calbelia.Lexicons.LexiconConfiguration.GetLexiconPath("MicrosoftOutlookAddressBook")).ToArray();
+                string[] notes = Calbelia.Lexicons.LexiconSerializer.Load(Calbelia.Lexicons.LexiconConfiguration.GetLexiconPath("LotusNotesAddressBook")).ToArray();
+                Assert.Superset(new HashSet<string> { "Anna", "Carl", "Berg", "anna.berg@example.com" }, new HashSet<string>(outlook));
+                Assert.Single(outlook, "Berg");
+                Assert.Superset(new HashSet<string> { "Eva", "Olof", "Lund", "olof.lund@example.com" }, new HashSet<string>(notes));
+                Assert.Single(notes, "Lund");
+            }
+            finally
+            {
+                File.Delete(list);
+                File.Delete(book);
+            }
         }
 
         [Fact]
