@@ -135,6 +135,33 @@ namespace Calbelia.Tests
                 Assert.True(PumpUntil(() => messenger.TaskbarState == MessengerWindow.TaskbarStates.visible), "the window slides in");
             }
         }
+
+        [Fact]
+        public void MessengerWindowSlidesInUnderTheTraysMessageLoop()
+        {
+            // As MainApp runs the tray: Application.Run with the hidden main form, whose loop ticks
+            // the window's WinForms timer.
+            MainForm form = new MainForm();
+            MessengerWindow messenger = null;
+            EventHandler idle = null;
+            idle = delegate
+            {
+                messenger = (MessengerWindow)Field(form, "m_messenger");
+                if (messenger != null && messenger.TaskbarState == MessengerWindow.TaskbarStates.visible)
+                {
+                    Application.Idle -= idle;
+                    form.Close();
+                }
+            };
+            form.BeginInvoke(new MethodInvoker(() => Invoke(form, "PopUpMessenger", DockedPen().Pen, new ArrayList(new string[] { "Organizer" }))));
+            using (new System.Threading.Timer(_ => { try { form.BeginInvoke(new MethodInvoker(form.Close)); } catch (Exception) { } }, null, 15000, Timeout.Infinite))
+            {
+                Application.Idle += idle;
+                Application.Run(form);
+                Application.Idle -= idle;
+            }
+            Assert.Equal(MessengerWindow.TaskbarStates.visible, messenger.TaskbarState);
+        }
     }
 
     /// <summary>

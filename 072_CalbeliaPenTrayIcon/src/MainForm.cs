@@ -56,6 +56,9 @@ namespace Calbelia.Pen.TrayIcon
 			// The handle is made now: engine events and balloons are invoked on it, though the
 			// window is never shown.
 			CreateHandle();
+			// Loads the form as showing it would: Mono ticks no WinForms timer (the messenger
+			// window's) before the main form is loaded.
+			OnCreateControl();
 
 			m_balloons = new Balloons(this, notifyIcon);
 			UpdateTrayIcon();
