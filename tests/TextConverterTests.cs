@@ -199,6 +199,26 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void T3b_SaveAsShowsTheNewNameInTheTextAndInkPanels()
+        {
+            string path = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(m_fixture.Path), "renamed.pen");
+            // The save dialog gets the new name; other questions (unknown words) get No.
+            Timer timer = Answer<Form>(f =>
+            {
+                ComboBox name = f.Controls.OfType<ComboBox>().FirstOrDefault(c => c.Text.EndsWith(".pen"));
+                if (name == null) { f.DialogResult = DialogResult.No; return; }
+                name.Text = path;
+                f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == "Save").PerformClick();
+            });
+            View.Controller.SaveDocumentAs();
+            timer.Stop();
+
+            Assert.True(File.Exists(path));
+            Assert.Equal("renamed.pen", View.DocumentEditor.Controller.Document.Name);
+            Assert.Equal("renamed.pen", View.TextEditor.Title);
+        }
+
+        [Fact]
         public void T4_OpeningAFileThatDoesNotExistFails()
         {
             string missing = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "tc-" + Guid.NewGuid().ToString("N"), "missing.pen");

@@ -477,9 +477,9 @@ namespace Calbelia.Pen.TextConverter
 					m_isNewDocument = false;
 				}
 			}
-			else
+			else if (View.DocumentEditor.Controller.SaveDocumentAs())
 			{
-				View.DocumentEditor.Controller.SaveDocumentAs();
+				View.ActiveDocument = ActiveDocument;
 			}
 		}
 
