@@ -77,15 +77,7 @@ namespace Calbelia.Tests
         public void ShellExampleShowsTheMenuColumnsInfoTipAndThumbnailOfTheSample()
         {
             string thumbnail = Path.Combine(Directory.CreateDirectory(m_directory).FullName, "sample.png");
-            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo(Path.Combine(BinDirectory, "ShellExample.exe"), "\"" + Sample + "\" \"" + thumbnail + "\"");
-            start.UseShellExecute = false;
-            start.RedirectStandardOutput = true;
-            string output;
-            using (System.Diagnostics.Process example = System.Diagnostics.Process.Start(start))
-            {
-                output = example.StandardOutput.ReadToEnd().Replace("\r", "");
-                example.WaitForExit();
-            }
+            string output = RunShellExample("\"" + Sample + "\" \"" + thumbnail + "\"");
 
             string lastDownloaded = new DateTime(2008, 5, 14, 10, 20, 30).ToString();
             Assert.Contains("\n  Print\n  Group\n", output);
@@ -94,6 +86,50 @@ namespace Calbelia.Tests
             Assert.Contains("Info tip:\n  Subject: Project meeting\n  Pages: 1\n  Last downloaded: " + lastDownloaded + "\n  Keywords: budget, planning\n", output);
             using (System.Drawing.Image image = System.Drawing.Image.FromFile(thumbnail))
                 Assert.Equal(96, image.Width);
+        }
+
+        [Fact]
+        public void ShellGroupMergesTheSelectedFilesThroughTheOrganizer()
+        {
+            // As the setup does: the access manager and the Organizer registered.
+            Calbelia.Pen.Settings.Initialize();
+            Calbelia.FileSystem.AccessManager.Server.Installer installer = new Calbelia.FileSystem.AccessManager.Server.Installer();
+            installer.Context = new InstallContext();
+            installer.Install(new Hashtable());
+            Calbelia.Pen.Configuration.RegisterOrganizer(Path.Combine(BinDirectory, "Pen.Organizer.exe"), false);
+            string documents = Directory.CreateDirectory(Path.Combine(m_directory, "Documents")).FullName + "/";
+            string previous = Calbelia.Pen.Configuration.DocumentsDir;
+            Calbelia.Pen.Configuration.DocumentsDir = documents;
+            try
+            {
+                string first = Path.Combine(documents, "First.pen"), second = Path.Combine(documents, "Second.pen");
+                File.Copy(Sample, first);
+                File.Copy(Sample, second);
+
+                Assert.Contains("Group: 0x00000000", RunShellExample("\"" + first + "\" \"" + second + "\" /group"));
+                // The group takes the first document's place, with the pages of both.
+                Assert.Equal(new[] { first }, Directory.GetFiles(documents, "*.pen"));
+                Assert.Equal(2, Calbelia.Pen.Ink.HandwrittenData.DocumentSerializerFactory.Create().Load(first, Calbelia.Pen.Ink.HandwrittenData.ModelType.All).Pages.Count);
+            }
+            finally
+            {
+                Calbelia.Pen.Configuration.DocumentsDir = previous;
+            }
+        }
+
+        /// <summary>The shell example's output; it is ended if it waits (in an error box) for a minute.</summary>
+        private static string RunShellExample(string arguments)
+        {
+            System.Diagnostics.ProcessStartInfo start = new System.Diagnostics.ProcessStartInfo(Path.Combine(BinDirectory, "ShellExample.exe"), arguments);
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            using (System.Diagnostics.Process example = System.Diagnostics.Process.Start(start))
+            {
+                System.Threading.Tasks.Task<string> output = example.StandardOutput.ReadToEndAsync();
+                if (!example.WaitForExit(60000))
+                    example.Kill();
+                return output.Result.Replace("\r", "");
+            }
         }
     }
 }

@@ -1,9 +1,9 @@
 // The file manager's part for the shell extension (066): the Windows shell cannot be had here, so this
-// program does what it does with a .pen file. It initializes the context menu with the file (the shell's
+// program does what it does with a selection of .pen files. It initializes the context menu with the files (the shell's
 // data object holding a CF_HDROP file list, from the shell32 stand-in where there is no shell), asks for the menu and, with /group, invokes its Group item; asks
-// the column provider for each column and its value; loads the file into the info tip and the thumbnail
+// the column provider for each column and its value; loads the first file into the info tip and the thumbnail
 // extractor; prints what comes back and writes the thumbnail as a PNG image.
-// Usage: ShellExample <file.pen> [thumbnail.png] [/group]
+// Usage: ShellExample <file.pen>... [thumbnail.png] [/group]
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -19,14 +19,15 @@ namespace Calbelia.Pen.ShellExtension.Example
 		{
 			if (args.Length == 0)
 			{
-				Console.Error.WriteLine("Usage: ShellExample <file.pen> [thumbnail.png] [/group]");
+				Console.Error.WriteLine("Usage: ShellExample <file.pen>... [thumbnail.png] [/group]");
 				return 2;
 			}
-			string file = Path.GetFullPath(args[0]);
-			string thumbnail = args.Length > 1 && args[1] != "/group" ? args[1] : Path.ChangeExtension(file, ".png");
+			string[] files = Array.ConvertAll(Array.FindAll(args, a => Path.GetExtension(a) == ".pen"), Path.GetFullPath);
+			string file = files[0];
+			string thumbnail = Array.Find(args, a => Path.GetExtension(a) != ".pen" && a != "/group") ?? Path.ChangeExtension(file, ".png");
 			bool group = Array.IndexOf(args, "/group") >= 0;
 
-			PrintMenu(file, group);
+			PrintMenu(files, group);
 			PrintColumns(file);
 			PrintInfoTip(file);
 			WriteThumbnail(file, thumbnail);
@@ -36,9 +37,9 @@ namespace Calbelia.Pen.ShellExtension.Example
 			return 0;
 		}
 
-		private static unsafe void PrintMenu(string file, bool group)
+		private static unsafe void PrintMenu(string[] files, bool group)
 		{
-			IDataObject* dataObject = FileList.Create(file);
+			IDataObject* dataObject = FileList.Create(files);
 			Menu menu = new Menu();
 			int hr = menu.Initialize(null, dataObject, null);
 			if (hr < 0)
@@ -170,13 +171,13 @@ namespace Calbelia.Pen.ShellExtension.Example
 	}
 
 	/// <summary>
-	/// A data object holding one file as CF_HDROP, as the shell gives a context menu.
+	/// A data object holding the selected files as CF_HDROP, as the shell gives a context menu.
 	/// </summary>
 	internal static unsafe class FileList
 	{
-		public static IDataObject* Create(string file)
+		public static IDataObject* Create(string[] files)
 		{
-			return (IDataObject*)NativeMethods.CreateFileListDataObject(Encoding.Default.GetBytes(file + "\0\0")).ToPointer();
+			return (IDataObject*)NativeMethods.CreateFileListDataObject(Encoding.Default.GetBytes(string.Join("\0", files) + "\0\0")).ToPointer();
 		}
 	}
 
