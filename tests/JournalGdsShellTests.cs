@@ -55,8 +55,8 @@ namespace Calbelia.Tests
         [Fact]
         public void IndexerRegistersThroughItsInstallerAndSendsTheDocumentFields()
         {
+            // As Mono's installutil runs it: with no Context.
             Calbelia.Pen.Gds.Installer installer = new Calbelia.Pen.Gds.Installer();
-            installer.Context = new InstallContext();
             string registration = GdsLib.Store.RegistrationFile(typeof(Calbelia.Pen.Gds.Indexer).FullName);
 
             installer.Install(new Hashtable());

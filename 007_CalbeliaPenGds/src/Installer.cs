@@ -85,7 +85,7 @@ namespace Calbelia.Pen.Gds
 			try
 			{
 				// Check "GdsLanguage" parameter : update current language & sub-language according to it
-				if ( this.Context.Parameters.ContainsKey( "GdsLanguage" ) )
+				if ( this.Context != null && this.Context.Parameters.ContainsKey( "GdsLanguage" ) )
 				{
 					// Retrieve parameter = <current language identifier>&0xFF
 					string value = this.Context.Parameters[ "GdsLanguage" ];
