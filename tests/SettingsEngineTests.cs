@@ -82,7 +82,7 @@ namespace Calbelia.Tests
         {
             for (Control control = parent.GetNextControl(null, true); control != null; control = parent.GetNextControl(control, true))
             {
-                if (control.Name == name)
+                if (control.Name == name || control.Text == name)
                     return control;
                 Control found = control is ContainerControl ? Find(control, name) : null;
                 if (found != null)
@@ -326,8 +326,8 @@ namespace Calbelia.Tests
                 for (int i = 0; i < 300 && form == null; i++, Thread.Sleep(100))
                     form = link.Form;
                 Assert.NotNull(form);
-                Button close = (Button)Find(form, "m_buttonClose");
-                form.Invoke(new MethodInvoker(((Button)Find(form, "m_buttonImport")).PerformClick));
+                Button close = (Button)Find(form, "Close");
+                form.Invoke(new MethodInvoker(((Button)Find(form, "&Import")).PerformClick));
                 for (int i = 0; i < 300 && !close.Enabled; i++)
                     Thread.Sleep(100);
                 form.Invoke(new MethodInvoker(close.PerformClick));

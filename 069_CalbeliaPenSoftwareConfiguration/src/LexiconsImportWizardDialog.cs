@@ -78,14 +78,11 @@ namespace Calbelia.Pen.SoftwareConfiguration
 			this.m_progressBar.Maximum = 100;
 			resources.ApplyResources(this.m_labelProgress, "m_labelProgress");
 			resources.ApplyResources(this.m_buttonImport, "m_buttonImport");
-			this.m_buttonImport.Name = "m_buttonImport";
 			this.m_buttonImport.Click += new System.EventHandler(this.OnButtonImportClick);
 			resources.ApplyResources(this.m_buttonStop, "m_buttonStop");
-			this.m_buttonStop.Name = "m_buttonStop";
 			this.m_buttonStop.Enabled = false;
 			this.m_buttonStop.Click += new System.EventHandler(this.OnButtonStopClick);
 			resources.ApplyResources(this.m_buttonClose, "m_buttonClose");
-			this.m_buttonClose.Name = "m_buttonClose";
 			this.m_buttonClose.DialogResult = System.Windows.Forms.DialogResult.OK;
 			resources.ApplyResources(this, "$this");
 			this.CancelButton = this.m_buttonClose;
