@@ -240,7 +240,7 @@ namespace Calbelia.Tests
         public void AnR3PensEnterpriseServiceSettingsAreShownAndAppliedToThePen()
         {
             IPen pen;
-            Form form = Open("r3", 0x9ABCDEF123, "platform=X/R3/Shakespeare\npassword-hint=Ada\nowner-timezone=60\n", out pen);
+            Form form = Open("r3", 0xCDEF123456, "platform=X/R3/Shakespeare\npassword-hint=Ada\nowner-timezone=60\n", out pen);
             try
             {
                 TabControl tabs = (TabControl)Find(form, "m_tabControlConfig");
