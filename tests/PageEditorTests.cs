@@ -167,6 +167,33 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void PropertiesOpenAtTheDialogSizeForANoteAndAForm()
+        {
+            IDocument form = Load("sample.pen");
+            form.Properties.Activity = ActivityType.Form;
+            foreach (IDocument doc in new[] { Load("sample.pen"), form })
+            {
+                Rectangle grid = Rectangle.Empty, client = Rectangle.Empty;
+                EventHandler idle = null;
+                idle = delegate
+                {
+                    foreach (Form page in Application.OpenForms)
+                        if (page is PropertyPage && page.Visible)
+                        {
+                            Application.Idle -= idle;
+                            grid = ((PropertyPage)page).PropertyGrid.Bounds;
+                            client = page.ClientRectangle;
+                            page.Close();
+                            break;
+                        }
+                };
+                Application.Idle += idle;
+                PropertyController.GetInstance().ShowProperties(doc);
+                Assert.True(grid.Width > 300 && grid.Height > 300 && client.Contains(grid), grid + " in " + client);
+            }
+        }
+
+        [Fact]
         public void PrintPreviewLaysOutTheDocumentPages()
         {
             // Mono previews only through an installed printer (CUPS with printer-driver-cups-pdf).

@@ -17,8 +17,8 @@ namespace Calbelia.Pen.DocumentProperties
         /// <summary>
         /// These are static, so all form bags share one grid size and one page size.
         /// </summary>
-        private static Size m_gridSize;
-        private static Size m_pageSize;
+        private static Size m_gridSize = new Size(376,392);
+        private static Size m_pageSize = new Size(400,480);
 
 		public FormInfoDocumentPropertyBag(IDocument doc, LockedStateType locked)
 			: base(doc, locked)

@@ -17,8 +17,8 @@ namespace Calbelia.Pen.DocumentProperties
 	/// </summary>
 	public class PropertyBag : LocalizedObject, ICloneable, IPropertyBag
 	{
-		static Size	m_gridSize = new Size(2,2); // in inches
-		static Size m_pageSize = new Size(2,2); // in inches
+		static Size	m_gridSize = new Size(376,392); // in pixels, the designed size of the page's grid
+		static Size m_pageSize = new Size(400,480); // in pixels, the designed size of the page
 
 		/// <summary>
 		/// The live document; edits only reach it through UpdateDocument.

@@ -40,8 +40,10 @@ namespace Calbelia.Pen.DocumentProperties
 			m_propertyPage.PropertyGrid.SelectedObject = propBag;
 
 			// Each bag supplies its own sizes, so the dialog is resized for every document.
-			m_propertyPage.PropertyGrid.Size = propBag.GridSize;
+			// The page first: the grid is anchored to it, so sizing the page after the grid would size
+			// the grid again.
 			m_propertyPage.Size = propBag.PageSize;
+			m_propertyPage.PropertyGrid.Size = propBag.GridSize;
 			m_propertyPage.Text = string.Format(Resources.Manager.GetString("PropertiesTitle"), Path.GetFileName(doc.Name));
 			m_propertyPage.ResetPropertySelection();
 
