@@ -224,6 +224,25 @@ namespace Calbelia.Tests
                     ((Control)view.FolderPane).Focus();
                 });
                 Assert.Equal(new[] { "Meeting.pen" }, Directory.GetFiles(samplesDir).Select(Path.GetFileName));
+
+                // Group it with a copy: the main window is enabled again once the grouping dialog is
+                // closed (the message box answerer closes it) and once its OK has grouped them.
+                Ui(view, () => SelectDocuments(view, "Meeting.pen"));
+                Ui(view, () => controller.CopyDocuments(view.SelectedDocuments, controller.Repository));
+                Ui(view, () => SelectContainer(view, FolderViews.AllName));
+                foreach (bool ok in new[] { false, true })
+                {
+                    Ui(view, () => SelectDocuments(view, "Meeting.pen"));
+                    IAsyncResult grouping = view.BeginInvoke((MethodInvoker)delegate
+                    {
+                        if (ok)
+                            view.BeginInvoke((MethodInvoker)((Button)typeof(DocumentGroupingView).GetField("m_okButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(controller.DocumentGroupingView)).PerformClick);
+                        controller.ShowDocumentGroupingView();
+                    });
+                    Assert.True(grouping.AsyncWaitHandle.WaitOne(30000), "the grouping dialog did not close");
+                    Ui(view, () => Assert.True(view.Enabled));
+                }
+                Ui(view, () => Assert.Equal(2, controller.SelectedDocument.Pages.Count));
             }
             finally
             {

@@ -812,6 +812,9 @@ namespace Calbelia.Pen.Organizer {
 
         void IDocumentGroupingView.Hide() {
             base.Hide();
+            // Mono enables the forms a modal dialog disabled only once it is closed, and the Close
+            // command cancels every close of this dialog so that it is kept for the next grouping.
+            Owner.Enabled = true;
         }
         #endregion
         #endregion
