@@ -25,6 +25,18 @@ namespace Calbelia.Pen.Organizer
 	
 		public override void Execute(object sender, System.EventArgs e)
 		{
+			// The drag starts once the list view's mouse move has returned: Mono's list view reads its
+			// dragged item again after the mouse-move handlers, and by then the drop has moved it out of
+			// the list. The flag, set until the drag ends, keeps the moves queued meanwhile from
+			// starting another drag.
+			if (m_controller.View.NavigationPane.DragDropInitiated)
+				return;
+			m_controller.View.NavigationPane.DragDropInitiated = true;
+			(sender as Control).BeginInvoke(new EventHandler(Drag), new object[] { sender, e });
+		}
+
+		private void Drag(object sender, System.EventArgs e)
+		{
 			// The flags are reset before the drag, because DoDragDrop blocks until the drop or
 			// cancel.
 			m_controller.View.FolderPane.DropOccured = false;
