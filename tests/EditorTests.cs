@@ -216,6 +216,29 @@ namespace Calbelia.Tests
                 saved = DocumentSerializerFactory.Create().Load(path, ModelType.All);
                 Assert.Equal(3, saved.Pages[0].Strokes.Count);
                 Assert.Contains(saved.Pages[0].Comments.Cast<Calbelia.Pen.Ink.HandwrittenData.IComment>(), c => c.Text == "Call Bob");
+
+                // Page 2 dragged with the mouse in the film strip (View > Film Strip) over page 1 moves
+                // there, and File > Save keeps that order.
+                view.Invoke((MethodInvoker)delegate { Click(view, "m_viewFilmstripViewMenuItem"); });
+                System.Drawing.Point from = System.Drawing.Point.Empty, to = System.Drawing.Point.Empty;
+                view.Invoke((MethodInvoker)delegate
+                {
+                    ListView list = (ListView)Field(documentEditor.FilmStrip, "m_listView");
+                    from = list.PointToScreen(list.GetItemRect(1, ItemBoundsPortion.Icon).Location + new System.Drawing.Size(20, 20));
+                    to = list.PointToScreen(list.GetItemRect(0, ItemBoundsPortion.Icon).Location + new System.Drawing.Size(20, 20));
+                });
+                string moves = string.Concat(Enumerable.Range(1, 10).Select(i => string.Format(" mousemove {0} {1} sleep 0.1", from.X + (to.X - from.X) * i / 10, from.Y + (to.Y - from.Y) * i / 10)));
+                System.Diagnostics.Process.Start("xdotool", string.Format("mousemove {0} {1} click 1 sleep 1 mousedown 1{2} mouseup 1", from.X, from.Y, moves)).WaitForExit();
+                Thread.Sleep(2000);
+                view.Invoke((MethodInvoker)delegate
+                {
+                    Assert.Equal(2, controller.Document.Pages.Count);
+                    Assert.Equal(OrientationType.Rotate90, controller.Document.Pages[0].Properties.Orientation);
+                    Click(view, "m_fileSaveMenuItem");
+                });
+                saved = DocumentSerializerFactory.Create().Load(path, ModelType.All);
+                Assert.Equal(OrientationType.Rotate90, saved.Pages[0].Properties.Orientation);
+                Assert.Equal(3, saved.Pages[1].Strokes.Count);
             }
             finally
             {

@@ -83,6 +83,8 @@ namespace Calbelia.Pen.DocumentEditor
             // DoDragDrop blocks until the drop ends, and the drop command runs inside it. On
             // return, the copies are already inserted.
             DragDropEffects dragDropEffect = m_controller.View.FilmStrip.DoDragDrop(m_draggedPages, allowedEffect);
+            if (m_controller.View.FilmStrip.DropOccured)
+                dragDropEffect = m_controller.View.FilmStrip.DropEffect;
             m_previousIndexes = new ArrayList();
             if (dragDropEffect == DragDropEffects.Move)
             {

@@ -1,5 +1,6 @@
 using System;
 using System.Collections;
+using System.Windows.Forms;
 
 using Calbelia.CommandManagement;
 using Calbelia.Pen.PageEditor;
@@ -78,8 +79,9 @@ namespace Calbelia.Pen.DocumentEditor
                 m_previousIndexes.Insert(0, m_insertAt);
             }
             // Tells CommandDragPage, which is still inside DoDragDrop, that the drop landed in
-            // this editor.
+            // this editor, and with which effect (Mono's DoDragDrop returns None).
             m_controller.View.FilmStrip.DropOccured = true;
+            m_controller.View.FilmStrip.DropEffect = ((DragEventArgs)e).Effect;
 
             // For an internal drag, CommandDragPage sets the modified flag once the drag
             // completes.

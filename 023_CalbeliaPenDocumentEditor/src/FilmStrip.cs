@@ -30,6 +30,7 @@ namespace Calbelia.Pen.DocumentEditor
 		private System.ComponentModel.IContainer components = null;
 
 		protected bool m_dropOccured = false;
+		protected DragDropEffects m_dropEffect = DragDropEffects.None;
 		protected bool m_dragDropInitiated = false;
 		private bool m_somePageIsSelected;
 
@@ -97,7 +98,13 @@ namespace Calbelia.Pen.DocumentEditor
 			// insertion shifts every later page.
 			a_item.Text = Resources.Manager.GetString("Page") + " " + (pageIndex + 1);
 
+			// Mono sorts the list on each insert, by the Indexes of its last layout, which an insert in
+			// the middle makes wrong: the item goes in unsorted, then the sorter (which keeps the order)
+			// sorts the list laid out with it.
+			IComparer sorter = m_listView.ListViewItemSorter;
+			m_listView.ListViewItemSorter = null;
 			m_listView.Items.Insert( pageIndex, a_item );
+			m_listView.ListViewItemSorter = sorter;
 		}
 
 		protected void RegeneratePageNumbers()
@@ -270,17 +277,18 @@ namespace Calbelia.Pen.DocumentEditor
 		{
 			get
 			{
-				IPage[] pages = new IPage[m_listView.SelectedItems.Count];
-
-				int pageIndex = 0;
-				foreach(ListViewItem item in m_listView.SelectedItems)
+				// Read from the items, as SelectedPageIndexes does: Mono's SelectedItems still holds a
+				// page just removed from the list.
+				ArrayList pages = new ArrayList();
+				foreach(ListViewItem item in m_listView.Items)
 				{
-					pages[pageIndex] = (IPage)item.Tag;
-
-					pageIndex ++;
+					if (item.Selected)
+					{
+						pages.Add((IPage)item.Tag);
+					}
 				}
 
-				return pages;
+				return (IPage[]) pages.ToArray(typeof(IPage));
 			}
 		}
 
@@ -401,6 +409,12 @@ namespace Calbelia.Pen.DocumentEditor
 		{
 			get { return m_dropOccured; }
 			set { m_dropOccured = value; }
+		}
+
+		public DragDropEffects DropEffect
+		{
+			get { return m_dropEffect; }
+			set { m_dropEffect = value; }
 		}
 
 		public bool DragDropInitiated

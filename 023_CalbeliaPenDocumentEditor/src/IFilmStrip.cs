@@ -21,6 +21,7 @@ namespace Calbelia.Pen.DocumentEditor
 		int[] SelectedPageIndexes					{get; set;}
 		bool SomePageIsSelected						{get; set;}
 		bool DropOccured							{get; set;}
+		DragDropEffects DropEffect					{get; set;}
 		bool DragDropInitiated						{get; set;}
 		void Clear();
 		void AddDocument(IDocument document);
