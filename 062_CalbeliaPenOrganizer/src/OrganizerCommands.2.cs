@@ -1037,14 +1037,15 @@ namespace Calbelia.Pen.Organizer
                     return;
                 }
 				// Validation runs on the trimmed label, so a name made only of spaces becomes
-				// empty and is rejected as an empty name.
-				if(!ValidateFolderName(labelEditEventArgs.Label.Trim(' ')))
+				// empty and is rejected as an empty name. Mono edits a large-icon label in a
+				// multi-line box, where Enter adds a line break before it ends the edit: it is trimmed too.
+				if(!ValidateFolderName(labelEditEventArgs.Label.Trim()))
 				{
                     labelEditEventArgs.CancelEdit = true;
                     return;
                 }
 
-                string newFolderName = labelEditEventArgs.Label.Trim(' ');
+                string newFolderName = labelEditEventArgs.Label.Trim();
                 // CancelEdit takes the inverse of the controller result, so a refused rename
                 // restores the old label in the control.
                 labelEditEventArgs.CancelEdit = !m_controller.EndRenameFolder(folder, newFolderName);
