@@ -15,6 +15,9 @@ OUT=$(mktemp)
 status=0
 run() {
     timeout 1500 mono "$RUNNER" bin/Calbelia.Tests.dll -noappdomain -noshadow "$@" >> $OUT 2>&1 || status=1
+    # The short-living servers a runner started (access manager, settings engine) end about 17 s after their
+    # last client: the next runner must not reach one that is ending.
+    for i in $(seq 60); do pgrep -f "$PWD/bin/.*\.Server\.exe" >/dev/null || break; sleep 1; done
 }
 # Each program is a process of its own, and its window registers its commands in the process-wide
 # command manager: the tests of each program run in a runner process of their own.
