@@ -219,10 +219,8 @@ namespace Calbelia.Pen.PageEditor
 				
 				// Draws all strokes whatever the selection.
 				drawingManager.Draw (drawGraph, Extractor.StrokesFilterType.AllStrokes);
-				// GetBitmap scales from this DPI to the requested resolution. libgdiplus reports 0
-				// for a metafile's Graphics, which keeps the value above.
-				if (drawGraph.DpiX > 0)
-					resolution = drawGraph.DpiX;
+				// The DPI the metafile was drawn at (GetBitmap draws its bitmap straight, not from it).
+				resolution = drawGraph.DpiX;
 				drawGraph.Dispose ();
 			}
 			catch (Exception e)
