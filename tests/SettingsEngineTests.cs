@@ -384,7 +384,10 @@ namespace Calbelia.Tests
 
             // It opened the Organizer with the sample; the device engine goes before the display.
             string bin = Path.GetDirectoryName(typeof(SettingsEngineTests).Assembly.Location);
-            Process[] organizers = Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Pen.Organizer.exe"));
+            Process[] organizers = new Process[0];
+            // The engine starts it once the wizard's plug-ins have stopped, after the host has returned.
+            for (int i = 0; i < 300 && organizers.Length == 0; i++, Thread.Sleep(100))
+                organizers = Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Pen.Organizer.exe"));
             Assert.NotEmpty(organizers);
             foreach (Process organizer in organizers)
                 organizer.Kill();
