@@ -61,7 +61,8 @@ namespace Calbelia.Tests
 
         private static string WaitForFile(string path)
         {
-            for (int i = 0; i < 100 && !File.Exists(path); i++)
+            // The program writes its line once created: the file may be there and still empty.
+            for (int i = 0; i < 100 && !(File.Exists(path) && File.ReadAllText(path).EndsWith(Environment.NewLine)); i++)
                 Thread.Sleep(100);
             return File.ReadAllText(path);
         }
