@@ -59,7 +59,8 @@ namespace Calbelia.Tests
             return new Selection(new ISelectedItem[] { new SelectedItem(item) });
         }
 
-        private static string WaitForFile(string path)
+        /// <summary>The record a started program writes, once its line is whole.</summary>
+        internal static string WaitForFile(string path)
         {
             // The program writes its line once created: the file may be there and still empty.
             for (int i = 0; i < 100 && !(File.Exists(path) && File.ReadAllText(path).EndsWith(Environment.NewLine)); i++)

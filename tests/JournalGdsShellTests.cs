@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Configuration.Install;
 using System.IO;
-using System.Threading;
 using Calbelia.PlugIns;
 using Calbelia.PlugIns.Core.Runtime;
 using Xunit;
@@ -47,9 +46,7 @@ namespace Calbelia.Tests
 
             Assert.Empty(errors);
             // Journal appends its line once it has read the file: wait for the whole line.
-            for (int i = 0; i < 100 && !(File.Exists(record) && File.ReadAllText(record).EndsWith(Environment.NewLine)); i++)
-                Thread.Sleep(100);
-            Assert.Contains("Journal note.isf\" | 2 strokes", File.ReadAllText(record));
+            Assert.Contains("Journal note.isf\" | 2 strokes", ExportPlugInsTests.WaitForFile(record));
         }
 
         [Fact]
