@@ -95,6 +95,15 @@ namespace Calbelia.Tests
             };
         }
 
+        /// <summary>
+        /// Sets a property of a control of a window in the engine's process on that window's thread, as
+        /// the user's typing does: set through the proxy it would run on a remoting thread of the engine.
+        /// </summary>
+        internal static void Set<T>(Control control, string property, T value)
+        {
+            control.Invoke(Delegate.CreateDelegate(typeof(Action<T>), control, "set_" + property), value);
+        }
+
         [Fact]
         public void DockedPenShowsItsStateAndTakesOwnerAndClock()
         {
@@ -169,14 +178,15 @@ namespace Calbelia.Tests
             Form dialog = pen.PasswordDialog.Show(new object[] { pen, PasswordMode.Unlock });
             Thread.Sleep(1000);
             TextBox password = (TextBox)dialog.ActiveControl;
-            password.Text = "wrongpass";
-            dialog.AcceptButton.PerformClick();
+            MethodInvoker ok = new MethodInvoker(dialog.AcceptButton.PerformClick);
+            Set(password, "Text", "wrongpass");
+            dialog.Invoke(ok);
             Thread.Sleep(500);
             Assert.True(pen.IsLocked);
             Assert.True(dialog.Visible);
 
-            password.Text = "secret6";
-            dialog.AcceptButton.PerformClick();
+            Set(password, "Text", "secret6");
+            dialog.Invoke(ok);
             Thread.Sleep(500);
             Assert.False(pen.IsLocked);
             m_fixture.Dock("locked", false);
@@ -192,7 +202,7 @@ namespace Calbelia.Tests
             // The log is open: showing it again hands back the same window.
             Form log = pen.TransactionLog.Show(new object[] { pen });
             Assert.True(log.Visible);
-            log.Close();
+            pen.TransactionLog.Close();
             m_fixture.Dock("log", false);
         }
 
@@ -213,7 +223,7 @@ namespace Calbelia.Tests
             Assert.Equal(3, pen.Transactions.Length);
             Form log = pen.TransactionLog.Show(new object[] { pen });
             Assert.Equal("3 items", PenSettingsTests.FindRemote(log, "labelNbTransactions").Text);
-            log.Close();
+            pen.TransactionLog.Close();
             m_fixture.Dock("r3log", false);
         }
     }

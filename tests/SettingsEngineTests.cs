@@ -141,8 +141,8 @@ namespace Calbelia.Tests
                     Assert.Equal(m_oldWidth, (int)width.SelectedItem);
                     Assert.Equal(m_oldFolder, folder.Folder);
 
-                    width.SelectedItem = OtherWidth;
-                    folder.Folder = m_folder;
+                    DeviceEngineTests.Set(width, "SelectedItem", (object)OtherWidth);
+                    DeviceEngineTests.Set(folder, "Folder", m_folder);
                     form.Invoke(new MethodInvoker(((Button)Find(form, "m_okButton")).PerformClick));
                 });
 
@@ -190,8 +190,8 @@ namespace Calbelia.Tests
             {
                 TabControl tabs = (TabControl)Find(form, "m_tabControl");
                 form.Invoke(new Action<int>(tabs.SelectTab), 1);
-                ((ComboBox)Find(form, "m_comboBoxLineWidth")).SelectedItem = OtherWidth;
-                ((FolderSelectionControl)Find(form, "m_folderSelection")).Folder = m_folder;
+                DeviceEngineTests.Set(Find(form, "m_comboBoxLineWidth"), "SelectedItem", (object)OtherWidth);
+                DeviceEngineTests.Set(Find(form, "m_folderSelection"), "Folder", m_folder);
                 form.Invoke(new MethodInvoker(((Button)Find(form, "m_cancelButton")).PerformClick));
             });
 
@@ -210,7 +210,7 @@ namespace Calbelia.Tests
                 Control text = Find(form, "m_textBox");
                 Button ok = (Button)Find(form, "m_okButton");
                 form.Invoke(new MethodInvoker(text.Select));
-                folder.Folder = missing;
+                DeviceEngineTests.Set(folder, "Folder", missing);
                 // The user leaves the folder for the OK button: the folder is checked, an error shown.
                 Thread user = new Thread(delegate() { form.Invoke(new MethodInvoker(ok.Select)); });
                 user.IsBackground = true;
@@ -280,7 +280,7 @@ namespace Calbelia.Tests
                     dialog.Invoke(new MethodInvoker(ok.Select));
                     Assert.True(tag.Focused);
                     Assert.True(dialog.Visible);
-                    tag.Text = "TESTTAG";
+                    DeviceEngineTests.Set(tag, "Text", "TESTTAG");
                     dialog.Invoke(new MethodInvoker(ok.PerformClick));
                     Assert.True(user.Join(20000), "the tag dialog did not close");
                     form.Invoke(new MethodInvoker(((Button)Find(form, "m_okButton")).PerformClick));
@@ -374,7 +374,7 @@ namespace Calbelia.Tests
                 try { shown = wizard.DefaultLanguage; } catch (NullReferenceException) { }
             Assert.Equal(LanguageType.EnglishUS, shown);
 
-            wizard.DefaultLanguage = LanguageType.German;
+            DeviceEngineTests.Set(wizard, "DefaultLanguage", LanguageType.German);
             Control finish = form.GetNextControl(null, true);
             while (!(finish is Button) || ((Button)finish).DialogResult != DialogResult.OK)
                 finish = form.GetNextControl(finish, true);
@@ -390,7 +390,7 @@ namespace Calbelia.Tests
                 organizers = Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Pen.Organizer.exe"));
             Assert.NotEmpty(organizers);
             foreach (Process organizer in organizers)
-                organizer.Kill();
+                try { organizer.Kill(); } catch (InvalidOperationException) { } // it may have ended already
             DownloadEngineFixture.EndEngines(Calbelia.Pen.Device.DeviceEngine.Get());
             ClientSponsor.Release(engine);
         }
