@@ -132,9 +132,16 @@ namespace Calbelia.Tests
             Process[] downloads = Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Pen.Ink.Download.Host.exe"));
             try { Synchronizer.Get().Exit(); } catch (Exception) { }
             try { engine.Exit(); } catch (Exception) { }
-            // The engines quit their message loops; they must be gone before the display they run on.
-            foreach (Process process in engines) if (!process.WaitForExit(15000)) process.Kill();
-            foreach (Process process in downloads) if (!process.WaitForExit(15000)) process.Kill();
+            // The engines quit their message loops; they must be gone before the display they run on, and
+            // before the next engines start. Polled: Mono's WaitForExit returns at once (false) for a
+            // process that another process started.
+            foreach (Process process in engines.Concat(downloads))
+            {
+                for (int i = 0; i < 150 && !process.HasExited; i++) Thread.Sleep(100);
+                if (!process.HasExited)
+                    try { process.Kill(); } catch (InvalidOperationException) { } // it has exited meanwhile
+                for (int i = 0; i < 50 && !process.HasExited; i++) Thread.Sleep(100);
+            }
         }
 
         public void Dispose()

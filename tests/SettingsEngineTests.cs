@@ -363,36 +363,50 @@ namespace Calbelia.Tests
             Thread host = new Thread(delegate() { new Calbelia.Pen.Ink.Download.Host.Startup(); });
             host.IsBackground = true;
             host.Start();
-            Form form = null;
-            for (int i = 0; i < 300 && form == null; i++, Thread.Sleep(100))
-                form = link.Form;
-            Assert.NotNull(form);
-            FirstLaunchWizardDialog wizard = (FirstLaunchWizardDialog)form;
-            // Loaded: it shows the language of the UI culture ("en").
-            LanguageType shown = LanguageType.None;
-            for (int i = 0; i < 300 && shown == LanguageType.None; i++, Thread.Sleep(100))
-                try { shown = wizard.DefaultLanguage; } catch (NullReferenceException) { }
-            Assert.Equal(LanguageType.EnglishUS, shown);
-
-            DeviceEngineTests.Set(wizard, "DefaultLanguage", LanguageType.German);
-            Control finish = form.GetNextControl(null, true);
-            while (!(finish is Button) || ((Button)finish).DialogResult != DialogResult.OK)
-                finish = form.GetNextControl(finish, true);
-            form.Invoke(new MethodInvoker(((Button)finish).PerformClick));
-            Assert.True(host.Join(30000), "the wizard did not close");
-            Assert.Equal(LanguageType.German, Calbelia.Pen.HandwritingRecognition.Configuration.Language);
-
-            // It opened the Organizer with the sample; the device engine goes before the display.
             string bin = Path.GetDirectoryName(typeof(SettingsEngineTests).Assembly.Location);
-            Process[] organizers = new Process[0];
-            // The engine starts it once the wizard's plug-ins have stopped, after the host has returned.
-            for (int i = 0; i < 300 && organizers.Length == 0; i++, Thread.Sleep(100))
-                organizers = Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Pen.Organizer.exe"));
-            Assert.NotEmpty(organizers);
-            foreach (Process organizer in organizers)
-                try { organizer.Kill(); } catch (InvalidOperationException) { } // it may have ended already
-            DownloadEngineFixture.EndEngines(Calbelia.Pen.Device.DeviceEngine.Get());
-            ClientSponsor.Release(engine);
+            try
+            {
+                Form form = null;
+                for (int i = 0; i < 300 && form == null; i++, Thread.Sleep(100))
+                    form = link.Form;
+                Assert.NotNull(form);
+                FirstLaunchWizardDialog wizard = (FirstLaunchWizardDialog)form;
+                // Loaded (asked on the wizard's thread, which its Load handler holds): it shows the language
+                // of the UI culture ("en").
+                bool loaded = false;
+                for (int i = 0; i < 300 && !loaded; i++, Thread.Sleep(100))
+                    try { loaded = (bool)form.Invoke(new Func<FirstLaunchWizardDialog, bool>(IsLoaded), wizard); } catch (InvalidOperationException) { }
+                Assert.Equal(LanguageType.EnglishUS, wizard.DefaultLanguage);
+
+                DeviceEngineTests.Set(wizard, "DefaultLanguage", LanguageType.German);
+                Control finish = form.GetNextControl(null, true);
+                while (!(finish is Button) || ((Button)finish).DialogResult != DialogResult.OK)
+                    finish = form.GetNextControl(finish, true);
+                form.Invoke(new MethodInvoker(((Button)finish).PerformClick));
+                Assert.True(host.Join(30000), "the wizard did not close");
+                Assert.Equal(LanguageType.German, Calbelia.Pen.HandwritingRecognition.Configuration.Language);
+
+                // It opened the Organizer with the sample.
+                Process[] organizers = new Process[0];
+                // The engine starts it once the wizard's plug-ins have stopped, after the host has returned.
+                for (int i = 0; i < 300 && organizers.Length == 0; i++, Thread.Sleep(100))
+                    organizers = Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Pen.Organizer.exe"));
+                Assert.NotEmpty(organizers);
+            }
+            finally
+            {
+                // The Organizer and the device engine go before the display, whatever failed.
+                foreach (Process organizer in Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Pen.Organizer.exe")))
+                    try { organizer.Kill(); } catch (InvalidOperationException) { } // it may have ended already
+                DownloadEngineFixture.EndEngines(Calbelia.Pen.Device.DeviceEngine.Get());
+                ClientSponsor.Release(engine);
+            }
+        }
+
+        private static bool IsLoaded(FirstLaunchWizardDialog wizard)
+        {
+            // The controller's Load handler joins itself last.
+            return wizard.FirstLaunchController != null;
         }
     }
 }
