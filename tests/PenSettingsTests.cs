@@ -148,14 +148,14 @@ namespace Calbelia.Tests
                             Thread.Sleep(200);
                             dialog = pen.PasswordDialog.Form;
                         }
-                        DeviceEngineTests.Set(FindRemote(dialog, "m_textBoxCurrentPassword"), "Text", "wrongpass");
-                        DeviceEngineTests.Set(FindRemote(dialog, "m_textBoxNewPassword"), "Text", "newpass7");
-                        DeviceEngineTests.Set(FindRemote(dialog, "m_textBoxConfirmPassword"), "Text", "newpass7");
-                        dialog.Invoke(new MethodInvoker(dialog.AcceptButton.PerformClick));
+                        FindRemote(dialog, "m_textBoxCurrentPassword").Text = "wrongpass";
+                        FindRemote(dialog, "m_textBoxNewPassword").Text = "newpass7";
+                        FindRemote(dialog, "m_textBoxConfirmPassword").Text = "newpass7";
+                        dialog.AcceptButton.PerformClick();
                         Thread.Sleep(500);
                         refused = dialog.Visible && pen.IsPasswordValid("secret6");
-                        // Closes the modal dialog.
-                        DeviceEngineTests.Set(dialog, "DialogResult", DialogResult.Cancel);
+                        dialog.DialogResult = DialogResult.Cancel;
+                        dialog.Close();
                     }
                     catch (Exception e)
                     {

@@ -141,8 +141,8 @@ namespace Calbelia.Tests
                     Assert.Equal(m_oldWidth, (int)width.SelectedItem);
                     Assert.Equal(m_oldFolder, folder.Folder);
 
-                    DeviceEngineTests.Set(width, "SelectedItem", (object)OtherWidth);
-                    DeviceEngineTests.Set(folder, "Folder", m_folder);
+                    width.SelectedItem = OtherWidth;
+                    folder.Folder = m_folder;
                     form.Invoke(new MethodInvoker(((Button)Find(form, "m_okButton")).PerformClick));
                 });
 
@@ -190,8 +190,8 @@ namespace Calbelia.Tests
             {
                 TabControl tabs = (TabControl)Find(form, "m_tabControl");
                 form.Invoke(new Action<int>(tabs.SelectTab), 1);
-                DeviceEngineTests.Set(Find(form, "m_comboBoxLineWidth"), "SelectedItem", (object)OtherWidth);
-                DeviceEngineTests.Set(Find(form, "m_folderSelection"), "Folder", m_folder);
+                ((ComboBox)Find(form, "m_comboBoxLineWidth")).SelectedItem = OtherWidth;
+                ((FolderSelectionControl)Find(form, "m_folderSelection")).Folder = m_folder;
                 form.Invoke(new MethodInvoker(((Button)Find(form, "m_cancelButton")).PerformClick));
             });
 
@@ -210,7 +210,7 @@ namespace Calbelia.Tests
                 Control text = Find(form, "m_textBox");
                 Button ok = (Button)Find(form, "m_okButton");
                 form.Invoke(new MethodInvoker(text.Select));
-                DeviceEngineTests.Set(folder, "Folder", missing);
+                folder.Folder = missing;
                 // The user leaves the folder for the OK button: the folder is checked, an error shown.
                 Thread user = new Thread(delegate() { form.Invoke(new MethodInvoker(ok.Select)); });
                 user.IsBackground = true;
@@ -280,7 +280,7 @@ namespace Calbelia.Tests
                     dialog.Invoke(new MethodInvoker(ok.Select));
                     Assert.True(tag.Focused);
                     Assert.True(dialog.Visible);
-                    DeviceEngineTests.Set(tag, "Text", "TESTTAG");
+                    tag.Text = "TESTTAG";
                     dialog.Invoke(new MethodInvoker(ok.PerformClick));
                     Assert.True(user.Join(20000), "the tag dialog did not close");
                     form.Invoke(new MethodInvoker(((Button)Find(form, "m_okButton")).PerformClick));
@@ -371,14 +371,13 @@ namespace Calbelia.Tests
                     form = link.Form;
                 Assert.NotNull(form);
                 FirstLaunchWizardDialog wizard = (FirstLaunchWizardDialog)form;
-                // Loaded (asked on the wizard's thread, which its Load handler holds): it shows the language
-                // of the UI culture ("en").
-                bool loaded = false;
-                for (int i = 0; i < 300 && !loaded; i++, Thread.Sleep(100))
-                    try { loaded = (bool)form.Invoke(new Func<FirstLaunchWizardDialog, bool>(IsLoaded), wizard); } catch (InvalidOperationException) { }
-                Assert.Equal(LanguageType.EnglishUS, wizard.DefaultLanguage);
+                // Loaded: it shows the language of the UI culture ("en").
+                LanguageType shown = LanguageType.None;
+                for (int i = 0; i < 300 && shown == LanguageType.None; i++, Thread.Sleep(100))
+                    try { shown = wizard.DefaultLanguage; } catch (NullReferenceException) { }
+                Assert.Equal(LanguageType.EnglishUS, shown);
 
-                DeviceEngineTests.Set(wizard, "DefaultLanguage", LanguageType.German);
+                wizard.DefaultLanguage = LanguageType.German;
                 Control finish = form.GetNextControl(null, true);
                 while (!(finish is Button) || ((Button)finish).DialogResult != DialogResult.OK)
                     finish = form.GetNextControl(finish, true);
@@ -401,12 +400,6 @@ namespace Calbelia.Tests
                 DownloadEngineFixture.EndEngines(Calbelia.Pen.Device.DeviceEngine.Get());
                 ClientSponsor.Release(engine);
             }
-        }
-
-        private static bool IsLoaded(FirstLaunchWizardDialog wizard)
-        {
-            // The controller's Load handler joins itself last.
-            return wizard.FirstLaunchController != null;
         }
     }
 }
