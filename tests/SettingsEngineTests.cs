@@ -371,13 +371,15 @@ namespace Calbelia.Tests
                     form = link.Form;
                 Assert.NotNull(form);
                 FirstLaunchWizardDialog wizard = (FirstLaunchWizardDialog)form;
-                // Loaded: it shows the language of the UI culture ("en").
-                LanguageType shown = LanguageType.None;
-                for (int i = 0; i < 300 && shown == LanguageType.None; i++, Thread.Sleep(100))
-                    try { shown = wizard.DefaultLanguage; } catch (NullReferenceException) { }
-                Assert.Equal(LanguageType.EnglishUS, shown);
+                // Loaded (asked on the wizard's thread, which its Load handler holds): it shows the language
+                // of the UI culture ("en"), which the handler sets after its plug-ins have started.
+                bool loaded = false;
+                for (int i = 0; i < 300 && !loaded; i++, Thread.Sleep(100))
+                    try { loaded = (bool)form.Invoke(new Func<FirstLaunchWizardDialog, bool>(IsLoaded), wizard); } catch (InvalidOperationException) { }
+                Assert.Equal(LanguageType.EnglishUS, wizard.DefaultLanguage);
 
-                wizard.DefaultLanguage = LanguageType.German;
+                // Chosen on the wizard's thread, as the user does.
+                form.Invoke(Delegate.CreateDelegate(typeof(Action<LanguageType>), wizard, "set_DefaultLanguage"), LanguageType.German);
                 Control finish = form.GetNextControl(null, true);
                 while (!(finish is Button) || ((Button)finish).DialogResult != DialogResult.OK)
                     finish = form.GetNextControl(finish, true);
@@ -400,6 +402,12 @@ namespace Calbelia.Tests
                 DownloadEngineFixture.EndEngines(Calbelia.Pen.Device.DeviceEngine.Get());
                 ClientSponsor.Release(engine);
             }
+        }
+
+        private static bool IsLoaded(FirstLaunchWizardDialog wizard)
+        {
+            // The controller's Load handler joins itself last.
+            return wizard.FirstLaunchController != null;
         }
     }
 }
