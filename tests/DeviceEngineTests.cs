@@ -99,7 +99,7 @@ namespace Calbelia.Tests
         /// Sets a property of a control of a window in the engine's process on that window's thread, as
         /// the user's typing does: set through the proxy it would run on a remoting thread of the engine.
         /// </summary>
-        private static void Set<T>(Control control, string property, T value)
+        internal static void Set<T>(Control control, string property, T value)
         {
             control.Invoke(Delegate.CreateDelegate(typeof(Action<T>), control, "set_" + property), value);
         }

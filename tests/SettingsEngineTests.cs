@@ -379,7 +379,7 @@ namespace Calbelia.Tests
                 Assert.Equal(LanguageType.EnglishUS, wizard.DefaultLanguage);
 
                 // Chosen on the wizard's thread, as the user does.
-                form.Invoke(Delegate.CreateDelegate(typeof(Action<LanguageType>), wizard, "set_DefaultLanguage"), LanguageType.German);
+                DeviceEngineTests.Set(wizard, "DefaultLanguage", LanguageType.German);
                 Control finish = form.GetNextControl(null, true);
                 while (!(finish is Button) || ((Button)finish).DialogResult != DialogResult.OK)
                     finish = form.GetNextControl(finish, true);
