@@ -133,15 +133,24 @@ namespace Calbelia.Tests
             try { Synchronizer.Get().Exit(); } catch (Exception) { }
             try { engine.Exit(); } catch (Exception) { }
             // The engines quit their message loops; they must be gone before the display they run on, and
-            // before the next engines start. Polled: Mono's WaitForExit returns at once (false) for a
-            // process that another process started.
+            // before the next engines start.
             foreach (Process process in engines.Concat(downloads))
             {
-                for (int i = 0; i < 150 && !process.HasExited; i++) Thread.Sleep(100);
-                if (!process.HasExited)
+                if (!WaitForExit(process, 15000))
                     try { process.Kill(); } catch (InvalidOperationException) { } // it has exited meanwhile
-                for (int i = 0; i < 50 && !process.HasExited; i++) Thread.Sleep(100);
+                WaitForExit(process, 5000);
             }
+        }
+
+        /// <summary>
+        /// Polled: Mono's Process.WaitForExit returns at once (false) for a process that another process
+        /// started. True once the process has exited.
+        /// </summary>
+        internal static bool WaitForExit(Process process, int milliseconds)
+        {
+            for (int i = 0; i < milliseconds / 100 && !process.HasExited; i++)
+                Thread.Sleep(100);
+            return process.HasExited;
         }
 
         public void Dispose()

@@ -128,10 +128,7 @@ namespace Calbelia.Tests
             // The client lets the server go (as when it exits); the short living server then ends.
             manager.Dispose();
             ClientSponsor.Close(engine);
-            // Polled: Mono's WaitForExit returns at once for a process that another runner started.
-            for (int i = 0; i < 600 && !server.HasExited; i++)
-                Thread.Sleep(100);
-            Assert.True(server.HasExited, "the access manager server did not exit");
+            Assert.True(DownloadEngineFixture.WaitForExit(server, 60000), "the access manager server did not exit");
             Directory.Delete(repository, true);
         }
 

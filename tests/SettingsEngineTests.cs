@@ -173,8 +173,7 @@ namespace Calbelia.Tests
                     // Its last client has let it go: the engine ends, and tells its clients.
                     string bin = Path.GetDirectoryName(typeof(SettingsEngineTests).Assembly.Location);
                     foreach (Process server in Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Calbelia.Pen.SoftwareConfiguration.Server.exe")))
-                        for (int i = 0; i < 600 && !server.HasExited; i++)
-                            Thread.Sleep(100);
+                        DownloadEngineFixture.WaitForExit(server, 60000);
                 }
             }
             finally
