@@ -67,6 +67,8 @@ namespace Calbelia.Pen.Organizer
 			// Blocks until the drop completes or is cancelled and returns the effect the target
 			// chose.
 			effect = m_controller.FilmStrip.DoDragDrop(m_draggedPages, effect);
+			if(m_controller.FilmStrip.DropOccured)
+				effect = m_controller.FilmStrip.DropEffect;
 
 			if(effect==DragDropEffects.Move)
 			{

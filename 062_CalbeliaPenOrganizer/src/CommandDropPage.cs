@@ -57,8 +57,9 @@ namespace Calbelia.Pen.Organizer
 				m_controller.InsertPage( page, m_insertAt );
 			}
 			// Tells the drag command the drop landed in this strip so it reselects the dropped
-			// page.
+			// page, and with which effect (Mono's DoDragDrop returns None).
 			m_controller.FilmStrip.DropOccured=true;
+			m_controller.FilmStrip.DropEffect=((DragEventArgs)e).Effect;
 		}
 	
 		/// <summary>

@@ -90,12 +90,14 @@ namespace Calbelia.Pen.Organizer
 		}
 
 		/// <summary>
-		/// Keeps the pointer position of the drag, so the drop inserts the pages where it ends.
+		/// Keeps the pointer position of the drag, so the drop inserts the pages where it ends, and
+		/// the effect for the keys held, so the drop reports the one it applies.
 		/// </summary>
 		public override DragDropEffects DragOver(Object sender, DragEventArgs e)
 		{
 			m_screenPoint = new Point(e.X, e.Y);
-			return base.DragOver(sender, e);
+			SetDragDropEffect(e);
+			return e.Effect;
 		}
 
 		/// <summary>
