@@ -1091,7 +1091,8 @@ namespace Calbelia.Pen.Organizer
             m_renamingFolderInListView = false;
 
             ListView listView = (ListView)sender;
-            IDocumentContainer item = (IDocumentContainer)listView.Items[e.Item].Tag;
+            ListViewItem listViewItem = listView.Items[e.Item];
+            IDocumentContainer item = (IDocumentContainer)listViewItem.Tag;
             // The original event args go to subscribers so they can read the typed label and
             // perform the rename.
             RaiseDocumentContainerRenamedEvent(item, e);
@@ -1099,8 +1100,9 @@ namespace Calbelia.Pen.Organizer
             // The edit is always cancelled, and the label is reset from the container's Name. What
             // shows is then whatever the subscribers applied, not the raw text typed.
             e.CancelEdit = true;
-            listView.Items[e.Item].Text = item.Name;
-            listView.Invalidate(listView.GetItemRect(e.Item));
+            // The subscribers may have sorted the list again: the item read above is set, not index e.Item.
+            listViewItem.Text = item.Name;
+            listView.Invalidate(listViewItem.Bounds);
         }
 
         protected virtual void OnTreeViewAfterLabelEdit(object sender, NodeLabelEditEventArgs e)
