@@ -364,8 +364,16 @@ namespace Calbelia.Pen.Device.Server
             Log.MethodEntryId(m_synchronizee.Id);
             try
             {
-                this.SafeCompleteDownload();
-                this.RaiseDoneEvent(Events.DownloadDone, this, new SynchCompletionStatusArgs(m_completionStatus));
+                // Done is raised even when completion throws (a PGC file's pen read again), or
+                // Complete would wait for it for ever.
+                try
+                {
+                    this.SafeCompleteDownload();
+                }
+                finally
+                {
+                    this.RaiseDoneEvent(Events.DownloadDone, this, new SynchCompletionStatusArgs(m_completionStatus));
+                }
             }
             finally
             {
