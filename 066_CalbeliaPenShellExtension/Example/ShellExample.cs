@@ -1,8 +1,9 @@
 // The file manager's part for the shell extension (066): the Windows shell cannot be had here, so this
-// program does what it does with a selection of .pen files. It initializes the context menu with the files (the shell's
-// data object holding a CF_HDROP file list, from the shell32 stand-in where there is no shell), asks for the menu and, with /group, invokes its Group item; asks
-// the column provider for each column and its value; loads the first file into the info tip and the thumbnail
-// extractor; prints what comes back and writes the thumbnail as a PNG image.
+// program does what it does with a selection of .pen files. It asks the column provider for each column and its value
+// of the first file and loads that file into the info tip and the thumbnail extractor; then it initializes the context
+// menu with the files (the shell's data object holding a CF_HDROP file list, from the shell32 stand-in where there is no
+// shell), asks for the menu and, with /group, invokes its Group item; it prints what comes back and writes the thumbnail
+// as a PNG image.
 // Usage: ShellExample <file.pen>... [thumbnail.png] [/group]
 using System;
 using System.Drawing;
@@ -27,10 +28,10 @@ namespace Calbelia.Pen.ShellExtension.Example
 			string thumbnail = Array.Find(args, a => Path.GetExtension(a) != ".pen" && a != "/group") ?? Path.ChangeExtension(file, ".png");
 			bool group = Array.IndexOf(args, "/group") >= 0;
 
-			PrintMenu(files, group);
 			PrintColumns(file);
 			PrintInfoTip(file);
 			WriteThumbnail(file, thumbnail);
+			PrintMenu(files, group);
 
 			// The extension's image and plug-in threads live as long as their host: end them here.
 			Environment.Exit(0);
