@@ -208,21 +208,20 @@ namespace Calbelia.Pen.Device.Server
 			
 			IDataHandler lpls = null;
 			
+			synch.OnLocalCopyStarted(0);
 			try
 			{
-				synch.OnLocalCopyStarted(0);
 				IPgcHandler handler = LplsController.PgcHandler;
 				lpls = handler.HandlePgc(Parser.Content);
-	
-				synch.OnLocalCopyDone(lpls, ErrorCode.Success);
 			}
-			catch (PenNotAvailableException e)
+			catch (Exception e)
 			{
 				// Reports the failure code before rethrowing so listeners see local copy done
-				// either way.
-				synch.OnLocalCopyDone(lpls, e.LplsError);
+				// either way (a file with no PGC data throws from its parser).
+				synch.OnLocalCopyDone(lpls, Pen.LplsErrorFromException(e));
 				throw;
 			}
+			synch.OnLocalCopyDone(lpls, ErrorCode.Success);
 		}
 
 		private void DeleteStrokes(Synchronization synch)
