@@ -266,6 +266,11 @@ namespace Calbelia.Tests
                 put(0, 2); put(5, 1); put(0x2345678ABC, 8);                                        // PenId, a Long
             }
 
+            // A file with no PGC data is refused (it makes no document set), and the import queued after it still runs.
+            string bad = Path.Combine(m_fixture.Root, "bad.pgc");
+            File.WriteAllText(bad, "not a PGC file\n");
+            m_fixture.Engine.Synchronizer.Start(new[] { bad }, SynchronizeWhen.ImmediateSilent, TransferMode.Copy);
+
             // The Organizer's Import PGC opens its file dialog there: with no Bluetooth stack, the documents folder.
             Assert.Equal(Environment.GetFolderPath(Environment.SpecialFolder.Personal), m_fixture.Engine.PgcFolder);
             string[] documents = m_fixture.DocumentSet(() => m_fixture.Engine.Synchronizer.Start(new[] { path }, SynchronizeWhen.ImmediateSilent, TransferMode.Copy));
