@@ -141,9 +141,10 @@ namespace Calbelia.Tests
 
             // Every message box is answered Yes (or OK) and its title kept.
             List<string> titles = new List<string>();
+            System.Windows.Forms.Timer answer = null;
             view.Invoke((MethodInvoker)delegate
             {
-                System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+                answer = new System.Windows.Forms.Timer();
                 answer.Interval = 200;
                 answer.Tick += delegate
                 {
@@ -243,9 +244,43 @@ namespace Calbelia.Tests
                     Ui(view, () => Assert.True(view.Enabled));
                 }
                 Ui(view, () => Assert.Equal(2, controller.SelectedDocument.Pages.Count));
+
+                // Two one-page documents (2 and 6 strokes) after View > Refresh: in the grouping dialog
+                // (which the answerer must leave open), page 2 dragged with the mouse over page 1 moves
+                // there, and Group saves that order.
+                string data = Path.Combine(Path.GetDirectoryName(typeof(OrganizerTests).Assembly.Location), "data");
+                File.Copy(Path.Combine(data, "sample.pen"), Path.Combine(documents, "First.pen"));
+                File.Copy(Path.Combine(data, "words.pen"), Path.Combine(documents, "Second.pen"));
+                Ui(view, () => { answer.Stop(); controller.Refresh(); });
+                Ui(view, () => SelectDocuments(view, "First.pen"));
+                Ui(view, () => SelectDocuments(view, "First.pen", "Second.pen"));
+                DocumentGroupingView dialog = (DocumentGroupingView)controller.DocumentGroupingView;
+                IAsyncResult dragged = view.BeginInvoke((MethodInvoker)controller.ShowDocumentGroupingView);
+                System.Drawing.Point from = System.Drawing.Point.Empty, to = System.Drawing.Point.Empty;
+                Thread.Sleep(1500);
+                Ui(view, () =>
+                {
+                    Assert.Equal(new[] { 2, 6 }, dialog.FilmStrip.AllPages.Select(p => p.Strokes.Count));
+                    ListView list = (ListView)typeof(Calbelia.Pen.DocumentEditor.FilmStrip).GetField("m_listView", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog.FilmStrip);
+                    from = list.PointToScreen(list.GetItemRect(1, ItemBoundsPortion.Icon).Location + new System.Drawing.Size(20, 20));
+                    to = list.PointToScreen(list.GetItemRect(0, ItemBoundsPortion.Icon).Location + new System.Drawing.Size(20, 20));
+                });
+                string moves = string.Concat(Enumerable.Range(1, 10).Select(i => string.Format(" mousemove {0} {1} sleep 0.1", from.X + (to.X - from.X) * i / 10, from.Y + (to.Y - from.Y) * i / 10)));
+                System.Diagnostics.Process.Start("xdotool", string.Format("mousemove {0} {1} click 1 sleep 1 mousedown 1{2} mouseup 1", from.X, from.Y, moves)).WaitForExit();
+                Thread.Sleep(2000);
+                Ui(view, () =>
+                {
+                    Assert.Equal(new[] { 6, 2 }, dialog.FilmStrip.AllPages.Select(p => p.Strokes.Count));
+                    ((Button)typeof(DocumentGroupingView).GetField("m_okButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
+                });
+                Assert.True(dragged.AsyncWaitHandle.WaitOne(30000), "the grouping dialog did not close");
+                IDocument group = DocumentSerializerFactory.Create().Load(new[] { "First.pen", "Second.pen" }.Select(n => Path.Combine(documents, n)).Single(File.Exists), ModelType.All);
+                Assert.Equal(new[] { 6, 2 }, group.Pages.Cast<IPage>().Select(p => p.Strokes.Count));
             }
             finally
             {
+                // The answerer closes a dialog a failed step left open, so the window can close.
+                Ui(view, () => answer.Start());
                 view.Invoke((MethodInvoker)delegate { view.Close(); });
                 Assert.True(ui.Join(TimeSpan.FromSeconds(30)));
                 Calbelia.Pen.Configuration.DocumentsDir = previous;
