@@ -173,7 +173,9 @@ namespace Calbelia.Tests
                     Assert.True(samples.ContainsDocument("Sample.pen"));
                     Assert.True(File.Exists(Path.Combine(documents, Folders.SamplesName, "Sample.pen")));
 
-                    // A new folder opens its name for editing; the user types a name and leaves the box.
+                    // The Inbox is selected at start: a new folder is made with the repository selected.
+                    // It opens its name for editing; the user types a name and leaves the box.
+                    controller.SelectFolder(repository);
                     controller.NewFolder();
                     Assert.True(Directory.Exists(Path.Combine(documents, "New Folder")));
                     TextBox editor = Descendants((Control)view.FolderPane).OfType<TextBox>().First(t => t.Visible);

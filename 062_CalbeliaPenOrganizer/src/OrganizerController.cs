@@ -1198,7 +1198,10 @@ namespace Calbelia.Pen.Organizer
                 // If file dropped on organizer, open it
                 if (m_args.Length == 0 || !OpenDroppedFile())
                 {
+                    // The Inbox shown is the selected folder, as the download's selection adaptation
+                    // makes it, so a later ReSelect refreshes it.
                     SelectInboxFolderView();
+                    SelectedDocumentContainer = Repository.Inbox;
                 }
             }
             catch (RepositoryUnavailableException e) // Memory prolem or Repository not accessible problem
