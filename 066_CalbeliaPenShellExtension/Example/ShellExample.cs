@@ -1,9 +1,9 @@
 // The file manager's part for the shell extension (066): the Windows shell cannot be had here, so this
 // program does what it does with a selection of .pen files. It asks the column provider for each column and its value
-// of the first file and loads that file into the info tip and the thumbnail extractor; then it initializes the context
-// menu with the files (the shell's data object holding a CF_HDROP file list, from the shell32 stand-in where there is no
-// shell), asks for the menu and, with /group, invokes its Group item; it prints what comes back and writes the thumbnail
-// as a PNG image.
+// of the first file and loads that file into the info tip and the thumbnail extractor, printing what comes back and
+// writing the thumbnail as a PNG image; then it initializes the context menu with the files (the shell's data object
+// holding a CF_HDROP file list, from the shell32 stand-in where there is no shell), prints the menu and, with /group,
+// invokes its Group item.
 // Usage: ShellExample <file.pen>... [thumbnail.png] [/group]
 using System;
 using System.Drawing;
