@@ -517,22 +517,22 @@ namespace Calbelia.Pen.Organizer
                 folder.BeginAddNewDocument(Factory.CreateDocument(Path.GetFileName(documentPath)));
             }
 
-            // After the deferred add above, the document is expected to be in the New or Updated
-            // state; any other state is rejected.
+            // After the deferred add above, the document is expected to be in the Creating or
+            // Updating state its Begin call set; any other state is rejected.
             IDocument document = Repository.All.GetDocument(documentPath);
             Require.IsTrue(
-                document.DownloadStatus == DownloadStatusType.New ||
-                document.DownloadStatus == DownloadStatusType.Updated,
+                document.DownloadStatus == DownloadStatusType.Creating ||
+                document.DownloadStatus == DownloadStatusType.Updating,
                 string.Format("Document status {0} unexpected", document.DownloadStatus));
             // Each Begin call from DownloadStarted or above is closed by the matching End call.
             // The success flag decides whether the repository keeps the result.
             switch (document.DownloadStatus)
             {
-                case DownloadStatusType.New:
+                case DownloadStatusType.Creating:
                     m_repository.EndAddNewDocument(document, success);
                     break;
                     
-                case DownloadStatusType.Updated:
+                case DownloadStatusType.Updating:
                     m_repository.EndUpdateDocument(document, success);
                     break;
 
