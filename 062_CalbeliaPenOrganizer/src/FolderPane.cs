@@ -605,6 +605,7 @@ namespace Calbelia.Pen.Organizer
             else
             {
                 m_listView.Focus();
+                m_listView.LabelEdit = true;
                 m_listView.SelectedItems[INBOX_FOLDER_INDEX].BeginEdit();
                 m_renamingFolderInListView = true;
             }
@@ -1072,11 +1073,18 @@ namespace Calbelia.Pen.Organizer
         private void OnListViewBeforeLabelEdit(object sender, LabelEditEventArgs e)
         {
             IDocumentContainer documentContainer = (IDocumentContainer)((ListView)sender).Items[e.Item].Tag;
-            // Renaming is allowed only for user folders, and never for the repository itself.
-            e.CancelEdit = (!Controller.Repository.IsUserFolder(documentContainer) || (documentContainer == Controller.Repository));
+            e.CancelEdit = !IsRenamable(documentContainer);
             m_renamingFolderInListView = true;
             // Refreshes the command UI so commands that depend on RenamingFolder are updated.
             CommandManager.Instance.RefreshUserInterface();
+        }
+
+        /// <summary>
+        /// Renaming is allowed only for user folders, and never for the repository itself.
+        /// </summary>
+        private bool IsRenamable(IDocumentContainer documentContainer)
+        {
+            return Controller.Repository.IsUserFolder(documentContainer) && (documentContainer != Controller.Repository);
         }
 
         private void OnTreeViewBeforeLabelEdit(object sender, NodeLabelEditEventArgs e)
@@ -1093,6 +1101,11 @@ namespace Calbelia.Pen.Organizer
             ListView listView = (ListView)sender;
             ListViewItem listViewItem = listView.Items[e.Item];
             IDocumentContainer item = (IDocumentContainer)listViewItem.Tag;
+            // An edit cancelled before it began (a folder view) renames nothing.
+            if (!IsRenamable(item))
+            {
+                return;
+            }
             // The original event args go to subscribers so they can read the typed label and
             // perform the rename.
             RaiseDocumentContainerRenamedEvent(item, e);
@@ -1156,6 +1169,9 @@ namespace Calbelia.Pen.Organizer
             if (sender.GetType() == typeof(ListView))
             {
                 ListViewItem item = m_listView.GetItemAt(e.X, e.Y);
+                // Mono begins the label edit within this mouse-down, and one cancelled there ends
+                // its click on a null item: only a folder the user can rename begins an edit.
+                m_listView.LabelEdit = (item != null && IsRenamable((IDocumentContainer)item.Tag));
                 if (item != null)
                 {
                     if ((IDocumentContainer)item.Tag != m_currentDocumentContainer)
