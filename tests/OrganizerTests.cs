@@ -88,6 +88,22 @@ namespace Calbelia.Tests
                 item.Selected = ((IDocumentContainer)item.Tag).Name == name;
         }
 
+        /// <summary>Clicks, with the mouse, the label of the folder pane's item of that name.</summary>
+        private static void ClickContainer(InteractiveView view, string name)
+        {
+            System.Drawing.Point point = System.Drawing.Point.Empty;
+            Ui(view, () =>
+            {
+                ListView list = Descendants((Control)view.FolderPane).OfType<ListView>().First();
+                ListViewItem item = list.Items.Cast<ListViewItem>().First(i => ((IDocumentContainer)i.Tag).Name == name);
+                item.EnsureVisible();
+                System.Drawing.Rectangle label = list.GetItemRect(item.Index, ItemBoundsPortion.Label);
+                point = list.PointToScreen(new System.Drawing.Point(label.X + label.Width / 2, label.Y + label.Height / 2));
+            });
+            System.Diagnostics.Process.Start("xdotool", string.Format("mousemove {0} {1} click 1", point.X, point.Y)).WaitForExit();
+            Thread.Sleep(1000);
+        }
+
         /// <summary>Selects these documents of the navigation pane, as clicks (then Ctrl+clicks) do.</summary>
         private static void SelectDocuments(InteractiveView view, params string[] names)
         {
@@ -182,6 +198,15 @@ namespace Calbelia.Tests
                     editor.Text = "Projects";
                     ((Control)view.NavigationPane).Focus();
                 });
+                // A click on the selected user folder opens its name for editing (Escape leaves it);
+                // one on the selected Inbox opens none, and the Organizer goes on.
+                ClickContainer(view, "Projects");
+                ClickContainer(view, "Projects");
+                Ui(view, () => Assert.Contains(Descendants((Control)view.FolderPane).OfType<TextBox>(), t => t.Visible));
+                System.Diagnostics.Process.Start("xdotool", "key Escape").WaitForExit();
+                ClickContainer(view, FolderViews.InboxName);
+                ClickContainer(view, FolderViews.InboxName);
+                Ui(view, () => Assert.DoesNotContain(Descendants((Control)view.FolderPane).OfType<TextBox>(), t => t.Visible));
                 view.Invoke((MethodInvoker)delegate
                 {
                     IRepository repository = controller.Repository;
@@ -276,8 +301,23 @@ namespace Calbelia.Tests
                     ((Button)typeof(DocumentGroupingView).GetField("m_okButton", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).PerformClick();
                 });
                 Assert.True(dragged.AsyncWaitHandle.WaitOne(30000), "the grouping dialog did not close");
-                IDocument group = DocumentSerializerFactory.Create().Load(new[] { "First.pen", "Second.pen" }.Select(n => Path.Combine(documents, n)).Single(File.Exists), ModelType.All);
+                string grouped = new[] { "First.pen", "Second.pen" }.Select(n => Path.Combine(documents, n)).Single(File.Exists);
+                IDocument group = DocumentSerializerFactory.Create().Load(grouped, ModelType.All);
                 Assert.Equal(new[] { 6, 2 }, group.Pages.Cast<IPage>().Select(p => p.Strokes.Count));
+
+                // A download as SynchronizerClient reports it: a new document and an update of the group
+                // end New and Updated, and the Organizer leaves its download state.
+                string downloaded = Path.Combine(documents, "Downloaded.pen");
+                File.Copy(Path.Combine(data, "sample.pen"), downloaded);
+                Ui(view, () => controller.DownloadStarted(new[] { downloaded }, new[] { grouped }));
+                Ui(view, () => controller.DownloadCompleted(downloaded, true));
+                Ui(view, () => controller.DownloadFinished(new[] { downloaded }, new[] { grouped }, new string[0]));
+                Ui(view, () =>
+                {
+                    Assert.Equal(DownloadStatusType.New, controller.Repository.All.GetDocument(downloaded).DownloadStatus);
+                    Assert.Equal(DownloadStatusType.Updated, controller.Repository.All.GetDocument(grouped).DownloadStatus);
+                    Assert.False(controller.DownloadProcessing);
+                });
             }
             finally
             {
