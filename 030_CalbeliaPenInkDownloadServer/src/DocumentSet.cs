@@ -32,6 +32,8 @@ namespace Calbelia.Pen.Ink.Download.Server
         // Full path to the number of pages still to be merged into that document.
         private Hashtable m_impactedPages = new Hashtable();
         private bool m_completed;
+        // The lists changed since the clients were last told (Update).
+        private bool m_changed;
 
         public DocumentSet()
         {
@@ -142,16 +144,19 @@ namespace Calbelia.Pen.Ink.Download.Server
 
         /// <summary>
         /// The document was saved: a path the set does not know yet (a renamed copy, a backup)
-        /// joins the new documents, and the clients are told the set changed.
+        /// joins the new documents, and the clients are told when the set changed.
         /// </summary>
         public void TryUpdateDocument(IDocument document)
         {
             lock (SyncRoot)
             {
                 string path = document.FullName;
-                if (!m_new.Contains(path) && !m_updated.Contains(path))
-                    m_new.Add(path);
-                m_failed.Remove(path);
+                AddPath(path, true);
+                if (m_failed.Contains(path))
+                {
+                    m_failed.Remove(path);
+                    m_changed = true;
+                }
             }
             Update();
         }
@@ -167,6 +172,7 @@ namespace Calbelia.Pen.Ink.Download.Server
                 m_updated.Remove(path);
                 if (!m_failed.Contains(path))
                     m_failed.Add(path);
+                m_changed = true;
             }
             Update();
         }
@@ -179,10 +185,17 @@ namespace Calbelia.Pen.Ink.Download.Server
         }
 
         /// <summary>
-        /// Tells the clients the lists changed.
+        /// Tells the clients the lists changed, when they did since the last time: the Organizer
+        /// begins each document it is told of.
         /// </summary>
         public void Update()
         {
+            lock (SyncRoot)
+            {
+                if (!m_changed)
+                    return;
+                m_changed = false;
+            }
             if (!Disposing)
                 RaiseEvent((int)DocumentSetEvent.Updated, this);
         }
@@ -230,6 +243,7 @@ namespace Calbelia.Pen.Ink.Download.Server
                 m_new.Add(path);
             else
                 m_updated.Add(path);
+            m_changed = true;
         }
 
         private void Save()
