@@ -65,6 +65,8 @@ namespace Calbelia.Tests
             string id = m_fixture.MakePen(name, serial, extra);
             m_fixture.Dock(name, true);
             pen = m_fixture.WaitForPen(id);
+            // The form selects a docked pen: the pen an earlier test undocked must be gone first.
+            Assert.True(WaitUntil(() => m_fixture.Engine.PenManager.DockedPenCount == 1), "an earlier pen is still docked");
             if (pen.IsLocked && pen.IsPasswordSet) pen.Authenticate("secret6", false);
             // As PenSettings.Main runs it: its own message loop, on an STA thread.
             Form form = null;
