@@ -209,6 +209,8 @@ namespace Calbelia.Tests
             }
             string page3 = Array.Find(documents, d => DocumentSerializerFactory.Create().Load(d).Pages[0].Address == "7.1.2.3");
             Assert.Equal(2, StrokeCount(page3));
+            // The pen's black ink stays black (opaque), as the preview draws it.
+            Assert.Equal(System.Drawing.Color.Black.ToArgb(), DocumentSerializerFactory.Create().Load(page3).Pages[0].Strokes[0].Color);
 
             // The same page again, with one stroke more: its document is updated, none is made.
             File.Delete(Path.Combine(m_fixture.Pens, "dl", "pages", "7.1.2.4.txt"));

@@ -36,9 +36,11 @@ namespace Calbelia.Pen.Ink.Download.StrokeStorage
         }
       }
 
+      // The driver gives a Windows colour (0x00BBGGRR, no alpha); the document keeps an opaque ARGB.
       IStroke stroke = Factory.CreateStroke(points, forces,
                                             lplsStroke.StartSecond, lplsStroke.StartMillisecond,
-                                            lplsStroke.Duration, lplsStroke.Color, lplsStroke.LineWidth);
+                                            lplsStroke.Duration, ColorTranslator.FromWin32(lplsStroke.Color).ToArgb(),
+                                            lplsStroke.LineWidth);
       stroke.Id = strokeIndex;
       return stroke;
     }
