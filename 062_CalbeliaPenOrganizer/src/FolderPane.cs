@@ -1090,7 +1090,7 @@ namespace Calbelia.Pen.Organizer
         private void OnTreeViewBeforeLabelEdit(object sender, NodeLabelEditEventArgs e)
         {
             IDocumentContainer documentContainer = (IDocumentContainer)e.Node.Tag;
-            e.CancelEdit = (!Controller.Repository.IsUserFolder(documentContainer) || (documentContainer == Controller.Repository));
+            e.CancelEdit = !IsRenamable(documentContainer);
             CommandManager.Instance.RefreshUserInterface();
         }
 
