@@ -88,14 +88,21 @@ namespace Calbelia.Tests
                 item.Selected = ((IDocumentContainer)item.Tag).Name == name;
         }
 
+        /// <summary>The folder pane's item of that name.</summary>
+        private static ListViewItem FolderItem(InteractiveView view, string name)
+        {
+            ListView list = Descendants((Control)view.FolderPane).OfType<ListView>().First();
+            return list.Items.Cast<ListViewItem>().First(i => ((IDocumentContainer)i.Tag).Name == name);
+        }
+
         /// <summary>Clicks, with the mouse, the label of the folder pane's item of that name.</summary>
         private static void ClickContainer(InteractiveView view, string name)
         {
             System.Drawing.Point point = System.Drawing.Point.Empty;
             Ui(view, () =>
             {
-                ListView list = Descendants((Control)view.FolderPane).OfType<ListView>().First();
-                ListViewItem item = list.Items.Cast<ListViewItem>().First(i => ((IDocumentContainer)i.Tag).Name == name);
+                ListViewItem item = FolderItem(view, name);
+                ListView list = item.ListView;
                 item.EnsureVisible();
                 System.Drawing.Rectangle label = list.GetItemRect(item.Index, ItemBoundsPortion.Label);
                 point = list.PointToScreen(new System.Drawing.Point(label.X + label.Width / 2, label.Y + label.Height / 2));
@@ -117,8 +124,8 @@ namespace Calbelia.Tests
         /// pane and drops them there when it accepts them; returns the effect it showed.</summary>
         private static DragDropEffects Drop(InteractiveView view, string folder)
         {
-            ListView list = Descendants((Control)view.FolderPane).OfType<ListView>().First();
-            ListViewItem item = list.Items.Cast<ListViewItem>().First(i => ((IDocumentContainer)i.Tag).Name == folder);
+            ListViewItem item = FolderItem(view, folder);
+            ListView list = item.ListView;
             System.Drawing.Point point = list.PointToScreen(new System.Drawing.Point(item.Bounds.X + 5, item.Bounds.Y + 5));
             DataObject data = new DataObject(typeof(IDocument[]).FullName, view.SelectedDocuments);
             view.NavigationPane.DragDropInitiated = true;
