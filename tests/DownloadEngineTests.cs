@@ -192,12 +192,14 @@ namespace Calbelia.Tests
                                                                     Calbelia.Pen.Ink.Download.FileNamingMode.Subject);
 
             // Clients hear the set's Updated once, when its lists change: the Organizer begins each
-            // document it names (and begins it again at a second Updated).
+            // document it names (and begins it again at a second Updated). The new set is heard
+            // synchronously, as 017 hears it, so the engine raises nothing on it before the
+            // subscription.
             int updates = 0;
             Calbelia.Runtime.Remoting.EventReceiver.Get(Synchronizer.Get()).AddEvent((int)Calbelia.Pen.Ink.Download.SynchronizerEvent.NewDocumentSet, delegate(object sender, EventArgs args)
             {
                 Calbelia.Runtime.Remoting.EventReceiver.Get(((NewDocumentSetArgs)args).DocumentSet).AddEvent((int)DocumentSetEvent.Updated, delegate { Interlocked.Increment(ref updates); }, true);
-            }, true);
+            });
             string[] documents = m_fixture.Download();
             Assert.Equal(1, updates);
             Assert.Equal(2, documents.Length);
