@@ -2501,6 +2501,12 @@ namespace Calbelia.Pen.Organizer
 		/// </summary>
 		private void OnDeviceArrival(object sender, EventArgs e)
 		{
+			// The engine arrives on the connection's thread; the menu and the commands belong to the window's.
+			if (InvokeRequired)
+			{
+				BeginInvoke(new EventHandler(OnDeviceArrival), new object[] { sender, e });
+				return;
+			}
 			if (Controller.DeviceEngineClient.Engine.HasPgcSupport)
 			{
 				menuItem3.Visible = true;
