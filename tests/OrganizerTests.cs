@@ -325,6 +325,25 @@ namespace Calbelia.Tests
                     Assert.Equal(DownloadStatusType.Updated, controller.Repository.All.GetDocument(grouped).DownloadStatus);
                     Assert.False(controller.DownloadProcessing);
                 });
+
+                // A found document's Properties, changed and saved, keep the search results shown.
+                Ui(view, () =>
+                {
+                    controller.SearchResults = new[] { controller.Repository.All.GetDocument(downloaded), controller.Repository.All.GetDocument(grouped) };
+                    controller.DisplaySearchResult();
+                    SelectDocuments(view, "Downloaded.pen");
+                });
+                Ui(view, () =>
+                {
+                    controller.SelectedDocument.Properties.Comment = "found";
+                    view.DocumentEditor.Controller.DocumentIsModified = true;
+                });
+                Ui(view, () =>
+                {
+                    Assert.Equal(new[] { "Downloaded.pen", Path.GetFileName(grouped) }, Documents(view.NavigationPane.CurrentListView).Select(d => d.Name).OrderBy(n => n));
+                    Assert.Equal("Downloaded.pen", controller.SelectedDocument.Name);
+                });
+                Assert.Equal("found", DocumentSerializerFactory.Create().Load(downloaded, ModelType.Properties).Properties.Comment);
             }
             finally
             {

@@ -1822,6 +1822,7 @@ namespace Calbelia.Pen.Organizer
             UnselectDocument();
             UpdateSearch(SearchResults);
             SelectSearchFolderView();
+            SelectedDocumentContainer = Repository.Search;
         }
 
         protected void UpdateSearch(IDocument[] foundDocuments)
