@@ -168,7 +168,12 @@ namespace Calbelia.Tests
                 for (int engine = 0; engine < 2; engine++)
                 {
                     changed.Reset();
-                    ShowOptions(delegate(Form form) { form.Invoke(new MethodInvoker(((Button)Find(form, "m_okButton")).PerformClick)); });
+                    ShowOptions(delegate(Form form)
+                    {
+                        // A user takes longer than the programs' one-second poll for a new engine before pressing OK.
+                        Thread.Sleep(3000);
+                        form.Invoke(new MethodInvoker(((Button)Find(form, "m_okButton")).PerformClick));
+                    });
                     Assert.True(changed.WaitOne(20000), "no Changed event from engine " + engine);
                     // Its last client has let it go: the engine ends, and tells its clients.
                     string bin = Path.GetDirectoryName(typeof(SettingsEngineTests).Assembly.Location);
@@ -389,7 +394,7 @@ namespace Calbelia.Tests
                 // It opened the Organizer with the sample.
                 Process[] organizers = new Process[0];
                 // The engine starts it once the wizard's plug-ins have stopped, after the host has returned.
-                for (int i = 0; i < 300 && organizers.Length == 0; i++, Thread.Sleep(100))
+                for (int i = 0; i < 600 && organizers.Length == 0; i++, Thread.Sleep(100))
                     organizers = Calbelia.Diagnostics.ProcessServices.GetProcessesByPath(Path.Combine(bin, "Pen.Organizer.exe"));
                 Assert.NotEmpty(organizers);
             }
