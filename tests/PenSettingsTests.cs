@@ -156,12 +156,15 @@ namespace Calbelia.Tests
                         dialog.AcceptButton.PerformClick();
                         Thread.Sleep(500);
                         refused = dialog.Visible && pen.IsPasswordValid("secret6");
-                        dialog.DialogResult = DialogResult.Cancel;
-                        dialog.Close();
                     }
                     catch (Exception e)
                     {
                         failure = e;
+                    }
+                    finally
+                    {
+                        // Closed on its own thread, whatever failed: the program waits for it.
+                        pen.PasswordDialog.Close();
                     }
                 });
                 user.Start();
