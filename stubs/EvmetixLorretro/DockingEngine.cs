@@ -216,10 +216,15 @@ namespace Evmetix.Lorretro.DockingEngine
             CheckAccess();
             int total = 0;
             foreach (SimulatedPage page in m_pen.Pages(false)) total += page.Strokes.Length;
+            // The strokes take time to cross the cradle, as from a pen: the clients that hear of the
+            // download (the tray) subscribe to it meanwhile.
+            System.Threading.Thread.Sleep(TransferTime);
             int copied = m_pen.CopyToLocal();
             if (m_manager != null) m_manager.RaiseLocalCopyProgress(Id, copied, total);
             return new Evmetix.Lorretro.NotificationHandler.DataHandlerClass(m_pen);
         }
+
+        private const int TransferTime = 500;
 
         public IBatteryStatus GetBatteryStatus()
         {
