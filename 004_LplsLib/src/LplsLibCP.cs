@@ -174,7 +174,7 @@ namespace LplsLib
             {
                 // The count is taken before any removal. It is reused below to tell whether this
                 // was the last sink.
-                int tmpCountInts = m_aEventSinkHelpers.Count;
+                int tmpCountInts = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < tmpCountInts); i = (i + 1))
                 {
                     _IPenManagerEvents_SinkHelper tmpSinkHelper = ((_IPenManagerEvents_SinkHelper)(m_aEventSinkHelpers[i]));
@@ -234,7 +234,7 @@ namespace LplsLib
             System.Threading.Monitor.Enter(this);
             try
             {
-                int tmpCountInts = m_aEventSinkHelpers.Count;
+                int tmpCountInts = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < tmpCountInts); i = (i + 1))
                 {
                     _IPenManagerEvents_SinkHelper tmpSinkHelper = ((_IPenManagerEvents_SinkHelper)(m_aEventSinkHelpers[i]));
@@ -287,7 +287,7 @@ namespace LplsLib
             System.Threading.Monitor.Enter(this);
             try
             {
-                int tmpCountInts = m_aEventSinkHelpers.Count;
+                int tmpCountInts = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < tmpCountInts); i = (i + 1))
                 {
                     _IPenManagerEvents_SinkHelper tmpSinkHelper = ((_IPenManagerEvents_SinkHelper)(m_aEventSinkHelpers[i]));
@@ -340,7 +340,7 @@ namespace LplsLib
             System.Threading.Monitor.Enter(this);
             try
             {
-                int tmpCountInts = m_aEventSinkHelpers.Count;
+                int tmpCountInts = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < tmpCountInts); i = (i + 1))
                 {
                     _IPenManagerEvents_SinkHelper tmpSinkHelper = ((_IPenManagerEvents_SinkHelper)(m_aEventSinkHelpers[i]));
@@ -393,7 +393,7 @@ namespace LplsLib
             System.Threading.Monitor.Enter(this);
             try
             {
-                int tmpCountInts = m_aEventSinkHelpers.Count;
+                int tmpCountInts = ((m_aEventSinkHelpers == null) ? 0 : m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < tmpCountInts); i = (i + 1))
                 {
                     _IPenManagerEvents_SinkHelper tmpSinkHelper = ((_IPenManagerEvents_SinkHelper)(m_aEventSinkHelpers[i]));
