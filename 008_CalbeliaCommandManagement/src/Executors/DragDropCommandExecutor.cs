@@ -15,13 +15,13 @@ namespace Calbelia.CommandManagement.Executors
 	public class DragDropCommandExecutor : AbstractCommandExecutor
 	{
 		/// <summary>
-		/// The command chosen by the last DragEnter that some context accepted; OnDragDrop runs it.
+		/// The command chosen by the last DragEnter or DragOver that some context accepted; OnDragDrop runs it.
 		/// Not cleared after the drop.
 		/// </summary>
 		private        AbstractCommand           m_candidateCommand = null;
 		/// <summary>
-		/// Chosen separately, by DragOver, so the context can come from a different pair than the
-		/// command if several pairs are linked.
+		/// Chosen together with the command, so both always come from the same pair when
+		/// several pairs are linked.
 		/// </summary>
 		private        ICommandInvocationContext m_candidateContext = null;
 		/// <summary>
@@ -205,7 +205,7 @@ namespace Calbelia.CommandManagement.Executors
 				effect = context.DragEnter(sender, e);
 				// The command is kept only when accepted, so a rejected enter leaves the one from
 				// an earlier drag in place.
-				if(effect != DragDropEffects.None) m_candidateCommand = pair[index].Command;
+				if(effect != DragDropEffects.None) { m_candidateCommand = pair[index].Command; m_candidateContext = pair[index].Context; }
 				e.Effect = effect;
 			}			
 		}//end OnDragEnter
@@ -227,16 +227,15 @@ namespace Calbelia.CommandManagement.Executors
 				effect = context.DragOver(sender, e);
 				// DragOver repeats while the pointer moves, so the chosen context can change
 				// during one drag.
-				if(effect != DragDropEffects.None) m_candidateContext = pair[index].Context;
+				if(effect != DragDropEffects.None) { m_candidateContext = pair[index].Context; m_candidateCommand = pair[index].Command; }
 				e.Effect = effect;
 			}			
 		}//end OnDragOver
 		//-------------------------------------------------
 		protected void OnDragLeave(object sender, EventArgs e) 
 		{ 
-			// The check is on the command, but the context is used; a leave before any accepted
-			// DragOver ends in a null reference here.
-			Require.IsTrue(m_candidateCommand!=null, "No command associated to drop event");
+			// A leave before any context accepted the drag has no context to notify.
+			if(m_candidateContext==null) return;
 			m_candidateContext.DragLeave(sender, e);
 		}//end OnDragLeave
 		//-------------------------------------------------
