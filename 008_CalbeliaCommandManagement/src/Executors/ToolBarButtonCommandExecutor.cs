@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 
 using System.Windows.Forms;
 using Calbelia.CommandManagement.Events;
@@ -11,6 +12,9 @@ namespace Calbelia.CommandManagement.Executors
 	/// </summary>
 	public class ToolBarButtonCommandExecutor : AbstractCommandExecutor
 	{
+      // linked buttons mapped to the toolbar whose ButtonClick carries their handler
+      private Hashtable linkedButtons = new Hashtable();
+
       /// <summary>
       /// ToolBarButton has no click event of its own; the handler is put on the parent ToolBar's
       /// ButtonClick, so the button must already be on a toolbar.
@@ -28,6 +32,7 @@ namespace Calbelia.CommandManagement.Executors
             // subscription per toolbar however many buttons are linked.
             control.Parent.ButtonClick -= handler;
             control.Parent.ButtonClick += handler;
+            linkedButtons[control] = control.Parent;
             return;
          }
 
@@ -44,9 +49,11 @@ namespace Calbelia.CommandManagement.Executors
 
             ToolBarButton control = (ToolBarButton) controlInstance;
             ToolBarButtonClickEventHandler handler = new ToolBarButtonClickEventHandler(OnClick);
-            // Removes the shared toolbar subscription, so unlinking one button also stops clicks
-            // for every other button on the same toolbar.
-            control.Parent.ButtonClick -= handler;
+            // Removes the shared toolbar subscription only when no other linked button remains
+            // on the same toolbar.
+            linkedButtons.Remove(control);
+            if (!linkedButtons.ContainsValue(control.Parent))
+               control.Parent.ButtonClick -= handler;
             return;
          }
 
