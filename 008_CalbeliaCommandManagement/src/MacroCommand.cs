@@ -67,8 +67,8 @@ namespace Calbelia.CommandManagement
 
 		internal sealed override void ExecuteCommand(object sender, EventArgs e)
 		{
-            // SameTransaction alternates. For three sub-commands the values are false, true,
-            // false.
+            // SameTransaction is false for the first sub-command and true for the others. For
+            // three sub-commands the values are false, true, true.
             bool sameTransaction = true;
 			foreach (AbstractReversibleCommand subCommand in m_subCommands)
 			{
@@ -76,7 +76,7 @@ namespace Calbelia.CommandManagement
 				subCommand.Manager = Manager;
 
                 subCommand.SameTransaction = ! sameTransaction;
-                sameTransaction = !sameTransaction;
+                sameTransaction = false;
                 // Each sub-command records itself and refreshes the interface. An empty macro does
                 // nothing, not even a refresh.
                 ExecuteSubCommand(subCommand, sender, e);
