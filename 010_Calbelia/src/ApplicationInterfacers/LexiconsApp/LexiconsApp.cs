@@ -370,7 +370,7 @@ namespace Calbelia.ApplicationInterfacers.LexiconsApp
             {
                 Require.IsTrue(index >= 0, String.Format("index: '{0}'", index), typeof(ArgumentOutOfRangeException));
                 Require.IsTrue(index < this.Count, String.Format("index: '{0}', count '{1}'", index, this.Count), typeof(ArgumentOutOfRangeException));
-                return (string)m_lexiconsFiles[index];
+                return ((LexiconsFile)m_lexiconsFiles[index]).Name;
             }
         }
 
