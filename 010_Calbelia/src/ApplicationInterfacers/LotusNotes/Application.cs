@@ -1213,8 +1213,8 @@ namespace Calbelia.ApplicationInterfacers.LotusNotes
 
                         // bring the app to front
                         Constants.WindowStyle windowStyle = nativeWindowHandle.Style;
-                        // A maximized window is restored before being brought to the foreground.
-                        if ((windowStyle & Constants.WindowStyle.Maximize) != 0)
+                        // A minimized window is restored before being brought to the foreground.
+                        if ((windowStyle & Constants.WindowStyle.Minimize) != 0)
                         {
                             nativeWindowHandle.Show(Constants.ShowWindow.Restore);
                         }
