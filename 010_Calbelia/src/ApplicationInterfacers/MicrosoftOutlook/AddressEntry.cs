@@ -187,7 +187,7 @@ namespace Calbelia.ApplicationInterfacers.MicrosoftOutlook
                     // The address is lower-cased before any use. A failed call falls through to
                     // the empty string below.
                     string strAddress = ((string)m_addressEntry.GetType().InvokeMember(AddressPropertyName, BindingFlags.GetProperty, null, m_addressEntry, null)).ToLower();
-                    return (strAddress.IndexOf(InternAddressAbrev) < 0) ? strAddress : string.Empty;
+                    return (strAddress.IndexOf(InternAddressAbrev, StringComparison.OrdinalIgnoreCase) < 0) ? strAddress : string.Empty;
                 }
                 catch
                 {
