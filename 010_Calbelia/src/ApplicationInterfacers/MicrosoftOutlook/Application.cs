@@ -783,7 +783,7 @@ namespace Calbelia.ApplicationInterfacers.MicrosoftOutlook
                     // The default value is a ProgID. Its text after the last dot is parsed, so
                     // "Name.12" gives 12. It is -1 when the key or value is empty or the number
                     // doesn't parse.
-                    string progId = (key != null) ? (string)key.GetValue(string.Empty) : string.Empty;
+                    string progId = (key != null) ? (string)key.GetValue(string.Empty, string.Empty) : string.Empty;
 
                     if (progId.Length > 0)
                     {
