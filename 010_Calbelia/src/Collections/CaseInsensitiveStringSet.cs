@@ -107,8 +107,12 @@ namespace Calbelia.Collections
             {
                 return false;
             }
-            // Throws InvalidCastException when given a non-null object of another type.
-            CaseInsensitiveStringSet objSet = (CaseInsensitiveStringSet)obj;
+            // Returns false when given a non-null object of another type.
+            CaseInsensitiveStringSet objSet = obj as CaseInsensitiveStringSet;
+            if (ReferenceEquals(objSet, null))
+            {
+                return false;
+            }
             if (objSet.Count != this.Count)
             {
                 return false;
@@ -147,8 +151,14 @@ namespace Calbelia.Collections
         /// </summary>
         public override int GetHashCode()
         {
-            // Identity-based, so two sets that are Equal can still give different hash codes.
-            return base.GetHashCode();
+            // Combines the key hash codes regardless of order, so sets that are Equal give equal
+            // hash codes.
+            int hash = 0;
+            foreach (object o in this.m_elements.Keys)
+            {
+                hash ^= o.GetHashCode();
+            }
+            return hash;
         }
 
         /// <summary>
