@@ -242,8 +242,8 @@ namespace Calbelia.Collections
             {
                 throw new IndexOutOfRangeException();
             }
-            // Offset linear index to within window
-            return (m_linearOffset + windowIndex) % m_array.Length;
+            // Offset linear index to within window, wrapped into the array range even when it is negative
+            return ((m_linearOffset + windowIndex) % m_array.Length + m_array.Length) % m_array.Length;
         }
 
         /// <summary>
@@ -283,8 +283,8 @@ namespace Calbelia.Collections
             {
                 throw new IndexOutOfRangeException();
             }
-            // Also negative, and so outside the array, when the linear index is negative.
-            return linearIndex % m_array.Length;
+            // Wrapped into the array range even when the linear index is negative.
+            return ((linearIndex % m_array.Length) + m_array.Length) % m_array.Length;
         }
 
         /// <summary>
@@ -300,7 +300,8 @@ namespace Calbelia.Collections
             // arrayBase is an imaginary point in the array from which wrap around goes left (down)
             // and from which indexing right (up) hits the end of the array and then jumps
             // back to zero and increments from there.
-            int arrayBase = m_linearOffset / m_array.Length * m_array.Length;
+            // Rounded down, also for a negative offset.
+            int arrayBase = m_linearOffset - (m_linearOffset % m_array.Length + m_array.Length) % m_array.Length;
 
             // arrayStart indicates the array location where the window starts
             int arrayStart = m_linearOffset - arrayBase;
