@@ -337,9 +337,14 @@ namespace Calbelia.Collections
                 object retVal;
                 lock (this.m_table.SyncRoot)
                 {
-                    // The wrapped table is cloned and wrapped again, so the copy is synchronized
-                    // too.
-                    retVal = MultipleHashtable.Synchronized((MultipleHashtable)this.m_table.Clone());
+                    // The wrapped table is copied, with its key hashing and comparison and a copy
+                    // of each key's list, and wrapped again, so the copy is synchronized too.
+                    MultipleHashtable copy = new MultipleHashtable(this.m_table.Count, this.m_table.hcp, this.m_table.comparer);
+                    foreach (DictionaryEntry entry in this.m_table)
+                    {
+                        ((Hashtable)copy)[entry.Key] = ((ArrayList)entry.Value).Clone();
+                    }
+                    retVal = MultipleHashtable.Synchronized(copy);
                 }
                 return retVal;
             }
@@ -568,9 +573,11 @@ namespace Calbelia.Collections
             {
                 get
                 {
-                    // Read without the lock, though the result is a fresh array copied by the
-                    // wrapped table.
-                    return this.m_table[key];
+                    // The result is a fresh array copied by the wrapped table under the lock.
+                    lock (this.m_table.SyncRoot)
+                    {
+                        return this.m_table[key];
+                    }
                 }
             }
 
