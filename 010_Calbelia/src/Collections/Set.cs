@@ -135,7 +135,12 @@ namespace Calbelia.Collections
 		
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			int hash = 0;
+			foreach (object element in m_elements.Keys)
+			{
+				hash ^= element.GetHashCode();
+			}
+			return hash;
 		}
 		
 		public override string  ToString()
