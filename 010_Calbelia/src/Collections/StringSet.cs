@@ -82,13 +82,12 @@ namespace Calbelia.Collections
 
 		#region IComparable Implementation
 		/// <summary>
-		/// The cast runs before the null test, so an object of another type throws
-		/// InvalidCastException instead of returning false.
+		/// A null or an object of another type returns false.
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			StringSet other = (StringSet) obj;
-			return !object.ReferenceEquals(obj,null) &&
+			StringSet other = obj as StringSet;
+			return !object.ReferenceEquals(other,null) &&
 				m_set.Equals(other.m_set);
 		}
 
