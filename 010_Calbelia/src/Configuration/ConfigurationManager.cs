@@ -259,13 +259,14 @@ namespace Calbelia.Configuration
         }
 
         /// <summary>
-        /// The value is copied as text only, so any children under the original key are not moved
-        /// to the target before the original is removed.
+        /// The content of the original key, including any children, is copied to the target before
+        /// the original is removed.
         /// </summary>
         void IConfiguration.Rename( string originalKeyPath, string targetKeyPath )
         {
             Require.IsTrue( ((IConfiguration)this).Contains( originalKeyPath ), "Key not found", typeof(ArgumentException)  );
             SetValue( targetKeyPath, GetValue( originalKeyPath ) );
+            UnderlyingXmlDocument.SelectSingleNode( "/" + RootElement + targetKeyPath ).InnerXml = UnderlyingXmlDocument.SelectSingleNode( "/" + RootElement + originalKeyPath ).InnerXml;
             ( (IConfiguration) this ).Remove( originalKeyPath );
 
 
@@ -275,6 +276,7 @@ namespace Calbelia.Configuration
         {
             Require.IsTrue( ((IConfiguration)this).Contains( originalKeyPath ), "Key not found", typeof(ArgumentException)  );
             SetValue( targetKeyPath, GetValue( originalKeyPath ) );
+            UnderlyingXmlDocument.SelectSingleNode( "/" + RootElement + targetKeyPath ).InnerXml = UnderlyingXmlDocument.SelectSingleNode( "/" + RootElement + originalKeyPath ).InnerXml;
         }
         #endregion
     }
