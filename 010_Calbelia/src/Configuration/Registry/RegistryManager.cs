@@ -223,7 +223,7 @@ namespace Calbelia.Configuration.Registry
 			// Value is read twice, once for the check and once for the copy.
 			Require.IsTrue(null != GetValue(originalKeyPath), "Key not found", typeof(System.ArgumentException));
 			SetValue(targetKeyPath, GetValue(originalKeyPath));
-			((IConfiguration)this).Remove(originalKeyPath);
+			((IConfiguration)this).RemoveValue(originalKeyPath);
 		}
 
 		void IConfiguration.Copy(string originalKeyPath, string targetKeyPath)
