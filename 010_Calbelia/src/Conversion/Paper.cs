@@ -144,8 +144,8 @@ namespace Calbelia.Conversion
                 unit = Unit.Mm;
                 break;
             case PaperKind.B5:
-                width = 176;
-                height = 250;
+                width = 182;
+                height = 257;
                 unit = Unit.Mm;
                 break;
             case PaperKind.B5Envelope:
