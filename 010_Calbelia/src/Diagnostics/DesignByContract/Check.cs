@@ -450,13 +450,13 @@ namespace Calbelia.Diagnostics.DesignByContract
 
 		internal static void VerifyAreEqual(String propertyType, Object expected, Object actual)
 		{
-			// Equals is called on expected, so a null expected throws NullReferenceException
-			// before anything is logged. A null actual simply compares unequal.
-			if(expected.Equals(actual))
+			// Object.Equals treats two nulls as equal and one null as unequal, so a null expected
+			// is compared without throwing.
+			if(Object.Equals(expected, actual))
 				return;
 				
-			// An empty message gives "Expected <a> but was <b>". Both values go through ToString,
-			// so a null actual throws at this point.
+			// An empty message gives "Expected <a> but was <b>". A null value prints as empty
+			// text.
 			String violationMessage = AreEqualViolationMessage(expected, actual, String.Empty);
 			String logMessage = string.Format("{0} violated : {1} : {2}", propertyType, FailingMethodName, violationMessage);
 			LogError(logMessage);
@@ -465,7 +465,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 		}
 		internal static void VerifyAreEqual(String propertyType, Object expected, Object actual, String message)
 		{
-			if(expected.Equals(actual))
+			if(Object.Equals(expected, actual))
 				return;
             
 			String violationMessage = AreEqualViolationMessage(expected, actual, message);
@@ -477,7 +477,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 
 		internal static void VerifyAreEqual(String propertyType, Object expected, Object actual, String message, Exception inner)
 		{
-			if(expected.Equals(actual))
+			if(Object.Equals(expected, actual))
 				return;
 				
 			String violationMessage = AreEqualViolationMessage(expected, actual, message);
@@ -492,7 +492,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 			if(!exceptionType.IsSubclassOf(typeof(Exception)))
 				throw new ArgumentException("Should be a subtypeof Exception", "exceptionType");
 
-			if(expected.Equals(actual))
+			if(Object.Equals(expected, actual))
 				return;
             
 			String violationMessage = AreEqualViolationMessage(expected, actual, message);
@@ -512,7 +512,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 			if(!exceptionType.IsSubclassOf(typeof(Exception)))
 				throw new ArgumentException("Should be a subtypeof Exception", "exceptionType");
 
-			if(expected.Equals(actual))
+			if(Object.Equals(expected, actual))
 				return;
             
 			String violationMessage = AreEqualViolationMessage(expected, actual, message);
@@ -930,9 +930,9 @@ namespace Calbelia.Diagnostics.DesignByContract
 		    // the second branch, and Format renders null as nothing, giving ", Expected <a> but
 		    // was <b>".
 		    if (message == String.Empty)
-				return String.Format("{0} <{1}> {2} <{3}>", EXPECTED, expected.ToString(), ACTUAL, actual.ToString());
+				return String.Format("{0} <{1}> {2} <{3}>", EXPECTED, expected, ACTUAL, actual);
 
-			return string.Format("{0}, {1} <{2}> {3} <{4}>", message, EXPECTED, expected.ToString(), ACTUAL, actual.ToString());
+			return string.Format("{0}, {1} <{2}> {3} <{4}>", message, EXPECTED, expected, ACTUAL, actual);
 		}
 
 		static String AreNotEqualViolationMessage(Object obj1, Object obj2, String message)
