@@ -133,18 +133,22 @@ namespace Calbelia.Diagnostics.Log
         #region Constructors
 
         /// <summary>
-        /// Open failures are swallowed, which leaves m_writer null; after that, Stream, Length,
-        /// Name and Write all throw NullReferenceException.
+        /// Open failures are passed on to the caller, so no instance is created for a file that
+        /// cannot be opened.
         /// </summary>
         private LogFile(string path)
         {
+            m_path = path;
             m_appendMutex = new Mutex(false, GetAppendMutexName(path));
             try
             {
                 OpenStream(path);
             }
             catch
-            {}
+            {
+                m_appendMutex.Close();
+                throw;
+            }
         }
 
         #endregion
@@ -182,9 +186,9 @@ namespace Calbelia.Diagnostics.Log
                 m_appendMutex.WaitOne();
                 lock (m_files.SyncRoot)
                 {
-                    // The table is keyed by the path given to Create, and Name is the stream's
-                    // full path; when those two strings differ, this removal misses the entry.
-                    m_files.Remove(this.Name);
+                    // The table is keyed by the path given to Create, so that same path is used
+                    // to remove the entry.
+                    m_files.Remove(m_path);
                     m_writer.Close();
                 }
             }
@@ -365,6 +369,7 @@ namespace Calbelia.Diagnostics.Log
 
         private Mutex m_appendMutex;
         private StreamWriter m_writer;
+        private string m_path;
 
         #endregion
     }
