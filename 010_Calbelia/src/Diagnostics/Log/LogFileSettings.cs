@@ -138,8 +138,8 @@ namespace Calbelia.Diagnostics.Log
         {
             get
             {
-                // No separator is appended after the product id, so the result does not end with
-                // one; Path and SetupPath then join the file name directly onto it.
+                // A separator is appended after the product id, so the result ends with one;
+                // Path and SetupPath then join the file name directly onto it.
                 StringBuilder directory = new StringBuilder(
                     Calbelia.Core.Environment.LocalCurrentUserDataDirectory, 256);
 
@@ -150,6 +150,7 @@ namespace Calbelia.Diagnostics.Log
                 }
 
                 directory.Append(productId.ToString());
+                directory.Append(System.IO.Path.DirectorySeparatorChar);
                 return directory.ToString();
             }
         }
