@@ -79,7 +79,7 @@ namespace Calbelia.Diagnostics
 					{
 						if (process.HasExited)
 						{
-							if(--m_running == 0)
+							if(Interlocked.Decrement(ref m_running) == 0)
 								if (Exited != null)
 									Exited(this, EventArgs.Empty);
 						}
@@ -115,13 +115,13 @@ namespace Calbelia.Diagnostics
 			}
 
 			/// <summary>
-			/// Runs on a thread-pool thread, and the decrement is not interlocked.
+			/// Runs on a thread-pool thread, so the decrement is interlocked.
 			/// </summary>
 			private void OnProcessExited(object sender, EventArgs e)
 			{
 				Calbelia.Diagnostics.Log.Log Log = ProcessShutDown.ProcessSet.Log;
 				Log.MethodEntry(sender);
-				if(--m_running == 0)
+				if(Interlocked.Decrement(ref m_running) == 0)
 					if (Exited != null)
 						Exited(this, EventArgs.Empty);
 			}
@@ -234,7 +234,7 @@ namespace Calbelia.Diagnostics
 			Log.MethodEntry(sender);
 			// Exited is raised before the wait handle is set, so waiters are released only after
 			// the event handlers have finished.
-			if(--m_running == 0)
+			if(Interlocked.Decrement(ref m_running) == 0)
 			{
 				if (Exited != null)
 					Exited(this, EventArgs.Empty);
