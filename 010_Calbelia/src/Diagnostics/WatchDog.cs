@@ -20,11 +20,11 @@ namespace Calbelia.Diagnostics
 		public static WatchDog StartThreadLocal(WatchDogHandler callback, long dueTime)
 		{
 			EnsureTls();
-			// One instance per thread, reused on later calls, so a thread's earlier watchdog is
-			// checked and restarted rather than replaced.
+			// One instance per thread, reused on later calls unless disposed, so a thread's earlier
+			// watchdog is checked and restarted rather than replaced.
 			WatchDog t_watchDog = Thread.GetData(m_tlsSlot) as WatchDog;
 
-			if (t_watchDog == null)
+			if (t_watchDog == null || t_watchDog.m_disposed != 0)
 			{
 				t_watchDog = new WatchDog(callback, dueTime);
 				Thread.SetData(m_tlsSlot, t_watchDog);
