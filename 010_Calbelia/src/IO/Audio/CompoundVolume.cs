@@ -440,8 +440,8 @@ namespace Calbelia.IO.Audio
                     // In a serial arrangement, the SUM of each volume's level 
                     // and min/max must equal the mixer's level/min/max.
 
-                    // Clip to the device's min value.
-                    min = Math.Max(leveldB, Minimum);
+                    // Clip to the device's min and max values.
+                    min = Math.Min(Math.Max(leveldB, Minimum), Maximum);
                     // Is there anything to do?
                     if( min == m_leveldB )
                     {
@@ -575,8 +575,8 @@ namespace Calbelia.IO.Audio
                     // In a parallel arrangement, the average of all the device's levels
                     // and min/max must equal the mixer's level/min/max.
 
-                    // Clip to the device's min value.
-                    min = Math.Max(leveldB, Minimum);
+                    // Clip to the device's min and max values.
+                    min = Math.Min(Math.Max(leveldB, Minimum), Maximum);
                     // Is there anything to do?
                     if( min == m_leveldB )
                     {
