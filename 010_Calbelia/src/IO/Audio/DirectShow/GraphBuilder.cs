@@ -268,7 +268,7 @@ namespace Calbelia.IO.Audio.DirectShow {
             // Resets after each removal because removing a filter invalidates the enumerator; the
             // loop ends when the graph is empty.
             while(enumFilter.Next(1, out currentFilter, out fetched) == 0 && currentFilter != null){
-               m_graphBuilder.RemoveFilter(currentFilter);
+               Utils.ThrowExceptionOnError(m_graphBuilder.RemoveFilter(currentFilter));
                currentFilter = null;
                enumFilter.Reset();
             }
