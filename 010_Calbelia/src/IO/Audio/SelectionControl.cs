@@ -261,7 +261,8 @@ namespace Calbelia.IO.Audio
 
 		/// <summary>
 		/// Owns the dialog thread. The constructor waits on m_ready with no timeout, so it returns
-		/// only after a Subclasser has found a page with OK, Cancel and Apply.
+		/// only after a Subclasser has found a page with OK, Cancel and Apply, or the dialog
+		/// thread has ended.
 		/// </summary>
 		private class DialogController : IDisposable
 		{
@@ -340,6 +341,10 @@ namespace Calbelia.IO.Audio
 				catch (Exception x)
 				{
 					Log.Error(x);
+				}
+				finally
+				{
+					m_ready.Set();
 				}
 			}
 
@@ -428,7 +433,7 @@ namespace Calbelia.IO.Audio
 								m_control.ApplyButton = childItem;
 								m_control.Dialog = dialog;
 								// hide the property sheet
-								dialog.Style = (Constants.WindowStyle)((int)dialog.Style - (int)Constants.WindowStyle.StyleVisible);
+								dialog.Style = (Constants.WindowStyle)((int)dialog.Style & ~(int)Constants.WindowStyle.StyleVisible);
 								if (Log.IsInfoEnabled)
 									Log.InfoId(Handle.ToInt32().ToString("X4"), "dialog found.");
 								// now we can operate on the combo boxes
