@@ -119,7 +119,7 @@ namespace Calbelia.IO.Audio.Vista
 
 			// AddDevice returns the existing wrapper and disposes this proxy when the id is
 			// already known.
-			Proxy.MMDevice device = m_enumerator.DefaultAudioEndpoint(m_dataFlow, role);
+			Proxy.MMDevice device = MMDeviceManager.Enumerator.DefaultAudioEndpoint(m_dataFlow, role);
 			return this.AddDevice(device);
 		}
 
@@ -194,7 +194,7 @@ namespace Calbelia.IO.Audio.Vista
 				// kept, so they are disposed here.
 				Proxy.MMDevice device = MMDeviceManager.Enumerator[deviceId];
 				DataFlow dataFlow = MMDevice.GetDataFlow(device);
-				if (dataFlow == m_dataFlow)
+				if (m_dataFlow == DataFlow.All || dataFlow == m_dataFlow)
 				{
 					this.AddDevice(device);
 				}
@@ -381,7 +381,14 @@ namespace Calbelia.IO.Audio.Vista
 					}
 					finally
 					{
-						device.Dispose();
+						if (m_control != null && m_control.InvokeRequired)
+						{
+							m_control.BeginInvoke(new MethodInvoker(device.Dispose));
+						}
+						else
+						{
+							device.Dispose();
+						}
 					}
 				}
 			}
