@@ -111,7 +111,7 @@ namespace Calbelia.IO.Bluetooth
             int length;
             int index;
 
-            if (separator == (char)0)
+            if (separator == (char)0 || address.IndexOf(separator) < 0)
             {
                 // Two hex digits per byte, so "FF01220ACC09" gives 6 bytes. An odd trailing digit
                 // is ignored.
