@@ -337,12 +337,11 @@ namespace Calbelia.IO
             {
                 if( File.Exists( path ) )
                 {
+                    FileAttributes attributes = File.GetAttributes( path );
                     FileServices.AddFileAttribute( 
                         path, 
                         FileAttributes.Archive );
-                    FileServices.RemoveFileAttribute( 
-                        path, 
-                        FileAttributes.Archive );
+                    File.SetAttributes( path, attributes );
                 }
                 else
                 {
