@@ -165,13 +165,13 @@ namespace Calbelia.IO
 			}
 			finally
 			{
-				if( m_dstStream != null ) 
+				if( ownsMutex && m_dstStream != null ) 
 				{
 					m_dstStream.Close();
 					m_dstStream = null;
 				}
 
-				if( m_srcStream != null ) 
+				if( ownsMutex && m_srcStream != null ) 
 				{
 					m_srcStream.Close();
 					m_srcStream = null;
