@@ -311,8 +311,8 @@ namespace Calbelia.IO {
 					throw new ArgumentOutOfRangeException("downstreamBufferLength",
 						value, "downstream buffer length should be bigger than 0");
 				}
-				// Pending bytes are flushed into the old array before it is replaced. Note that
-				// SyncWrite then returns the new array, so later writers lock a different object.
+				// Pending bytes are flushed into the old array before it is replaced. SyncWrite
+				// stays the same object, so later writers still lock the same object.
 				lock (SyncWrite) {
 					FlushWrite(false);
 					m_downstreamBuffer = new byte[value];
@@ -345,9 +345,9 @@ namespace Calbelia.IO {
 		}
 
 		private object SyncWrite {
-			// Writes lock the buffer array itself, so that the auto-flush timer can run under
+			// Writes lock a dedicated object, so that the auto-flush timer can run under
 			// SyncRoot without contending with writers.
-			get { return m_downstreamBuffer; }
+			get { return m_syncWrite; }
 		}
 
 		/// <summary>
@@ -555,6 +555,7 @@ namespace Calbelia.IO {
 		private IHotSink m_hotSink;
 		private BinaryInterthreadPipe m_upstreamPipe;
 		private byte[] m_downstreamBuffer;
+		private readonly object m_syncWrite = new object();
 		private int m_writePos;
 		private long m_autoFlushDelay = AutoFlushDelayNever;
 		private Timer m_autoFlushTimer;
