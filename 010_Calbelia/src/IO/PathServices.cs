@@ -201,8 +201,8 @@ namespace Calbelia.IO
 			// Index just past the last separator; 0 when the wildcard has no directory part.
 			int extensionOffset		= wc.LastIndexOfAny(DirectorySeparatorChars) + 1;
 			int fileRootOffset		= wc.LastIndexOf('.');
-			// Without a dot the whole remainder is the file name and the extension is empty.
-			if (fileRootOffset == -1) fileRootOffset = wc.Length;
+			// Without a dot in the file part the whole remainder is the file name and the extension is empty.
+			if (fileRootOffset < extensionOffset) fileRootOffset = wc.Length;
 			
 			dir						= extensionOffset == 0 ? string.Empty : wc.Substring(0, extensionOffset);
 			fileRoot				= wc.Substring(extensionOffset, fileRootOffset - extensionOffset);
@@ -380,7 +380,7 @@ namespace Calbelia.IO
 				if (value == "mscoree.dll")
 				{
 					value		= (string) cl.GetValue("CodeBase");
-					value		= value.TrimStart('"').TrimEnd('"');
+					value		= value?.TrimStart('"').TrimEnd('"');
 				}
 				return value;
 			}
@@ -560,7 +560,7 @@ namespace Calbelia.IO
 			if (trimmedDirectory.IndexOf(Path.DirectorySeparatorChar) == -1 || Path.IsPathRooted(trimmedDirectory))
 				return trimmedDirectory;
 			else
-				return trimmedDirectory.TrimStart(CurrentDirectoryChar).TrimStart(Path.DirectorySeparatorChar);
+				return (trimmedDirectory.StartsWith(CurrentDirectory) ? trimmedDirectory.Substring(CurrentDirectory.Length) : trimmedDirectory).TrimStart(Path.DirectorySeparatorChar);
 		}
 		/// <summary>
 		/// Makes a smart directory name suitable for listing trees.
@@ -828,9 +828,11 @@ namespace Calbelia.IO
 			{
 				root			= Path.GetPathRoot		(path);
 				directory		= Path.GetDirectoryName	(path);
-				// For a root such as "c:\" the directory name is null and this line throws; for a
+				// For a root such as "c:\" the directory name is null and the root is used; for a
 				// bare file name it is empty and no separator is added.
-				if (directory.Length > 0)
+				if (directory == null)
+					directory	= root;
+				else if (directory.Length > 0)
 					directory	= directory + Path.DirectorySeparatorChar;
 				fileName		= path.Substring		(directory.Length);
 
