@@ -94,13 +94,18 @@ namespace Calbelia.IO
 
         public void Clear()
         {
-            // Each inner watcher is cleared but neither disposed nor detached from the relay
-            // handlers before the tables are emptied.
+            // Each inner watcher is cleared, detached from the relay handlers and disposed before
+            // the tables are emptied.
             lock (m_fileWatchers.SyncRoot)
             {
                 foreach (IFileWatcher fileWatcher in m_fileWatchers.Values)
                 {
                     fileWatcher.Clear();
+                    fileWatcher.Changed -= OnChanged;
+                    fileWatcher.Created -= OnCreated;
+                    fileWatcher.Deleted -= OnDeleted;
+                    fileWatcher.Renamed -= OnRenamed;
+                    fileWatcher.Dispose();
                 }
                 m_fileWatchers.Clear();
             }
@@ -109,6 +114,11 @@ namespace Calbelia.IO
                 foreach (IFolderWatcher folderWatcher in m_folderWatchers.Values)
                 {
                     folderWatcher.Clear();
+                    folderWatcher.Changed -= OnChanged;
+                    folderWatcher.Created -= OnCreated;
+                    folderWatcher.Deleted -= OnDeleted;
+                    folderWatcher.Renamed -= OnRenamed;
+                    folderWatcher.Dispose();
                 }
                 m_folderWatchers.Clear();
             }
@@ -231,6 +241,9 @@ namespace Calbelia.IO
         {
             lock (m_fileWatchers.SyncRoot)
             {
+                // A duplicate file is rejected before any new watcher is created.
+                Require.IsFalse(m_fileWatchers.ContainsKey(filePath), string.Format("File '{0}' already watched", filePath));
+
                 IFileWatcher fileWatcher = new FileWatcher();
                 fileWatcher.Watch(filePath);
                 
@@ -239,8 +252,6 @@ namespace Calbelia.IO
                 fileWatcher.Deleted += OnDeleted;
                 fileWatcher.Renamed += OnRenamed;
 
-                // Hashtable.Add throws ArgumentException for a path that is already watched, after
-                // the new watcher has been created and subscribed.
                 m_fileWatchers.Add(filePath, fileWatcher);
             }
         }
