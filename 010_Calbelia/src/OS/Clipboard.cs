@@ -151,7 +151,7 @@ namespace Calbelia.OS
 						{
 							IntPtr ptrHbitmap = ((Bitmap)objects[i]).GetHbitmap();
 							User32.OpenClipboard(owner);
-							User32.SetClipboardData(8, ptrHbitmap);
+							User32.SetClipboardData(2, ptrHbitmap);
 							User32.CloseClipboard();
 						}
 					}
