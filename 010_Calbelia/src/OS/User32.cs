@@ -125,8 +125,10 @@ namespace Calbelia.OS
         #region Clipboard
 
         #region OpenClipboard
-        [DllImport("User32.dll", EntryPoint = "OpenClipboard")]
-        public static extern int OpenClipboard();
+        public static int OpenClipboard()
+        {
+            return OpenClipboard(IntPtr.Zero) ? 1 : 0;
+        }
         #endregion
 
         #region CloseClipboard
@@ -213,7 +215,15 @@ namespace Calbelia.OS
 
         #region GetWindowRect
         [DllImport("user32.dll", EntryPoint = "GetWindowRect")]
-        public static extern bool GetWindowRect(IntPtr hWnd, ref Rectangle Rect);
+        private static extern bool GetWindowRectNative(IntPtr hWnd, ref Rectangle Rect);
+
+        public static bool GetWindowRect(IntPtr hWnd, ref Rectangle Rect)
+        {
+            bool bRet = GetWindowRectNative(hWnd, ref Rect);
+            if (bRet)
+                Rect = Rectangle.FromLTRB(Rect.X, Rect.Y, Rect.Width, Rect.Height);
+            return bRet;
+        }
         #endregion
 
         #region GetDesktopWindow
