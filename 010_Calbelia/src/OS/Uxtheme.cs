@@ -13,7 +13,7 @@ namespace Calbelia.OS
 		/// <summary>
 		/// Each size is the capacity, in characters, of the StringBuilder before it.
 		/// </summary>
-		[DllImport("uxtheme.dll",EntryPoint="GetCurrentThemeName")]
+		[DllImport("uxtheme.dll",EntryPoint="GetCurrentThemeName",CharSet=CharSet.Unicode)]
 		public static extern bool GetCurrentThemeName(StringBuilder ThemeFileName, int SizeThemeFileName, 
 			StringBuilder ColorScheme, int SizeColorScheme, 
 			StringBuilder SizeName, int SizeSizeName);
