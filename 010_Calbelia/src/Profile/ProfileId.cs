@@ -25,7 +25,7 @@ public class ProfileId
 	/// </summary>
 	public override int GetHashCode()
 	{
-		return ToString().GetHashCode();
+		return StringComparer.InvariantCultureIgnoreCase.GetHashCode(ToString());
 	}
 
 	/// <summary>
