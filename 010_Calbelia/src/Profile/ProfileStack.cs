@@ -269,6 +269,10 @@ namespace Calbelia.Profile
 				return this;
 			}
 			IProfile[] profiles = this.GetProfiles(principal);
+			if (profiles.Length == 0)
+			{
+				return (this.TopProfile as BaseProfile).Create(this.TopProfile.Id.CreateSibling(principal));
+			}
 			if (profiles.Length == 1)
 			{
 				return profiles[0];
