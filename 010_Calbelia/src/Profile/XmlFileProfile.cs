@@ -67,7 +67,7 @@ public abstract class XmlFileProfile : FileProfile
 			}
 		}
 #region Destructors and Dispose()
-		~XmlFileBuffer() { Close(); }
+		~XmlFileBuffer() { m_needsFlushing = false; m_file = null; Close(); }
 
 		public void Dispose()
 		{
@@ -106,6 +106,7 @@ public abstract class XmlFileProfile : FileProfile
 		{
 			writer.Flush();
 			writer.BaseStream.Position = 0;
+			if(m_document == null) m_document = new XmlDocument();
 			m_document.Load(writer.BaseStream);
 
 			m_needsFlushing = true;
