@@ -138,7 +138,7 @@ namespace Calbelia.Resources.Core {
 				// delete lager namespaces:
 				string rootW32 = baseWin32Namespace;
 				// Example: namespaces "App.Res" and "App.Res.Icons" keep only "App.Res".
-				int minSize = rootW32 == null ? int.MaxValue : rootW32.Length;
+				int minSize = rootW32 == null || w32s.ContainsKey( rootW32 ) == false ? int.MaxValue : rootW32.Length;
 				foreach( string ns in w32s.Keys ) {
 					if( ns.Length < minSize ) {
 						minSize = ns.Length;
