@@ -385,6 +385,7 @@ namespace Calbelia.Runtime
                     return;
 
                 m_process.Close();
+                m_process = null;
             }
         }
 
@@ -401,7 +402,6 @@ namespace Calbelia.Runtime
                 this.Exit(false);
                 m_launchedByUs = true;
                 SetProcess(Process.Start(m_path)).WaitForInputIdle(timeout);
-                this.Launch(timeout);
             }
             RaiseLaunched();
         }
