@@ -165,7 +165,17 @@ namespace Calbelia.Runtime.Remoting {
 				// Registration runs outside the lock because it makes remote calls. Only the
 				// caller that created the sponsor registers it, so the lease gets exactly one
 				// registration.
-				sponsor.Register();
+				try {
+					sponsor.Register();
+				}
+				catch {
+					lock (m_sponsors.SyncRoot) {
+						if (m_sponsors[remoteObject] == sponsor)
+							m_sponsors.Remove(remoteObject);
+					}
+					sponsor.Dispose();
+					throw;
+				}
 				return 1;
 			}
 			catch (SocketException e) { 
