@@ -504,9 +504,9 @@ namespace Calbelia.Runtime.Remoting
             if (Log.IsVerboseEnabled == true)
                 Log.MethodEntryId(EventSenderDescription, FormatEvent(id));
             
+            bool    add = false;
             try
             {
-                bool    add = false;
                 
                 lock (SyncEvents)
                 {
@@ -545,6 +545,13 @@ namespace Calbelia.Runtime.Remoting
             }
             catch (Exception e)
             {
+                if (add == true)
+                {
+                    lock (SyncEvents)
+                    {
+                        m_localEvents.Remove(id);
+                    }
+                }
                 Log.ErrorId(EventSenderDescription, e);
             }
             finally
