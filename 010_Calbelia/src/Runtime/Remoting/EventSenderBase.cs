@@ -326,10 +326,10 @@ namespace Calbelia.Runtime.Remoting
 			{
 				RemoteDelegate d = m_dispatcher[id] as RemoteDelegate;
 				// A false result from Remove leads to the entry being removed here. Note that the
-				// RemoteDelegate is passed as the key, not the id.
+				// id is passed as the key.
 				if ((d != null) && !d.Remove(handler))
 				{
-					m_dispatcher.Remove(d);
+					m_dispatcher.Remove(id);
 				}
 			}
 		}
