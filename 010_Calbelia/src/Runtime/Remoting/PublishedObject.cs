@@ -38,7 +38,7 @@ namespace Calbelia.Runtime.Remoting
 		}
 		private class PublishedObjectFactory : IPublishedObjectFactory
 		{
-			private static Type m_type;
+			private Type m_type;
 
 			public PublishedObjectFactory(Type type)
 			{
