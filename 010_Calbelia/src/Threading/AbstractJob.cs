@@ -132,7 +132,7 @@ namespace Calbelia.Threading
 
 		public override int GetHashCode()
 		{
-			return base.GetHashCode();
+			return Id == null ? 0 : Id.GetHashCode();
 		}
 
 		public string Id
