@@ -410,9 +410,9 @@ namespace Calbelia.Threading
 		{
 			CheckCanceled();
 
-			// Waits only once, which is enough because every index change pulses, and the method
-			// re-checks for cancellation after waking.
-			if (IsEmpty)
+			// Waits again after each wakeup until data is present, and the method re-checks for
+			// cancellation after waking.
+			while (IsEmpty)
 			{
 				if (!Monitor.Wait(SyncData, msTimeout))
 				{
@@ -427,7 +427,7 @@ namespace Calbelia.Threading
 		{
 			CheckCanceled();
 
-			if (IsFull)
+			while (IsFull)
 			{
 				if (!Monitor.Wait(SyncData, msTimeout))
 				{
@@ -455,8 +455,9 @@ namespace Calbelia.Threading
 			}
 
 			Log.Info("Pulsing(readPos={0},writePos={1},dataAvailable={2})", m_readIndex, m_writeIndex, m_dataAvailable);
-			// Wakes the waiting writer, which may have been blocked on a full buffer.
-			Monitor.Pulse(SyncData);
+			// Wakes every waiter, so a blocked writer is not passed over for a reader that only
+			// waits again.
+			Monitor.PulseAll(SyncData);
 		}
 
 		private void IncrementWriteIndex()
@@ -472,7 +473,7 @@ namespace Calbelia.Threading
 			m_dataAvailable = true;
 
 			Log.Info("Pulsing(readPos={0},writePos={1},dataAvailable={2})", m_readIndex, m_writeIndex, m_dataAvailable);
-			Monitor.Pulse(SyncData);
+			Monitor.PulseAll(SyncData);
 		}
 
 		/// <summary>
