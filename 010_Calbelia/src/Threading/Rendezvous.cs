@@ -301,10 +301,13 @@ namespace Calbelia.Threading
 				if (!overrideSeat)
 					WaitForSeatFree(seatNo, seatBusyTimeout);
 				TakeASeat(seatNo, member);
-				// The result of the wait is ignored, so after CancelCurrent the caller still goes
-				// through Leave and returns rather than throwing.
+				// After CancelCurrent the caller still goes through Leave, so the meeting is torn
+				// down, and then throws.
 				WaitForEverybody(waitTimeout);
+				bool canceledCurrent = m_cancelStatus == CancelStatus.CancelCurrent;
 				others = Leave();
+				if (canceledCurrent)
+					throw new OperationCanceledException();
 			}
 			finally
 			{ 
