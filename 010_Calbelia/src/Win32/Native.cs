@@ -37,9 +37,9 @@ namespace Calbelia.Win32
         }
         set
         {
-          // Passing true frees what the old block at lpcs points to, such as its strings, before
-          // the new value is written over it.
-          Marshal.StructureToPtr(value, this.lpcs, true);
+          // Passing false leaves what the old block at lpcs points to, such as its strings, to its
+          // owner while the new value is written over it.
+          Marshal.StructureToPtr(value, this.lpcs, false);
         }
       }
     }
@@ -198,8 +198,8 @@ namespace Calbelia.Win32
 
     public struct KEYBDINPUT
     {
-      public int wVk;
-      public int wScan;
+      public short wVk;
+      public short wScan;
       public int dwFlags;
       public int time;
       public IntPtr dwExtraInfo;
