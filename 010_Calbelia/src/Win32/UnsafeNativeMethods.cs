@@ -242,8 +242,15 @@ public static extern IntPtr SetWindowLong ( HandleRef hWnd , int nIndex , Handle
 /// The WndProc delegate handed here is called from native code for the life of the window, so it
 /// must be kept referenced until the window procedure is replaced again.
 /// </summary>
+public static IntPtr SetWindowLong ( HandleRef hWnd , int nIndex , Native.WndProc wndProc ) {
+	return IntPtr.Size == 8 ? SetWindowLongPtrProc ( hWnd , nIndex , wndProc ) : SetWindowLongProc ( hWnd , nIndex , wndProc );
+}
+
 [DllImport("user32.dll", EntryPoint="SetWindowLong")]
-public static extern IntPtr SetWindowLong ( HandleRef hWnd , int nIndex , Native.WndProc wndProc );
+private static extern IntPtr SetWindowLongProc ( HandleRef hWnd , int nIndex , Native.WndProc wndProc );
+
+[DllImport("user32.dll", EntryPoint="SetWindowLongPtr")]
+private static extern IntPtr SetWindowLongPtrProc ( HandleRef hWnd , int nIndex , Native.WndProc wndProc );
 
 [DllImport("user32.dll")]
 public static extern IntPtr SetWindowsHookEx(Calbelia.Win32.Constants.WindowsHookType hookid, Native.HookProc pfnhook, HandleRef hinst, int threadid);
