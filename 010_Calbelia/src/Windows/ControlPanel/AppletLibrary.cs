@@ -66,7 +66,10 @@ namespace Calbelia.Windows.ControlPanel
 				// Slots never accessed are still null.
 				foreach (Applet applet in applets)
 				{
-					applet.Dispose();
+					if (applet != null)
+					{
+						applet.Dispose();
+					}
 				}
 			}
 			base.Dispose(disposing);
