@@ -117,12 +117,12 @@ namespace Calbelia.Windows.Forms
 				// wrap the native handle
 				NativeWindowHandle wh = new NativeWindowHandle(hwnd);
 
-				// Class name must match exactly. Caption and pattern are both upper-cased, and an
+				// Class name must match exactly. The caption is matched without regard to case, and an
 				// unanchored pattern may match anywhere in the caption.
 				if (!(wh.ProcessId == m_processId               &&
 					  wh.ClassName == m_className               &&
-					  Regex.Match(wh.Text.ToUpper(), 
-				  	  m_captionRegularExpression.ToUpper()).Success))
+					  Regex.Match(wh.Text, 
+				  	  m_captionRegularExpression, RegexOptions.IgnoreCase).Success))
 				{
 					// Returning true continues the enumeration, and returning false stops it at
 					// the first match.
