@@ -188,14 +188,15 @@ namespace Calbelia.Windows.Forms
 
 			// Get the list of the current top-level windows
 			ArrayList topLevelWindows = new ArrayList(NativeWindowHandle.GetProcessTopLevelWindows(m_processId));
-			// Is there more than before ?
-			if (topLevelWindows.Count > m_initialTopLevelWindows.Count)
+
+			// Search for the first new window
+			SearchFirstNewWindow(topLevelWindows);
+
+			// Is there more than before, or a new window in place of a closed one ?
+			if (topLevelWindows.Count > m_initialTopLevelWindows.Count || !NativeWindowHandle.NullWindow.Equals(m_handle))
 			{
 				
 				Log.Verbose("count:{0} === initial:{1}", topLevelWindows.Count, m_initialTopLevelWindows.Count);
-
-				// Search for the first new window
-				SearchFirstNewWindow(topLevelWindows);
 
 				// Found is raised even when no new window matches the prefixes, in which case
 				// Handle is NullWindow.
