@@ -395,7 +395,7 @@ namespace Calbelia.Xml
 					//
 					else
 					{
-						AppendElement(xPath, value);
+						AppendElement(xPath.TrimStart(XPathSeparator), value);
 					}
 				} 
 				else
