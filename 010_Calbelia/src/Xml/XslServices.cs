@@ -28,6 +28,7 @@ namespace Calbelia.Xml
 			xslTransform.Transform(xmlReader, null, textWriter);
 			// Closing the writer flushes the UTF-8 output and closes the file stream.
 			textWriter.Close();
+			xmlReader.Close();
 		}
 	}
 }
