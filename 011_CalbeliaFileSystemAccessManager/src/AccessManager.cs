@@ -438,8 +438,8 @@ private static Calbelia.Diagnostics.Log.Log
                                                                   path)
 		{
 		Require.IsNotNull (path, "path");
-		// The same three states as CanModifyFile, except a folder that is found always gives True,
-		// whatever its lock state.
+		// The same three states as CanModifyFile. A folder that is found gives the inverse of
+		// IsLocked.
 		if (Engine == null)	return Bool.DontCare;
 		try	{
 		// This sets the current folder used by the LockFolder to MoveFolder calls. Checking
@@ -454,7 +454,7 @@ private static Calbelia.Diagnostics.Log.Log
 		Log.Error(e);
 		m_folder = null;
 	}
-		if (m_folder != null)   return Bool.True;
+		if (m_folder != null)   return (Bool) ! m_folder.IsLocked;
 		return Bool.DontCare;
 }
 	
@@ -473,9 +473,9 @@ private static Calbelia.Diagnostics.Log.Log
 			Require.IsNull (m_folder, "m_folder", "m_folder is not null", typeof (BadUsageException));
 			if (Engine == null)	return;
 			try	{
-			// This looks the folder up rather than adding it, so m_folder is set only for a folder
-			// the engine already knows.
-			m_folder = (IFolder) Engine.GetFolder (path);
+			// After a successful add the new folder becomes the current one and, as the summary
+			// says, LockFolder must follow.
+			m_folder = (IFolder) Engine.AddFolder (SenderId, path);
 			}
 			catch(NoBaseRepositoryException e)	{
 			Log.ErrorId(path, e);
