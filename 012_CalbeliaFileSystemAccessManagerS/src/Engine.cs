@@ -187,7 +187,15 @@ namespace Calbelia.FileSystem.AccessManager.Server
 				m_repositories.Add(path, repository);
 				// The watcher is attached inside the repository lock and after the table entry
 				// exists, so early disk events can find their repository.
-				AttachFileWatcher(path);
+				try
+				{
+					AttachFileWatcher(path);
+				}
+				catch
+				{
+					m_repositories.Remove(path);
+					throw;
+				}
 
 				return repository;
 
@@ -480,12 +488,15 @@ namespace Calbelia.FileSystem.AccessManager.Server
 		{
 			relativePath = null;
 
-			foreach (Folder repository in m_repositories.Values)
+			lock(m_repositories.SyncRoot)
 			{
-				relativePath = PathServices.Diff(path, repository.Path);
+				foreach (Folder repository in m_repositories.Values)
+				{
+					relativePath = PathServices.Diff(path, repository.Path);
 
-				if (relativePath!=null)
-                    return repository;
+					if (relativePath!=null)
+						return repository;
+				}
 			}
 
 			return null;
