@@ -706,7 +706,7 @@ namespace Calbelia.FileSystem.AccessManager.Server
 
 			// see if it is not empty 
 			if (path.Length != 0)
-				return (Folder) AddFolder(path);
+				return (Folder) AddFolderRaw(new SenderId(), path);
 
 			// return this folder
 			return this;
