@@ -112,8 +112,8 @@ namespace Calbelia.FileSystem.Persistence
                 {
                     DeleteFile(destinationFilePath);
                 }
-                FileServices.EnableDeletion(sourceFilePath);
                 File.Copy(sourceFilePath, destinationFilePath, overwrite);
+                FileServices.EnableDeletion(destinationFilePath);
             }
             catch ( Exception e )
             {
