@@ -21,7 +21,7 @@ namespace Calbelia.PlugIns.Core.Runtime
             string currentDirectory = Environment.CurrentDirectory;
             AppDomainSetup setup = new AppDomainSetup();
             setup.ApplicationName = @"PlugIns Platform";
-            setup.ApplicationBase = currentDirectory;
+            setup.ApplicationBase = PathServices.ForceDirectory(AppDomain.CurrentDomain.BaseDirectory);
             // The host's own directory becomes the private bin path so the new domain can resolve
             // platform assemblies.
             setup.PrivateBinPath = PathServices.ForceDirectory(AppDomain.CurrentDomain.BaseDirectory);
