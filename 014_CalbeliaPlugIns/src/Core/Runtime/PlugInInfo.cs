@@ -155,8 +155,9 @@ namespace Calbelia.PlugIns.Core.Runtime
             // The proxy is disposed first, while its domain is still alive; unloading first would
             // leave Dispose calling into an unloaded domain.
             AppDomain.Unload(AppDomain);
-            // PlugInProxy is not cleared here, so Plugged can still be true after UnPlug.
+            // PlugInProxy is cleared here, so Plugged is false after UnPlug.
             AppDomain = null;
+            PlugInProxy = null;
         }
 
         /// <summary>
