@@ -358,7 +358,7 @@ namespace Calbelia.PlugIns.Core.Runtime
 		private MenuItem AddMenuItem(Menu menu, ArrayList pathComponentList, int index)
 		{
 			Menu parentMenu = this.FindParentMenuItem(menu, pathComponentList);
-			if (parentMenu == null && pathComponentList.Count > 1)
+			if (pathComponentList.Count > 1)
 			{
 				return null;
 			}
@@ -479,7 +479,7 @@ namespace Calbelia.PlugIns.Core.Runtime
 			}
 
 			Menu parentMenu = this.FindParentMenuItem(button.DropDownMenu, pathComponentList);
-			// Unlike AddMenuItem, null is returned whenever more than one component remains, even
+			// As in AddMenuItem, null is returned whenever more than one component remains, even
 			// if a parent item was found.
 			if (pathComponentList.Count > 1)
 			{
