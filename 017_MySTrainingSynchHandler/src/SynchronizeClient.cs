@@ -158,6 +158,7 @@ namespace MySTrainingSynchHandler
             {
                 // Inside this catch, e is the exception and hides the wait-handle field.
                 Debug.Assert (false, "failed to get documentSet : " + e.Message );
+                this.e.Set();
             }
         }
     }
