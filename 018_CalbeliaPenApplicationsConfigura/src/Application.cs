@@ -49,9 +49,8 @@ namespace Calbelia.Pen.ApplicationsConfiguration.Export
 
 		public override int GetHashCode()
 		{
-			// Hashes the description while Equals compares the id, so two entries with equal ids
-			// and different descriptions hash differently.
-			return ToString().GetHashCode();
+			// Hashes the id, which is what Equals compares.
+			return Id.GetHashCode();
 		}
 	}
 }
