@@ -188,8 +188,21 @@ namespace Calbelia.Pen.ApplicationsConfiguration.Export
 			}
 
 			// Moving the choice to index 0 makes it the one enabled later. An id not listed under
-			// this action fails the precondition in ChangeIndex.
-			exportPreferences.Applications.ChangeIndex(actionId, application, 0);
+			// this action leaves the order unchanged.
+			Application applicationForAction = null;
+			for (int index = 0; index < availableApplications.Count; index++)
+			{
+				if (availableApplications[index].Id == application.Id)
+				{
+					applicationForAction = availableApplications[index];
+					break;
+				}
+			}
+			if (applicationForAction == null)
+			{
+				return;
+			}
+			exportPreferences.Applications.ChangeIndex(actionId, applicationForAction, 0);
 		}
 
 		private void EnableOnlyChoosenExportApplicationForAction(string actionId, ExportPreferences exportPreferences, IApplicationPlatform plugInsPlatform)
