@@ -61,6 +61,7 @@ namespace Calbelia.Pen.Device.Download
 		private int					m_localPageReceived	= 0;
 		private int					m_outboxItemCount	= 0;
 		private int					m_outboxItemProcessed	= 0;
+		private bool				m_synchReleased		= false;
 		#endregion Field
 
 		#region Delegation
@@ -83,10 +84,14 @@ namespace Calbelia.Pen.Device.Download
 				}
 			}
 			//--------------------------------------------------------------
-			m_deviceSynch.Release();
-			// Releases the sponsor reference taken in the constructor, after the synchronization
-			// itself is released.
-			ClientSponsor.Release(m_deviceSynch);
+			if(!m_synchReleased)
+			{
+				m_synchReleased	= true;
+				m_deviceSynch.Release();
+				// Releases the sponsor reference taken in the constructor, after the synchronization
+				// itself is released.
+				ClientSponsor.Release(m_deviceSynch);
+			}
 			//--------------------------------------------------------------
 			base.Dispose( disposing );
 		}
@@ -972,7 +977,7 @@ namespace Calbelia.Pen.Device.Download
 		private void OnLoad(object sender, EventArgs e)
 		{
 			// Afficher seulement quand le stylo le "supporte"
-			m_linkLabelOutboxItems.Visible	= Pen.HasTransactionLogSupport;
+			m_linkLabelOutboxItems.Visible	= (Pen != null) && Pen.HasTransactionLogSupport;
 			//--------------------------------------------------------------
 			ControlServices.SetForeground(this);
 			//--------------------------------------------------------------
