@@ -130,7 +130,7 @@ namespace Calbelia.Pen.Device
 	/// incorrect.
 	/// </summary>
 	[Serializable]
-	public class InvalidPasswordException : System.ApplicationException
+	public class InvalidPasswordException : PasswordException
 	{
 		/// <summary>
 		/// Empty default constructor.
