@@ -59,7 +59,7 @@ namespace Calbelia.Pen.Device
 		public override int GetHashCode()
 		{
 			// The two hash codes are added together, so the hash depends on both fields.
-			return m_address.GetHashCode() + m_timeStamp.GetHashCode();
+			return StringComparer.CurrentCultureIgnoreCase.GetHashCode(m_address) + m_timeStamp.GetHashCode();
 		}
 
 		/// <summary>
@@ -174,7 +174,7 @@ namespace Calbelia.Pen.Device
 		public override int GetHashCode()
 		{
 			// As with OutboxItemId, the hash is the sum of the two fields' hashes.
-			return m_physicalAddress.GetHashCode() + m_copyNumber.GetHashCode();
+			return StringComparer.CurrentCultureIgnoreCase.GetHashCode(m_physicalAddress) + m_copyNumber.GetHashCode();
 		}
 
 		/// <summary>
