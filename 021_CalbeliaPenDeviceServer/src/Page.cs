@@ -24,7 +24,7 @@ namespace Calbelia.Pen.Device.Server
 			{
 				try
 				{
-					m_status = BuildStatus(lplsPage);
+					Status = BuildStatus(lplsPage);
 					m_padMissing = !lplsPage.HasPad;
 					// A missing pad stores a description of the error, and a later refresh with
 					// the pad present clears it.
