@@ -431,7 +431,7 @@ namespace Calbelia.Pen.Device.Server
             {
                 ArrayList pages = GetRecentPagesAtPhysicalAddress(pageId.PhysicalAddress);
 
-                if (pages.Count > 0)
+                if (pages.Count > 0 && pageCopyNumber < pages.Count)
                 {
                     // Sorting by copy number lets the copy number be used as an index: copy 0 is
                     // the lowest numbered recent page.
