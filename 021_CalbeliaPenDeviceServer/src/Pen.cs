@@ -1092,9 +1092,9 @@ namespace Calbelia.Pen.Device.Server
 
 		public bool DataReady
 		{
-			// This is true only after SafeDataReady has counted exactly two notifications. A third
-			// notification moves the counter past 2, and this goes false again.
-			get { return m_dataReady == 2; }
+			// This is true once SafeDataReady has counted two or more notifications. Later
+			// notifications keep it true until ResetData.
+			get { return m_dataReady >= 2; }
 		}
 
 		public bool HasRecentData
