@@ -1940,6 +1940,7 @@ namespace Calbelia.Pen.Device.Server
 				panelMessage.Visible = true;
 				// For pages only the error label is used; the message label is hidden.
 				labelMessage.Visible = false;
+				labelError.Visible = true;
 				labelError.Text = errorMsg;
 				labelError.Height = GetRealHeight(labelError);
 			}
