@@ -219,16 +219,22 @@ namespace Calbelia.Pen.Device.Phal
 					Close();
 				}
 				m_rvClient = new TcpClient();
+				// A partial reply left by the previous connection must not prefix the new one.
+				m_message.Length = 0;
 			}
 			Raise(Connecting);
 			if (!RvConnect())
 			{
 				Raise(ConnectionFailed);
 				// ConnectionFailed is raised once, and the retries then repeat about every
-				// millisecond with no limit.
+				// millisecond until a connection is made or the client is closed.
 				do
 				{
 					Thread.Sleep(1);
+					if (m_rvClient == null)
+					{
+						return;
+					}
 				}
 				while (!RvConnect());
 			}
@@ -356,14 +362,17 @@ namespace Calbelia.Pen.Device.Phal
 					else
 					{
 						// Only 256 bytes fit per read, so data that is already waiting is drained
-						// before parsing. A reply whose rest arrives later is parsed in pieces.
+						// before parsing. A reply whose rest arrives later stays buffered until
+						// its terminator is received.
 						SaveReceivedData(length);
 						while (RvStream.DataAvailable)
 						{
 							SaveReceivedData(Receive());
 						}
-						Parse(m_message.ToString());
-						m_message.Length = 0;
+						string received = m_message.ToString();
+						int end = received.LastIndexOf('\0') + 1;
+						m_message.Remove(0, end);
+						Parse(received.Substring(0, end));
 						// The next read starts only after parsing, so m_buffer and m_message are
 						// never used by two reads at once.
 						BeginReceive();
@@ -376,8 +385,7 @@ namespace Calbelia.Pen.Device.Phal
 				catch (IOException error)
 				{
 					if (Log.IsVerboseEnabled) Log.Warning(error);
-					BeginReceive();
-					Thread.Sleep(1);
+					Raise(Disconnected);
 				}
 				catch (Exception error)
 				{
