@@ -210,6 +210,8 @@ namespace Calbelia.Pen.Device.Phal {
 
 		private bool MonitorStartupStatus() {
 			Log.MethodEntryId( m_name );
+			bool done = false;
+			Handler raise = null;
 			lock( this ) {
 				try {
 					this.EnsureController();
@@ -219,8 +221,9 @@ namespace Calbelia.Pen.Device.Phal {
 					m_controller.Refresh();
 					switch ( state ) {
 						case ServiceControllerStatus.Running:
-							this.Raise( Started );
-							return true;
+							raise = Started;
+							done = true;
+							break;
 						case ServiceControllerStatus.StartPending:
 							// Wait for a tenth of a second and then return false
 							// to cause us to come back for another round.
@@ -232,9 +235,6 @@ namespace Calbelia.Pen.Device.Phal {
 							Thread.Sleep( 1000 );
 							break;
 					}
-					// We have not yet reached our goal -> return false to cause callee
-					// to come back for another round.
-					return false;
 				}
 				catch ( InvalidOperationException ioe ) {
 					// The service status query may fail while the service
@@ -244,17 +244,23 @@ namespace Calbelia.Pen.Device.Phal {
 						Log.Warning( ioe );
 					}
 					m_controller = null;
-					this.Raise( NotInstalled );
-					// Return true to cause callee to stop looping. The service has
+					raise = NotInstalled;
+					// Set done to cause callee to stop looping. The service has
 					// been uninstalled. There is no point in going on.
-					return true;
+					done = true;
 				}
 			}
+			this.Raise( raise );
+			// Unless done is set, we have not yet reached our goal -> return false to cause
+			// callee to come back for another round.
+			return done;
 		}
 
 
 		private bool MonitorShutdownStatus() {
 			Log.MethodEntryId( m_name );
+			bool done = false;
+			Handler raise = null;
 			lock( this ) {
 				try {
 					this.EnsureController();
@@ -263,8 +269,9 @@ namespace Calbelia.Pen.Device.Phal {
 					m_controller.Refresh();
 					switch ( state ) {
 						case ServiceControllerStatus.Stopped:
-							this.Raise( Stopped );
-							return true;
+							raise = Stopped;
+							done = true;
+							break;
 						case ServiceControllerStatus.StopPending:
 							// Wait for a tenth of a second and then return false
 							// to cause us to come back for another round.
@@ -276,9 +283,6 @@ namespace Calbelia.Pen.Device.Phal {
 							Thread.Sleep( 1000 );
 							break;
 					}
-					// We have not yet reached our goal -> return false to cause callee
-					// to come back for another round.
-					return false;
 				}
 				catch ( InvalidOperationException ioe ) {
 					// The service status query may fail while the service
@@ -289,12 +293,16 @@ namespace Calbelia.Pen.Device.Phal {
 					}
 					// This ends polling with NotInstalled rather than Stopped.
 					m_controller = null;
-					this.Raise( NotInstalled );
-					// Return true to cause callee to stop looping. The service has
+					raise = NotInstalled;
+					// Set done to cause callee to stop looping. The service has
 					// been uninstalled. There is no point in going on.
-					return true;
+					done = true;
 				}
 			}
+			this.Raise( raise );
+			// Unless done is set, we have not yet reached our goal -> return false to cause
+			// callee to come back for another round.
+			return done;
 		}
 
 
@@ -331,7 +339,7 @@ namespace Calbelia.Pen.Device.Phal {
 
 		/// <summary>
 		/// With a control, Invoke blocks the calling worker until the UI thread has run the
-		/// handler. The monitor methods raise from inside lock(this), so their handlers run while
+		/// handler. Stop raises from inside lock(this), so its handlers run while
 		/// that lock is held.
 		/// </summary>
 		private void Raise( Handler handler ) {
