@@ -98,8 +98,9 @@ namespace Calbelia.Pen.DocumentEditor
         {
             for (int i = m_previousIndexes.Count - 1; i >= 0; i--)
             {
-                // Redo inserts the stored source pages themselves, not fresh copies.
-                DrawingManager drawingManager = new DrawingManager(m_pages[i]);
+                // Redo inserts fresh copies of the stored source pages.
+                IPage pageToInsert = (IPage) ((ICloneable)(m_pages[i])).Clone();
+                DrawingManager drawingManager = new DrawingManager(pageToInsert);
                 m_controller.View.InsertPage(drawingManager, (int)m_previousIndexes[i]);
             }
             m_controller.DocumentIsModified = true;
