@@ -324,9 +324,8 @@ namespace Calbelia.Pen.DocumentEditor
 			}
 			// Passing false skips the pages-modified warning, which avoids looping back into
 			// SaveDocumentAs.
-			SaveDocument(false, versionedFilePath.Version);
-			// This returns true even if SaveDocument(false, ...) returns false.
-			return true;
+			// The result of SaveDocument(false, ...) is returned.
+			return SaveDocument(false, versionedFilePath.Version);
 		}
 
 		protected VersionedFilePath GetFileToSave(IDocument document)
@@ -447,10 +446,12 @@ namespace Calbelia.Pen.DocumentEditor
 					result = DelegateSaveDocument(Document, version, readOnly);
 				}
 
-				// These flags are cleared even when the save was cancelled, so the document then
-				// appears unmodified.
-				this.SomePagesAreModified = false;
-				View.CommandManager.ResetAllContexts();
+				// These flags are cleared only when the save succeeded.
+				if(result)
+				{
+					this.SomePagesAreModified = false;
+					View.CommandManager.ResetAllContexts();
+				}
 				return result;
 			}
 		}
@@ -756,8 +757,8 @@ namespace Calbelia.Pen.DocumentEditor
 				{
 					// Without pending edits the document is reopened from disk. The Fault flag
 					// makes the next OpenDocument reload it.
-					OpenDocument(Document);
 					Document.Fault = true;
+					OpenDocument(Document);
 				}
 				
 				SelectPage(selectedPageIndex);
