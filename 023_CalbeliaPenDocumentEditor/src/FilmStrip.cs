@@ -447,8 +447,8 @@ namespace Calbelia.Pen.DocumentEditor
 
 		public void RefreshPage( int index, DrawingManager drawingManager )
 		{
-			// Negative indexes also get through here, and ReplacePage ignores them.
-			if ( index >= m_listView.Items.Count )
+			// Indexes outside the strip, including negative ones, are ignored.
+			if ( index < 0 || index >= m_listView.Items.Count )
 			{
 				return;
 			}
