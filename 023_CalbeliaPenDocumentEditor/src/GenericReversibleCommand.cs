@@ -139,11 +139,11 @@ namespace Calbelia.Pen.DocumentEditor
 			{
 				// The sub-command is fetched again here because the selected page control may have
 				// changed since SetUp.
-				m_subCommand = (AbstractReversibleCommand)m_controller.View.SelectedPageControl.GetCommand(m_subCommandName);
-				if(m_subCommand == null)
+				AbstractReversibleCommand subCommand = (AbstractReversibleCommand)m_controller.View.SelectedPageControl.GetCommand(m_subCommandName);
+				if(subCommand == null)
 					return string.Empty;
 
-				return m_subCommand.ToolTip;
+				return subCommand.ToolTip;
 			}
 		}
 
