@@ -35,6 +35,10 @@ namespace Calbelia.Pen.DocumentProperties
 					{
 						dateTimePicker.Value = (DateTime)val;
 					}
+					else
+					{
+						dateTimePicker.CloseUp += new System.EventHandler(this.OnDateChanged);
+					}
 
 					// Reset for every edit because one editor instance can serve many edits.
 					m_dateChanged = false;
@@ -65,7 +69,7 @@ namespace Calbelia.Pen.DocumentProperties
 		}
 		
 		/// <summary>
-		/// Set the m_dateChanged on every call of ValueChanged event.
+		/// Set the m_dateChanged on every call of ValueChanged event, and of CloseUp for an unset date.
 		/// </summary>
 		private void OnDateChanged(object sender, EventArgs e)
 		{
