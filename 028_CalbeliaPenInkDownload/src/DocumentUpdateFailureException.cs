@@ -65,6 +65,25 @@ namespace Calbelia.Pen.Ink.Download
         public DocumentUpdateFailureException(SerializationInfo info,
 			StreamingContext context) : base(info, context)
 		{
+			foreach (SerializationEntry entry in info)
+			{
+				if (entry.Name == "BackupPath")
+				{
+					this.BackupPath = info.GetString("BackupPath");
+				}
+			}
+		}
+
+		/// <summary>
+		/// Stores the exception data, including the backup path.
+		/// </summary>
+		/// <param name="info">A SerializationInfo variable.</param>
+		/// <param name="context">A StreamingContext variable.</param>
+		public override void GetObjectData(SerializationInfo info,
+			StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("BackupPath", this.BackupPath);
 		}
 		#endregion
 	}
