@@ -202,9 +202,9 @@ namespace Calbelia.Pen.Ink.Download
 		#region Clonable implementation
 		object ICloneable.Clone()
 		{
-			// Parameters are copied into a string array, so non-string parameters fail the copy
-			// with a cast error.
-			string[] parameters = new string[ Parameters.Length ];
+			// Parameters are copied into a new object array so the clone does not share the
+			// original array.
+			object[] parameters = new object[ Parameters.Length ];
 
 			Parameters.CopyTo( parameters, 0 );
 
