@@ -87,7 +87,7 @@ namespace Calbelia.Pen.Ink.Download
 
 			try
 			{
-				reader = new FileStream( fileName, FileMode.Open );
+				reader = new FileStream( fileName, FileMode.Open, FileAccess.Read, FileShare.Read );
 
 				// Any read or parse failure yields null rather than an exception.
 				ruleCollection = (RuleCollection)m_serializer.Deserialize( reader );
