@@ -87,7 +87,7 @@ namespace Calbelia.Pen.Ink.Download.RulesMigration
 			try
 			{
 				// A missing or unreadable file is logged and returns null.
-				reader = new FileStream( fileName, FileMode.Open );
+				reader = new FileStream( fileName, FileMode.Open, FileAccess.Read );
 
 				ruleCollection = (RuleCollection)m_serializer.Deserialize( reader );
 			}
