@@ -48,6 +48,10 @@ namespace Calbelia.Pen.Ink.Download.RulesMigration
 
 			// Load a ruleCollection
 			RuleCollection ruleCollection = RuleCollectionSerializer.Load( inputFilePath );
+			if( ruleCollection == null )
+			{
+				return;
+			}
 
 			// Converted rules go through Add, so two old rules with the same activity raise
 			// DuplicatedRuleException.
