@@ -121,8 +121,9 @@ namespace Calbelia.Pen.Ink.Download.Services
                         // bkpdoc still holds the document created in the failed attempt; if the
                         // exception came before Factory.CreateDocument, it is null or the one from
                         // an earlier attempt.
+                        string bkpName = bkpdoc != null ? bkpdoc.FullName : directoryPath;
                         fd.Description = string.Format(Calbelia.Pen.Resources.Manager.GetString("InvalidFolder"),
-                                                        bkpdoc.FullName);
+                                                        bkpName);
                         fd.SelectedPath = m_lastBackupDirectory;
                         IWin32Window win32window = null;
                         // Looks for the top-level window of the process named after the tray icon
@@ -147,12 +148,12 @@ namespace Calbelia.Pen.Ink.Download.Services
                         {
                             if (MessageBox.Show(
                                 win32window,
-                                string.Format(Resources.Manager.GetString("CancelDownloadText"), bkpdoc.FullName),
+                                string.Format(Resources.Manager.GetString("CancelDownloadText"), bkpName),
                                 Resources.Manager.GetString("CancelDownloadCaption"),
                                 MessageBoxButtons.YesNo,
                                 MessageBoxIcon.Warning) == DialogResult.Yes)
                             {
-                                t.Error("User canceled the download rescue for " + bkpdoc.FullName + " ... strokes are lost!!!");
+                                t.Error("User canceled the download rescue for " + bkpName + " ... strokes are lost!!!");
                                 return null;
                             }
                         }
