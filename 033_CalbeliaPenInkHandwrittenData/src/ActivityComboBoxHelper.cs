@@ -30,7 +30,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
       // Fills the combobox with the activities.
       foreach (uint activityAsUint in activities)
       {
-        // A value with no case below is still added, as an item with empty text.
+        // A value with no case below is still added, labelled with its enum name.
         ActivityType activity = (ActivityType)activityAsUint;
         string status = string.Empty;
 
@@ -70,6 +70,14 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 
 		  case ActivityType.All:
   			status = Resources.Manager.GetString("ActivityAny");
+            break;
+
+          case ActivityType.Drawing:
+            status = Resources.Manager.GetString("ActivityDrawing");
+            break;
+
+          default:
+            status = activity.ToString();
             break;
         }
 
