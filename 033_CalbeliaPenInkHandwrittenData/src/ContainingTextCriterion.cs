@@ -147,6 +147,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
             // Several words must be recognised one after another; a miss resets the match and the
             // search starts again from the first word.
             string[] words = Words;
+            if (words.Length == 0) return new MatchingStrokes[0];
 
             // Create regex to search the words
             Regex[] wordsRegEx = GetHWTextRegExList(words);
@@ -170,8 +171,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
                         bool foundMatchingWord = false;
                         foreach (IRecognitionCandidate candidate in word.Candidates)
                         {
-                            // If Text holds no words, Words is empty and this index is out of
-                            // range.
+                            // Words holds at least one word here, so this index is in range.
                             if (wordsRegEx[wordMatch].IsMatch(candidate.Text))
                             {
                                 // Matched a word, keep first stroke index
@@ -327,6 +327,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
         {
             // Prepate text to find
             string[] words = Words;
+            if (words.Length == 0) return ConfidenceMin;
 
             // Create regex to search the words
             Regex[] wordsRegExFormat = GetHWTextRegExList(words);
