@@ -15,13 +15,23 @@ namespace Calbelia.Pen.Ink.HandwrittenData
         {
             m_type = (DateTypeType)uint.Parse(XmlUtil.GetValue(xmlNode, PropertyNames.Type));
             m_range = (DateRangeType)uint.Parse(XmlUtil.GetValue(xmlNode, PropertyNames.Range));
-            // Because Any is 0, this test is always true, so Date is always parsed from the XML.
-            if ((Range & DateRangeType.Any) == 0)
+            // Date is parsed from the XML for every range except Any.
+            if (Range != DateRangeType.Any)
             {
                 m_date = DateTime.Parse(XmlUtil.GetValue(xmlNode, PropertyNames.Date));
             }
-            // If the tag repeats, the last value wins; if it is missing, the bound stays
-            // DateTime.MinValue, so only documents dated exactly MinValue can match.
+            if (Range == DateRangeType.Any)
+            {
+                m_minDate = DateTime.MinValue;
+                m_maxDate = DateTime.MaxValue;
+            }
+            else if (Range == DateRangeType.Today)
+            {
+                m_minDate = DateTime.Today;
+                m_maxDate = DateTime.Today + TWENTY_FOUR_HOURS - ONE_SECOND;
+            }
+            // If the tag repeats, the last value wins; if it is missing, the bound comes from
+            // the range for Any and Today, and otherwise stays DateTime.MinValue.
             for (int i = 0; i < XmlUtil.GetCount(xmlNode, PropertyNames.MinDate); i++)
             {
                 m_minDate = DateTime.Parse(XmlUtil.GetValue(xmlNode, PropertyNames.MinDate, i));
