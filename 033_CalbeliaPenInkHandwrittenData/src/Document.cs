@@ -750,7 +750,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		/// <summary>
 		/// LastDownloaded becomes the latest page download, and MinValue when no page has one.
 		/// FirstStrokeDate becomes the earliest page date that is not MinValue. If no page has such
-		/// a date, it stays at MaxValue.
+		/// a date, it becomes MinValue.
 		/// </summary>
 		public void UpdateHistory()
 		{
@@ -773,7 +773,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 			}
 
 			this.LastDownloaded = lastDownloaded;
-			this.FirstStrokeDate = firstStroke;
+			this.FirstStrokeDate = (firstStroke == DateTime.MaxValue) ? DateTime.MinValue : firstStroke;
 		}
 
 		#endregion IDocument implementation (spirited from IFolderItem)
