@@ -581,9 +581,18 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 					if (area12 != null &&
 						area12.Name == "startpm" )
 					{
-						// A written 12 together with pm gives 24, which fails the range test
-						// below, and am does not turn 12 into 0.
-						startHourResult += 12;
+						// pm adds 12 hours, except that 12 pm stays noon.
+						if (startHourResult != 12)
+						{
+							startHourResult += 12;
+						}
+					}
+					else if (area12 != null &&
+						area12.Name == "startam" &&
+						startHourResult == 12)
+					{
+						// 12 am is midnight.
+						startHourResult = 0;
 					}
 				}
 
@@ -636,9 +645,19 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 					if (area12 != null &&
 						area12.Name == "endpm" )
 					{
-						// Same rule as the start time: pm adds 12 hours, so 12 pm gives 24 and is
-						// rejected below.
-						endHourResult += 12;
+						// Same rule as the start time: pm adds 12 hours, except that 12 pm stays
+						// noon.
+						if (endHourResult != 12)
+						{
+							endHourResult += 12;
+						}
+					}
+					else if (area12 != null &&
+						area12.Name == "endam" &&
+						endHourResult == 12)
+					{
+						// 12 am is midnight.
+						endHourResult = 0;
 					}
 				}
 
