@@ -304,12 +304,12 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		{
 			ArrayList list = new ArrayList();
                 
-			// Collects direct documents plus those of immediate subfolders; for deeper levels it
-			// relies on what each subfolder's Documents holds.
+			// Collects direct documents plus those of all subfolders, at every level, through each
+			// subfolder's AllDocuments.
 			list.AddRange(folder.Documents.Values);
 			foreach (IFolder subFolder in ((IFolder) folder).Folders)
 			{	
-				list.AddRange(((IDocumentContainer) subFolder).Documents);
+				list.AddRange(subFolder.AllDocuments);
 			}
             
 			
