@@ -108,10 +108,13 @@ namespace Calbelia.Pen.Ink.HandwrittenData
       foreach (string dirName in Directory.GetDirectories(path))
       {
           FolderSerializer folderSerializer = new FolderSerializer(FileExtension);
-          // Returns null for a missing or refused directory, and that null is then added as a
-          // child.
+          // Returns null for a missing or refused directory, and that directory is then
+          // skipped.
           IFolder folderChild = folderSerializer.LoadFolders(dirName);
-          folder.AddFolder(folderChild);
+          if (folderChild != null)
+          {
+            folder.AddFolder(folderChild);
+          }
       }
       return folder;
     }
