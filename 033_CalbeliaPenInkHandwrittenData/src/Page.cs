@@ -109,6 +109,8 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 			// state.
 			PadFileProvided = page.PadFileProvided;
 			Synchronizable = page.Synchronizable;
+			m_model = page.m_model;
+			m_isCompressed = page.m_isCompressed;
 			Bounds = new Rectangle(page.Bounds.Location, page.Bounds.Size);
 			EditableDocumentInformation = page.EditableDocumentInformation.Clone();
 			LastDownloaded = page.LastDownloaded;
