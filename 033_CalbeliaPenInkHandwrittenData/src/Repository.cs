@@ -620,10 +620,10 @@ namespace Calbelia.Pen.Ink.HandwrittenData
         /// </summary>
         public void DoAbortUpdateDocument(IDocument document)
         {
-            // The order matters: the document leaves Inbox and All before it can be put back into
+            // The order matters: the document leaves Inbox before it can be put back into
             // Unfiled.
             Repository.Inbox.RemoveDocument(document);
-            Repository.All.RemoveDocument(document);
+            Repository.All.Fault = true;
             // Only documents sitting directly in the root return to Unfiled, marked Old.
             if(document.Parent == Repository)
             {
