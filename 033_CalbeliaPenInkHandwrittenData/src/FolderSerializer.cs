@@ -49,7 +49,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
         }
 
       // Load documents.
-      foreach (string fileName in Directory.GetFiles(folder.FullName, "*.pen"))
+      foreach (string fileName in Directory.GetFiles(folder.FullName, "*" + FileExtension))
       {
       	if (!FileServices.IsAccessRefused(fileName))
       	{
@@ -153,8 +153,8 @@ namespace Calbelia.Pen.Ink.HandwrittenData
       foreach (IDocument document in folder.Documents)
       {
         IDocumentSerialization documentSerializer = DocumentSerializerFactory.Create();
-        // Each document is written to its own FullName, not under path.
-        documentSerializer.Save(document.FullName, document);
+        // Each document is written under path, by its name.
+        documentSerializer.Save(Path.Combine(path, document.Name), document);
       }
     }
   }

@@ -104,12 +104,11 @@ namespace Calbelia.Pen.Ink.HandwrittenData
     public RepositorySerializer(string fileExtension, string rootPath)
       : this()
     {
-      // The extension selects the root's documents; the folder serializer always uses ".pen",
-      // whatever is passed here.
+      // The extension selects the documents at the root and in the subfolders.
       m_fileExtension = fileExtension;
       m_rootPath = rootPath;
       m_documentSerializer = DocumentSerializerFactory.Create();
-      m_folderSerializer = new FolderSerializer(".pen");
+      m_folderSerializer = new FolderSerializer(fileExtension);
     }
 
     /// <summary>
@@ -406,7 +405,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
         Folder folderForCasting = (Folder)folder;
 
         // Serializes the folder.
-        m_folderSerializer.Save(folderForCasting, folderForCasting.FullName, foldersOnly);
+        m_folderSerializer.Save(folderForCasting, Path.Combine(path, new DirectoryInfo(folderForCasting.FullName).Name), foldersOnly);
       }
     }
 
