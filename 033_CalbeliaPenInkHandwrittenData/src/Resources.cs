@@ -104,6 +104,8 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 				activity = ActivityType.ToDo;
 			else if (localizedActivity == Manager.GetString("ActivityDrawing"))
 				activity = ActivityType.Drawing;
+			else if (localizedActivity == Manager.GetString("ActivityForm"))
+				activity = ActivityType.Form;
 			return activity;
 		}
 
@@ -187,6 +189,10 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 				language = LanguageType.Spanish;
 			else if (localizedLanguage == Manager.GetString("Swedish"))
 				language = LanguageType.Swedish;
+			else if (localizedLanguage == Manager.GetString("Danish"))
+				language = LanguageType.Danish;
+			else if (localizedLanguage == Manager.GetString("Norwegian"))
+				language = LanguageType.Norway;
 			return language;
 		}
 	}
