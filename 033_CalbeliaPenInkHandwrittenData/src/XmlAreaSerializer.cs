@@ -111,6 +111,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 				// The area name is read from the name attribute; with no such attribute nothing
 				// further is read and the name from an earlier call, or null, is returned.
 				m_areaName = m_reader.Value;
+				m_reader.MoveToElement();
 
 				// Despite its name this flag is true while reading continues; it turns false at
 				// the Area end tag.
