@@ -155,7 +155,11 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 			}
 
 			// The Font constructor rejects a size of 0, so a missing or unreadable size attribute
-			// makes this throw.
+			// yields no font, as a missing Font element does.
+			if (!(emSize > 0.0f))
+			{
+				return null;
+			}
 			return new System.Drawing.Font(name, emSize, fontStyle);
 		}
 
@@ -264,8 +268,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 			m_writer.WriteStartElement(XmlCommentSerializer_2_0.XmlTags.CommentNode.Name);
 
 			this.WriteTextNode(comment.Text);
-			// font.Name is read without a null check, so Read's null-font default cannot be
-			// written back out.
+			// A null font writes no Font element, which Read turns back into a null font.
 			this.WriteFontNode(comment.Font);
 			this.WriteOrientationNode(comment.Orientation);
 			this.WriteColorNode(comment.Color);
@@ -292,6 +295,10 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 
 		protected virtual void WriteFontNode(System.Drawing.Font font)
 		{
+			if (null == font)
+			{
+				return;
+			}
 			m_writer.WriteStartElement(XmlCommentSerializer_2_0.XmlTags.CommentNode.FontNode.Name);
 			m_writer.WriteAttributeString(XmlCommentSerializer_2_0.XmlTags.CommentNode.FontNode.NameAttribute.Name,  font.Name);
 			m_writer.WriteAttributeString(XmlCommentSerializer_2_0.XmlTags.CommentNode.FontNode.SizeAttribute.Name,  font.Size.ToString(this.m_formatProvider));
