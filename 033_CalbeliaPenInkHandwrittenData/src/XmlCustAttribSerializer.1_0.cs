@@ -27,12 +27,13 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		#region XmlCustAttribSerializer Overrides
 
 		/// <summary>
-		/// Clears the set, then adds one attribute per CustAttrib element. Any CustAttribs tag
-		/// stops the loop, whether it is a start or an end tag.
+		/// Clears the set, then adds one attribute per CustAttrib element. Nested CustAttribs
+		/// elements are stepped into; the loop stops at the end tag of the outer CustAttribs.
 		/// </summary>
 		public override void Read(ICustomAttributeSet custAttribs)
 		{
 			bool bContinue = true;
+			int depth = 0;
 
 			custAttribs.Clear();
 
@@ -50,9 +51,26 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 							}
 							break;
 
-						// The node type is not checked here, unlike the CustAttrib case.
+						// A nested start tag is stepped into; only the outer end tag stops the loop.
 						case XmlCustAttribSerializer_1_0.XmlTags.CustAttribsNode.Name:
-							bContinue	= false;
+							if ( XmlNodeType.Element == m_reader.NodeType )
+							{
+								if (m_reader.IsEmptyElement == false)
+								{
+									depth++;
+								}
+							}
+							else if ( XmlNodeType.EndElement == m_reader.NodeType )
+							{
+								if (depth == 0)
+								{
+									bContinue	= false;
+								}
+								else
+								{
+									depth--;
+								}
+							}
 							break;
 					}
 				}
@@ -96,8 +114,8 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 
 		/// <summary>
 		/// WriteCustAttribsNode adds its own CustAttribs element when the set is non-empty, so the
-		/// output nests CustAttribs inside CustAttribs. On read, the inner start tag ends the loop
-		/// before any CustAttrib is reached.
+		/// output nests CustAttribs inside CustAttribs. On read, the inner element is stepped into
+		/// and its CustAttrib elements are read.
 		/// </summary>
 		public override void Write(ICustomAttributeSet custAttribs)
 		{
