@@ -364,6 +364,8 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 						case  "Page" :  
                             // The page index starts at 0. For example, with count="3" the third
                             // "Page" (index 2) is the last one, and it stops the loop.
+                            if (reader.NodeType != XmlNodeType.Element)
+                                break;
                             bool lastPage = (curPageIndex == pageCount-1);
 
                             page = new Page();
