@@ -48,6 +48,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 				if ( this.m_reader.MoveToAttribute( XmlTags.PageNode.PadFileProvidedAttribute.Name ) )
 				{
 					page.PadFileProvided = Convert.ToBoolean( this.m_reader.Value, m_formatProvider );
+					this.m_reader.MoveToElement();
 
 					bool bContinue = true;
 					// An empty Page element has no children to read.
