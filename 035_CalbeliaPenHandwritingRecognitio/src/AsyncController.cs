@@ -52,7 +52,8 @@ namespace Calbelia.Pen.HandwritingRecognition
       if( null != recognizedEvent )
       {
         string fileName = ((NotificationData)ar.AsyncState).FileName;
-        recognizedEvent(this, new RecognizedEventArgs(fileName, m_asyncDelegate.EndInvoke(ar)));
+        RecognizingAsyncDelegate asyncDelegate = (RecognizingAsyncDelegate)((System.Runtime.Remoting.Messaging.AsyncResult)ar).AsyncDelegate;
+        recognizedEvent(this, new RecognizedEventArgs(fileName, asyncDelegate.EndInvoke(ar)));
       }
     }
 
