@@ -84,7 +84,10 @@ namespace Calbelia.Pen.HandwritingRecognition
       log.MethodBegin();
       foreach (IRecognizer r in m_recognizers.Values)
       {
-        r.ReleaseAllResources();
+        if (r != null)
+        {
+          r.ReleaseAllResources();
+        }
       }
       // Emptying the cache after releasing makes later lookups build new recognizers instead of
       // reusing destroyed ones.
