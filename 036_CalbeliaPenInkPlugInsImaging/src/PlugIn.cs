@@ -150,11 +150,11 @@ namespace Calbelia.Pen.Ink.PlugIns.Imaging
 					global::Calbelia.Pen.Ink.Sdk.DocumentSerializer.Load(document);
 				}
 
-				// Set only once: after the first document this is no longer empty, so later
-				// documents go into the first document's folder.
-				if (string.Empty == destinationDirectory)
+				// When no folder was passed, each document goes into its own folder.
+				string documentDirectory = destinationDirectory;
+				if (string.Empty == documentDirectory)
 				{
-					destinationDirectory = Path.GetDirectoryName(document.FullName);
+					documentDirectory = Path.GetDirectoryName(document.FullName);
 				}
 
 				foreach (global::Calbelia.Pen.Ink.Sdk.IPage page in document.Pages)
@@ -167,7 +167,7 @@ namespace Calbelia.Pen.Ink.PlugIns.Imaging
 					}
 					// An unknown format gives an empty extension here.
 					imageFileName += GetFileNameExtension(Configuration.Export.ImageFormat);
-					string imagePath = Path.Combine(destinationDirectory, imageFileName);
+					string imagePath = Path.Combine(documentDirectory, imageFileName);
 					imagePath = global::Calbelia.Pen.Ink.HandwrittenData.FileNameBuilder.BuildNewFilePath(imagePath);
 					CreateDrawingAreaImageFile(page, Configuration.Export.ImageFormat, imagePath);
 				}
@@ -187,11 +187,13 @@ namespace Calbelia.Pen.Ink.PlugIns.Imaging
 			}
 			else
 			{
-                global::System.Drawing.Bitmap imageFile = imageGeneration.GetBitmap((int)Configuration.Export.ImageResolution);
+                using (global::System.Drawing.Bitmap imageFile = imageGeneration.GetBitmap((int)Configuration.Export.ImageResolution))
+                {
 				// Convert returns null for an unknown format, and that value goes straight to
 				// SaveAs.
 				ImageFormat imageFormat = Convert(format);
                 global::Calbelia.Persistence.ImageSerializer.SaveAs(imageFile, path, imageFormat);
+                }
 			}
 		}
 
