@@ -148,6 +148,9 @@ namespace Calbelia.Pen.Ink.IoTags {
 				IStroke[] strokes = this.GetStrokesRange(Strokes, strokeRange.FirstIndex, strokeRange.LastIndex);
 				field.Strokes = strokes;
 			}
+			for (; index < m_fields.Count; index++) {
+				((IField)m_fields[index]).Strokes = new IStroke[0];
+			}
 		}
 		/// <summary>
 		/// Returns the stroke ranges that lie between separators. For 10 strokes with one separator
