@@ -325,7 +325,7 @@ namespace Calbelia.Pen.Ink.IoTags
 			{
 				foreach (Calbelia.Pen.Ink.PlugIns.Metadata.IoTag ioTag in ioTags.IoTag)
 				{
-					string tag = ioTag.LocalizedTag;
+					string tag = Normalize(ioTag.LocalizedTag);
 
 					// A tag already claimed by another action keeps its first owner, and no
 					// duplicate item is created.
