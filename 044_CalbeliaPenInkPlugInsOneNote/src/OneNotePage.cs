@@ -67,7 +67,7 @@ namespace Calbelia.Pen.Ink.PlugIns.OneNote
                 foreach(string file in m_filesPath)
                 {
 		    bool success = false;
-		    // A file still in use raises IOException, so deletion is tried again; any other error
+		    // A file that cannot be deleted, whether still in use or for any other error,
 		    // is logged and that file is left behind.
 		    while (!success)
 		    {
@@ -76,8 +76,10 @@ namespace Calbelia.Pen.Ink.PlugIns.OneNote
                 		File.Delete(file);
 				success = true;
 		            }
-		            catch (IOException)
+		            catch (IOException ioEx)
 		            {
+				PlugIn.Instance.Platform.LogMessage(true, ioEx.Message);
+				success = true;
 		            }
         		    catch (System.Exception ex)
             		{
