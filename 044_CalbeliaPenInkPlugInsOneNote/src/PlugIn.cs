@@ -113,6 +113,7 @@ namespace Calbelia.Pen.Ink.PlugIns.OneNote
                 // fields.
                 m_selection = selection;
                 m_info = info;
+                m_threadException = null;
 
                 Thread thread = new Thread(new ThreadStart(this.ThreadCreateOneNoteDocument));
                 thread.ApartmentState = ApartmentState.STA;
@@ -121,6 +122,12 @@ namespace Calbelia.Pen.Ink.PlugIns.OneNote
                 // Join makes Run wait until the export ends, so the fields are not replaced by
                 // another run meanwhile.
                 thread.Join();
+
+                // Errors raised on the export thread are passed back so the caller can handle them.
+                if (m_threadException != null)
+                {
+                    throw m_threadException;
+                }
             }
        }
 
@@ -128,6 +135,8 @@ namespace Calbelia.Pen.Ink.PlugIns.OneNote
         {
             // Applied on this new thread so resource strings use the configured culture.
             Configuration.SetCurrentUICulture();
+            try
+            {
             using (MicrosoftOneNote oneNote = new MicrosoftOneNote())
             {
                 ISelectedItem[] selItems = m_selection.SelectedItems;
@@ -145,6 +154,11 @@ namespace Calbelia.Pen.Ink.PlugIns.OneNote
                     oneNote.NavigateToPage(section);
                 }
             }
+            }
+            catch (System.Exception ex)
+            {
+                m_threadException = ex;
+            }
         }
 
         #endregion
@@ -152,6 +166,7 @@ namespace Calbelia.Pen.Ink.PlugIns.OneNote
         #region Private Fields
         private ISelection m_selection;
         private ITagInfo m_info;
+        private System.Exception m_threadException;
         static private PlugIn m_instance = null;
         #endregion
 
