@@ -17,6 +17,10 @@ namespace Calbelia.Pen.Ink.PlugIns.Outlook
 		public TemporaryFiles(IDocument document)
 		{
 			CreateFileList(document);
+			if (m_unreadFiles.Count == 0)
+			{
+				m_evReadyToDispose.Set();
+			}
 
 			// The watcher covers the whole temp folder. Events for other files are ignored by the
 			// path comparison in OnFileSystemChanged.
@@ -41,9 +45,10 @@ namespace Calbelia.Pen.Ink.PlugIns.Outlook
 		{
 			if (disposing)
 			{
-				// Blocks until OnFileSystemChanged has seen an access to every file. Watcher
-				// events arrive on a thread-pool thread.
-				m_evReadyToDispose.WaitOne();
+				// Blocks until OnFileSystemChanged has seen an access to every file, or at most a
+				// minute (a cancelled mail never reads them). Watcher events arrive on a
+				// thread-pool thread.
+				m_evReadyToDispose.WaitOne(60000, false);
 
 				m_fileSystemWatcher.EnableRaisingEvents = false;
 				m_fileSystemWatcher.Changed -= new FileSystemEventHandler(OnFileSystemChanged);
@@ -52,8 +57,8 @@ namespace Calbelia.Pen.Ink.PlugIns.Outlook
 				foreach (string fileFullPath in m_filesPath)
 				{
 					bool deleteFile = false;
-					// An IOException, such as the file still being open, is retried until the
-					// delete succeeds.
+					// A file that cannot be deleted, such as one still open, is logged and left
+					// behind.
 					while (!deleteFile)
 					{
 						try
@@ -61,11 +66,10 @@ namespace Calbelia.Pen.Ink.PlugIns.Outlook
 							File.Delete(fileFullPath);
 							deleteFile = true;
 						}
-						catch (IOException)
-						{ }
 						catch (Exception exception)
 						{
 							PlugIn.Instance.Platform.LogMessage(true, exception.Message);
+							deleteFile = true;
 						}
 					}
 				}
@@ -79,18 +83,18 @@ namespace Calbelia.Pen.Ink.PlugIns.Outlook
 
 		private void OnFileSystemChanged(object sender, FileSystemEventArgs e)
 		{
-			for (int i = 0; i < m_filesPath.Count; i++)
+			for (int i = 0; i < m_unreadFiles.Count; i++)
 			{
-				string fileFullPath = (string)m_filesPath[i];
+				string fileFullPath = (string)m_unreadFiles[i];
 				// Compared case-insensitively because Windows paths are case-insensitive.
 				if (String.Compare(fileFullPath, e.FullPath, true) == 0)
 				{
-					m_filesPath.RemoveAt(i);
+					m_unreadFiles.RemoveAt(i);
 					break;
 				}
 			}
 
-			if (m_filesPath.Count == 0)
+			if (m_unreadFiles.Count == 0)
 			{
 				m_evReadyToDispose.Set();
 			}
@@ -125,6 +129,7 @@ namespace Calbelia.Pen.Ink.PlugIns.Outlook
 				ImageSerializer.SaveAs(bitmap, outFilePath, ImageFormat.Jpeg);
 				bitmap.Dispose();
 				m_filesPath.Add(outFilePath);
+				m_unreadFiles.Add(outFilePath);
 				// Set two days back so that the mail client's read moves the time forward and
 				// raises a LastAccess change.
 				File.SetLastAccessTime(outFilePath, lastAccessDateTime);
@@ -132,6 +137,7 @@ namespace Calbelia.Pen.Ink.PlugIns.Outlook
 		}
 
 		private ArrayList m_filesPath = new ArrayList();
+		private ArrayList m_unreadFiles = new ArrayList();
 		private FileSystemWatcher m_fileSystemWatcher;
 		private ManualResetEvent m_evReadyToDispose = new ManualResetEvent(false);
 		private static uint m_fileNumber = 0;
