@@ -33,7 +33,10 @@ namespace Calbelia.Pen.PageEditor
 		{
 			// No arguments or no page --> don't do anything
 			if(commandArgs == null)
+			{
+				m_scale = m_previousScale = m_pageControl.Scale;
 				return;
+			}
 
 			// commandArgs must hold a boxed float; a boxed double or int throws
 			// InvalidCastException when unboxed.
