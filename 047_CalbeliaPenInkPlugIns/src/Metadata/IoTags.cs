@@ -60,8 +60,9 @@ namespace Calbelia.Pen.Ink.PlugIns.Metadata
 		{
 			m_parent = parent;
 
- 			foreach( IoTag tag in this.IoTag )
-				tag.Fill( this );
+			if( this.IoTag != null )
+	 			foreach( IoTag tag in this.IoTag )
+					tag.Fill( this );
 
 		}
 
@@ -72,8 +73,9 @@ namespace Calbelia.Pen.Ink.PlugIns.Metadata
 		{
 			m_parent = null;
 
- 			foreach( IoTag tag in this.IoTag )
-				tag.Unfill();
+			if( this.IoTag != null )
+	 			foreach( IoTag tag in this.IoTag )
+					tag.Unfill();
 		}
 		#endregion
 
