@@ -296,15 +296,17 @@ namespace Calbelia.Pen.Printing
                         }
                         else
                         {
-                            // Restoring also brings back the first document's page bounds, so they
-                            // are reset to this document's page count below. FromPage and ToPage
-                            // stay as restored.
+                            // Restoring also brings back the first document's page bounds and range,
+                            // so they are reset to this document's page count below.
                             m_printJob.PrintSettings.Restore(originalPrintValues);
 
                             // We want to zap the fact that the user has selected a range in page.
                             {
                                 m_printJob.PrintSettings.PrintDocument.PrinterSettings.MinimumPage = 1;
                                 m_printJob.PrintSettings.PrintDocument.PrinterSettings.MaximumPage = doc.Pages.Count;
+                                m_printJob.PrintSettings.PrintDocument.PrinterSettings.PrintRange = System.Drawing.Printing.PrintRange.AllPages;
+                                m_printJob.PrintSettings.PrintDocument.PrinterSettings.FromPage = 1;
+                                m_printJob.PrintSettings.PrintDocument.PrinterSettings.ToPage = doc.Pages.Count;
                             }
                         }
 
