@@ -108,6 +108,7 @@ namespace Calbelia.Pen.Search
 		{
 			Require.IsTrue(!((IExecution)this).IsRunning);
 			m_visitor.ClearResults();
+			m_finishedEvent.Reset();
 			// With a handler the search runs on worker threads; without one it runs synchronously
 			// on the caller's thread.
 			if (((IExecution)this).ProgressHandler != null)
@@ -225,6 +226,8 @@ namespace Calbelia.Pen.Search
 			// Reset because each exploration rebuilds the count from zero.
 			m_nbOfDocsToVisit = 0;
 			this.Explore(((IConfiguration)this).Folder);
+			// The folder is now populated, so a later Start only counts its documents.
+			m_exploreFirst = false;
 			if (m_exploredHandler != null) m_exploredHandler(this, EventArgs.Empty);
 		}
 		void Explore(IFolder folder)
@@ -234,7 +237,15 @@ namespace Calbelia.Pen.Search
 			{
 				// Only files matching the name pattern are added, so the count matches what the
 				// visitor will accept.
-				FileInfo [] files = dirInfo.GetFiles(((IConfiguration)this).ShortFileNamePattern);
+				FileInfo [] files;
+				try
+				{
+					files = dirInfo.GetFiles(((IConfiguration)this).ShortFileNamePattern);
+				}
+				catch (UnauthorizedAccessException)
+				{
+					files = new FileInfo[0];
+				}
 				foreach (FileInfo file in files)
 				{
 					IDocument doc = Factory.CreateDocument(file.Name);
@@ -244,7 +255,15 @@ namespace Calbelia.Pen.Search
 			}
 			if (((IConfiguration)this).IsRecursive)
 			{
-				DirectoryInfo [] folders = dirInfo.GetDirectories();
+				DirectoryInfo [] folders;
+				try
+				{
+					folders = dirInfo.GetDirectories();
+				}
+				catch (UnauthorizedAccessException)
+				{
+					folders = new DirectoryInfo[0];
+				}
 				foreach (DirectoryInfo subfolder in folders)
 				{
 					// Excluded subfolders are never added, so their whole subtree stays out of the
