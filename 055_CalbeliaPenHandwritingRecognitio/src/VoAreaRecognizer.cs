@@ -116,7 +116,8 @@ namespace Calbelia.Pen.HandwritingRecognition.VisionObjectsWrapper
         /// Length of the returned UTF-8 byte string.
         /// </param>
         /// <returns>
-		/// Address of the first byte of the UTF-8 representation of the given UTF-16 string.
+		/// Address of the first byte of the UTF-8 representation of the given UTF-16 string, in
+		/// unmanaged memory that the caller frees with Marshal.FreeHGlobal.
         /// </returns>
         public unsafe IntPtr StringToUtf8(String word, /* size_t* */ int* length)
         {
@@ -126,7 +127,8 @@ namespace Calbelia.Pen.HandwritingRecognition.VisionObjectsWrapper
             byte[] buffer = utf8encoding.GetBytes(word);
 
             *length = buffer.Length;
-            IntPtr pinned = System.Runtime.InteropServices.Marshal.UnsafeAddrOfPinnedArrayElement(buffer, 0);
+            IntPtr pinned = System.Runtime.InteropServices.Marshal.AllocHGlobal(buffer.Length);
+            System.Runtime.InteropServices.Marshal.Copy(buffer, 0, pinned, buffer.Length);
             return pinned;
         }//StringToUtf8
 
