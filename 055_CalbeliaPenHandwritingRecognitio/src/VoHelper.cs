@@ -24,7 +24,7 @@ namespace Calbelia.Pen.HandwritingRecognition.VisionObjectsWrapper
                 new LabelClassIdEquivalenceType(  161, 8774),
                 new LabelClassIdEquivalenceType(   63, 8839),
                 new LabelClassIdEquivalenceType(  191, 8775),
-                new LabelClassIdEquivalenceType(   92, 8712),
+                new LabelClassIdEquivalenceType(   34, 8712),
                 new LabelClassIdEquivalenceType( 8220, 8776),
                 new LabelClassIdEquivalenceType( 8221, 8840),
                 new LabelClassIdEquivalenceType(   39, 8713),
