@@ -198,8 +198,7 @@ namespace Calbelia.Pen.Lexicons
 		private LexiconsManager()
 		{
 			m_lexicons = Hashtable.Synchronized(new Hashtable());
-			// Both IO lexicons must exist before the refresh thread starts, because the refresh
-			// locks on them and lock rejects null.
+			// Both IO lexicons are created before the refresh thread starts.
 			m_ioSoftwareLexicon = Lexicon.Create(IoSoftwareLexiconId);
 			m_keyWordsLexicon = Lexicon.Create(KeyWordsLexiconId);
 			// Starts unset so that Lexicons blocks until the first refresh completes.
@@ -232,7 +231,7 @@ namespace Calbelia.Pen.Lexicons
             ILexicon lexicon;
 			// The getter below locks the same object on this thread. Monitor locks are re-entrant,
 			// so this does not deadlock.
-			lock (m_ioSoftwareLexicon)
+			lock (m_ioSoftwareLexiconLock)
 			{
                 Log.MethodEntry(word);
                 
@@ -255,7 +254,7 @@ namespace Calbelia.Pen.Lexicons
 		public void AddWords(string[] words)
 		{
             ILexicon lexicon;
-            lock (m_ioSoftwareLexicon)
+            lock (m_ioSoftwareLexiconLock)
             {
                 // words must not be null, since Length is read before anything else.
                 Log.MethodEntry(words.Length);
@@ -280,7 +279,7 @@ namespace Calbelia.Pen.Lexicons
 		public void AddKeyWord(string word)
 		{
             ILexicon lexicon;
-            lock (m_keyWordsLexicon)
+            lock (m_keyWordsLexiconLock)
             {
                 Log.MethodEntry(word);
 
@@ -303,7 +302,7 @@ namespace Calbelia.Pen.Lexicons
 		public void AddKeyWords(string[] words)
 		{
             ILexicon lexicon;
-			lock (m_keyWordsLexicon)
+			lock (m_keyWordsLexiconLock)
 			{
 				Log.MethodEntry(words.Length);
 
@@ -423,9 +422,13 @@ namespace Calbelia.Pen.Lexicons
 
 		private ILexicon m_keyWordsLexicon;
 
+		private readonly object m_ioSoftwareLexiconLock = new object();
+
+		private readonly object m_keyWordsLexiconLock = new object();
+
         private ILexicon RefreshIoSoftwareLexicon()
 		{
-            lock (m_ioSoftwareLexicon)
+            lock (m_ioSoftwareLexiconLock)
             {
                 Log.MethodEntry();
                 m_ioSoftwareLexicon = LoadIoLexicon(IoSoftwareLexiconId);
@@ -436,7 +439,7 @@ namespace Calbelia.Pen.Lexicons
 
         private ILexicon RefreshKeyWordsLexicon()
 		{
-            lock (m_keyWordsLexicon)
+            lock (m_keyWordsLexiconLock)
             {
                 Log.MethodEntry();
                 m_keyWordsLexicon = LoadIoLexicon(KeyWordsLexiconId);
