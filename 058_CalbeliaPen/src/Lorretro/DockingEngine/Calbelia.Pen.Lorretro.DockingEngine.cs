@@ -441,8 +441,8 @@ namespace Calbelia.Pen.Lorretro.DockingEngine
     /// <returns>Hash Code</returns>
     public override int GetHashCode()
     {
-      // Hashes the "ProgId!PaperCategory" text built by ToString.
-      return this.ToString().GetHashCode();
+      // Hashes the "ProgId!PaperCategory" text built by ToString, ignoring case as Equals does.
+      return StringComparer.CurrentCultureIgnoreCase.GetHashCode(this.ToString());
     }
 
     /// <summary>
