@@ -13,9 +13,9 @@ namespace Calbelia.Pen.Lorretro.PaperApi
 
         public Calbelia.Pen.Lpls.PlatformId PlatformId
         {
-            // Reports Lpls30 rather than Lorretro, unlike the pen wrapper, so lookups keyed by this
-            // id resolve to the Lpls30 platform.
-            get { return Calbelia.Pen.Lpls.PlatformId.Lpls30; }
+            // Reports Lorretro, like the pen wrapper, so lookups keyed by this
+            // id resolve to the Lorretro platform.
+            get { return Calbelia.Pen.Lpls.PlatformId.Lorretro; }
         }
 
         #region Calbelia.Pen.Lpls.PaperApi.IPage Members
