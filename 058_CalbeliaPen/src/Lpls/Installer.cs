@@ -91,8 +91,15 @@ namespace Calbelia.Pen.Lpls
             try
             {
                 //instantiate so all dlls are loaded by com load
-                new Evmetix.Lpls30.PaperAPI.PaperManagerClass().GetPage ("0.0.0.0");
-                // Skipped if the 3.0 call throws, because both calls share one try block.
+                try
+                {
+                    new Evmetix.Lpls30.PaperAPI.PaperManagerClass().GetPage ("0.0.0.0");
+                }
+                catch (System.Runtime.InteropServices.COMException)
+                {
+                    //expected for the same reason as below - just need to instantiate it
+                }
+                // Still runs when the 3.0 call throws the expected COM exception.
                 new Evmetix.Lorretro.PaperAPI.PaperManagerClass().GetPage("0.0.0.0");
 
             }
