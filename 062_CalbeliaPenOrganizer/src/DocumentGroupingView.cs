@@ -672,7 +672,7 @@ namespace Calbelia.Pen.Organizer {
                 m_browseTextBox.Text = directoryName;
                 // Limits the typed name to 259 characters minus the length of the forced path. If
                 // that forced path is 40 characters long, the name may be up to 219.
-                m_fileComboBox.MaxLength = 259 - PathServices.ForceDirectory(value).Length;
+                m_fileComboBox.MaxLength = 259 - PathServices.ForceDirectory(Path.GetDirectoryName(value)).Length;
             }
         }
 
@@ -794,6 +794,9 @@ namespace Calbelia.Pen.Organizer {
         private void OnFileComboBoxSelectedIndexChanged(object sender, EventArgs e) {
             // The combo index is used directly as a list index, which holds only while items come
             // from AddDocument.
+            if (FileComboBox.SelectedIndex == -1) {
+                return;
+            }
             IDocument document = (IDocument)m_groupedDocumentList[FileComboBox.SelectedIndex];
             RecipientDocumentPath = document.FullName;
         }
