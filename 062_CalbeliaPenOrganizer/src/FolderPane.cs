@@ -808,9 +808,17 @@ namespace Calbelia.Pen.Organizer
 
         protected void RemoveTreeViewItem(IDocumentContainer documentContainer)
         {
-            foreach (TreeNode childNode in m_treeView.Nodes)
+            for (int i = m_treeView.Nodes.Count - 1; i >= 0; i--)
             {
-                RemoveTreeViewItem(childNode, documentContainer);
+                TreeNode childNode = m_treeView.Nodes[i];
+                if (childNode.Tag == documentContainer)
+                {
+                    m_treeView.Nodes.Remove(childNode);
+                }
+                else
+                {
+                    RemoveTreeViewItem(childNode, documentContainer);
+                }
             }
 
             m_treeView.Refresh();
@@ -818,13 +826,13 @@ namespace Calbelia.Pen.Organizer
 
         protected void RemoveTreeViewItem(TreeNode parentNode, IDocumentContainer documentContainer)
         {
-            foreach (TreeNode childNode in parentNode.Nodes)
+            for (int i = parentNode.Nodes.Count - 1; i >= 0; i--)
             {
+                TreeNode childNode = parentNode.Nodes[i];
                 if (childNode.Tag == documentContainer)
                 {
-                    // We cannot remove a node in a TreeNodeCollection as we're
-                    // iterating through it with this foreach loop so we have to
-                    // pass parentNode to this method.
+                    // Nodes are removed through parentNode's collection, walked
+                    // backwards so a removal does not shift the nodes still to visit.
                     parentNode.Nodes.Remove(childNode);
                 }
                 else
@@ -948,10 +956,11 @@ namespace Calbelia.Pen.Organizer
 
         protected void ClearListViewHoverSelection()
         {
-            if (m_previouslyHoveredListItemIndex != UNDEFINED)
+            if (m_previouslyHoveredListItemIndex != UNDEFINED && m_previouslyHoveredListItemIndex < m_listView.Items.Count)
             {
                 m_listView.Items[m_previouslyHoveredListItemIndex].BackColor = Color.White;
             }
+            m_previouslyHoveredListItemIndex = UNDEFINED;
         }
 
         protected TreeNode GetTreeViewNodeAt(Point cursorPosition)
@@ -1074,7 +1083,7 @@ namespace Calbelia.Pen.Organizer
         {
             IDocumentContainer documentContainer = (IDocumentContainer)((ListView)sender).Items[e.Item].Tag;
             e.CancelEdit = !IsRenamable(documentContainer);
-            m_renamingFolderInListView = true;
+            m_renamingFolderInListView = !e.CancelEdit;
             // Refreshes the command UI so commands that depend on RenamingFolder are updated.
             CommandManager.Instance.RefreshUserInterface();
         }
