@@ -2361,9 +2361,20 @@ namespace Calbelia.Pen.Organizer
 
                 // Documents are moved to the trash before the directory is deleted recursively, so
                 // their contents survive the folder.
+                bool allDocumentsMoved = true;
                 foreach (IDocument document in folder.AllDocuments)
                 {
                     MoveDocumentToTrash(document);
+                    if (!document.NestedInTrash)
+                    {
+                        allDocumentsMoved = false;
+                    }
+                }
+
+                // A folder still holding a document that was not moved is kept.
+                if (!allDocumentsMoved)
+                {
+                    return;
                 }
 
                 // block persistence : folder deleted
