@@ -107,8 +107,10 @@ namespace Calbelia.Pen.Organizer
 	
 			ISynchronizer _synchronizer = (ISynchronizer) sender;
 			// The previous download's result is reported before subscribing to new sets. A null
-			// LastDocumentSet fails the Require check and skips the subscription below.
-			SendDocumentSet(_synchronizer.LastDocumentSet);
+			// LastDocumentSet is not reported, and the subscription below still happens.
+			IDocumentSet _lastDocumentSet = _synchronizer.LastDocumentSet;
+			if (_lastDocumentSet != null)
+				SendDocumentSet(_lastDocumentSet);
 
 			// register to post-subscription events
 			EventReceiver.Get(_synchronizer).Subscribe(new EventHandler(OnSynchronizerSubscribe), true );
