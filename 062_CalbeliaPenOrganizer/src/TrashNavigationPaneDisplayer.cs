@@ -53,7 +53,7 @@ namespace Calbelia.Pen.Organizer
 		{
 			get
 			{
-				string fileName = Path.GetFileName(m_documentContainer.Name);
+				string fileName = m_documentContainer == null ? string.Empty : Path.GetFileName(m_documentContainer.Name);
 				// The count is the number of documents in the container, for example "Trash (3)".
 				return string.Format(fileName + string.Format(" ({0})", m_documentContainer == null ? 0 : m_documentContainer.Documents.Length));
 			}
