@@ -52,7 +52,7 @@ namespace Calbelia.Pen.Organizer
 		{
 			get
 			{
-				string fileName = Path.GetFileName(m_documentContainer.Name);
+				string fileName = m_documentContainer == null ? string.Empty : Path.GetFileName(m_documentContainer.Name);
 				// The title is the last path segment followed by the document count, for example
 				// "Inbox (5)".
 				return string.Format(fileName + string.Format(" ({0})", m_documentContainer == null ? 0 : m_documentContainer.Documents.Length));
