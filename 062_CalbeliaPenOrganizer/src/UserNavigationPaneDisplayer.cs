@@ -55,7 +55,7 @@ namespace Calbelia.Pen.Organizer
 			{
 				// The name is passed through MakeNiceDirectoryName before the last path segment is
 				// taken for display.
-				string fileName = Path.GetFileName(Calbelia.IO.PathServices.MakeNiceDirectoryName(m_documentContainer.Name));
+				string fileName = m_documentContainer == null ? string.Empty : Path.GetFileName(Calbelia.IO.PathServices.MakeNiceDirectoryName(m_documentContainer.Name));
 				// The title is the folder name followed by the document count, for example "Notes
 				// (4)".
 				return fileName + string.Format(" ({0})", m_documentContainer == null ? 0 : m_documentContainer.Documents.Length);
