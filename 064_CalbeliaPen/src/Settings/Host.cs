@@ -4,7 +4,7 @@ namespace Calbelia.Pen.Settings
 {
 	class Host
 	{
-		[MTAThread]
+		[STAThread]
 		private static void Main(string[] args)
 		{
 			// Routes startup through SingletonApplication under a fixed key so only one settings
