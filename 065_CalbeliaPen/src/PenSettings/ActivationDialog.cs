@@ -34,6 +34,9 @@ namespace Calbelia.Pen.PenSettings {
 			// for a non-empty URL.
 			m_tbEplsUrl.Text = m_data.EplsUrl;
 			m_cbUseSsl.Checked = m_data.UseSsl;
+			m_tbUserName.Text = m_data.UserName;
+			m_tbPassword.Text = m_data.Password;
+			m_cbUseAuthentication.Checked = m_data.UseAuthentication;
 
 			if (authenticationOnly) {
 				m_gbEplsAddress.Enabled = false;
