@@ -257,8 +257,8 @@ namespace Calbelia.Pen.PenSettings
 		{
 			try
 			{
-				// This re-reads the clock of the pen stored by OnEnableControls, not the pen
-				// passed in, so nothing happens until a pen has been enabled.
+				// This stores the pen passed in as the current pen and reads its clock.
+				m_currentPen = pen;
 				if (m_currentPen != null && m_currentPen.HasBluetoothSupport)
 				{
 					m_localPenTime = m_currentPen.UtcClock.ToLocalTime();
