@@ -32,9 +32,14 @@ namespace Calbelia.Pen.PenSettings
 			int pos = PenToIndex(pen);
 			if(pos != -1)
 			{
+				// Mono's Items.RemoveAt moves the selection first and so may already have run
+				// OnSelectedIndexChanged; the indexes are set here from the state before the removal.
+				int previousIndex = m_previousIndex;
 				m_dataSet.RemoveAt(pos);
 				this.Items.RemoveAt(pos);
 				UpdateDropDownWidth();
+				m_previousIndex = previousIndex == pos ? -1 : (previousIndex > pos ? previousIndex - 1 : previousIndex);
+				m_currentIndex = this.SelectedIndex;
 			}
 			// Removing the selected pen can leave no selection; the first remaining pen is then
 			// selected.
@@ -148,8 +153,11 @@ namespace Calbelia.Pen.PenSettings
 
 		public override void ResetText()
 		{
-			IPen pen = (IPen) m_dataSet[this.SelectedIndex];
-			this.Items[this.SelectedIndex] = GetCaption(pen);
+			if (this.SelectedIndex != -1)
+			{
+				IPen pen = (IPen) m_dataSet[this.SelectedIndex];
+				this.Items[this.SelectedIndex] = GetCaption(pen);
+			}
 			base.ResetText();
 		} // End ResetText
 
