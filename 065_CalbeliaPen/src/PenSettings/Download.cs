@@ -520,6 +520,7 @@ namespace Calbelia.Pen.PenSettings
 			this.m_textBoxWatchingFolder.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("m_textBoxWatchingFolder.TextAlign")));
 			this.m_textBoxWatchingFolder.Visible = ((bool)(resources.GetObject("m_textBoxWatchingFolder.Visible")));
 			this.m_textBoxWatchingFolder.WordWrap = ((bool)(resources.GetObject("m_textBoxWatchingFolder.WordWrap")));
+			this.m_textBoxWatchingFolder.TextChanged += new System.EventHandler(this.OnIncomingPgcFilesFolderChanged);
 			// 
 			// m_labelWatchingFolder
 			// 
@@ -937,7 +938,8 @@ namespace Calbelia.Pen.PenSettings
 				// Unlike the Engine setter, this path does not check HasPgcSupport or
 				// LocalServiceEnabled. It only refreshes the values.
 				SynchronizeWhen = engine.SynchronizeWhen;
-				TransferMode = engine.TransferMode;
+				m_transferMode = engine.TransferMode;
+				TransferMode = m_transferMode;
 				bool pgcWatching = engine.PgcWatching;
 				m_checkBoxProcessIncomingPgcFiles.Checked = pgcWatching;
 				m_textBoxWatchingFolder.Enabled = pgcWatching;
