@@ -116,9 +116,9 @@ namespace Calbelia.Pen.PenSettings
                         return Convert.ToInt16(key);
                     }
                 }
-                // 0 is returned when nothing is selected or the shown text matches no entry, so
-                // "no selection" cannot be told apart from a zone keyed "0".
-                return 0;
+                // 32767, the "no time zone" value, is returned when nothing is selected or the
+                // shown text matches no entry.
+                return 32767;
             }
             set
             {
