@@ -526,6 +526,7 @@ namespace Calbelia.Pen.PenSettings
 					State = invoiceAddress.StateProvince;
 					Country = invoiceAddress.Country;
 					AddressLocked = userData.InvoiceAddressLocked;
+					m_dataDirty = false;
 				}
 			}
 			catch (PenNotAvailableException)
@@ -597,6 +598,7 @@ namespace Calbelia.Pen.PenSettings
 			{
 				// Clearing the fields is not an edit, so it does not mark the data as changed.
 				m_isInitializing = true;		// prevent intializing changes in the text boxes from firing OnPenValuesUpdated()
+				m_dataDirty = false;
 				StreetLine1 = null;
 				StreetLine2 = null;
 				PostalCode = null;
