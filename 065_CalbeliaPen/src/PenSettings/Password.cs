@@ -208,6 +208,7 @@ namespace Calbelia.Pen.PenSettings {
                 m_buttonClearPassword.Enabled = pen.IsPasswordSet;
             }
             catch(PenNotAvailableException) {
+                m_isInitializing = false;
             }
             this.Refresh();
         }
@@ -278,6 +279,7 @@ namespace Calbelia.Pen.PenSettings {
                 // Controls come back only for a docked pen. For any other pen, or when the
                 // synchronizee is not an IPen, the buttons stay disabled.
                 if(pen.IsDocked) {
+                    m_buttonSetPassword.Enabled = true;
                     OnEnableControls(pen);
                 }
             }
