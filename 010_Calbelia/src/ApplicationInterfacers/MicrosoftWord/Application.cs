@@ -398,7 +398,7 @@ namespace Calbelia.ApplicationInterfacers.MicrosoftWord
                 {
                     // The default value of CurVer ends in the version after its last dot. For
                     // example, "Word.Application.12" yields 12.
-                    string currentVersion = (key != null) ? (string)key.GetValue(string.Empty) : string.Empty;
+                    string currentVersion = (key != null) ? (string)key.GetValue(string.Empty, string.Empty) : string.Empty;
                     if(currentVersion.Length > 0)
                     {
                         try
