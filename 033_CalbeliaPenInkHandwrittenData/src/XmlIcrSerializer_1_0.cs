@@ -128,12 +128,12 @@ namespace Calbelia.Pen.Ink.HandwrittenData
       {
         fieldName = m_reader.Value;
         text = string.Empty;
+        m_reader.MoveToElement();
 
         // Variables internes
         bool read = true;
 
-        // MoveToAttribute moves the reader onto the attribute; IsEmptyElement is then evaluated
-        // for the attribute node rather than the element.
+        // The reader is back on the element, so an empty Field element is not read past.
         if (!m_reader.IsEmptyElement)
         {
           while (read && m_reader.Read())
