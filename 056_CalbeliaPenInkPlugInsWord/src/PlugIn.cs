@@ -164,8 +164,10 @@ namespace Calbelia.Pen.Ink.PlugIns.Word
 
               IImageGeneration imageGenerator = ImageGeneratorFactory.Create(page.Areas.Drawing);
               imageGenerator.IncludePageComments = true;
-              System.Drawing.Bitmap image = imageGenerator.GetBitmap();
-              ImageSerializer.SaveAs(image, pictureFilePath, ImageFormat.Png);
+              using (System.Drawing.Bitmap image = imageGenerator.GetBitmap())
+              {
+                ImageSerializer.SaveAs(image, pictureFilePath, ImageFormat.Png);
+              }
               WordApplication.AddPicture(pictureFilePath);
               // Page indexes are zero based here; with 3 pages, breaks follow pages 0 and 1 only.
               if (page.Index < inkDocument.Pages.Count - 1)
@@ -283,8 +285,10 @@ namespace Calbelia.Pen.Ink.PlugIns.Word
 
               IImageGeneration imageGenerator = ImageGeneratorFactory.Create(page.Areas.Drawing);
               imageGenerator.IncludePageComments = true;
-              System.Drawing.Bitmap image = imageGenerator.GetBitmap();
-              ImageSerializer.SaveAs(image, pictureFilePath, ImageFormat.Png);
+              using (System.Drawing.Bitmap image = imageGenerator.GetBitmap())
+              {
+                ImageSerializer.SaveAs(image, pictureFilePath, ImageFormat.Png);
+              }
               WordApplication.AddPicture(pictureFilePath);
               aListImageFiles.Add(pictureFilePath);
 
