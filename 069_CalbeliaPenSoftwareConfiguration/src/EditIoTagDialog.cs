@@ -77,8 +77,9 @@ namespace Calbelia.Pen.SoftwareConfiguration
 			{
 				ActionInformation actionInformation = (ActionInformation)m_actionsInformation[m_comboBoxAction.SelectedIndex];
 				IoTags ioTags = actionInformation.IoTags;
-				// Actions whose metadata child is not an IoTags carry null here.
-				if (ioTags == null)
+				// Actions whose metadata child is not an IoTags carry null here; an IoTags without
+				// IoTag elements has no tag to give either.
+				if (ioTags == null || ioTags.IoTag == null)
 				{
 					return null;
 				}

@@ -321,7 +321,7 @@ namespace Calbelia.Pen.Ink.IoTags
 
 			// An action already present in a stored configuration is not merged again, so new tags
 			// it declares later are not added.
-			if (construct || !HasActionId(actionId))
+			if ((construct || !HasActionId(actionId)) && ioTags.IoTag != null)
 			{
 				foreach (Calbelia.Pen.Ink.PlugIns.Metadata.IoTag ioTag in ioTags.IoTag)
 				{
@@ -478,7 +478,7 @@ namespace Calbelia.Pen.Ink.IoTags
 				}
 
 				Calbelia.Pen.Ink.PlugIns.Metadata.IoTags ioTags = action.AnyChild as Calbelia.Pen.Ink.PlugIns.Metadata.IoTags;
-				if (ioTags != null)
+				if (ioTags != null && ioTags.IoTag != null)
 				{
 					foreach (Calbelia.Pen.Ink.PlugIns.Metadata.IoTag ioTag in ioTags.IoTag)
 					{
