@@ -448,12 +448,11 @@ namespace Calbelia.Pen.Lpls30.DockingEngine
 
         #region Object Members
         /// <summary>
-        /// The hash is built from ToString, which joins ProgId and PaperCategory, while Equals
-        /// compares those two values ignoring case. Two subscribers that differ only in letter case
-        /// are therefore equal but may hash differently.
+        /// The hash is built from ToString, which joins ProgId and PaperCategory, ignoring case as
+        /// Equals does, so equal subscribers hash alike.
         /// </summary>
         public override int GetHashCode()
-        { return this.ToString().GetHashCode(); }
+        { return System.StringComparer.CurrentCultureIgnoreCase.GetHashCode(this.ToString()); }
         /// <summary>
         /// Two subscribers are equal when both ProgId and PaperCategory match without regard to
         /// case; page addresses and the other members are not compared.
