@@ -186,6 +186,7 @@ namespace Calbelia.Pen.PenSettings {
         private void OnClearSelection() {
             try {
                 m_isInitializing = true;
+                m_dataDirty = false;
                 foreach (Control control in m_groupBoxContact.Controls) {
                     if (control is TextBox) control.Text = null;
                 }

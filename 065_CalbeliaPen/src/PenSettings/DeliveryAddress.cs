@@ -548,6 +548,7 @@ namespace Calbelia.Pen.PenSettings {
                     this.State         = address.StateProvince;
                     this.Country       = address.Country;
                     this.AddressLocked = penUserData.DeliveryAddressLocked;
+                    m_dataDirty = false;
                 }
             }
             catch (PenNotAvailableException) {
@@ -592,7 +593,7 @@ namespace Calbelia.Pen.PenSettings {
         }
 
         /// <summary>
-        /// This clears only the six text fields. The lock state, the check box and the dirty flag
+        /// This clears the six text fields and the dirty flag. The lock state and the check box
         /// keep their values.
         /// </summary>
         private void OnClearSelection() {
@@ -600,6 +601,7 @@ namespace Calbelia.Pen.PenSettings {
                 // The flag stops the clearing from counting as an edit and from being copied to
                 // the second address.
                 m_isInitializing = true;
+                m_dataDirty = false;
                 this.StreetLine1 = null;
                 this.StreetLine2 = null;
                 this.PostalCode = null;

@@ -224,6 +224,7 @@ namespace Calbelia.Pen.PenSettings {
                 // text; otherwise pending edits survive a reload.
                 if(overloadPenEditedData || !m_dataDirty) {
                     OwnerInfo = pen.OwnerInfo;
+                    m_dataDirty = false;
                 }
             }
             catch(PenNotAvailableException) {
@@ -260,7 +261,8 @@ namespace Calbelia.Pen.PenSettings {
         private void OnClearSelection() {
             try {
                 m_isInitializing = true;
-                // Clears the text box when no pen is selected, without marking the panel dirty.
+                // Clears the text box when no pen is selected, and the panel's dirty mark with it.
+                m_dataDirty = false;
                 OwnerInfo = null;
             }
             finally {
