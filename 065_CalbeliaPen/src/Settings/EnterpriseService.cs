@@ -49,7 +49,7 @@ namespace Calbelia.Pen.Settings
 			{
 				// Reverse lookup from the shown display text to its resource key suffix. A key
 				// "TimeZone:60" with a matching text returns 60; with no selection the result is
-				// 0.
+				// 0x7fff, the "no time zone" value.
 				foreach (string key in m_timeZone.Keys) 
 				{
 					if (m_timeZone[key].Equals(m_comboBoxTimeZone.Text)) 
@@ -57,7 +57,7 @@ namespace Calbelia.Pen.Settings
 						return Convert.ToInt16(key);					
 					}
 				}			
-				return 0;
+				return 0x7fff;
 			}
 			set 
 			{
