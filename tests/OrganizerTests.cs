@@ -162,8 +162,9 @@ namespace Calbelia.Tests
             Assert.NotNull(view);
             OrganizerController controller = view.Controller;
 
-            // Every message box is answered Yes (or OK) and its title kept.
+            // Every message box is answered Yes (or OK), but No when its title is `refused`, and its title kept.
             List<string> titles = new List<string>();
+            string refused = null;
             System.Windows.Forms.Timer answer = null;
             view.Invoke((MethodInvoker)delegate
             {
@@ -179,7 +180,7 @@ namespace Calbelia.Tests
                         if (box != view && box.Modal && !box.InvokeRequired && box.Visible)
                         {
                             lock (titles) titles.Add(box.Text);
-                            box.DialogResult = DialogResult.Yes;
+                            box.DialogResult = box.Text == refused ? DialogResult.No : DialogResult.Yes;
                         }
                     }
                 };
@@ -223,10 +224,26 @@ namespace Calbelia.Tests
                     Assert.False(controller.EndRenameFolder(repository.GetFolder("Projects"), Folders.SamplesName));
                 });
                 Assert.Contains("Error Renaming Folder", titles);
+                // Projects gets a read-only document and one two folders down. Deleted with the
+                // read-only question answered No, it keeps that document; deleted again with Yes,
+                // both documents are in the trash.
+                string data = Path.Combine(Path.GetDirectoryName(typeof(OrganizerTests).Assembly.Location), "data");
+                string projects = Path.Combine(documents, "Projects");
+                Directory.CreateDirectory(Path.Combine(projects, "Sub", "Sub2"));
+                File.Copy(Path.Combine(data, "sample.pen"), Path.Combine(projects, "Sub", "Sub2", "Nested.pen"));
+                File.Copy(Path.Combine(data, "sample.pen"), Path.Combine(projects, "Locked.pen"));
+                File.SetAttributes(Path.Combine(projects, "Locked.pen"), FileAttributes.ReadOnly);
                 view.Invoke((MethodInvoker)delegate
                 {
+                    controller.Refresh();
+                    refused = "Confirm File Delete";
                     controller.DeleteFolders(controller.Repository.GetFolder("Projects"));
-                    Assert.False(Directory.Exists(Path.Combine(documents, "Projects")));
+                    Assert.True(File.Exists(Path.Combine(projects, "Locked.pen")));
+                    refused = null;
+                    controller.DeleteFolders(controller.Repository.GetFolder("Projects"));
+                    Assert.False(Directory.Exists(projects));
+                    Assert.True(File.Exists(Path.Combine(controller.Repository.TrashFolder.FullName, "Locked.pen")));
+                    Assert.True(File.Exists(Path.Combine(controller.Repository.TrashFolder.FullName, "Nested.pen")));
 
                     // The sample to the trash and back (restored documents go to the repository root).
                     IRepository repository = controller.Repository;
@@ -282,7 +299,6 @@ namespace Calbelia.Tests
                 // Two one-page documents (2 and 6 strokes) after View > Refresh: in the grouping dialog
                 // (which the answerer must leave open), page 2 dragged with the mouse over page 1 moves
                 // there, and Group saves that order.
-                string data = Path.Combine(Path.GetDirectoryName(typeof(OrganizerTests).Assembly.Location), "data");
                 File.Copy(Path.Combine(data, "sample.pen"), Path.Combine(documents, "First.pen"));
                 File.Copy(Path.Combine(data, "words.pen"), Path.Combine(documents, "Second.pen"));
                 Ui(view, () => { answer.Stop(); controller.Refresh(); });
