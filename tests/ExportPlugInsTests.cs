@@ -160,6 +160,29 @@ namespace Calbelia.Tests
             string[] images = Directory.GetFiles(destination, "Meeting*");
             Assert.Equal(document.Pages.Count, images.Length);
             Assert.All(images, image => { using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(image)) Assert.True(PageEditorTests.DarkPixels(bitmap) > 5); });
+
+            // With no folder passed, the pages of each of two documents go beside that document.
+            string other = Directory.CreateDirectory(Path.Combine(m_directory, "other")).FullName;
+            File.Copy(document.FullName, Path.Combine(other, "Minutes.pen"));
+            Calbelia.Pen.Ink.Sdk.IDocument minutes = Calbelia.Pen.Ink.Sdk.DocumentSerializer.Load(Path.Combine(other, "Minutes.pen"));
+            platform.Run("Pen.Ink.ImagingPlugIn", new Calbelia.PlugIns.Core.Runtime.Action("SaveAsImage"), new Selection(new ISelectedItem[] { new SelectedItem(document), new SelectedItem(minutes) }), new object[0]);
+
+            Assert.Empty(errors);
+            Assert.Equal(document.Pages.Count + 1, Directory.GetFiles(m_directory, "Meeting*").Length);
+            Assert.Equal(minutes.Pages.Count + 1, Directory.GetFiles(other, "Minutes*").Length);
+        }
+
+        [Fact]
+        public void OutlookTemporaryFilesOfADocumentWithNoPagesAreDisposedAtOnce()
+        {
+            // No page gives no image for the mail client to read: Dispose has nothing to wait for.
+            Directory.CreateDirectory(m_directory);
+            Type type = System.Reflection.Assembly.LoadFrom(Path.Combine(Path.Combine(Path.Combine(BinDirectory, "PlugIns"), "Pen.Ink.OutlookPlugIn"), "Pen.Ink.OutlookPlugIn.dll")).GetType("Calbelia.Pen.Ink.PlugIns.Outlook.TemporaryFiles");
+            object document = Calbelia.Pen.Ink.HandwrittenData.Factory.CreateDocument().GetAdapter(typeof(Calbelia.Pen.Ink.Sdk.IDocument));
+            IDisposable files = (IDisposable)Activator.CreateInstance(type, document);
+            Thread dispose = new Thread(files.Dispose) { IsBackground = true };
+            dispose.Start();
+            Assert.True(dispose.Join(10000), "Dispose still waits");
         }
 
         [Fact]
