@@ -138,6 +138,13 @@ namespace Calbelia.Tests
             Form form = Open("password", 0x789ABCDEF1, "password=secret6\npassword-hint=Ada\n", out pen);
             try
             {
+                // A download first: it turns the Password tab's buttons off, and its end brings them back.
+                Button set = (Button)Find(form, "m_buttonSetPassword");
+                Control date = Find(form, "m_labelDownloadDate");
+                string never = date.Text;
+                pen.Synchronize();
+                Assert.True(WaitUntil(() => date.Text != never), "the download did not end");
+                Assert.True(WaitUntil(() => set.Enabled), "Set password stays disabled after a download");
                 bool refused = false;
                 Exception failure = null;
                 Thread user = new Thread(delegate()
@@ -170,7 +177,6 @@ namespace Calbelia.Tests
                 user.Start();
                 // The Password tab's button: the dialog runs in the engine while the program waits.
                 TabControl tabs = (TabControl)Find(form, "m_tabControlConfig");
-                Button set = (Button)Find(form, "m_buttonSetPassword");
                 OnUi(form, delegate { tabs.SelectedTab = (TabPage)set.Parent.Parent; });
                 form.BeginInvoke(new Action(set.PerformClick));
                 Assert.True(user.Join(40000), "the password dialog did not open");
