@@ -54,7 +54,7 @@ namespace Calbelia.Tests
             for (int i = 0; i < 100 && dialog == null; i++)
             {
                 Thread.Sleep(100);
-                view.Invoke((MethodInvoker)delegate { dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible); });
+                view.Invoke((MethodInvoker)delegate { dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f != view); });
             }
             Assert.NotNull(dialog);
             view.Invoke((MethodInvoker)delegate { handle(dialog); });
@@ -140,6 +140,17 @@ namespace Calbelia.Tests
                     Assert.Same(first, controller.Document.Pages[0]);
                     Click(view, "m_editUndoMenuItem");
                     Assert.Equal(2, controller.Document.Pages.Count);
+                });
+
+                // File > Save that cannot write (a folder stands where the file was) offers Save As;
+                // cancelled, the document is still modified.
+                File.Delete(path);
+                Directory.CreateDirectory(path);
+                WithDialog<Form>(view, delegate { Click(view, "m_fileSaveMenuItem"); }, dialog => dialog.Close());
+                Directory.Delete(path);
+                view.Invoke((MethodInvoker)delegate
+                {
+                    Assert.True(controller.DocumentIsModified);
 
                     // File > Save writes the file in place.
                     Click(view, "m_fileSaveMenuItem");
