@@ -132,6 +132,37 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void AWatchingFolderPickedAloneIsSavedOnApply()
+        {
+            // PGC support is a profile entry the engine reads: turned on before the program starts.
+            Calbelia.Profile.SingleSectionProfile pgc = new Calbelia.Profile.SingleSectionProfile(Calbelia.Profile.ProfileRepository.CurrentProduct, @"Device\Pgc");
+            pgc.SetValue("HasPgcSupport", true);
+            IPen pen;
+            Form form = null;
+            try
+            {
+                form = Open("pgc", 0xEF12345678, "password-hint=Ada\n", out pen);
+                Control folder = Find(form, "m_textBoxWatchingFolder");
+                Button apply = (Button)Find(form, "m_buttonApply");
+                Assert.Equal(m_fixture.Engine.PgcFolder, folder.Text);
+                string picked = System.IO.Path.Combine(m_fixture.Pens, "pgc");
+                // As the browse button does: the folder box takes the folder picked.
+                OnUi(form, delegate
+                {
+                    folder.Text = picked;
+                    apply.PerformClick();
+                });
+                Assert.Equal(picked, m_fixture.Engine.PgcFolder);
+            }
+            finally
+            {
+                if (form != null) Close(form);
+                m_fixture.Dock("pgc", false);
+                pgc.RemoveSection();
+            }
+        }
+
+        [Fact]
         public void ChangingThePasswordWithAWrongOldPasswordIsRefused()
         {
             IPen pen;
@@ -272,6 +303,34 @@ namespace Calbelia.Tests
             {
                 Close(form);
                 m_fixture.Dock("r3", false);
+            }
+        }
+
+        [Fact]
+        public void AnR3PensTimeZoneNotInTheListIsNotAppliedAsUtc()
+        {
+            IPen pen;
+            Form form = Open("r3zone", 0xDEF1234567, "platform=X/R3/Shakespeare\npassword-hint=Ada\nowner-timezone=45\nowner-language=fr\n", out pen);
+            try
+            {
+                Control service = Find(form, "m_eServiceControl");
+                ComboBox zone = (ComboBox)Find(service, "m_comboBoxTimeZone");
+                ComboBox language = (ComboBox)Find(service, "m_comboBoxLanguage");
+                Assert.True(WaitUntil(() => zone.Enabled && language.Text == "French"), "language: " + language.Text);
+                Assert.Equal(-1, zone.SelectedIndex);
+                // Another field changed, so Apply writes the pen's data, its time zone (none shown) included.
+                OnUi(form, delegate
+                {
+                    language.SelectedIndex = language.Items.IndexOf("German");
+                    ((Button)Find(form, "m_buttonApply")).PerformClick();
+                });
+                Assert.Equal("de", pen.UserData.FeedbackLanguage);
+                Assert.NotEqual(0, pen.UserData.Timezone);
+            }
+            finally
+            {
+                Close(form);
+                m_fixture.Dock("r3zone", false);
             }
         }
     }
