@@ -189,20 +189,12 @@ namespace Calbelia.Pen.ApplicationsConfiguration.Export
 
 			// Moving the choice to index 0 makes it the one enabled later. An id not listed under
 			// this action leaves the order unchanged.
-			Application applicationForAction = null;
-			for (int index = 0; index < availableApplications.Count; index++)
-			{
-				if (availableApplications[index].Id == application.Id)
-				{
-					applicationForAction = availableApplications[index];
-					break;
-				}
-			}
-			if (applicationForAction == null)
+			int indexForAction = availableApplications.IndexOf(application);
+			if (indexForAction < 0)
 			{
 				return;
 			}
-			exportPreferences.Applications.ChangeIndex(actionId, applicationForAction, 0);
+			exportPreferences.Applications.ChangeIndex(actionId, availableApplications[indexForAction], 0);
 		}
 
 		private void EnableOnlyChoosenExportApplicationForAction(string actionId, ExportPreferences exportPreferences, IApplicationPlatform plugInsPlatform)

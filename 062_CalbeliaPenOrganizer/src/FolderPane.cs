@@ -808,37 +808,26 @@ namespace Calbelia.Pen.Organizer
 
         protected void RemoveTreeViewItem(IDocumentContainer documentContainer)
         {
-            for (int i = m_treeView.Nodes.Count - 1; i >= 0; i--)
-            {
-                TreeNode childNode = m_treeView.Nodes[i];
-                if (childNode.Tag == documentContainer)
-                {
-                    m_treeView.Nodes.Remove(childNode);
-                }
-                else
-                {
-                    RemoveTreeViewItem(childNode, documentContainer);
-                }
-            }
+            RemoveTreeViewItem(m_treeView.Nodes, documentContainer);
 
             m_treeView.Refresh();
         }
 
-        protected void RemoveTreeViewItem(TreeNode parentNode, IDocumentContainer documentContainer)
+        protected void RemoveTreeViewItem(TreeNodeCollection nodes, IDocumentContainer documentContainer)
         {
-            for (int i = parentNode.Nodes.Count - 1; i >= 0; i--)
+            for (int i = nodes.Count - 1; i >= 0; i--)
             {
-                TreeNode childNode = parentNode.Nodes[i];
+                TreeNode childNode = nodes[i];
                 if (childNode.Tag == documentContainer)
                 {
-                    // Nodes are removed through parentNode's collection, walked
+                    // Nodes are removed through their parent's collection, walked
                     // backwards so a removal does not shift the nodes still to visit.
-                    parentNode.Nodes.Remove(childNode);
+                    nodes.Remove(childNode);
                 }
                 else
                 {
                     // Recurse.
-                    RemoveTreeViewItem(childNode, documentContainer);
+                    RemoveTreeViewItem(childNode.Nodes, documentContainer);
                 }
             }
         }

@@ -242,8 +242,8 @@ namespace Calbelia.Collections
             {
                 throw new IndexOutOfRangeException();
             }
-            // Offset linear index to within window, wrapped into the array range even when it is negative
-            return ((m_linearOffset + windowIndex) % m_array.Length + m_array.Length) % m_array.Length;
+            // Offset linear index to within window
+            return Linear2Array(Window2Linear(windowIndex));
         }
 
         /// <summary>
@@ -301,7 +301,7 @@ namespace Calbelia.Collections
             // and from which indexing right (up) hits the end of the array and then jumps
             // back to zero and increments from there.
             // Rounded down, also for a negative offset.
-            int arrayBase = m_linearOffset - (m_linearOffset % m_array.Length + m_array.Length) % m_array.Length;
+            int arrayBase = m_linearOffset - Linear2Array(m_linearOffset);
 
             // arrayStart indicates the array location where the window starts
             int arrayStart = m_linearOffset - arrayBase;

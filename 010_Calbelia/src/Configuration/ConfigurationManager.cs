@@ -264,9 +264,7 @@ namespace Calbelia.Configuration
         /// </summary>
         void IConfiguration.Rename( string originalKeyPath, string targetKeyPath )
         {
-            Require.IsTrue( ((IConfiguration)this).Contains( originalKeyPath ), "Key not found", typeof(ArgumentException)  );
-            SetValue( targetKeyPath, GetValue( originalKeyPath ) );
-            UnderlyingXmlDocument.SelectSingleNode( "/" + RootElement + targetKeyPath ).InnerXml = UnderlyingXmlDocument.SelectSingleNode( "/" + RootElement + originalKeyPath ).InnerXml;
+            ( (IConfiguration) this ).Copy( originalKeyPath, targetKeyPath );
             ( (IConfiguration) this ).Remove( originalKeyPath );
 
 
