@@ -45,7 +45,7 @@ namespace Calbelia.Pen.Settings
 		/// <summary>
 		/// The main entry point for the ControlPanel executable.
 		/// </summary>
-		[MTAThread]
+		[STAThread]
 		public static void Main(string[] args)
 		{
 			// Startup errors are logged and the process ends without showing a message.
