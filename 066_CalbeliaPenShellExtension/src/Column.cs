@@ -201,8 +201,9 @@ namespace Calbelia.Pen.ShellExtension
 				// document.
 				if(string.Compare(new string((char *)norm), m_lastFileName, true) != 0)
 				{ 
-					m_lastFileName = new string((char *)norm);
-					m_lastDocument = m_serializer.Load(m_lastFileName, ModelType.InformationOnly);
+					string fileName = new string((char *)norm);
+					m_lastDocument = m_serializer.Load(fileName, ModelType.InformationOnly);
+					m_lastFileName = fileName;
 				}
 
 				m_columns[*(int*)&pscid->pid].InitItemData(m_lastDocument, pvarData);
