@@ -41,11 +41,13 @@ namespace Calbelia.Pen.ShellExtension
 
  
         /// <summary>
-        /// Any requested option set is accepted without change.
+        /// Requests to enable any safety option are refused.
         /// </summary>
         public virtual unsafe int SetInterfaceSafetyOptions(_GUID* riid, uint dwOptionSetMask, uint dwEnabledOptions)
         {
             // For the default security specification
+            if ((dwOptionSetMask & dwEnabledOptions) != 0)
+                return ComErrors.E_FAIL;
             return (int)HResult.S_OK;
         }
 
