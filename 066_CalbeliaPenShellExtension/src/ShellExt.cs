@@ -65,6 +65,7 @@ namespace Calbelia.Pen.ShellExtension
 					size.Height *= ratio;
 
 					gfx.DrawImage(image, ((float)m_bitmap.Width - 1 - size.Width)/2 + 1, ((float)m_bitmap.Height - size.Height)/2, size.Width, size.Height);
+					image.Dispose();
 				}
 			}
 			catch(System.Exception)
@@ -106,7 +107,7 @@ namespace Calbelia.Pen.ShellExtension
 
 		public CreateAsyncImageManager()
 		{
-			m_queue				= new Queue();
+			m_queue				= System.Collections.Queue.Synchronized(new Queue());
 			m_evKilled			= new ManualResetEvent(false);
 			m_evDataAvailable	= new ManualResetEvent(false);
 			m_thread			= new Thread( new ThreadStart(RunThread) );
