@@ -306,6 +306,7 @@ namespace Calbelia.Pen.SoftwareConfiguration
         {
             this.SuspendLayout();
             TabPage tabPageMainForm = new TabPage(moduleView.Title);
+            tabPageMainForm.Name = moduleView.Title;
             moduleView.Control.Dock = DockStyle.Fill;
             tabPageMainForm.Controls.Add(moduleView.Control);
             m_tabControl.TabPages.Add(tabPageMainForm);
@@ -319,8 +320,8 @@ namespace Calbelia.Pen.SoftwareConfiguration
             // with two or more matches this can skip a page or throw.
             foreach (TabPage tp in m_tabControl.TabPages)
             {
-                // TabPage.Name is never set by AddTab, so pages added there have an empty name and
-                // match only an empty argument.
+                // AddTab sets TabPage.Name to the module title, so pages added there match their
+                // title.
                 if (tp.Name.CompareTo(name) == 0)
                 {
                     m_tabControl.TabPages.Remove(tp);
