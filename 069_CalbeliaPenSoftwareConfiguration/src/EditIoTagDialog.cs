@@ -451,7 +451,9 @@ namespace Calbelia.Pen.SoftwareConfiguration
 				e.Cancel = true;
 				m_textBoxTag.Select(0, m_textBoxTag.Text.Length);
 				m_errorProvider.SetError(m_textBoxTag, Calbelia.Pen.SoftwareConfiguration.Resources.StringTagAlreadyUsed);
+				return;
 			}
+			m_errorProvider.SetError(m_textBoxTag, string.Empty);
 		}
 		private void OnLinkLabelIoTagsHelpLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
