@@ -163,7 +163,14 @@ namespace Calbelia.Pen.SoftwareConfiguration
 			m_nbTotalOfSkippedLexicons = 0;
 
 			m_startTime = DateTime.Now;
-			Import();
+			try
+			{
+				Import();
+			}
+			catch (Exception)
+			{
+				// A failed import ends the run; the finished report below is still sent.
+			}
 
 			// Clearing the flag before the last notification makes that report carry IsFinished =
 			// true.
