@@ -39,6 +39,7 @@ namespace Calbelia.Pen.TextConverter
         /// </summary>
         public void BeginConvert(int[] pageIndexes, ConversionDoneHandler doneHandler)
         {
+            m_conversionAborted = false;
             ConvertThread threadHolder = new ConvertThread(this, pageIndexes, doneHandler);
             threadHolder.Start();
         }
