@@ -268,8 +268,10 @@ namespace Calbelia.Pen.TextConverter
                                         while (wordChar != wholeText[index])
                                         {
                                             // Extra characters such as spaces join the previous
-                                            // word; with no previous item this throws.
-                                            TextItem lastItem = this[m_textItems.Count - 1];
+                                            // word; with no previous item they go to a new item.
+                                            TextItem lastItem = m_textItems.Count == 0
+                                                ? new TextItem(pageIndex, Factory.CreateRecognitionSegment())
+                                                : this[m_textItems.Count - 1];
                                             lastItem.Text += wholeText[index];
                                             m_textItems.Add(lastItem);
                                             index++;
