@@ -168,6 +168,7 @@ namespace Calbelia.Pen.TrayIcon
 			{
 				Diagnostics.ProcessShutDown shutdown = new Diagnostics.ProcessShutDown();
 				shutdown.Add(Configuration.AutoLaunchPath,new Diagnostics.ProcessShutDown.Handler(Diagnostics.ProcessShutDown.PostQuitMessage));
+				shutdown.Add(Configuration.TrayIconPath,new Diagnostics.ProcessShutDown.Handler(Diagnostics.ProcessShutDown.PostQuitMessage));
 				// Blocks until the posted quit completes, so removal does not start while the
 				// process is still exiting.
 				shutdown.ShutDown().WaitOne();
