@@ -1247,7 +1247,7 @@ namespace Calbelia.Pen
         public static string RegisterAutoLaunch(bool installTime)
         {
             // Registers the AutoLaunch executable that sits beside the running entry assembly.
-            return RegisterAutoLaunch(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location), installTime);
+            return RegisterAutoLaunch(Path.GetDirectoryName(System.Reflection.Assembly.GetEntryAssembly().Location) + Path.DirectorySeparatorChar, installTime);
         }
         public static void UnregisterAutoLaunch(bool installTime)
         {
