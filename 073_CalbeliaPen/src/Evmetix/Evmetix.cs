@@ -108,10 +108,12 @@ namespace Evmetix
             id=PenId.Unformat(id);
             uint upper=PenId.Convert(id,0,3);
             uint lower=PenId.Convert(id,3,6);
-            // The check digits are decoded here but not compared against id % 877, so a mistyped
-            // code is still converted without an error.
+            // The check digits are decoded here and compared against id % 877, so a mistyped
+            // code is rejected.
             uint check=PenId.Convert(id,9,2);
             ulong m_id=((ulong)upper<<32)|lower;
+            if (check!=m_id%PenId.CheckSumModulo)
+                throw new FormatException(string.Format("PenId check digits do not match in {0}",new string(id)));
             return m_id;
         }
         /// <summary>
