@@ -142,7 +142,7 @@ using System.Net;
 		}
 		
 		internal bool Eof() {
-			return m_reader.PeekChar()==-1;
+			return m_reader.BaseStream.Position>=m_reader.BaseStream.Length;
 		}
 		
 		internal byte ReadByte() {
