@@ -290,6 +290,10 @@ namespace Calbelia.Pen.PenSettings
 				m_textBoxNewPassKey.Select(0, m_textBoxNewPassKey.Text.Length);
 				m_errorProvider.SetError(m_textBoxNewPassKey, Resources.ErrorMessageInvalidCharaterFound);
 			}
+			else
+			{
+				m_errorProvider.SetError(m_textBoxNewPassKey, string.Empty);
+			}
 		}
 		
 		/// <summary>
