@@ -139,6 +139,18 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void T1b_AStoredTextThatBeginsBeforeTheFirstWordStillMakesTheTextDocument()
+        {
+            IDocument document = DocumentSerializerFactory.Create().Load(CopyToTemp("words.pen"), ModelType.All);
+            Controller.Process(document.Pages[0]);
+            IArea drawing = document.Pages[0].Areas.Drawing;
+            string text = "\n" + drawing.CustomAttributes["calbelia_recognition_result"];
+            TextDocument textDocument = new TextDocument(document, text);
+            Assert.Equal(text.Length, textDocument.Length);
+            Assert.Same(drawing.Segment.SubSegments[0].SubSegments[0], textDocument[1].WordSegment);
+        }
+
+        [Fact]
         public void T2_FindSelectsTheWordAndAddWordPutsItInTheLexicon()
         {
             string word = View.ConversionResult.Split(' ', '\n')[1];
