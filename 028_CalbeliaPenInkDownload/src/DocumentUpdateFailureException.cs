@@ -69,7 +69,7 @@ namespace Calbelia.Pen.Ink.Download
 			{
 				if (entry.Name == "BackupPath")
 				{
-					this.BackupPath = info.GetString("BackupPath");
+					this.BackupPath = (string)entry.Value;
 				}
 			}
 		}

@@ -15,17 +15,17 @@ namespace Calbelia.Pen.Ink.HandwrittenData
         {
             m_type = (DateTypeType)uint.Parse(XmlUtil.GetValue(xmlNode, PropertyNames.Type));
             m_range = (DateRangeType)uint.Parse(XmlUtil.GetValue(xmlNode, PropertyNames.Range));
-            // Date is parsed from the XML for every range except Any.
+            // Date is parsed from the XML for every range except Any, which matches every date.
             if (Range != DateRangeType.Any)
             {
                 m_date = DateTime.Parse(XmlUtil.GetValue(xmlNode, PropertyNames.Date));
             }
-            if (Range == DateRangeType.Any)
+            else
             {
                 m_minDate = DateTime.MinValue;
                 m_maxDate = DateTime.MaxValue;
             }
-            else if (Range == DateRangeType.Today)
+            if (Range == DateRangeType.Today)
             {
                 m_minDate = DateTime.Today;
                 m_maxDate = DateTime.Today + TWENTY_FOUR_HOURS - ONE_SECOND;
