@@ -171,10 +171,13 @@ namespace Calbelia.Tests
             {
                 // A download first: it turns the Password tab's buttons off, and its end brings them back.
                 Button set = (Button)Find(form, "m_buttonSetPassword");
-                Control date = Find(form, "m_labelDownloadDate");
-                string never = date.Text;
+                // The engine keeps its pens: one run before on this machine may have downloaded this pen already,
+                // so its end shows as a new download time.
+                Control time = Find(form, "m_labelDownloadTime");
+                DateTime last = pen.LastSynchronizationTime;
                 pen.Synchronize();
-                Assert.True(WaitUntil(() => date.Text != never), "the download did not end");
+                Assert.True(WaitUntil(() => pen.LastSynchronizationTime != last), "the download did not end");
+                Assert.True(WaitUntil(() => time.Text.EndsWith(pen.LastSynchronizationTime.ToLocalTime().ToString("t"))), "time: " + time.Text);
                 Assert.True(WaitUntil(() => set.Enabled), "Set password stays disabled after a download");
                 bool refused = false;
                 Exception failure = null;
