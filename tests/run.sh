@@ -11,6 +11,9 @@ fi
 PACKAGES=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
 RUNNER="$PACKAGES/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 export MONO_IOMAP=all
+# Mono's X input method is not safe across the UI threads of one process (the device engine shows each dialog on a
+# thread of its own): off, as no test types through an input method.
+export MONO_WINFORMS_XIM_STYLE=disabled
 OUT=$(mktemp)
 status=0
 run() {
