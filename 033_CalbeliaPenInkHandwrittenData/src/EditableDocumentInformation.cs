@@ -575,25 +575,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 					amPmList.Add (startPm);
 
 					// Get the last stroke correction.
-					IArea area12 = page.GetLastModifiedArea (amPmList);
-
-					// If the area is PM
-					if (area12 != null &&
-						area12.Name == "startpm" )
-					{
-						// pm adds 12 hours, except that 12 pm stays noon.
-						if (startHourResult != 12)
-						{
-							startHourResult += 12;
-						}
-					}
-					else if (area12 != null &&
-						area12.Name == "startam" &&
-						startHourResult == 12)
-					{
-						// 12 am is midnight.
-						startHourResult = 0;
-					}
+					startHourResult = To24Hour(startHourResult, page.GetLastModifiedArea (amPmList), "start");
 				}
 
 				// Test 
@@ -639,26 +621,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 					amPmList.Add (endPm);
 
 					// Get the last stroke correction.
-					IArea area12 = page.GetLastModifiedArea (amPmList);
-
-					// If the area is PM
-					if (area12 != null &&
-						area12.Name == "endpm" )
-					{
-						// Same rule as the start time: pm adds 12 hours, except that 12 pm stays
-						// noon.
-						if (endHourResult != 12)
-						{
-							endHourResult += 12;
-						}
-					}
-					else if (area12 != null &&
-						area12.Name == "endam" &&
-						endHourResult == 12)
-					{
-						// 12 am is midnight.
-						endHourResult = 0;
-					}
+					endHourResult = To24Hour(endHourResult, page.GetLastModifiedArea (amPmList), "end");
 				}
 
 				// Test 
@@ -678,6 +641,20 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 			{
 				Log.Error(ex);
 			}
+		}
+
+		// ************************************************************************************
+		/// <summary>
+		/// The hour in 24-hour form, from the last modified of the prefix's am and pm areas: pm adds
+		/// 12 hours, except that 12 pm stays noon, and 12 am is midnight.
+		/// </summary>
+		private static int To24Hour(int hour, IArea area12, string prefix)
+		{
+			if (area12 != null && area12.Name == prefix + "pm" && hour != 12)
+				return hour + 12;
+			if (area12 != null && area12.Name == prefix + "am" && hour == 12)
+				return 0;
+			return hour;
 		}
 
 		#endregion Private Methods
