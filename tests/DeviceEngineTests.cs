@@ -12,7 +12,7 @@ using Xunit;
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// The device engine (021, started through 060's director by Pen.LplsHost.exe) on simulated
+    /// The device engine (Calbelia.Pen.Device.Server, started through Calbelia.Pen.LplsHost4's director by Pen.LplsHost.exe) on simulated
     /// pens: the PHAL stand-in (stubs/Phal) reports the docking, the Lorretro driver stand-in
     /// (stubs/EvmetixLorretro) reads the pen folders.
     /// </summary>

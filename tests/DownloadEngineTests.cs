@@ -16,10 +16,10 @@ using Xunit;
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// The download engine (027 Pen.Ink.Download.Host, 030-032) as the device engine's extension,
+    /// The download engine (Pen.Ink.Download.Host, Calbelia.Pen.Ink.Download.*) as the device engine's extension,
     /// on a simulated pen: the device engine (started through Pen.LplsHost.exe) starts it, a
     /// docked pen is downloaded at once (SynchronizeWhen ImmediateSilent) and its pages become
-    /// documents in DocumentsDir; the training sync handler (017) hears the document set.
+    /// documents in DocumentsDir; the training sync handler (MySTrainingSynchHandler) hears the document set.
     /// </summary>
     public class DownloadEngineFixture : IDisposable
     {
@@ -59,7 +59,7 @@ namespace Calbelia.Tests
             string installId = Guid.NewGuid().ToString();
             download.LocalMachine.SetValue("InstallGuid", installId);
             download.CurrentUser.SetValue("InstallGuid", installId);
-            // 017 writes TrainingFiles.txt in the current folder.
+            // MySTrainingSynchHandler writes TrainingFiles.txt in the current folder.
             m_oldDirectory = Environment.CurrentDirectory;
             Environment.CurrentDirectory = Root;
 
@@ -68,7 +68,7 @@ namespace Calbelia.Tests
             Install(new Calbelia.Pen.Ink.Download.Host.Installer());
             Engine = DeviceEngine.Create();
             // The device engine starts the download engine as its extension: once that is ready, the
-            // tests' clients (017) find it running and start no second one beside it.
+            // tests' clients (MySTrainingSynchHandler) find it running and start no second one beside it.
             Assert.True(Calbelia.Pen.Device.Configuration.Extension.CreateReadyEvent("Pen.Ink.Download").WaitOne(60000));
             m_oldSynchronizeWhen = Engine.SynchronizeWhen;
             Engine.SynchronizeWhen = SynchronizeWhen.ImmediateSilent;
@@ -97,7 +97,7 @@ namespace Calbelia.Tests
             else File.Delete(file);
         }
 
-        /// <summary>Runs start (a dock, an import) and returns the document set 017 wrote when the download ended.</summary>
+        /// <summary>Runs start (a dock, an import) and returns the document set MySTrainingSynchHandler wrote when the download ended.</summary>
         public string[] DocumentSet(Action start)
         {
             File.Delete(Path.Combine(Root, "TrainingFiles.txt"));
@@ -110,7 +110,7 @@ namespace Calbelia.Tests
             return File.ReadAllLines(Path.Combine(Root, "TrainingFiles.txt"));
         }
 
-        /// <summary>Docks the pen and returns the document set 017 wrote when the download ended.</summary>
+        /// <summary>Docks the pen and returns the document set MySTrainingSynchHandler wrote when the download ended.</summary>
         public string[] Download()
         {
             string[] documents = DocumentSet(() => Dock(true));
@@ -193,7 +193,7 @@ namespace Calbelia.Tests
 
             // Clients hear the set's Updated once, when its lists change: the Organizer begins each
             // document it names (and begins it again at a second Updated). The new set is heard
-            // synchronously, as 017 hears it, so the engine raises nothing on it before the
+            // synchronously, as MySTrainingSynchHandler hears it, so the engine raises nothing on it before the
             // subscription.
             int updates = 0;
             Calbelia.Runtime.Remoting.EventReceiver.Get(Synchronizer.Get()).AddEvent((int)Calbelia.Pen.Ink.Download.SynchronizerEvent.NewDocumentSet, delegate(object sender, EventArgs args)

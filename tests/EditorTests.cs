@@ -17,7 +17,7 @@ using IPage = Calbelia.Pen.Ink.HandwrittenData.IPage;
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// The Editor (024/025/023) started through EditorComponent.Main as 024's Launcher starts it,
+    /// The Editor (Pen.Editor, Calbelia.Pen.Editor, Calbelia.Pen.DocumentEditor) started through EditorComponent.Main as Pen.Editor's Launcher starts it,
     /// on a copy of the sample; its jobs run from its menus and tool bars as a user clicks them.
     /// </summary>
     public class EditorTests

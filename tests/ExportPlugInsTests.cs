@@ -9,7 +9,7 @@ using Xunit;
 
 namespace Calbelia.Tests
 {
-    /// <summary>The export plug-ins (036-056) run through the platform on the stand-ins of their applications.</summary>
+    /// <summary>The export plug-ins (Pen.Ink.*PlugIn) run through the platform on the stand-ins of their applications.</summary>
     public class ExportPlugInsTests : IDisposable
     {
         private static readonly string BinDirectory = Path.GetDirectoryName(typeof(ExportPlugInsTests).Assembly.Location);
@@ -41,7 +41,7 @@ namespace Calbelia.Tests
             return platform;
         }
 
-        /// <summary>The sample document, recognized as text (033), opened as the hosts open it (051).</summary>
+        /// <summary>The sample document, recognized as text (Calbelia.Pen.Ink.HandwrittenData), opened as the hosts open it (Calbelia.Pen.Ink.Sdk).</summary>
         private Calbelia.Pen.Ink.Sdk.IDocument RecognizedSample(string text)
         {
             IDocumentSerialization serializer = DocumentSerializerFactory.Create();

@@ -10,7 +10,7 @@ using Xunit;
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// 010 foundation: the log file, the activation queue, type-safe enums and the command line.
+    /// Calbelia foundation: the log file, the activation queue, type-safe enums and the command line.
     /// </summary>
     public class FoundationTests
     {
@@ -165,7 +165,7 @@ namespace Calbelia.Tests
         }
 
         /// <summary>
-        /// As EditorComponent.Main (025) reads the command line the Organizer passes it:
+        /// As EditorComponent.Main (Calbelia.Pen.Editor) reads the command line the Organizer passes it:
         /// "&lt;path&gt;" /page=&lt;n&gt;.
         /// </summary>
         [Fact]

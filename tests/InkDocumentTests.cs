@@ -13,7 +13,7 @@ using IStroke = Calbelia.Pen.Ink.HandwrittenData.IStroke;
 
 namespace Calbelia.Tests
 {
-    /// <summary>The .pen document model (033): files, repository, search and file naming.</summary>
+    /// <summary>The .pen document model (Calbelia.Pen.Ink.HandwrittenData): files, repository, search and file naming.</summary>
     public class InkDocumentTests
     {
         private static readonly string SamplePath = Path.Combine(Path.GetDirectoryName(typeof(InkDocumentTests).Assembly.Location), "data", "sample.pen");

@@ -50,7 +50,7 @@ namespace Calbelia.Tests
     }
 
     /// <summary>
-    /// IO tags (037) and download rules (029) dispatching to an export plug-in of the platform.
+    /// IO tags (Calbelia.Pen.Ink.IoTags) and download rules (Calbelia.Pen.Ink.Download.Rules) dispatching to an export plug-in of the platform.
     /// tag.pen: a circle (first stroke) around one stroke (the tag), then two strokes of one word
     /// to its right on the same line (the header). The stand-in engine writes one letter per stroke.
     /// Shares the recognition engine with RecognitionTests, so it runs in their collection.

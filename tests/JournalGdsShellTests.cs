@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Calbelia.Tests
 {
-    /// <summary>The Journal plug-in (038), the desktop-search indexer (007) and the shell extension (066).</summary>
+    /// <summary>The Journal plug-in (Pen.Ink.JournalPlugIn), the desktop-search indexer (Calbelia.Pen.Gds) and the shell extension (Calbelia.Pen.ShellExtension).</summary>
     public class JournalGdsShellTests : IDisposable
     {
         private static readonly string BinDirectory = Path.GetDirectoryName(typeof(JournalGdsShellTests).Assembly.Location);

@@ -16,7 +16,7 @@ using IFolder = Calbelia.Pen.Ink.HandwrittenData.IFolder;
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// The Organizer (061/062) started through Organizer.Main as Launcher starts it: the main
+    /// The Organizer (Pen.Organizer, Calbelia.Pen.Organizer) started through Organizer.Main as Launcher starts it: the main
     /// window on a first launch, its folder and trash jobs, and the headless /group and /ungroup.
     /// </summary>
     public class OrganizerTests

@@ -20,7 +20,7 @@ using IStroke = Calbelia.Pen.Ink.HandwrittenData.IStroke;
 
 namespace Calbelia.Tests
 {
-    /// <summary>The page editor (046), preview (049), printing (050), properties (026) and search (052).</summary>
+    /// <summary>The page editor (Calbelia.Pen.PageEditor), preview (Calbelia.Pen.Preview), printing (Calbelia.Pen.Printing), properties (Calbelia.Pen.DocumentProperties) and search (Calbelia.Pen.Search).</summary>
     public class PageEditorTests
     {
         private static readonly string DataDir = Path.Combine(Path.GetDirectoryName(typeof(PageEditorTests).Assembly.Location), "data");

@@ -12,7 +12,7 @@ using Xunit;
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// 073 Calbelia.Pen (Resources, Settings, Configuration, IoDialog) and 008 command management.
+    /// Calbelia.Pen (Resources, Settings, Configuration, IoDialog) and Calbelia.CommandManagement.
     /// </summary>
     public class PenCoreTests
     {
@@ -74,10 +74,10 @@ namespace Calbelia.Tests
         public void DocumentsDirIsAUsableFolderUnderMyDocuments()
         {
             Settings.Initialize();
-            // The first launch sets the default (027 Startup); other runners' engines may have stored another.
+            // The first launch sets the default (Pen.Ink.Download.Host's Startup); other runners' engines may have stored another.
             Calbelia.Pen.Configuration.InitializeDocumentsDir();
             string dir = Calbelia.Pen.Configuration.DocumentsDir;
-            // The program's first launch builds the repository there (033 Startup).
+            // The program's first launch builds the repository there (Calbelia.Pen.Ink.HandwrittenData's Startup).
             Directory.CreateDirectory(dir);
 
             Assert.True(Directory.Exists(Calbelia.Pen.Configuration.DocumentsDir));

@@ -8,7 +8,7 @@ using Xunit;
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// The pen settings program (064/065) on a simulated pen docked to the device engine: its main
+    /// The pen settings program (Pen.Settings, Calbelia.Pen.PenSettings) on a simulated pen docked to the device engine: its main
     /// view, applying an edit to the pen, the password dialog it opens, the Bluetooth passkey and setting
     /// the pen's clock.
     /// </summary>

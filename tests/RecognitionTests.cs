@@ -15,7 +15,7 @@ using IRecognitionSegment = Calbelia.Pen.Ink.HandwrittenData.IRecognitionSegment
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// Handwriting recognition (034, 035, 055 on the stand-in engine) and lexicons (057).
+    /// Handwriting recognition (Calbelia.Pen.HandwritingRecognition.Configuration, Calbelia.Pen.HandwritingRecognition, Calbelia.Pen.HandwritingRecognition.VisionObjectsWrapper on the stand-in engine) and lexicons (Calbelia.Pen.Lexicons).
     /// words.pen holds six strokes: two words on a first line (2 and 3 strokes, apart), one word
     /// (1 stroke) on a line below; the stand-in engine writes one letter per stroke.
     /// </summary>

@@ -14,8 +14,8 @@ using Xunit;
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// 010 remoting (Client, LocalServer, LocalServiceType, events back to the client) through the
-    /// access manager: 011 client library and 012 server process.
+    /// Calbelia remoting (Client, LocalServer, LocalServiceType, events back to the client) through the
+    /// access manager: its client library (Calbelia.FileSystem.AccessManager) and server process (Calbelia.FileSystem.AccessManager.Server).
     /// </summary>
     public class RemotingTests
     {

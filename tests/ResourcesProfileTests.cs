@@ -14,7 +14,7 @@ namespace Calbelia.Tests
 {
     /// <summary>
     /// Resource stacks, section profiles and the Win32 classes the programs call at start, as
-    /// 010 gives them to the parts. This assembly embeds Calbelia.Tests.TestStrings.resources
+    /// Calbelia gives them to the parts. This assembly embeds Calbelia.Tests.TestStrings.resources
     /// and the file Calbelia.Tests.TestIcon.ico (see Tests.csproj).
     /// </summary>
     public class ResourcesProfileTests

@@ -34,8 +34,8 @@ namespace Calbelia.Tests
     }
 
     /// <summary>
-    /// The settings engine (069, started by Client.CreateObject from its installer's registration) and
-    /// its Options dialog, shown for a client through RemoteForm (067 IEngine.ConfigurationForm).
+    /// The settings engine (Calbelia.Pen.SoftwareConfiguration.Server, started by Client.CreateObject from its installer's registration) and
+    /// its Options dialog, shown for a client through RemoteForm (Calbelia.Pen.SoftwareConfiguration IEngine.ConfigurationForm).
     /// </summary>
     public class SettingsEngineTests : IDisposable, IClassFixture<SettingsEngineFixture>
     {

@@ -16,8 +16,8 @@ using IDocument = Calbelia.Pen.Ink.HandwrittenData.IDocument;
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// The TextConverter (001, 070), opened once on a copy of words.pen with a second page (that of
-    /// sample.pen) through its component as 001's Host does with /page:1: its views register their
+    /// The TextConverter (Pen.TextConverter, Calbelia.Pen.TextConverter), opened once on a copy of words.pen with a second page (that of
+    /// sample.pen) through its component as Pen.TextConverter's Host does with /page:1: its views register their
     /// commands in the process-wide command manager, so a process holds one TextConverter. The tests
     /// run on it in the order of their names, as a user would: converted text, find and add a word,
     /// find the next and previous match, save, then open a file that does not exist.

@@ -13,7 +13,7 @@ using Xunit;
 namespace Calbelia.Tests
 {
     /// <summary>
-    /// The tray program (071/072): its hidden main form, the pens' balloons and icon, and the
+    /// The tray program (Pen.TrayIcon, Calbelia.Pen.TrayIcon): its hidden main form, the pens' balloons and icon, and the
     /// messenger window, with the pen standing in a proxy that answers the properties it is given.
     /// </summary>
     public class TrayTests

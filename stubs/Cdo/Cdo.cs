@@ -1,5 +1,5 @@
 // Stand-in for the CDO 1.21 interop assembly (namespace Microsoft.Cdo, ProgID "MAPI.Session"): only the
-// members 045's CdoHelper calls. A message is the Outlook stand-in's item file
+// members Pen.Ink.OutlookPlugIn's CdoHelper calls. A message is the Outlook stand-in's item file
 // (OutlookStandIn/<EntryID>.txt under the temp folder); fields added to it or to its attachments are
 // appended to that file as "Field: <name> = <value>" lines by Message.Update.
 using System;

@@ -1,8 +1,8 @@
 // Stands in for the Evmetix.Lorretro COM type libraries (DockingEngine, StorageAPI, PaperAPI,
-// NotificationHandler, PC_infrastructure, Notification): the interfaces the 058 Lorretro adapters
-// and the 060 directors call, in the form tlbimp gives them (collections index from 1 through
-// Item and enumerate through GetEnumerator). 005 holds the rest of the DockingEngine library. The
-// enumerations the adapters hand on unchanged are the ones the bridge (059) mirrors.
+// NotificationHandler, PC_infrastructure, Notification): the interfaces the Calbelia.Pen.Lpls30 Lorretro adapters
+// and the Calbelia.Pen.LplsHost4 directors call, in the form tlbimp gives them (collections index from 1 through
+// Item and enumerate through GetEnumerator). Evmetix.Lorretro.DockingEngine holds the rest of the DockingEngine library. The
+// enumerations the adapters hand on unchanged are the ones the bridge (Calbelia.Pen.Lpls) mirrors.
 using System;
 using System.Collections;
 
@@ -472,7 +472,7 @@ namespace Evmetix.Notification
 
 namespace Evmetix.Lorretro.DockingEngine
 {
-    // The members of the test command interface that 005's fragment does not declare.
+    // The members of the test command interface that Evmetix.Lorretro.DockingEngine's fragment does not declare.
     public partial interface ITestCommands
     {
         bool PspPortsConnected { get; set; }

@@ -158,7 +158,7 @@ namespace Evmetix.Lpls30.DockingEngine
     /// <summary>
     /// A simulated R3 pen. It keeps its strokes after a download: the driver copies to the PC the
     /// pages that hold strokes written since the time stamp of the last download, which it keeps
-    /// in the registry where the 058 adapter reads and restores it.
+    /// in the registry where the Calbelia.Pen.Lpls30 adapter reads and restores it.
     /// </summary>
     public class SimPen : R4.SimPen, IPen
     {

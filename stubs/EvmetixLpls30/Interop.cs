@@ -1,6 +1,6 @@
-// Stands in for the Evmetix.Lpls30 (R3 pen driver) COM type libraries: the interfaces the 058
+// Stands in for the Evmetix.Lpls30 (R3 pen driver) COM type libraries: the interfaces the Calbelia.Pen.Lpls30
 // Lpls30 adapters call, in the form tlbimp gives them. The servers are in DockingEngine.cs and
-// ../EvmetixLorretro/StorageAndPaper.cs. The enumerations are the ones the bridge (059) mirrors
+// ../EvmetixLorretro/StorageAndPaper.cs. The enumerations are the ones the bridge (Calbelia.Pen.Lpls) mirrors
 // one to one.
 using System;
 using System.Collections;

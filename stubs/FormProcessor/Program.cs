@@ -1,4 +1,4 @@
-// Stand-in for the form processor (Lfpa) that 039 starts, which the export plug-ins start: it records each run's arguments,
+// Stand-in for the form processor (Lfpa) that Pen.Ink.LfpaPlugIn starts, which the export plug-ins start: it records each run's arguments,
 // one line a run, in FormProcessor.args.txt beside it (a user checks that file).
 using System;
 using System.ComponentModel;

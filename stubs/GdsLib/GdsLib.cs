@@ -1,5 +1,5 @@
 // Stand-in for the desktop-search host's interop library GdsLib (component registration, file
-// notification, event factory and events): only the members 007's Indexer calls, and the host's event
+// notification, event factory and events): only the members Calbelia.Pen.Gds's Indexer calls, and the host's event
 // factory that hands events to the index. It records what it is given under the temp folder, in
 // GdsStandIn/: <component>.registration.txt for each registered component (its attributes and file
 // extensions; removed by UnregisterComponent) and index.txt, one block per event sent

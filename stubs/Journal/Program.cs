@@ -1,4 +1,4 @@
-// Stand-in for Windows Journal (Journal.exe), which the Journal plug-in (038) starts with the file of a
+// Stand-in for Windows Journal (Journal.exe), which the Journal plug-in (Pen.Ink.JournalPlugIn) starts with the file of a
 // note's ink: it records each run in Journal.args.txt beside it, one line a run: the quoted arguments,
 // then for each file given the number of strokes of its ink and their bounds in ink space (HIMETRIC).
 using System;

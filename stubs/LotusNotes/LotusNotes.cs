@@ -1,5 +1,5 @@
 // Stand-in for the Lotus Notes automation servers (ProgIDs "Notes.NotesSession" and
-// "Notes.NotesUIWorkspace"): only the members 010's LotusNotes interfacer calls for the Lotus Notes
+// "Notes.NotesUIWorkspace"): only the members Calbelia's LotusNotes interfacer calls for the Lotus Notes
 // plug-in. The session reads its environment strings (MailServer, MailFile, Location) from
 // LotusNotesStandIn/notes.ini under the temp folder. Each composed document (Memo, To Do, Calendar
 // Entry) is written, at every change, to LotusNotesStandIn/<Form>N.txt: its form, server, database,

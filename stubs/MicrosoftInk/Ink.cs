@@ -1,5 +1,5 @@
 // Stand-in for the Tablet PC ink interop (Microsoft.Ink: InkCollector, Renderer, Ink, Strokes, Stroke,
-// PersistenceFormat): only the members the Journal plug-in (038) and the Journal stand-in call. Ink
+// PersistenceFormat): only the members the Journal plug-in (Pen.Ink.JournalPlugIn) and the Journal stand-in call. Ink
 // coordinates are HIMETRIC (0.01 mm) as in the real library; Save writes a plain text form of the
 // ink (one stroke a line, "x,y x,y ...") in place of the binary Ink Serialized Format, and Load reads it.
 using System;

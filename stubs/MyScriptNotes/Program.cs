@@ -1,4 +1,4 @@
-// Stand-in for MyScript Notes (MyScriptNotes.exe) that 042 starts, which the export plug-ins start: it records each run's arguments,
+// Stand-in for MyScript Notes (MyScriptNotes.exe) that Pen.Ink.MyScriptNotesPlugIn starts, which the export plug-ins start: it records each run's arguments,
 // one line a run, in MyScriptNotes.args.txt beside it (a user checks that file).
 using System;
 using System.ComponentModel;

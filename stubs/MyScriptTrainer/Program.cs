@@ -1,4 +1,4 @@
-// Stand-in for the MyScript trainer (MyScriptTrainer.exe) that 043 starts, which the export plug-ins start: it records each run's arguments,
+// Stand-in for the MyScript trainer (MyScriptTrainer.exe) that Pen.Ink.MyScriptTrainerPlugIn starts, which the export plug-ins start: it records each run's arguments,
 // one line a run, in MyScriptTrainer.args.txt beside it (a user checks that file).
 using System;
 using System.ComponentModel;

@@ -1,5 +1,5 @@
 // Stand-in for Microsoft OneNote's import server (ProgID "OneNote.CSimpleImporter"): only Import and
-// NavigateToPage, which 010's MicrosoftOneNote calls. Each import adds its pages to the section's text
+// NavigateToPage, which Calbelia's MicrosoftOneNote calls. Each import adds its pages to the section's text
 // file OneNoteStandIn/<section path>.txt under the temp folder: a "Page:" line per page (title, guid,
 // the page it follows), then its objects (images, copied beside the section now since the caller
 // deletes them afterwards, and HTML text); NavigateToPage adds an "Open at:" line.

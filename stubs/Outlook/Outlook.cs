@@ -1,5 +1,5 @@
 // Stand-in for Microsoft Outlook's automation server (ProgID "Outlook.Application"): only the members
-// 010's MicrosoftOutlook interfacer calls. Each item (mail 0, appointment 1, task 3) is written, when
+// Calbelia's MicrosoftOutlook interfacer calls. Each item (mail 0, appointment 1, task 3) is written, when
 // saved or displayed, to OutlookStandIn/<EntryID>.txt under the temp folder: its kind, fields, body
 // and attachments (the attachment files are copied beside it). The address lists (MAPI AddressLists) are the
 // files in OutlookStandIn/AddressLists: one list a file, named by the file, one entry a line

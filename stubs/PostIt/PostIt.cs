@@ -1,5 +1,5 @@
 // Stand-in for the Post-it Software Notes automation server (ProgID "PSN2Note.MakeANote"): only
-// MakeNote, which 010's PostItNotes calls with -g"image", -i"emf", -t"textfile" or "". Each note is
+// MakeNote, which Calbelia's PostItNotes calls with -g"image", -i"emf", -t"textfile" or "". Each note is
 // written to PostItStandIn/NoteN.txt under the temp folder (its switch, and its text or the name and
 // size of its image, which is copied beside it).
 using System;

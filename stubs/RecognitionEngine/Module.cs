@@ -1,4 +1,4 @@
-// Stand-in for the native handwriting-recognition engine (VOAPI, VoHRCore.dll with its C runtime crtdll) that 055 reaches through the global C++/CLI `Module` class (vo* entry points, strlen, __crt_dll_*).
+// Stand-in for the native handwriting-recognition engine (VOAPI, VoHRCore.dll with its C runtime crtdll) that Calbelia.Pen.HandwritingRecognition.VisionObjectsWrapper reaches through the global C++/CLI `Module` class (vo* entry points, strlen, __crt_dll_*).
 //
 // What it does, from the strokes it is given (no canned text):
 //  - Resources: any file name is accepted (a missing file too: this engine needs no data from it); the
@@ -18,7 +18,7 @@
 //    gives no letter, the others are read as above, and the text is wrapped in the markers.
 //  - Candidates per word and for the whole text: the label, then its case-swapped first letter, then
 //    its reverse; scores 0.9, 0.6, 0.3.
-//  - Every vo* call before __crt_dll_initialize returns "license not valid" (see CrtDll in 055).
+//  - Every vo* call before __crt_dll_initialize returns "license not valid" (see CrtDll in Calbelia.Pen.HandwritingRecognition.VisionObjectsWrapper).
 using System;
 using System.Collections;
 using System.IO;

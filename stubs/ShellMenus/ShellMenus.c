@@ -1,9 +1,9 @@
-/* Stand-in for the parts of the Windows user32 and shell32 libraries that the shell extension (066) and
+/* Stand-in for the parts of the Windows user32 and shell32 libraries that the shell extension (Calbelia.Pen.ShellExtension) and
  * its example host call: popup menus (CreatePopupMenu, InsertMenuItemA, SetMenuItemInfoA,
  * GetMenuItemInfoA, GetMenuItemCount, GetMenuItemID, GetMenuStringA) kept in this process's memory, and
  * DragQueryFileA, which reads a DROPFILES file list; and, for the host's part, CreateFileListDataObject,
  * the data object the shell hands a context menu (GetData gives the file list as CF_HDROP). Mono maps "user32" and "shell32" to this library
- * through the .dll.config files written beside the extension and the example. Also SHGetFolderPath for 010's
+ * through the .dll.config files written beside the extension and the example. Also SHGetFolderPath for Calbelia's
  * Core.Environment (Calbelia.dll.config maps its "shell32" here): the common program files folder. */
 #define _GNU_SOURCE
 #include <dlfcn.h>

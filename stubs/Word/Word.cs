@@ -1,5 +1,5 @@
 // Stand-in for Microsoft Word's automation server (ProgID "Word.Application"): only the members
-// 010's MicrosoftWord interfacer calls. Every document is written as plain text (text, page breaks
+// Calbelia's MicrosoftWord interfacer calls. Every document is written as plain text (text, page breaks
 // as "--- page break ---", pictures as "[picture: name, N bytes]") to WordStandIn/DocumentN.txt
 // under the temp folder while it is open, and to the path given to SaveAs.
 using System;
