@@ -79,7 +79,7 @@ namespace Calbelia.Configuration
         public class Reader :  XmlSerializationReader
         {
             string id1_Product;
-            string id2_Item;
+            string id2_EmptyNamespace;
             string id3_RootKeyPath;
         
             /// <summary>
@@ -98,7 +98,7 @@ namespace Calbelia.Configuration
 		            {
 			            // An xsi:type other than Product in the empty namespace is rejected rather
 			            // than read as a Product.
-			            if (((object) xsiType.Name != (object) id1_Product || (object) xsiType.Namespace != (object) id2_Item))
+			            if (((object) xsiType.Name != (object) id1_Product || (object) xsiType.Namespace != (object) id2_EmptyNamespace))
 			            {
 				            throw base.CreateUnknownTypeException(xsiType);
 			            }
@@ -113,7 +113,7 @@ namespace Calbelia.Configuration
 	            {
 		            if (!base.IsXmlnsAttribute(base.Reader.Name))
 		            {
-			            base.UnknownNode((object)o);
+			            base.UnknownNode(o);
 		            }
 	            }	
 	            base.Reader.MoveToElement();
@@ -130,7 +130,7 @@ namespace Calbelia.Configuration
 	            {
 		            if (base.Reader.NodeType == System.Xml.XmlNodeType.Element)
 		            {
-			            if (!paramsRead[0] && (object) base.Reader.LocalName == (object)id3_RootKeyPath && (object) base.Reader.NamespaceURI == (object)id2_Item)
+			            if (!paramsRead[0] && (object) base.Reader.LocalName == (object)id3_RootKeyPath && (object) base.Reader.NamespaceURI == (object)id2_EmptyNamespace)
 			            {
 				            {
 					            o.RootKeyPath = base.Reader.ReadElementString();
@@ -139,12 +139,12 @@ namespace Calbelia.Configuration
 			            }
 			            else
 			            {
-				            base.UnknownNode((object)o);
+				            base.UnknownNode(o);
 			            }
 		            }
 		            else
 		            {
-			            base.UnknownNode((object)o);
+			            base.UnknownNode(o);
 		            }
 		            // Skips whitespace and comments so the loop stops only at the closing tag.
 		            base.Reader.MoveToContent();
@@ -169,8 +169,8 @@ namespace Calbelia.Configuration
                     {
                         return ReadTypedPrimitive(new XmlQualifiedName("anyType", "http://www.w3.org/2001/XMLSchema"));
                     }
-                    else if ((object)xsiType.Name == (object)id1_Product && (object)xsiType.Namespace == (object)id2_Item) return Read1_Product(isNullable, false);
-                    else return ReadTypedPrimitive((System.Xml.XmlQualifiedName)xsiType);
+                    else if ((object)xsiType.Name == (object)id1_Product && (object)xsiType.Namespace == (object)id2_EmptyNamespace) return Read1_Product(isNullable, false);
+                    else return ReadTypedPrimitive(xsiType);
                 }
 
                 object o;
@@ -180,7 +180,7 @@ namespace Calbelia.Configuration
                 {
                     if (!base.IsXmlnsAttribute(base.Reader.Name))
                     {
-                        base.UnknownNode((object)o);
+                        base.UnknownNode(o);
                     }
                 }
                 base.Reader.MoveToElement();
@@ -195,11 +195,11 @@ namespace Calbelia.Configuration
                 {
                     if (base.Reader.NodeType == System.Xml.XmlNodeType.Element)
                     {
-                        base.UnknownNode((object)o);
+                        base.UnknownNode(o);
                     }
                     else
                     {
-                        base.UnknownNode((object)o);
+                        base.UnknownNode(o);
                     }
                     base.Reader.MoveToContent();
                 }
@@ -221,7 +221,7 @@ namespace Calbelia.Configuration
                 Reader.MoveToContent();
                 if (Reader.NodeType == XmlNodeType.Element)
                 {
-                    if ((object)Reader.LocalName == (object)id1_Product && (object)Reader.NamespaceURI == (object)id2_Item) o = Read1_Product(true, true);
+                    if ((object)Reader.LocalName == (object)id1_Product && (object)Reader.NamespaceURI == (object)id2_EmptyNamespace) o = Read1_Product(true, true);
                     else
                     {
                         throw CreateUnknownNodeException();
@@ -231,7 +231,7 @@ namespace Calbelia.Configuration
                 {
                     UnknownNode(null);
                 }
-                return (object)o;
+                return o;
             }
 
             protected override void InitIDs()
@@ -239,7 +239,7 @@ namespace Calbelia.Configuration
                 id1_Product = Reader.NameTable.Add("Product");
                 // The empty namespace is stored as a name-table entry too, so namespace checks can
                 // also compare by reference.
-                id2_Item = Reader.NameTable.Add("");
+                id2_EmptyNamespace = Reader.NameTable.Add("");
                 id3_RootKeyPath = Reader.NameTable.Add("RootKeyPath");
             }
         }
@@ -266,7 +266,7 @@ namespace Calbelia.Configuration
                 WriteStartElement(n, ns, o, false, null);
                 if (needType) WriteXsiType("Product", "");
                 {
-                    WriteElementString("RootKeyPath", "", ((Product)o).RootKeyPath);
+                    WriteElementString("RootKeyPath", "", o.RootKeyPath);
                 }
                 WriteEndElement(o);
             }
