@@ -108,7 +108,7 @@ namespace Calbelia.Win32
           if (handle == IntPtr.Zero)
             return 0;
           int lpdwProcessId;
-          return UnsafeNativeMethods.GetWindowThreadProcessId(new HandleRef((object) this, handle), out lpdwProcessId);
+          return UnsafeNativeMethods.GetWindowThreadProcessId(new HandleRef(this, handle), out lpdwProcessId);
         }
       }
 
@@ -120,7 +120,7 @@ namespace Calbelia.Win32
           if (handle == IntPtr.Zero)
             return 0;
           int lpdwProcessId;
-          UnsafeNativeMethods.GetWindowThreadProcessId(new HandleRef((object) this, handle), out lpdwProcessId);
+          UnsafeNativeMethods.GetWindowThreadProcessId(new HandleRef(this, handle), out lpdwProcessId);
           return lpdwProcessId;
         }
       }

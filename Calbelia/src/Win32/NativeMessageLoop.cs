@@ -18,19 +18,19 @@ namespace Calbelia.Win32
 
     public static bool PumpMessage(ref Native.MSG msg)
     {
-      bool flag = UnsafeNativeMethods.GetMessage(ref msg, Native.NullHandleRef, 0, 0);
-      if (!flag)
-        return flag;
+      bool notQuit = UnsafeNativeMethods.GetMessage(ref msg, Native.NullHandleRef, 0, 0);
+      if (!notQuit)
+        return notQuit;
       UnsafeNativeMethods.TranslateMessage(ref msg);
       UnsafeNativeMethods.DispatchMessage(ref msg);
-      return flag;
+      return notQuit;
     }
 
     public static bool PumpMessages()
     {
-      int num = UnsafeNativeMethods.MsgWaitForMultipleObjects(0, 0, false, 100, 255);
+      int waitResult = UnsafeNativeMethods.MsgWaitForMultipleObjects(0, 0, false, 100, 255);
       // Nothing is pumped here; true keeps the caller looping.
-      if (num == 258)
+      if (waitResult == 258)
       {
         Thread.Sleep(1);
         return true;

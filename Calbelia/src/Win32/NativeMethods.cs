@@ -34,7 +34,7 @@ namespace Calbelia.Win32
       }
       catch (Exception ex)
       {
-        Log.WarningId((object) progId, ex);
+        Log.WarningId(progId, ex);
         Guid rclsid;
         UnsafeNativeMethods.CLSIDFromProgID(progId, out rclsid);
         return rclsid;
@@ -44,7 +44,7 @@ namespace Calbelia.Win32
     internal static IntPtr CreateEvent(bool manualReset, bool initialState)
     {
       bool createdNew;
-      return NativeMethods.CreateEvent(manualReset, initialState, (string) null, out createdNew);
+      return NativeMethods.CreateEvent(manualReset, initialState, null, out createdNew);
     }
 
     internal static IntPtr CreateEvent(bool manualReset, bool initialState, string name)
@@ -59,21 +59,21 @@ namespace Calbelia.Win32
     /// </summary>
     internal static IntPtr CreateEvent(bool manualReset, bool initialState, string name, out bool createdNew)
     {
-      IntPtr event1 = SafeNativeMethods.CreateEvent(Native.NullHandleRef, manualReset, initialState, name);
-      if (event1 == IntPtr.Zero)
+      IntPtr handle = SafeNativeMethods.CreateEvent(Native.NullHandleRef, manualReset, initialState, name);
+      if (handle == IntPtr.Zero)
       {
         createdNew = false;
         NativeMethods.ThrowLastError();
       }
       else
         createdNew = Marshal.GetLastWin32Error() != 183;
-      return event1;
+      return handle;
     }
 
     internal static IntPtr OpenEvent(string name)
     {
       // Requests the same rights as EVENT_ALL_ACCESS, with an inheritable handle.
-      return SafeNativeMethods.OpenEvent(2031619, true, name);
+      return SafeNativeMethods.OpenEvent(Native.EVENT_ALL_ACCESS, true, name);
     }
   }
 }

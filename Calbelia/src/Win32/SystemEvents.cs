@@ -220,7 +220,7 @@ namespace Calbelia.Win32
 			// The message parameters carry the change kind and the session id; kinds outside the
 			// enum are cast through unchanged.
 			SessionEventType eventType = (SessionEventType) m.WParam.ToInt32();
-			int sessionId = (int) m.LParam.ToInt32();
+			int sessionId = m.LParam.ToInt32();
 			SessionEventArgs e = new SessionEventArgs(eventType, sessionId);
 			
 			m_sessionEvent(null, e);
