@@ -45,7 +45,7 @@ namespace Calbelia.Collections
 		#region ICollection Interface Implementation
 		System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
 		{
-			return (m_elements.Keys as ICollection).GetEnumerator();
+			return m_elements.Keys.GetEnumerator();
 		}
 
 		void System.Collections.ICollection.CopyTo(Array array, int index)

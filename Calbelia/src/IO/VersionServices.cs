@@ -28,7 +28,7 @@ namespace Calbelia.IO
 		/// <summary>Return true if the string has a pattern that can be converted into a valid version.</summary>
 		public static bool IsValidVersion(string input)
 		{
-			var version = (System.Version)GetVersion(input);
+			var version = GetVersion(input);
 			var compare = version.CompareTo(new System.Version());
 			// Only versions greater than 0.0 count, so "0.0.0" is reported invalid.
 			return (compare > 0);

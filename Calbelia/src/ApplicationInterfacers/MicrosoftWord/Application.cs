@@ -361,7 +361,7 @@ namespace Calbelia.ApplicationInterfacers.MicrosoftWord
                 System.Collections.IEnumerable dictionaries= (System.Collections.IEnumerable)this.ApplicationObject.GetType().InvokeMember(CustomDictionariesPropertyName, BindingFlags.GetProperty, null, this.ApplicationObject, null);
                 // A null collection becomes an empty list, so GetIds' foreach yields nothing
                 // instead of throwing.
-                return (dictionaries == null) ? (IEnumerable)new ArrayList() : (IEnumerable)dictionaries;
+                return (dictionaries == null) ? (IEnumerable)new ArrayList() : dictionaries;
             }
         }
 

@@ -84,7 +84,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 			// string. If the type has no such constructor, the call throws MissingMethodException
 			// instead of the contract exception. An exception thrown inside that constructor
 			// arrives wrapped in TargetInvocationException.
-			throw (Exception) exceptionType.InvokeMember(String.Empty, System.Reflection.BindingFlags.CreateInstance, null, null, new Object[] {(Object) message});
+			throw (Exception) exceptionType.InvokeMember(String.Empty, System.Reflection.BindingFlags.CreateInstance, null, null, new Object[] {message});
 		}
 
 		internal static void VerifyIsTrue(String propertyType, Boolean property, String message, Type exceptionType, Exception inner)
@@ -104,7 +104,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message, (Object) inner} );
+				new Object[] {message, inner} );
 		}
 
 		internal static void VerifyIsFalse(String propertyType, Boolean property)
@@ -155,7 +155,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message});
+				new Object[] {message});
 		}
 
 		internal static void VerifyIsFalse(String propertyType, Boolean property, String message, Type exceptionType, Exception inner)
@@ -173,7 +173,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message, (Object) inner} );
+				new Object[] {message, inner} );
 		}
 
 		internal static void VerifyImplies(String propertyType, Boolean hypothesis, Boolean consequence)
@@ -238,7 +238,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message});
+				new Object[] {message});
 		}
 
 		internal static void VerifyImplies(String propertyType, Boolean hypothesis, Boolean consequence, String message, Type exceptionType, Exception inner)
@@ -258,7 +258,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message, (Object) inner} );
+				new Object[] {message, inner} );
 		}
 
 		internal static void 	VerifyRegExMatch(String propertyType, String input, String pattern)
@@ -321,7 +321,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) logMessage});
+				new Object[] {logMessage});
 		}
 
 		internal static void 	VerifyRegExMatch(String propertyType, String input, String pattern, String message, Type exceptionType, Exception inner)
@@ -341,7 +341,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) logMessage, (Object) inner} );
+				new Object[] {logMessage, inner} );
 		}
 
 		internal static void VerifyIsNotNull(String propertyType, Object parameter)
@@ -394,7 +394,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message});
+				new Object[] {message});
 		}
 
 		internal static void VerifyIsNull(String propertyType, Object parameter)
@@ -445,7 +445,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message});
+				new Object[] {message});
 		}
 
 		internal static void VerifyAreEqual(String propertyType, Object expected, Object actual)
@@ -504,7 +504,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message});
+				new Object[] {message});
 		}
 
 		internal static void VerifyAreEqual(String propertyType, Object expected, Object actual, String message, Type exceptionType, Exception inner)
@@ -524,7 +524,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message, (Object) inner} );
+				new Object[] {message, inner} );
 		}
 
 		internal static void VerifyAreNotEqual(String propertyType, Object obj1, Object obj2)
@@ -579,7 +579,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message});
+				new Object[] {message});
 		}
 		internal static void VerifyAreNotEqual(String propertyType, Object obj1, Object obj2, String message, Type exceptionType, Exception inner)
 		{
@@ -598,7 +598,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message, (Object) inner} );
+				new Object[] {message, inner} );
 		}
 
 		internal static void VerifyAreSame(String propertyType, Object expected, Object actual)
@@ -653,7 +653,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message});
+				new Object[] {message});
 		}
 
 		internal static void VerifyAreSame(String propertyType, Object expected, Object actual, String message, Type exceptionType, Exception inner)
@@ -673,7 +673,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message, (Object) inner} );
+				new Object[] {message, inner} );
 		}
 
 		internal static void VerifyAreNotSame(String propertyType, Object expected, Object actual)
@@ -728,7 +728,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message});
+				new Object[] {message});
 		}
 
 		internal static void VerifyAreNotSame(String propertyType, Object expected, Object actual, String message, Type exceptionType, Exception inner)
@@ -748,7 +748,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message, (Object) inner} );
+				new Object[] {message, inner} );
 		}
 
 		internal static void VerifyIsNotEmpty(String propertyType, String parameter)
@@ -799,7 +799,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message});
+				new Object[] {message});
 		}
 
 		internal static void VerifyIsEmpty(String propertyType, String parameter)
@@ -849,7 +849,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) message});
+				new Object[] {message});
 		}
 
 		internal static void VerifyInRange(String propertyType, int parameter, int bottom, int top)
@@ -912,7 +912,7 @@ namespace Calbelia.Diagnostics.DesignByContract
 				System.Reflection.BindingFlags.CreateInstance,
 				null,
 				null,
-				new Object[] {(Object) logMessage});
+				new Object[] {logMessage});
 		}
 
 		// private static utility methods
