@@ -61,8 +61,7 @@ namespace Calbelia.Collections
             Require.IsTrue(!this.Empty);
             // The newest item sits just before the next free slot; adding MaxSize keeps the index
             // non-negative when the free slot is 0.
-            object obj = this.m_circularBuffer.GetValue((this.m_nextFreeSlotIndex - 1 + this.MaxSize) % this.MaxSize);
-            return obj;
+            return this.m_circularBuffer.GetValue((this.m_nextFreeSlotIndex - 1 + this.MaxSize) % this.MaxSize);
         }
 
         /// <summary>
@@ -71,8 +70,7 @@ namespace Calbelia.Collections
         public object Queue()
         {
             Require.IsTrue(!this.Empty);
-            object obj = this.m_circularBuffer.GetValue(this.m_firstItemIndex);
-            return obj;
+            return this.m_circularBuffer.GetValue(this.m_firstItemIndex);
         }
 
         /// <summary>

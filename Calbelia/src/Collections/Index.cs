@@ -37,8 +37,7 @@ namespace Calbelia.Collections
 				}
 				else 
 				{
-					Entry[] entries = new Entry[0];
-					return entries;
+					return new Entry[0];
 				}
 			}
 
@@ -185,8 +184,7 @@ namespace Calbelia.Collections
 				}
 				else 
 				{
-					Reference[] references = new Reference[0];
-					return references;
+					return new Reference[0];
 				}
 			}
 			set

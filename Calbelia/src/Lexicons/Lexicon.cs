@@ -58,9 +58,7 @@ namespace Calbelia.Lexicons
 		/// <returns>The string containing its values</returns>
 		public override string ToString()
 		{
-			string s				= string.Empty;
-			s						= string.Format("({0})", Id.ToString());
-			return s;
+			return string.Format("({0})", Id.ToString());
 		}
 		/// <summary>
 		/// Equals override

@@ -38,11 +38,9 @@ namespace Calbelia.Lexicons
 		/// <returns>The string containing its values</returns>
 		public override string ToString()
 		{
-			string s = string.Empty;
-			s = string.Format(
+			return string.Format(
 				"({0}, {1}, {2}, {3})",
 				Type, Owner, Path, Name);
-			return s;
 		}
 		/// <summary>
 		/// Equals override

@@ -453,8 +453,7 @@ namespace Calbelia.Win32
             // starts at 1024 and is incremented before it is read. It is never reset.
             get
             {
-                int nextMessage = Interlocked.Increment(ref m_localMessage);
-                return nextMessage;
+                return Interlocked.Increment(ref m_localMessage);
             }
         }
         #endregion

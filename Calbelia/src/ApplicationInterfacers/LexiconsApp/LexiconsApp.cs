@@ -188,9 +188,7 @@ namespace Calbelia.ApplicationInterfacers.LexiconsApp
         #region Public methods
         public override string ToString()
         {
-            string id = String.Empty;
-            id = String.Format("({0})", this.Name);
-            return id;
+            return String.Format("({0})", this.Name);
         }
 
         /// <summary>
@@ -277,9 +275,7 @@ namespace Calbelia.ApplicationInterfacers.LexiconsApp
         #region Public methods
         public override string ToString()
         {
-            string id = String.Empty;            
-            id = String.Format("({0})", this.Path);          
-            return id;
+            return String.Format("({0})", this.Path);
         }
 
         public override bool Equals(object obj)
@@ -442,9 +438,7 @@ namespace Calbelia.ApplicationInterfacers.LexiconsApp
         #region Public methods
         public override string ToString()
         {
-            string id = String.Empty;            
-            id = String.Format("({0})", this.Type);          
-            return id;
+            return String.Format("({0})", this.Type);
         }
 
         public override bool Equals(object obj)

@@ -96,9 +96,7 @@ namespace Calbelia.Collections.Generic
 
             // Adding MaxSize keeps the index non-negative; with MaxSize 3 and next slot 0 the top
             // is slot 2.
-            T item = (T)(m_circularBuffer.GetValue((m_nextFreeSlotIndex - 1 + MaxSize) % MaxSize));
-
-            return item;
+            return (T)(m_circularBuffer.GetValue((m_nextFreeSlotIndex - 1 + MaxSize) % MaxSize));
         }
 
 
@@ -115,9 +113,7 @@ namespace Calbelia.Collections.Generic
         {
             Calbelia.Diagnostics.DesignByContract.Require.IsTrue(!Empty);
 
-            T item = (T)(m_circularBuffer.GetValue(m_firstItemIndex));
-
-            return item;
+            return (T)(m_circularBuffer.GetValue(m_firstItemIndex));
         }
 
         public bool Empty
