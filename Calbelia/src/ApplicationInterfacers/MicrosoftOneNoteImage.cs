@@ -28,7 +28,7 @@ namespace Calbelia.ApplicationInterfacers
 			set { m_width = value; }
 		}
 
-		private int Heigth
+		private int Height
 		{
 			get { return m_height; }
 			set { m_height = value; }

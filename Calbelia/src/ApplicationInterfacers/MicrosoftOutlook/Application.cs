@@ -694,9 +694,9 @@ namespace Calbelia.ApplicationInterfacers.MicrosoftOutlook
             {
                 // Example: 5 lists with 2 fully read shows 3 skipped, unless more were already
                 // counted.
-                int tmp = m_fatalError_addressListsCount - m_fatalError_nbTotalOfImportedLexicons;
-                if (tmp > nbTotalOfSkippedLexicons)
-                    nbTotalOfSkippedLexicons = tmp;
+                int skippedAddressLists = m_fatalError_addressListsCount - m_fatalError_nbTotalOfImportedLexicons;
+                if (skippedAddressLists > nbTotalOfSkippedLexicons)
+                    nbTotalOfSkippedLexicons = skippedAddressLists;
             }
             
             NotifyLexiconsImport

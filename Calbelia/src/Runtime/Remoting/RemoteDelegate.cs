@@ -37,8 +37,8 @@ namespace Calbelia.Runtime.Remoting
 
 				foreach (Delegate item in m_handler.GetInvocationList())
 				{
-					Delegates.RemoteEvent item2 = (Delegates.RemoteEvent)item;
-					if (handler.Equals(item2))
+					Delegates.RemoteEvent registered = (Delegates.RemoteEvent)item;
+					if (handler.Equals(registered))
 						return true;
 				}
 
