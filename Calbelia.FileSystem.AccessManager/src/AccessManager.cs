@@ -299,7 +299,7 @@ private static Calbelia.Diagnostics.Log.Log
 		try	{
 		// This also sets the current file that LockFile, UnlockFile, SaveFile, MoveFile and
 		// DeleteFile then require. Checking another path replaces it.
-		m_file = (IFile) Engine.GetFile (path);
+		m_file = Engine.GetFile (path);
 		}
 		catch(NoBaseRepositoryException e)	{
 		// Lookup failures are logged and swallowed. The caller only sees DontCare, and later calls
@@ -332,7 +332,7 @@ private static Calbelia.Diagnostics.Log.Log
 			try	{
 			// After a successful add the new file becomes the current one and, as the summary
 			// says, LockFile must follow before it is saved, moved or deleted.
-			m_file = (IFile) Engine.AddFile (SenderId, path);
+			m_file = Engine.AddFile (SenderId, path);
 			}
 			catch(NoBaseRepositoryException e)	{
 			// Errors are logged, not rethrown. The only sign of failure is that m_file stays null.
@@ -444,7 +444,7 @@ private static Calbelia.Diagnostics.Log.Log
 		try	{
 		// This sets the current folder used by the LockFolder to MoveFolder calls. Checking
 		// another path replaces it.
-		m_folder = (IFolder) Engine.GetFolder (path);
+		m_folder = Engine.GetFolder (path);
 		}
 		catch(NoBaseRepositoryException e)	{
 		Log.ErrorId(path, e);
@@ -475,7 +475,7 @@ private static Calbelia.Diagnostics.Log.Log
 			try	{
 			// After a successful add the new folder becomes the current one and, as the summary
 			// says, LockFolder must follow.
-			m_folder = (IFolder) Engine.AddFolder (SenderId, path);
+			m_folder = Engine.AddFolder (SenderId, path);
 			}
 			catch(NoBaseRepositoryException e)	{
 			Log.ErrorId(path, e);
