@@ -249,13 +249,13 @@ private static Calbelia.Diagnostics.Log.Log
 			// The normalized path is reused for the existence check, registration and lookup, so
 			// GetRepository searches under the same string AddRepository stored.
 			String
-                path2 = PathServices.ForceDirectory(path);
-			Require.IsTrue(Directory.Exists (path2),
-                               string.Format("Repository {0} does not exist", path2));
-			Engine.AddRepository (SenderId, path2);
-			IFolder	folder = Engine.GetRepository (path2);
+                repositoryPath = PathServices.ForceDirectory(path);
+			Require.IsTrue(Directory.Exists (repositoryPath),
+                               string.Format("Repository {0} does not exist", repositoryPath));
+			Engine.AddRepository (SenderId, repositoryPath);
+			IFolder	folder = Engine.GetRepository (repositoryPath);
 			Require.IsNotNull (folder,
-                               string.Format ("Repository {0} could not be registered in file access manager", path2));
+                               string.Format ("Repository {0} could not be registered in file access manager", repositoryPath));
 			// Scanning is tagged with this SenderId, so events it causes can be told apart by the
 			// sender filters of other instances.
 			folder.Fill(SenderId);
@@ -274,8 +274,8 @@ private static Calbelia.Diagnostics.Log.Log
 				// on disk is not checked.
 				if (Engine != null) {
 				String
-                path2 = PathServices.ForceDirectory(path);
-				Engine.RemoveRepository (SenderId, path2);
+                repositoryPath = PathServices.ForceDirectory(path);
+				Engine.RemoveRepository (SenderId, repositoryPath);
 	}
 				Log.MethodExit();
 	}
