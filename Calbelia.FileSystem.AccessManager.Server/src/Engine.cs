@@ -81,8 +81,7 @@ namespace Calbelia.FileSystem.AccessManager.Server
 					{
 						foreach (IFolder folder in Repositories)
 						{
-							Folder fold = ((Folder)folder);
-							FolderTreeInvoke(handler, id, fold);
+							FolderTreeInvoke(handler, id, folder);
 						}
 					}
 					break;
@@ -92,10 +91,9 @@ namespace Calbelia.FileSystem.AccessManager.Server
 				{
 					lock(m_repositories.SyncRoot)
 					{
-						foreach (IFolder fol in Repositories)
+						foreach (IFolder folder in Repositories)
 						{
-							Folder fold = ((Folder)fol);
-							FileTreeInvoke(handler, id, fold);
+							FileTreeInvoke(handler, id, folder);
 						}
 					}
 					break;
@@ -109,10 +107,9 @@ namespace Calbelia.FileSystem.AccessManager.Server
 		void FolderTreeInvoke(RemoteEvent handler, int id, IFolder folder)
 		{
 			base.Invoke(this.SubscriptionQueue, handler, id, folder, EventArgs.Empty);
-			foreach (IFolder fold in folder.Folders)
+			foreach (IFolder subFolder in folder.Folders)
 			{
-				Folder fold2 = ((Folder)fold);
-				FolderTreeInvoke(handler, id, fold2);
+				FolderTreeInvoke(handler, id, subFolder);
 			}
 		}
 
@@ -124,10 +121,9 @@ namespace Calbelia.FileSystem.AccessManager.Server
 		{
 			foreach (IFile file in folder.Files)
 				base.Invoke(this.SubscriptionQueue, handler, id, file, EventArgs.Empty);
-			foreach (IFolder fold in folder.Folders)
+			foreach (IFolder subFolder in folder.Folders)
 			{
-				Folder fold2 = ((Folder)fold);
-				FileTreeInvoke(handler, id, fold2);
+				FileTreeInvoke(handler, id, subFolder);
 			}
 		}
 
