@@ -390,14 +390,14 @@ namespace Calbelia.FileSystem.AccessManager.Server
 			IFile file = GetFile(e.FullPath);
 			if (file != null)
 			{
-				((IItem)file).Delete(FileWatcherSenderId);
+				file.Delete(FileWatcherSenderId);
 				return;
 			}
 
 			IFolder folder = GetFolder(PathServices.ForceDirectory(e.FullPath));
 			if (folder != null)
 			{
-				((IItem)folder).Delete(FileWatcherSenderId);
+				folder.Delete(FileWatcherSenderId);
 				return;
 			}
 
