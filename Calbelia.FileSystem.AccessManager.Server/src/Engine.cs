@@ -603,10 +603,10 @@ namespace Calbelia.FileSystem.AccessManager.Server
 		{
 			// The keys are copied first because DetachFileWatcher removes entries from the table,
 			// and that would break a live enumeration of its keys.
-			Array arrFiles = Array.CreateInstance(typeof(object), m_fileWatchers.Keys.Count);
-			m_fileWatchers.Keys.CopyTo(arrFiles, 0);
+			Array watchedPaths = Array.CreateInstance(typeof(object), m_fileWatchers.Keys.Count);
+			m_fileWatchers.Keys.CopyTo(watchedPaths, 0);
 
-            foreach (string key in arrFiles)
+            foreach (string key in watchedPaths)
 				DetachFileWatcher(key);
 		}
 	}
