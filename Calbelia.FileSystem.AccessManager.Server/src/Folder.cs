@@ -696,17 +696,17 @@ namespace Calbelia.FileSystem.AccessManager.Server
 		/// <returns></returns>
 		private Folder AddFolder(DirectoryInfo directoryInfo)
 		{
-			// get the relative path
-			string relativePath = PathServices.ForceDirectory(directoryInfo.FullName);
+			// get the full path in directory form
+			string fullPath = PathServices.ForceDirectory(directoryInfo.FullName);
 			// The directory's full name is expected to begin with this folder's Path, and the
 			// remainder is relative to it. For example, a Path of C:\Share\ (length 9) and a full
 			// name of C:\Share\Docs\ leave Docs\. An empty remainder means the directory is this
 			// folder.
-			string path = relativePath.Substring(Path.Length);
+			string relativePath = fullPath.Substring(Path.Length);
 
 			// see if it is not empty 
-			if (path.Length != 0)
-				return (Folder) AddFolderRaw(new SenderId(), path);
+			if (relativePath.Length != 0)
+				return (Folder) AddFolderRaw(new SenderId(), relativePath);
 
 			// return this folder
 			return this;
