@@ -1072,8 +1072,8 @@ namespace Calbelia.CommandManagement
 		/// </summary>
 		internal void RedoLastCommand()
 		{
-			bool transactionFinsihed = true;
-			while (CanRedoLastCommand() && transactionFinsihed != false)
+			bool sameTransaction = true;
+			while (CanRedoLastCommand() && sameTransaction != false)
 			{
 				AbstractReversibleCommand command = RemoveLatestUndoneCommand(CurrentContext);
 				command.RedoCommand();
@@ -1081,7 +1081,7 @@ namespace Calbelia.CommandManagement
 				// Guards the Peek; when the stack is empty, the loop ends through
 				// CanRedoLastCommand instead.
 				if(CanRedoLastCommand() == true)
-					transactionFinsihed = this.QueryLatestUndoneCommand(CurrentContext).SameTransaction;
+					sameTransaction = this.QueryLatestUndoneCommand(CurrentContext).SameTransaction;
 			}
 		}
 
