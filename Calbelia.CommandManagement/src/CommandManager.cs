@@ -497,8 +497,7 @@ namespace Calbelia.CommandManagement
 			if (!Commands.Contains(commandIdentifier))
 				return null;
 
-			AbstractCommand command = Commands[commandIdentifier];
-			return command;
+			return Commands[commandIdentifier];
 		}
 
 		// --------------------------------------------------------------------
