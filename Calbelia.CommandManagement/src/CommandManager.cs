@@ -482,10 +482,10 @@ namespace Calbelia.CommandManagement
 				}
 			}
 
-			AbstractCommand[] methodPoweredCommands = new AbstractCommand[commandsForPairedControlInstance.Count];
-			commandsForPairedControlInstance.CopyTo(methodPoweredCommands);
+			AbstractCommand[] commands = new AbstractCommand[commandsForPairedControlInstance.Count];
+			commandsForPairedControlInstance.CopyTo(commands);
 
-			return methodPoweredCommands;
+			return commands;
 		}
 
 		/// <summary>
