@@ -42,7 +42,7 @@ namespace Calbelia.CommandManagement
 		{
 			// Cloning always fails the contract; clone the sub-commands instead.
 			Require.IsTrue(false, "A macro command must not be cloned, its subcommands are", typeof(ApplicationException));
-			return (MacroCommand) null;
+			return null;
 		}
 
 		private ArrayList m_subCommands = new ArrayList();
