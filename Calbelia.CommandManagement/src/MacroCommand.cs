@@ -52,16 +52,16 @@ namespace Calbelia.CommandManagement
             get
             {
                 // Returns a snapshot; changing the array does not change the macro.
-                AbstractReversibleCommand [] m_arraySubCommands = new AbstractReversibleCommand[m_subCommands.Count];
+                AbstractReversibleCommand [] subCommands = new AbstractReversibleCommand[m_subCommands.Count];
 
                 int count = 0;
                 foreach (AbstractReversibleCommand cmd in m_subCommands)
                 {
-                    m_arraySubCommands[count] = cmd;
+                    subCommands[count] = cmd;
                     ++ count;
                 }
 
-                return m_arraySubCommands;
+                return subCommands;
             }
         }
 
