@@ -140,8 +140,7 @@ namespace Calbelia.CommandManagement.Executors
 			
 			if( !containsKey )
 			{
-				CommandContextPair[] empty = new CommandContextPair[0];
-				return empty;
+				return new CommandContextPair[0];
 			}
 
 			// Copied into a typed array in the stored order, and that order decides which pair
