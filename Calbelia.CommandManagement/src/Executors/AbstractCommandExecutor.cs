@@ -167,10 +167,10 @@ namespace Calbelia.CommandManagement.Executors
 			Require.IsTrue( commandContextPairs.Length > 0 || sender is ToolBarButton,
 				"No (command,context) associated to: " + sender.ToString() );
 
-			bool needToExecuteCommand = false;
+			bool commandExecuted = false;
 			// Only the first pair whose context is activated and whose command is runnable runs;
 			// later matches are skipped. An empty array runs nothing.
-			for( int i = 0; (i < commandContextPairs.Length) && !needToExecuteCommand; i++ )
+			for( int i = 0; (i < commandContextPairs.Length) && !commandExecuted; i++ )
 			{
 				if( commandContextPairs[i].Context.Activated( sender, e ) && 
 					commandContextPairs[i].Command.Runnable )
@@ -184,7 +184,7 @@ namespace Calbelia.CommandManagement.Executors
                     if( sender is DragDrop )
                         actualSender = ((DragDrop)sender).AssociatedControl;
 					commandContextPairs[i].Command.ExecuteCommand( actualSender ,e );
-					needToExecuteCommand = true;
+					commandExecuted = true;
 				}
 			}
 		}
@@ -256,10 +256,10 @@ namespace Calbelia.CommandManagement.Executors
 				}
 			}
 
-			bool needToExecuteCommand = false;
+			bool matchingPairFound = false;
 			// The first activated, runnable pair with a status-bar target writes its hint; pairs
 			// targeting anything else are skipped without ending the search.
-			for( int i = 0; (i < commands.Length) && !needToExecuteCommand; i++ )
+			for( int i = 0; (i < commands.Length) && !matchingPairFound; i++ )
 			{
 				CommandContextPair commandContextPair = commands[i];
 				if( commandContextPair.Context.Activated( sender, e ) && 
@@ -277,7 +277,7 @@ namespace Calbelia.CommandManagement.Executors
 					{
 						((StatusBarPanel)commandContextPair.Context.ToolTipTarget).Text = toolTip;
 					}
-					needToExecuteCommand = true;
+					matchingPairFound = true;
 				}
 			}
 		}
