@@ -14,13 +14,13 @@ namespace Calbelia.CommandManagement.Executors
 		/// <summary>
 		/// One ToolTip component serves every control this executor handles.
 		/// </summary>
-		private ToolTip m_tp = null;
+		private ToolTip m_toolTip = null;
 
 		internal ControlCommandExecutor() : base()
 		{
 			// The constructor is internal, so instances are created only from within this
 			// assembly.
-			m_tp = new ToolTip();
+			m_toolTip = new ToolTip();
 		}
 
 		/// <summary>
@@ -341,10 +341,10 @@ namespace Calbelia.CommandManagement.Executors
 			Require.IsTrue( controlInstance is Control );
 			Control control = (Control)controlInstance;
 			// The ToolTip is written only when the text differs from what is already set.
-			if( m_tp.GetToolTip(control) == toolTip )
+			if( m_toolTip.GetToolTip(control) == toolTip )
 				return;
 			else
-				m_tp.SetToolTip(control, toolTip);
+				m_toolTip.SetToolTip(control, toolTip);
 		}
 
 		/// <summary>
