@@ -33,7 +33,7 @@ namespace Calbelia.CommandManagement.Executors
 		{
 			Require.IsTrue(controlInstance is CheckBox);//assert is a CheckBox
 
-			if (eventType == (AbstractEvents)CheckBoxEvents.CheckedChanged)
+			if (eventType == CheckBoxEvents.CheckedChanged)
 			{
 				CheckBox target = (CheckBox) controlInstance;
 				// A new delegate for the same method on the same instance equals the one already
@@ -55,7 +55,7 @@ namespace Calbelia.CommandManagement.Executors
 		{
 			Require.IsTrue(controlInstance is CheckBox); //assert is a CheckBox
 
-			if (eventType == (AbstractEvents)CheckBoxEvents.CheckedChanged)
+			if (eventType == CheckBoxEvents.CheckedChanged)
 			{
 				CheckBox target = (CheckBox) controlInstance;
 				// An equal delegate built here detaches the handler added at link time; removing

@@ -32,7 +32,7 @@ namespace Calbelia.CommandManagement.Executors
 
 			// Popup is the only supported event; any other raises an ArgumentException instead of
 			// falling back to a base class.
-			if (eventType==(AbstractEvents)ContextMenuEvents.Popup)
+			if (eventType==ContextMenuEvents.Popup)
 			{
 				ContextMenu target = (ContextMenu) controlInstance;
 
@@ -53,7 +53,7 @@ namespace Calbelia.CommandManagement.Executors
 		{
 			Require.IsTrue(controlInstance is ContextMenu );//assert is aContextMenu
 
-			if (eventType == (AbstractEvents)ContextMenuEvents.Popup)
+			if (eventType == ContextMenuEvents.Popup)
 			{
 				ContextMenu target = (ContextMenu) controlInstance;
 

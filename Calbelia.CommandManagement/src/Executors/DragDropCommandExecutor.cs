@@ -48,7 +48,7 @@ namespace Calbelia.CommandManagement.Executors
 
 			// Drop needs all four target events: enter and over choose the pair and set the
 			// effect, leave and drop act on that choice.
-			if (eventType == (AbstractEvents)DragDropEvents.Drop) 
+			if (eventType == DragDropEvents.Drop) 
 			{
 				DragEventHandler dragEnterHandler = new DragEventHandler(OnDragEnter);
 				wrapper.AssociatedControl.DragEnter     -= dragEnterHandler;
@@ -67,7 +67,7 @@ namespace Calbelia.CommandManagement.Executors
 				wrapper.AssociatedControl.DragDrop      -= dragDropHandler;
 				wrapper.AssociatedControl.DragDrop      += dragDropHandler;
 			}
-			else if(eventType == (AbstractEvents)DragDropEvents.Drag) 
+			else if(eventType == DragDropEvents.Drag) 
 			{
 				MouseEventHandler mouseDownHandler = new MouseEventHandler(OnMouseDown);
 				wrapper.AssociatedControl.MouseDown    -= mouseDownHandler;
@@ -87,7 +87,7 @@ namespace Calbelia.CommandManagement.Executors
 			Require.IsTrue(controlInstance is DragDrop);
 			DragDrop wrapper = controlInstance as DragDrop;
 
-			if (eventType == (AbstractEvents)DragDropEvents.Drop) 
+			if (eventType == DragDropEvents.Drop) 
 			{
 				// Unlinking Drop must remove all four handlers added by the link; leaving one
 				// would still touch the candidate fields.
@@ -103,7 +103,7 @@ namespace Calbelia.CommandManagement.Executors
 				DragEventHandler dragDropHandler = new DragEventHandler(OnDragDrop);
 				wrapper.AssociatedControl.DragDrop      -= dragDropHandler;
 			}
-			else if(eventType == (AbstractEvents)DragDropEvents.Drag) 
+			else if(eventType == DragDropEvents.Drag) 
 			{
 				MouseEventHandler mouseDownHandler = new MouseEventHandler(OnMouseDown);
 				wrapper.AssociatedControl.MouseDown    -= mouseDownHandler;

@@ -28,7 +28,7 @@ namespace Calbelia.CommandManagement.Executors
 
 			// Each form event gets its own handler method, so AttemptCommandExecution knows which
 			// event fired; unlisted events go to the base class.
-			if (eventType == (AbstractEvents)FormEvents.Activated)
+			if (eventType == FormEvents.Activated)
 			{
 				Form target = (Form)controlInstance;
 
@@ -39,7 +39,7 @@ namespace Calbelia.CommandManagement.Executors
 				target.Activated -= handler;
 				target.Activated += handler;
 			}
-			else if (eventType == (AbstractEvents)FormEvents.Closed)
+			else if (eventType == FormEvents.Closed)
 			{
 				Form target = (Form)controlInstance;
 
@@ -52,7 +52,7 @@ namespace Calbelia.CommandManagement.Executors
 				// ones.
 				target.Closed += handler;
 			}
-			else if (eventType == (AbstractEvents)FormEvents.Closing)
+			else if (eventType == FormEvents.Closing)
 			{
 				Form target = (Form)controlInstance;
 
@@ -65,7 +65,7 @@ namespace Calbelia.CommandManagement.Executors
 				target.Closing -= handler;
 				target.Closing += handler;
 			}
-			else if (eventType == (AbstractEvents)FormEvents.Load)
+			else if (eventType == FormEvents.Load)
 			{
 				Form target = (Form)controlInstance;
 
@@ -87,7 +87,7 @@ namespace Calbelia.CommandManagement.Executors
 			Require.IsTrue(controlInstance!=null, "controlInstance", typeof(ArgumentNullException));
 			Require.IsTrue(controlInstance is Form);  //assert is a form
 
-			if (eventType == (AbstractEvents)FormEvents.Activated)
+			if (eventType == FormEvents.Activated)
 			{
 				Form target = (Form)controlInstance;
 
@@ -97,7 +97,7 @@ namespace Calbelia.CommandManagement.Executors
 				// handler stays attached to the form.
 				target.Activated -= handler;
 			}
-			else if (eventType == (AbstractEvents)FormEvents.Closing)
+			else if (eventType == FormEvents.Closing)
 			{
 				Form target = (Form)controlInstance;
 
@@ -105,7 +105,7 @@ namespace Calbelia.CommandManagement.Executors
 
 				target.Closing -= handler;
 			}
-			else if (eventType == (AbstractEvents)FormEvents.Closed)
+			else if (eventType == FormEvents.Closed)
 			{
 				Form target = (Form)controlInstance;
 
@@ -113,7 +113,7 @@ namespace Calbelia.CommandManagement.Executors
 
 				target.Closed -= handler;
 			}
-			else if (eventType == (AbstractEvents)FormEvents.Load)
+			else if (eventType == FormEvents.Load)
 			{
 				Form target = (Form)controlInstance;
 

@@ -28,7 +28,7 @@ namespace Calbelia.CommandManagement.Executors
 			EventHandler handler = null;
 
 			// Tick is the only supported event; any other raises an ArgumentException.
-			if(eventType == (AbstractEvents)FormsTimerEvents.Tick)
+			if(eventType == FormsTimerEvents.Tick)
 			{
 				handler = new EventHandler(OnTick);
 				target.Tick -= handler;
@@ -47,7 +47,7 @@ namespace Calbelia.CommandManagement.Executors
 			System.Windows.Forms.Timer target = (System.Windows.Forms.Timer)controlInstance;
 			EventHandler handler = null;
 
-			if(eventType == (AbstractEvents)FormsTimerEvents.Tick)
+			if(eventType == FormsTimerEvents.Tick)
 			{
 				handler = new EventHandler(OnTick);
 				// Unlinking stops the command but leaves the timer running; Enable is what stops

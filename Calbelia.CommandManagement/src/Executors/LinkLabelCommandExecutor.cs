@@ -28,7 +28,7 @@ namespace Calbelia.CommandManagement.Executors
 			Require.IsTrue(controlInstance is LinkLabel);//assert is actually a LinkLabel
 
 			// LinkClicked fires for any link in the label; the event args say which link was used.
-			if (eventType == (AbstractEvents)LinkLabelEvents.LinkClicked)
+			if (eventType == LinkLabelEvents.LinkClicked)
 			{
 				LinkLabel target = (LinkLabel)controlInstance;
 				LinkLabelLinkClickedEventHandler handler = new LinkLabelLinkClickedEventHandler(OnLinkClicked);
@@ -49,7 +49,7 @@ namespace Calbelia.CommandManagement.Executors
 			Require.IsTrue(controlInstance!=null, "controlInstance", typeof(ArgumentNullException));
 			Require.IsTrue(controlInstance is LinkLabel);//assert is actually a LinkLabel
 
-			if (eventType == (AbstractEvents)LinkLabelEvents.LinkClicked)
+			if (eventType == LinkLabelEvents.LinkClicked)
 			{
 				LinkLabel target = (LinkLabel)controlInstance;
 				LinkLabelLinkClickedEventHandler handler = new LinkLabelLinkClickedEventHandler(OnLinkClicked);

@@ -28,7 +28,7 @@ namespace Calbelia.CommandManagement.Executors
 
 			// SelectedIndexChanged also fires when code sets the selection, and unlike the check
 			// box there is no flag here to ignore it.
-			if (eventType == (AbstractEvents)ListBoxEvents.SelectedIndexChanged)
+			if (eventType == ListBoxEvents.SelectedIndexChanged)
 			{
 				ListBox target = (ListBox)controlInstance;
 			
@@ -49,7 +49,7 @@ namespace Calbelia.CommandManagement.Executors
 			Require.IsTrue(controlInstance!=null, "controlInstance", typeof(ArgumentNullException));
 			Require.IsTrue(controlInstance is ListBox);//assert is a ListBox
 
-			if (eventType == (AbstractEvents)ListBoxEvents.SelectedIndexChanged)
+			if (eventType == ListBoxEvents.SelectedIndexChanged)
 			{
 				ListBox target = (ListBox)controlInstance;
 	
