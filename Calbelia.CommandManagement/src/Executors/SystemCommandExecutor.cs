@@ -98,7 +98,7 @@ namespace Calbelia.CommandManagement.Executors
 			// dispatch.
 			try
 			{
-				AttemptCommandExecution ((object) SystemControl.Instance, e, SystemEvents.UserPreferenceChanged);
+				AttemptCommandExecution (SystemControl.Instance, e, SystemEvents.UserPreferenceChanged);
 			}
 			catch
 			{
@@ -109,7 +109,7 @@ namespace Calbelia.CommandManagement.Executors
 		{
 			try
 			{
-				AttemptCommandExecution((object) SystemControl.Instance, e, SystemEvents.SessionEnding);
+				AttemptCommandExecution(SystemControl.Instance, e, SystemEvents.SessionEnding);
 			}
 			catch
 			{
@@ -123,7 +123,7 @@ namespace Calbelia.CommandManagement.Executors
 
 			try
 			{
-				AttemptCommandExecution((object) SystemControl.Instance, e, SystemEvents.SessionEnded);
+				AttemptCommandExecution(SystemControl.Instance, e, SystemEvents.SessionEnded);
 			}
 			catch
 			{
