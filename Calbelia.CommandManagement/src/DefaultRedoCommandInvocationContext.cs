@@ -72,7 +72,7 @@ namespace Calbelia.CommandManagement
 				// The resource string is used as a format with the undone command's Description as
 				// argument {0}. This throws if the resource is missing or if there is no undone
 				// command, so callers should show DefaultText in that case.
-				return string.Format((string)Resources.Manager.GetString("RedoCommandText"), m_manager.QueryLatestUnDoneCommand().Description);
+				return string.Format(Resources.Manager.GetString("RedoCommandText"), m_manager.QueryLatestUnDoneCommand().Description);
 			}
 		}
 
@@ -86,7 +86,7 @@ namespace Calbelia.CommandManagement
 			{
 				// Trim removes '&' only at the start and end of the string. For "&Redo {0}" with
 				// description "Paste", the result is "Redo Paste", but an '&' in the middle stays.
-				return string.Format((string)Resources.Manager.GetString("RedoCommandText"), m_manager.QueryLatestUnDoneCommand().Description).Trim(new char[]{'&'});
+				return string.Format(Resources.Manager.GetString("RedoCommandText"), m_manager.QueryLatestUnDoneCommand().Description).Trim(new char[]{'&'});
 			}
 		}
 
@@ -101,7 +101,7 @@ namespace Calbelia.CommandManagement
 			{
 				// No command description is queried, so this is the text to use when nothing can
 				// be redone.
-				return (string)Resources.Manager.GetString("RedoCommandDefaultText");
+				return Resources.Manager.GetString("RedoCommandDefaultText");
 			}
 		}
 

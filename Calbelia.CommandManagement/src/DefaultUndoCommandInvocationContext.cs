@@ -67,7 +67,7 @@ namespace Calbelia.CommandManagement
 				// The resource string is used as a format with the done command's Description as
 				// argument {0}. This throws if the resource is missing or if there is no done
 				// command, so callers should show DefaultText in that case.
-				return string.Format((string)Resources.Manager.GetString("UndoCommandText"), m_manager.QueryLatestDoneCommand().Description);
+				return string.Format(Resources.Manager.GetString("UndoCommandText"), m_manager.QueryLatestDoneCommand().Description);
 			}
 		}
 
@@ -82,7 +82,7 @@ namespace Calbelia.CommandManagement
 			{
 				// Trim removes '&' only at the start and end of the string. For "&Undo {0}" with
 				// description "Cut", the result is "Undo Cut", but an '&' in the middle stays.
-				return string.Format((string)Resources.Manager.GetString("UndoCommandText"), m_manager.QueryLatestDoneCommand().Description).Trim(new char[]{'&'});
+				return string.Format(Resources.Manager.GetString("UndoCommandText"), m_manager.QueryLatestDoneCommand().Description).Trim(new char[]{'&'});
 			}
 		}
 
@@ -97,7 +97,7 @@ namespace Calbelia.CommandManagement
 			{
 				// No command description is queried, so this is the text to use when nothing can
 				// be undone.
-				return (string)Resources.Manager.GetString("UndoCommandDefaultText");
+				return Resources.Manager.GetString("UndoCommandDefaultText");
 			}
 		}
 
