@@ -16,9 +16,9 @@ namespace Calbelia.SplashScreen
 		private System.Windows.Forms.Label m_lText;
 		#endregion
 
-		private DisplayText dt;
-		private DisplayPicture dp;
-		private Kill k;
+		private DisplayText m_displayTextHandler;
+		private DisplayPicture m_displayPictureHandler;
+		private Kill m_killHandler;
 
 		private System.ComponentModel.Container components = null;
 
@@ -173,11 +173,11 @@ namespace Calbelia.SplashScreen
 		///<exclude/>
 		public void DisplayText(string text)
 		{
-			dt = new DisplayText(this.DoDisplayText);
+			m_displayTextHandler = new DisplayText(this.DoDisplayText);
 
 			if(m_lText.InvokeRequired == true)
 			{
-				this.Invoke(dt, new object[]{text});
+				this.Invoke(m_displayTextHandler, new object[]{text});
 			}
 			else
 			{
@@ -193,11 +193,11 @@ namespace Calbelia.SplashScreen
 		///<exclude/>
 		public void DisplayPicture(System.Drawing.Image picture)
 		{
-			dp = new DisplayPicture(this.DoDisplayPicture);
+			m_displayPictureHandler = new DisplayPicture(this.DoDisplayPicture);
 
 			if(m_pictureBox.InvokeRequired == true)
 			{
-				this.Invoke(dp, new object[]{picture});
+				this.Invoke(m_displayPictureHandler, new object[]{picture});
 
 			}
 			else
@@ -214,12 +214,12 @@ namespace Calbelia.SplashScreen
 		///<exclude/>
 		public void Kill()
 		{
-			k = new Kill(this.DoKill);
+			m_killHandler = new Kill(this.DoKill);
 
 
 			if(this.InvokeRequired == true)
 			{
-				this.Invoke(k, new object[]{});
+				this.Invoke(m_killHandler, new object[]{});
 			}
 			else
 			{
