@@ -99,7 +99,7 @@ namespace Calbelia.Compression.Ansi
             // uncompressedLength is the caller's capacity in bytes, which for 8-bit text equals
             // characters. The buffer is never grown and BufError is not retried, so the size has
             // to be known in advance.
-            Require.IsTrue( bufferLength >= 0 && bufferLength <= bufferToUncompress.Length && uncompressedLength >= 0 && uncompressedLength >= 0 );
+            Require.IsTrue( bufferLength >= 0 && bufferLength <= bufferToUncompress.Length && uncompressedLength >= 0 );
 
             ZLibWrapper.ZLib.ReturnCode returnCode;
 

@@ -88,7 +88,7 @@ namespace Calbelia.Compression.Unicode
         {
             Require.IsTrue( bufferToUncompress != null );
             // Here uncompressedLength is the capacity in characters, not bytes.
-            Require.IsTrue( bufferLength >= 0 && bufferLength <= bufferToUncompress.Length && uncompressedLength >= 0 && uncompressedLength >= 0 );
+            Require.IsTrue( bufferLength >= 0 && bufferLength <= bufferToUncompress.Length && uncompressedLength >= 0 );
 
             ZLibWrapper.ZLib.ReturnCode returnCode;
 
