@@ -175,12 +175,12 @@ namespace Calbelia.CommandManagement
 		/// <summary>
 		/// ImageIndex value
 		/// </summary>
-      public virtual int ImageIndex { get { return(-1); } }
+      public virtual int ImageIndex { get { return(CommandManager.NO_IMAGE); } }
 
 		/// <summary>
 		/// Default ImageIndex value
 		/// </summary>
-      public virtual int DefaultImageIndex { get { return(-1); } }
+      public virtual int DefaultImageIndex { get { return(CommandManager.NO_IMAGE); } }
 
 		/// <summary>
 		/// Color to be applied to the controlInstance
