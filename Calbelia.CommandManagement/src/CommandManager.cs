@@ -187,7 +187,7 @@ namespace Calbelia.CommandManagement
 
 		// There can be separate contexts
 		// Initialized with the default context, as ResetDefaultContext() uses.
-		private Object m_currentContext = "DefaultContext";
+		private Object m_currentContext = AbstractReversibleCommand.DEFAULT_CONTEXT;
 
 		// BY CONTEXT Stacks of commands that can be undone wrt the current context. { Command }
 		private Hashtable m_doneCommands = new Hashtable();   
@@ -894,7 +894,7 @@ namespace Calbelia.CommandManagement
 		{
 			// Matches the initial CurrentContext by string equality; CurrentContext itself is not
 			// changed.
-			ResetContext("DefaultContext");
+			ResetContext(AbstractReversibleCommand.DEFAULT_CONTEXT);
 		}
 
 		/// <summary>
