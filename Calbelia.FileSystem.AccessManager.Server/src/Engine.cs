@@ -44,7 +44,7 @@ namespace Calbelia.FileSystem.AccessManager.Server
 		/// Events caused by disk changes carry this sender, tagged with the process id, so clients
 		/// can tell them from changes made through the API.
 		/// </summary>
-		readonly SenderId FileWatcherSenderId = new SenderId("FileWatcher", Process.GetCurrentProcess().Id);
+		readonly SenderId FileWatcherSenderId = new SenderId(SenderType.FileWatcher, Process.GetCurrentProcess().Id);
 
 		public Engine(IServiceType serviceType) : base(serviceType)
 		{
