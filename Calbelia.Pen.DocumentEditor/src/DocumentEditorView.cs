@@ -2224,7 +2224,7 @@ namespace Calbelia.Pen.DocumentEditor
 
 		/// <summary>
 		/// Getter/Setter for the number of total page loaded as it is
-		/// impossible to compute this according to document predefined clips (issue 16056)
+		/// impossible to compute this according to document predefined clips
 		/// </summary>
 		public int PagesDisplayed
 		{
