@@ -36,9 +36,9 @@ namespace Calbelia.Pen.DocumentProperties
 		/// text.
 		/// </summary>
 		// The list named an older activity set (Normal, ReferenceFax, Email, Meeting, Telephone,
-		// ReferenceEmail, Unspecified); it holds the activities of 033's ActivityType that
-		// 033's Resources names (Note, EMail, Calendar and None stand for Normal, Email, Meeting
-		// and Unspecified).
+		// ReferenceEmail, Unspecified); it holds the activities of ActivityType that the Resources
+		// of Calbelia.Pen.Ink.HandwrittenData name (Note, EMail, Calendar and None stand for
+		// Normal, Email, Meeting and Unspecified).
 		readonly ArrayList Activities = new ArrayList(new ActivityType[] {
 																				ActivityType.Note,
 																				ActivityType.EMail,

@@ -5,7 +5,7 @@ using Calbelia.Pen.Ink.HandwrittenData;
 
 namespace Calbelia.Pen.DocumentProperties
 {
-	/// <summary>Shows a language under its localized name (033's Resources).</summary>
+	/// <summary>Shows a language under its localized name (the Resources of Calbelia.Pen.Ink.HandwrittenData).</summary>
 	public class LanguageTypeConverter : EnumConverter
 	{
 		public LanguageTypeConverter() : base(typeof(LanguageType))

@@ -36,9 +36,9 @@ namespace Calbelia.Pen.PageEditor
 			DragDrop,
 			EditComment,
 			Stretching,
-			// Tools the editor (023/025) and the organizer (062) choose; the page control has no
-			// mouse handling of its own for the first five. The Input tools are the editor's names
-			// of Line, Text and Pen.
+			// Tools the editor (Calbelia.Pen.DocumentEditor, Calbelia.Pen.Editor) and the organizer
+			// (Calbelia.Pen.Organizer) choose; the page control has no mouse handling of its own for
+			// the first five. The Input tools are the editor's names of Line, Text and Pen.
 			Eraser,
 			Highlighter,
 			MultiSelect,
