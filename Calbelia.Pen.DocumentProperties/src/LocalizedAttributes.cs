@@ -2,7 +2,7 @@ using System;
 
 namespace Calbelia.Pen.DocumentProperties
 {
-	/// <summary>Key of the property's display name in the part's strings.</summary>
+	/// <summary>Key of the property's display name in the project's strings.</summary>
 	[AttributeUsage(AttributeTargets.Property)]
 	public class LocalizedPropertyAttribute : Attribute
 	{
@@ -11,7 +11,7 @@ namespace Calbelia.Pen.DocumentProperties
 		public string Key { get { return m_key; } }
 	}
 
-	/// <summary>Key of the property's description in the part's strings.</summary>
+	/// <summary>Key of the property's description in the project's strings.</summary>
 	[AttributeUsage(AttributeTargets.Property)]
 	public class LocalizedDescriptionAttribute : Attribute
 	{
@@ -20,7 +20,7 @@ namespace Calbelia.Pen.DocumentProperties
 		public string Key { get { return m_key; } }
 	}
 
-	/// <summary>Key of the property's category in the part's strings.</summary>
+	/// <summary>Key of the property's category in the project's strings.</summary>
 	[AttributeUsage(AttributeTargets.Property)]
 	public class LocalizedCategoryAttribute : Attribute
 	{

@@ -5,7 +5,7 @@ namespace Calbelia.Pen.DocumentProperties
 {
 	/// <summary>
 	/// A property shown under the name, description and category that its Localized*Attribute
-	/// keys give in the part's strings; a property without a key keeps its own. Values go to the
+	/// keys give in the project's strings; a property without a key keeps its own. Values go to the
 	/// wrapped property.
 	/// </summary>
 	public class LocalizedPropertyDescriptor : PropertyDescriptor

@@ -5,7 +5,7 @@ using Calbelia.Resources.Core;
 namespace Calbelia.Pen.Printing
 {
 	/// <summary>
-	/// The strings of the printing part (Strings.resx), read through the resource stack.
+	/// The strings of the printing project (Strings.resx), read through the resource stack.
 	/// </summary>
 	public class Resources
 	{
