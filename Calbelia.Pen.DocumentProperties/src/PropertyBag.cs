@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Resources;
 using Calbelia.Pen.Ink.HandwrittenData;
-using Calbelia.Pen.Ink.Lexicons;
 
 namespace Calbelia.Pen.DocumentProperties
 {
