@@ -61,10 +61,10 @@ namespace Calbelia.Pen.DocumentEditor
         public override void Execute(object sender, System.EventArgs e)
         {
             // The index is shown 1-based, so index 0 appears as page 1.
-            string text1 = string.Format(Resources.Manager.GetString("RemovePageWarningMessage"), m_currentIndex+1);
+            string message = string.Format(Resources.Manager.GetString("RemovePageWarningMessage"), m_currentIndex+1);
             DialogResult result = MessageBox.Show(
                 Manager.ApplicationMainControl, 
-                text1, 
+                message, 
                 Resources.Manager.GetString("RemovePageWarningTitle"), 
                 MessageBoxButtons.YesNo, 
                 MessageBoxIcon.Exclamation);
