@@ -495,14 +495,14 @@ namespace Calbelia.Pen.Printing
                     ImageGenerator ig = new ImageGenerator(DrawingManager);
                     // A null metafile, which can happen when bounds without background come out
                     // empty, is made again with all bounds.
-                    Metafile avoidY2KCheaterMetafile = ig.GetMetafile();
+                    Metafile pageMetafile = ig.GetMetafile();
 
-                    if (avoidY2KCheaterMetafile == null)
+                    if (pageMetafile == null)
                     {
                         DrawingManager.DrawingContext.Bounds = DrawingContext.BoundsType.All;
 
                         ImageGenerator ig2 = new ImageGenerator(DrawingManager);
-                        avoidY2KCheaterMetafile = ig2.GetMetafile();
+                        pageMetafile = ig2.GetMetafile();
                     }
 
                     // If the page is to big we ask the user what to do.
@@ -533,7 +533,7 @@ namespace Calbelia.Pen.Printing
                     else
                     {
                         GraphicsUnit graphicsUnit = GraphicsUnit.Pixel;
-                        newImgRect = m_printHelper.GetScaledImageRect(avoidY2KCheaterMetafile.GetBounds(ref graphicsUnit),
+                        newImgRect = m_printHelper.GetScaledImageRect(pageMetafile.GetBounds(ref graphicsUnit),
                                                                       g.DpiX,
                                                                       g.DpiY, imageAreas[i++]);
                     }
@@ -558,11 +558,11 @@ namespace Calbelia.Pen.Printing
                     Rectangle rect = Rectangle.Ceiling(newImgRect);
                     float sourceX = m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? -DrawingManager.GraphicsPage.BoundingRect.X : 0;
                     float sourceY = m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? -DrawingManager.GraphicsPage.BoundingRect.Y : 0;
-                    float sourceWidth = m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? DrawingManager.BackgroundImageEvmetixDotSize.Width : avoidY2KCheaterMetafile.Width;
-                    float sourceHeight = m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? DrawingManager.BackgroundImageEvmetixDotSize.Height : avoidY2KCheaterMetafile.Height;
+                    float sourceWidth = m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? DrawingManager.BackgroundImageEvmetixDotSize.Width : pageMetafile.Width;
+                    float sourceHeight = m_printSettings.UsePhysicalPageBounds == PrintSettings.UsePhysicalPageBoundsEnum.Yes ? DrawingManager.BackgroundImageEvmetixDotSize.Height : pageMetafile.Height;
                     try
                     {
-                        g.DrawImage(avoidY2KCheaterMetafile, rect, sourceX, sourceY, sourceWidth, sourceHeight, GraphicsUnit.Pixel, m_imageAttr);
+                        g.DrawImage(pageMetafile, rect, sourceX, sourceY, sourceWidth, sourceHeight, GraphicsUnit.Pixel, m_imageAttr);
                     }
                     catch (NotImplementedException)
                     {
