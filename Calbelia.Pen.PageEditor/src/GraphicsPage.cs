@@ -173,7 +173,7 @@ namespace Calbelia.Pen.PageEditor
 					// Stroke points are relative to their area, so they are shifted by the area
 					// origin.
 					matrixArea.Translate (area.Bounds.X,
-									  (float)area.Bounds.Y,
+									  area.Bounds.Y,
 									  MatrixOrder.Append);
 				}
 				else
