@@ -81,8 +81,7 @@ namespace Calbelia.Pen.DocumentProperties
 			{
 				// Parsing from text goes through the resources' reverse lookup of the localized
 				// name.
-				ActivityType activity = Calbelia.Pen.Ink.HandwrittenData.Resources.GetActivity((string)val);
-				return activity;
+				return Calbelia.Pen.Ink.HandwrittenData.Resources.GetActivity((string)val);
 			}
 			
             return base.ConvertFrom(context, culture, val);

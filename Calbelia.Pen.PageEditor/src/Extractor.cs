@@ -76,8 +76,7 @@ namespace Calbelia.Pen.PageEditor
 			{
 				// Any failure is logged and reported as null, never thrown, so callers must test
 				// the result.
-				IPage page = this.RebuildPageFromGraphics (areaFilter, strokesFilter);
-				return page;
+				return this.RebuildPageFromGraphics (areaFilter, strokesFilter);
 			}
 			catch (Exception e)
 			{

@@ -26,8 +26,7 @@ namespace Calbelia.Pen.PageEditor
 
 		public GraphicsPageSettings Clone () 
 		{
-			GraphicsPageSettings clone = new GraphicsPageSettings (this.m_areasFilter);
-			return clone;
+			return new GraphicsPageSettings (this.m_areasFilter);
 		}
 		#region Properties
 		/// <summary>
