@@ -409,8 +409,8 @@ namespace Calbelia.Pen.DocumentEditor
 				{
 					// The engine is started only if it was not already running, and it is stopped
 					// afterwards only in that case. An exception inside the loop skips the stop.
-					bool ctrltp = Controller.IsRunning;
-					if(!ctrltp)
+					bool engineWasRunning = Controller.IsRunning;
+					if(!engineWasRunning)
 						Controller.StartEngine();
 					TagConfiguration config = TagConfiguration.Get();
 					foreach (IPage page in Document.Pages)
@@ -424,7 +424,7 @@ namespace Calbelia.Pen.DocumentEditor
 							Controller.Process(page, fundamentationStrokes);
 						}
 					}
-					if(!ctrltp)
+					if(!engineWasRunning)
 						Controller.StopEngine();
 				}
 
