@@ -61,14 +61,14 @@ namespace Calbelia.Pen.DocumentEditor
             IDocument document = m_controller.Document;
 
             // Edit the page number of this document
-            string PorteurCommande = Configuration.EditorPath;
+            string editorPath = Configuration.EditorPath;
             try
             {
                 // The document path is quoted so that spaces survive; an empty path is passed when
                 // no document is open.
-                string commande = string.Format("\"{0}\" /page={1}", document != null ? document.FullName : string.Empty, m_pageIndex);
+                string arguments = string.Format("\"{0}\" /page={1}", document != null ? document.FullName : string.Empty, m_pageIndex);
                 // The external editor runs in its own process and nothing waits for it.
-                Process.Start(PorteurCommande, commande);
+                Process.Start(editorPath, arguments);
             }
             catch (Exception ex)
             {
