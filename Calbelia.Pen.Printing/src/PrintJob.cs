@@ -332,12 +332,12 @@ namespace Calbelia.Pen.Printing
         private void OnToolBarPrintButtonClick(object sender, ToolBarButtonClickEventArgs tbcea)
         {
             // Extract the tag we added previously
-            ToolBarButton xtolbarbutton = tbcea.Button;
+            ToolBarButton button = tbcea.Button;
             // Other preview buttons carry no tag (under Mono, one that is no string) and are ignored.
-            if (xtolbarbutton.Tag is string)
+            if (button.Tag is string)
             {
-                string xrole = (string)xtolbarbutton.Tag;
-                if (xrole.CompareTo("PrintButton") == 0)
+                string role = (string)button.Tag;
+                if (role.CompareTo("PrintButton") == 0)
                 {
                     // The preview is closed before printing, so the real job does not run while
                     // the preview dialog is still open.
