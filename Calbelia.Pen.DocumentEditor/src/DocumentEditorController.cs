@@ -745,10 +745,10 @@ namespace Calbelia.Pen.DocumentEditor
 				// the document.
 				if(Document == null)
 					return;
-				int oldScale = View.PagesDisplayed;
+				int pagesDisplayed = View.PagesDisplayed;
 				bool thumbnailsOpened = View.FilmStripVisible;
-				// The scale, film strip and selection are captured before the reload or save-as
-				// and restored after it.
+				// The pages displayed, film strip and selection are captured before the reload or
+				// save-as and restored after it.
 				int selectedPageIndex = SelectedPageIndex;
 
 				if(saveAsOperation)
@@ -762,7 +762,7 @@ namespace Calbelia.Pen.DocumentEditor
 				}
 				
 				SelectPage(selectedPageIndex);
-				View.PagesDisplayed = oldScale; 
+				View.PagesDisplayed = pagesDisplayed; 
 				View.FilmStripVisible = thumbnailsOpened;
 			}
 		}
@@ -780,7 +780,7 @@ namespace Calbelia.Pen.DocumentEditor
 
 				if(Document == null)
 					return;
-				int oldScale = View.PagesDisplayed;
+				int pagesDisplayed = View.PagesDisplayed;
 				bool thumbnailsOpened = View.FilmStripVisible;
 				int selectedPageIndex = SelectedPageIndex;
 					
@@ -790,7 +790,7 @@ namespace Calbelia.Pen.DocumentEditor
 					View.Clear();
 				
 				SelectPage(selectedPageIndex);
-				View.PagesDisplayed = oldScale; 
+				View.PagesDisplayed = pagesDisplayed; 
 				View.FilmStripVisible = thumbnailsOpened;
 			}
 		}
@@ -818,7 +818,7 @@ namespace Calbelia.Pen.DocumentEditor
 				if(Document == null)
 					return;
 				
-				int oldScale = View.PagesDisplayed;
+				int pagesDisplayed = View.PagesDisplayed;
 				bool thumbnailsOpened = View.FilmStripVisible;
 				int selectedPageIndex = SelectedPageIndex;
 
@@ -828,7 +828,7 @@ namespace Calbelia.Pen.DocumentEditor
 					View.Clear();
 		
 				SelectPage(selectedPageIndex);
-				View.PagesDisplayed = oldScale; 
+				View.PagesDisplayed = pagesDisplayed; 
 				View.FilmStripVisible = thumbnailsOpened;
 			}
 		}
@@ -858,7 +858,7 @@ namespace Calbelia.Pen.DocumentEditor
 
 			if(Document == null)
 				return;
-			int oldScale = View.PagesDisplayed;
+			int pagesDisplayed = View.PagesDisplayed;
 			bool thumbnailsOpened = View.FilmStripVisible;
 			int selectedPageIndex = SelectedPageIndex;
 					
@@ -868,7 +868,7 @@ namespace Calbelia.Pen.DocumentEditor
 				View.Clear();
 				
 			SelectPage(selectedPageIndex);
-			View.PagesDisplayed = oldScale; 
+			View.PagesDisplayed = pagesDisplayed; 
 			View.FilmStripVisible = thumbnailsOpened;
 		}
 		#endregion IDocumentListener impl
