@@ -531,7 +531,6 @@ namespace Calbelia.Pen.PageEditor
 				try
 				{
 					DrawingManager.RotationAngle = value;
-					float scale = DrawingManager.Scale;
 					// After a rotation the control is resized to the rotated drawing size times
 					// the scale, rounded up.
 					this.Size = Size.Ceiling(new SizeF(DrawingManager.CurrentDrawingSize.Width*DrawingManager.Scale,DrawingManager.CurrentDrawingSize.Height*DrawingManager.Scale));
@@ -780,7 +779,7 @@ namespace Calbelia.Pen.PageEditor
 					SelectionPoint = new Point(e.X,e.Y);
 					// The selection is copied before stretching starts so the stretch can be
 					// computed against, and undone back to, the original.
-					m_selectionBackUp = (Selection) DrawingManager.Selection.Clone();
+					m_selectionBackUp = DrawingManager.Selection.Clone();
 					break;
 				default:
 					SelectionPoint = new Point(e.X,e.Y);
