@@ -24,7 +24,7 @@ namespace Calbelia.Pen.DocumentEditor
         public override bool Visible(bool commandRunnable)
         {
             //non visible in read-only mode
-            return !((PreviewControl) m_controller.View.SelectedPageControl).IsReadOnly;
+            return !m_controller.View.SelectedPageControl.IsReadOnly;
         }
 
         public override object CommandArgs

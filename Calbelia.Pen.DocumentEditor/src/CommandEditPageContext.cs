@@ -34,7 +34,7 @@ namespace Calbelia.Pen.DocumentEditor
         {
             // This is visible only in read-only mode, the opposite of the add-page contexts, so
             // the two never show together.
-            return ((PreviewControl) m_controller.View.SelectedPageControl).IsReadOnly;
+            return m_controller.View.SelectedPageControl.IsReadOnly;
         }
 
         public override object CommandArgs

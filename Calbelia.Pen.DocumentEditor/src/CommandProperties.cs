@@ -39,7 +39,7 @@ namespace Calbelia.Pen.DocumentEditor
         public override void Execute(object sender, System.EventArgs e)
         {
             PropertyController propertyController = PropertyController.GetInstance();
-            propertyController.Editable = (m_controller.Document as IFolderItem).NestedInTrash ? m_controller.IsEditor : true;
+            propertyController.Editable = m_controller.Document.NestedInTrash ? m_controller.IsEditor : true;
             propertyController.ShowProperties( m_document );
 
             // Only a change reported by the dialog marks the document dirty; cancelling leaves the

@@ -38,7 +38,7 @@ namespace Calbelia.Pen.DocumentEditor
                         {
                     return false;
                 }
-                if( (m_controller.Document as IFolderItem).NestedInTrash) 
+                if( m_controller.Document.NestedInTrash) 
                 {
                     return m_controller.IsEditor; 
                 }

@@ -40,7 +40,7 @@ namespace Calbelia.Pen.DocumentEditor
         {
             if( commandRunnable && m_controller.Document !=null)
             {
-                if( (m_controller.Document as IFolderItem).NestedInTrash) 
+                if( m_controller.Document.NestedInTrash) 
                 {
                     return m_controller.IsEditor; 
                 }

@@ -20,7 +20,7 @@ namespace Calbelia.Pen.DocumentEditor
         /// </summary>
         public override bool Enabled(bool commandRunnable)
         {
-            return (m_controller.DocumentIsModified && (m_controller.Document != null) && !(m_controller.Document as IFolderItem).NestedInTrash);
+            return (m_controller.DocumentIsModified && (m_controller.Document != null) && !m_controller.Document.NestedInTrash);
         }
     }
 }

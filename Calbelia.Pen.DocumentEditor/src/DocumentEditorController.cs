@@ -149,8 +149,8 @@ namespace Calbelia.Pen.DocumentEditor
 			set
 			{
 				m_isEditor = value;
-				((PreviewControl)View.SelectedPageControl).IsReadOnly = !value;
-				((PreviewControl)View.UnselectedPageControl).IsReadOnly = !value;
+				View.SelectedPageControl.IsReadOnly = !value;
+				View.UnselectedPageControl.IsReadOnly = !value;
 			}
 		}
 

@@ -34,11 +34,11 @@ namespace Calbelia.Pen.DocumentEditor
 		{
 			if(m_visibleInEditor)
 			{
-				return !((Pen.PageEditor.PreviewControl)m_controller.View.SelectedPageControl).IsReadOnly;
+				return !m_controller.View.SelectedPageControl.IsReadOnly;
 			}
 			else
 			{
-				return ((Pen.PageEditor.PreviewControl)m_controller.View.SelectedPageControl).IsReadOnly;
+				return m_controller.View.SelectedPageControl.IsReadOnly;
 			}
 		}
 		#endregion Visible
