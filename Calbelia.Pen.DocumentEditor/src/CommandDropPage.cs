@@ -70,7 +70,7 @@ namespace Calbelia.Pen.DocumentEditor
             for (int i = m_pages.Length - 1; i >= 0; i--)
             {
                 // Copies are inserted, so the source pages are not shared with the document.
-                IPage pageToInsert = (IPage) ((ICloneable)(m_pages[i])).Clone();
+                IPage pageToInsert = (IPage) m_pages[i].Clone();
 
                 DrawingManager drawingManager = new DrawingManager(pageToInsert);
                 m_controller.View.InsertPage(drawingManager, m_insertAt);
@@ -99,7 +99,7 @@ namespace Calbelia.Pen.DocumentEditor
             for (int i = m_previousIndexes.Count - 1; i >= 0; i--)
             {
                 // Redo inserts fresh copies of the stored source pages.
-                IPage pageToInsert = (IPage) ((ICloneable)(m_pages[i])).Clone();
+                IPage pageToInsert = (IPage) m_pages[i].Clone();
                 DrawingManager drawingManager = new DrawingManager(pageToInsert);
                 m_controller.View.InsertPage(drawingManager, (int)m_previousIndexes[i]);
             }

@@ -51,7 +51,7 @@ namespace Calbelia.Pen.DocumentProperties
 			m_doc = doc;
 			// Cloned so that comparing it with m_doc.Properties in UpdateDocument shows whether
 			// the language was changed.
-			m_docInfo = (IProperties)((ICloneable)m_doc.Properties).Clone();
+			m_docInfo = (IProperties)m_doc.Properties.Clone();
 			m_fileName = doc.FullName;
 			m_lastDownloaded = doc.History.LastDownloaded;
 
