@@ -350,7 +350,7 @@ namespace Calbelia.Pen.Editor
             // selected in the editor.
             return new ISelectedItem[]{ 
                 new SelectedItem(
-                    ((Calbelia.ExtensionInterface.IAdaptable) View.ActiveDocument).GetAdapter(
+                    View.ActiveDocument.GetAdapter(
                         typeof(Calbelia.Pen.Ink.Sdk.IDocument)),
                     new object[]{ View.DocumentEditor.SelectedPageIndexes })
             };
@@ -456,12 +456,11 @@ namespace Calbelia.Pen.Editor
         }
 
         /// <summary>
-        /// The access manager client is disposed before plug-ins are stopped; it must implement
-        /// IDisposable or the cast throws.
+        /// The access manager client is disposed before plug-ins are stopped.
         /// </summary>
         public void Stop()
         {
-            ((IDisposable)FileAccessManagerClient).Dispose();
+            FileAccessManagerClient.Dispose();
             FinalizePlugIns();
         }
 

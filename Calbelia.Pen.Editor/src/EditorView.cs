@@ -1976,9 +1976,7 @@ namespace Calbelia.Pen.Editor
 		{
 			get
 			{
-				// The cast requires MainToolBar to implement IMainToolBar, or it throws
-				// InvalidCastException.
-				return (IMainToolBar) m_toolBar;
+				return m_toolBar;
 			}
 		}
 
