@@ -17,7 +17,7 @@ namespace Calbelia.Pen.DocumentEditor
         /// <param name="control">Contrôle.</param>
         /// <param name="eventType">Type d'évènement.</param>
         /// <param name="controller">Contrôleur.</param>
-        public CommandCenterPagesContext(object control, ControlEvents eventType, DocumentEditorController controller, StatusBarPanel contextualHelpStatusBarPanel) : base( control, (AbstractEvents) eventType, controller, contextualHelpStatusBarPanel)
+        public CommandCenterPagesContext(object control, ControlEvents eventType, DocumentEditorController controller, StatusBarPanel contextualHelpStatusBarPanel) : base( control, eventType, controller, contextualHelpStatusBarPanel)
         {
         }
 

@@ -16,7 +16,7 @@ namespace Calbelia.Pen.PageEditor
         /// </summary>
         /// <param name="control">AbstractControl within the mouse move event was detected</param>
         /// <param name="eventType">AbstractEvents type</param>
-        public CommandSelectCommentInvocationContext(object control, ControlEvents eventType) : base(control, (AbstractEvents)eventType)
+        public CommandSelectCommentInvocationContext(object control, ControlEvents eventType) : base(control, eventType)
         {
         }
 
