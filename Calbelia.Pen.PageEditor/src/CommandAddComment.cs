@@ -64,7 +64,7 @@ namespace Calbelia.Pen.PageEditor
 			else
 			{
 				// Get the newly created comment
-				m_comment = m_pageControl.DrawingManager.GraphicsPage.Page.Comments[m_pageControl.DrawingManager.GraphicsPage.Page.Comments.Count-1] as IComment;
+				m_comment = m_pageControl.DrawingManager.GraphicsPage.Page.Comments[m_pageControl.DrawingManager.GraphicsPage.Page.Comments.Count-1];
 			}
 
             // With &= the flag can only be cleared, never set: when AllowEditedFileUpdate is false

@@ -355,7 +355,7 @@ namespace Calbelia.Pen.PageEditor
 			set
 			{
 				Region reg = m_selectedRegion;
-				m_selectedRegion = (Region)value.Clone();
+				m_selectedRegion = value.Clone();
 				// The old region is XORed with the new one so only the area that changed is
 				// repainted; the new value is cloned, so later changes by the caller do not reach
 				// the control.
