@@ -172,8 +172,7 @@ namespace Calbelia.Pen.PageEditor
 		/// </summary>
 		protected IPage FilterStrokes (int areasFilter, StrokesFilterType strokesFilter)
 		{
-			IPage page_out = null;
-			page_out = (IPage)this.m_originalGraphicsPage.Page.Clone ();
+			IPage page_out = (IPage)this.m_originalGraphicsPage.Page.Clone ();
 			for (int areaId = 0 ; areaId < page_out.Areas.Count ; areaId++)
 			{
 				IArea area = page_out.Areas[areaId];
