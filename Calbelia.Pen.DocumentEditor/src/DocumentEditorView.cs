@@ -2382,7 +2382,7 @@ namespace Calbelia.Pen.DocumentEditor
 			get 
 			{ 
 				// With two controls, the other one is always (index + 1) % 2.
-				return m_pageControl[(SelectedPageControlIndex + 1) % 2]; 
+				return m_pageControl[(SelectedPageControlIndex + 1) % MAX_NUMBER_OF_PAGES]; 
 			}
 		}
 		
