@@ -92,18 +92,18 @@ namespace Calbelia.Pen.DocumentEditor
 
 		protected void Insert( Calbelia.Pen.Ink.HandwrittenData.IPage page, int pageIndex )
 		{
-			global::System.Windows.Forms.ListViewItem a_item = new System.Windows.Forms.ListViewItem();
-			a_item.Tag = page;
+			global::System.Windows.Forms.ListViewItem item = new System.Windows.Forms.ListViewItem();
+			item.Tag = page;
 			// The label number is 1-based. Callers renumber all items afterwards, because an
 			// insertion shifts every later page.
-			a_item.Text = Resources.Manager.GetString("Page") + " " + (pageIndex + 1);
+			item.Text = Resources.Manager.GetString("Page") + " " + (pageIndex + 1);
 
 			// Mono sorts the list on each insert, by the Indexes of its last layout, which an insert in
 			// the middle makes wrong: the item goes in unsorted, then the sorter (which keeps the order)
 			// sorts the list laid out with it.
 			IComparer sorter = m_listView.ListViewItemSorter;
 			m_listView.ListViewItemSorter = null;
-			m_listView.Items.Insert( pageIndex, a_item );
+			m_listView.Items.Insert( pageIndex, item );
 			m_listView.ListViewItemSorter = sorter;
 		}
 
