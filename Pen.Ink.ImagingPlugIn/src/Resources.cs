@@ -22,7 +22,7 @@ namespace Calbelia.Pen.Ink.PlugIns.Imaging
 		/// </summary>
 		public static void Close()
 		{
-			((Calbelia.Resources.Core.AbstractResources)(m_stack)).Dispose();
+			m_stack.Dispose();
 		}
 
 		/// <summary>

@@ -21,7 +21,7 @@ namespace Calbelia.Pen.Ink.PlugIns.MyScriptNotes
         /// </summary>
         public static void Close()
         {
-            ((Calbelia.Resources.Core.AbstractResources)m_stack).Dispose();
+            m_stack.Dispose();
         }
 
         public static Calbelia.Resources.IResourceTable Manager

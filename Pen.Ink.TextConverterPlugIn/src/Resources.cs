@@ -1,6 +1,5 @@
 using Calbelia.Diagnostics;
 using Calbelia.Resources;
-using Calbelia.Resources.Core;
 using System.Reflection;
 using System.Text;
 
@@ -25,7 +24,7 @@ namespace Calbelia.Pen.Ink.PlugIns.TextConverter
         /// </summary>
         public static void Close()
         {
-            ((AbstractResources)m_stack).Dispose();
+            m_stack.Dispose();
         }
 
         public static IResourceTable Manager
