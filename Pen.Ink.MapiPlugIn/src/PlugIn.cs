@@ -168,7 +168,7 @@ namespace Calbelia.Pen.Ink.PlugIns.Mapi
 		/// </summary>
 		private IDocument GetBodyAsDocument(IDocument doc, IStroke[] bodyStrokes)
 		{
-			Calbelia.Pen.Ink.HandwrittenData.IDocument docHw = ((Sdk.IAdaptable)doc).GetAdapter(typeof(Calbelia.Pen.Ink.HandwrittenData.IDocument)) as Calbelia.Pen.Ink.HandwrittenData.IDocument;
+			Calbelia.Pen.Ink.HandwrittenData.IDocument docHw = doc.GetAdapter(typeof(Calbelia.Pen.Ink.HandwrittenData.IDocument)) as Calbelia.Pen.Ink.HandwrittenData.IDocument;
 			docHw = docHw.Clone() as Calbelia.Pen.Ink.HandwrittenData.IDocument;
 			docHw.Pages[0].DeleteAllStrokes();
 
@@ -176,12 +176,12 @@ namespace Calbelia.Pen.Ink.PlugIns.Mapi
 
             foreach (IStroke stroke in bodyStrokes)
 			{
-				Calbelia.Pen.Ink.HandwrittenData.IStroke strokeHw = ((Sdk.IAdaptable)stroke).GetAdapter(typeof(Calbelia.Pen.Ink.HandwrittenData.IStroke)) as Calbelia.Pen.Ink.HandwrittenData.IStroke;
+				Calbelia.Pen.Ink.HandwrittenData.IStroke strokeHw = stroke.GetAdapter(typeof(Calbelia.Pen.Ink.HandwrittenData.IStroke)) as Calbelia.Pen.Ink.HandwrittenData.IStroke;
 				strokeListHw.Add(strokeHw.Clone() as Calbelia.Pen.Ink.HandwrittenData.IStroke);
 			}
 
 			docHw.Pages[0].InsertStrokes(strokeListHw, docHw.Pages[0].Areas.Drawing, 0);
-			return ((Calbelia.ExtensionInterface.IAdaptable)docHw).GetAdapter(typeof(Calbelia.Pen.Ink.Sdk.IDocument)) as Calbelia.Pen.Ink.Sdk.IDocument;
+			return docHw.GetAdapter(typeof(Calbelia.Pen.Ink.Sdk.IDocument)) as Calbelia.Pen.Ink.Sdk.IDocument;
 		}
 
 		/// <summary>

@@ -87,7 +87,7 @@ namespace Calbelia.Pen.Ink.PlugIns.MyScriptNotes
                 {
                     Calbelia.Pen.Ink.Sdk.DocumentSerializer.Load(defaultDocument);
                 }
-                document = (Calbelia.Pen.Ink.HandwrittenData.IDocument)((Calbelia.Pen.Ink.Sdk.IAdaptable)defaultDocument).GetAdapter(typeof(Calbelia.Pen.Ink.HandwrittenData.IDocument));
+                document = (Calbelia.Pen.Ink.HandwrittenData.IDocument)defaultDocument.GetAdapter(typeof(Calbelia.Pen.Ink.HandwrittenData.IDocument));
             }
             else
             {
@@ -103,7 +103,7 @@ namespace Calbelia.Pen.Ink.PlugIns.MyScriptNotes
                     }
                     foreach (Calbelia.Pen.Ink.Sdk.IPage page in doc.Pages)
                     {
-                        document.Pages.Add((Calbelia.Pen.Ink.HandwrittenData.IPage)((Calbelia.Pen.Ink.Sdk.IAdaptable)page).GetAdapter(typeof(Calbelia.Pen.Ink.HandwrittenData.IPage)));
+                        document.Pages.Add((Calbelia.Pen.Ink.HandwrittenData.IPage)page.GetAdapter(typeof(Calbelia.Pen.Ink.HandwrittenData.IPage)));
                     }
                 }
             }

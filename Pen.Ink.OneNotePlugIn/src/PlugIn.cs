@@ -58,7 +58,7 @@ namespace Calbelia.Pen.Ink.PlugIns.OneNote
 		{
 			try
 			{
-                ISelectionHelper helper = (ISelectionHelper) new SelectionHelper(new ExportDataDialog());
+                ISelectionHelper helper = new SelectionHelper(new ExportDataDialog());
                 ISelection actualSelection = null;
                 IExportContext exportContext = null;
                 ITagInfo info = null;

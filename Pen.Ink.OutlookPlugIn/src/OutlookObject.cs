@@ -171,14 +171,14 @@ namespace Calbelia.Pen.Ink.PlugIns.Outlook
 		{
 			HandwrittenData.IDocument bodyDocAsHW = (HandwrittenData.IDocument)document.GetAdapter(typeof(HandwrittenData.IDocument));
 
-			bodyDocAsHW = (HandwrittenData.IDocument)((ICloneable)bodyDocAsHW).Clone();
+			bodyDocAsHW = (HandwrittenData.IDocument)bodyDocAsHW.Clone();
 			bodyDocAsHW.Pages[0].DeleteAllStrokes();
 
 			HandwrittenData.IPageStrokeList bodyStrokesAsHW = HandwrittenData.Factory.CreatePageStrokeList();
 			foreach (IStroke stroke in bodyStrokes)
 			{
 				HandwrittenData.IStroke strokeAsHW = (HandwrittenData.IStroke)stroke.GetAdapter(typeof(HandwrittenData.IStroke));
-				bodyStrokesAsHW.Add((HandwrittenData.IStroke)((ICloneable)strokeAsHW).Clone());
+				bodyStrokesAsHW.Add((HandwrittenData.IStroke)strokeAsHW.Clone());
 			}
 			bodyDocAsHW.Pages[0].InsertStrokes(bodyStrokesAsHW, bodyDocAsHW.Pages[0].Areas.Drawing, 0);
 

@@ -50,7 +50,7 @@ namespace Calbelia.Pen.Ink.PlugIns.Subject
 		{
 			try
 			{
-				ISelectionHelper sh = new SelectionHelper(new ExportDataDialog() as IExportDataDialog);
+				ISelectionHelper sh = new SelectionHelper(new ExportDataDialog());
 				ISelection sel = null;
 				IExportContext exportContext = null;
 
