@@ -59,9 +59,9 @@ namespace Calbelia.Pen.Ink.PlugIns.MyScriptNotes
             {
                 Platform.LogMessage(true, exception.Message);
             }
-            catch (Exception exception2)
+            catch (Exception exception)
             {
-                Platform.LogMessage(true, exception2.Message);
+                Platform.LogMessage(true, exception.Message);
             }
             return null;
         }
@@ -71,7 +71,7 @@ namespace Calbelia.Pen.Ink.PlugIns.MyScriptNotes
             Require.IsNotNull(selection, "selection");
             // An empty selection raises MyScriptNotesPlugInException rather than failing on the
             // index below.
-            Require.IsTrue(selection.SelectedItems.Length > 0, string.Format("Selection is empty", new object[0]), typeof(MyScriptNotesPlugInException));
+            Require.IsTrue(selection.SelectedItems.Length > 0, string.Format("Selection is empty"), typeof(MyScriptNotesPlugInException));
 
             Calbelia.Pen.Ink.HandwrittenData.IDocument document;
             string name;

@@ -56,7 +56,7 @@ namespace Calbelia.Pen.Ink.PlugIns.MyScriptTrainer
                     
 					// An unknown id is logged rather than thrown.
 					default:
-						base.Platform.LogMessage(true, string.Format("Failed to run action: Id = '{0}' is unknown.", new object[] { action.Id }));
+						base.Platform.LogMessage(true, string.Format("Failed to run action: Id = '{0}' is unknown.", action.Id));
 						break;
 				}
 			}
