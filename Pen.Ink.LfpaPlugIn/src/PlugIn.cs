@@ -72,7 +72,7 @@ namespace Calbelia.Pen.Ink.PlugIns.Lfpa
                     }
 
                     //Getting lfpa launcher path from register
-                    string formProcessorPath = GetLfpaLaucherPath();
+                    string formProcessorPath = GetLfpaLauncherPath();
                     //Start lfpa lancher if it exist
                     if (formProcessorPath != null && formProcessorPath != string.Empty)
                     {
@@ -109,7 +109,7 @@ namespace Calbelia.Pen.Ink.PlugIns.Lfpa
         /// Getting lfpa launcher path from register
         /// </summary>
         /// <returns></returns>
-        private string GetLfpaLaucherPath()
+        private string GetLfpaLauncherPath()
         {
             ApplicationRegistryManager appManager = new ApplicationRegistryManager(Registry.LocalMachine, @"SOFTWARE\Calbelia\WriteSync\1.0\Paths\");
             // A missing value yields an empty string, which makes Run skip the launch without any

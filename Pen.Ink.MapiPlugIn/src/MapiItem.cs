@@ -68,7 +68,7 @@ namespace Calbelia.Pen.Ink.PlugIns.Mapi
 				{
 					outlookExpressHook = new LocalCbtHook();
 					outlookExpressHook.IncludeFilters.Add(LocalCbtHook.DialogFilter);
-					outlookExpressHook.WindowActivated += new LocalCbtHook.WindowEventHandler(OnOutlookExpreeErrorMessageActivated);
+					outlookExpressHook.WindowActivated += new LocalCbtHook.WindowEventHandler(OnOutlookExpressErrorMessageActivated);
 				}
 
 				Application.Run(parkForm);
@@ -95,7 +95,7 @@ namespace Calbelia.Pen.Ink.PlugIns.Mapi
 			parkForm.Close();
 		}
 
-		private void OnOutlookExpreeErrorMessageActivated(NativeWindowHandle window)
+		private void OnOutlookExpressErrorMessageActivated(NativeWindowHandle window)
 		{
 			if (IsErrorMessageDialogBox(window))
 			{

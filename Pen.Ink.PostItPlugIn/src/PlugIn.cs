@@ -136,17 +136,17 @@ namespace Calbelia.Pen.Ink.PlugIns.PostIt
 			ImageFormat imgFormat;
 
 			// Get the Image Generator
-			IImageGeneration imginGen = ImageGeneratorFactory.Create(page.Areas.Drawing);
+			IImageGeneration imageGenerator = ImageGeneratorFactory.Create(page.Areas.Drawing);
 
 			// Set options
-			imginGen.IncludePageComments = true;
+			imageGenerator.IncludePageComments = true;
 
 			// The format passed to CreateNoteFromImageFile is the one the file was saved in: EMF
 			// for vector, JPEG for raster.
 			if (useVector)
 			{
 				// Get the image file, either Metafile (Vector) or Bitmap (Raster) file
-				Metafile metafile = imginGen.GetMetafile();
+				Metafile metafile = imageGenerator.GetMetafile();
 
 				// Save that file to the path chosen above
 				ImageSerializer.SaveAs(metafile, fileName, (imgFormat = ImageFormat.Emf));
@@ -154,7 +154,7 @@ namespace Calbelia.Pen.Ink.PlugIns.PostIt
 			else
 			{
 				// Get the image file, either Metafile (Vector) or Bitmap (Raster) file
-				Bitmap bitmap = imginGen.GetBitmap((int)Configuration.Export.ImageResolution);
+				Bitmap bitmap = imageGenerator.GetBitmap((int)Configuration.Export.ImageResolution);
 
 				// Save that file to the path chosen above
 				ImageSerializer.SaveAs(bitmap, fileName, (imgFormat = ImageFormat.Jpeg));

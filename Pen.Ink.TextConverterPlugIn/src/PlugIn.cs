@@ -84,12 +84,12 @@ namespace Calbelia.Pen.Ink.PlugIns.TextConverter
 
             // Without a context, the first document is saved over its own file.
             bool exportAsText = true;
-            bool canPersitDocument = true;
+            bool canPersistDocument = true;
             object tagInfo = null;
             if (exportContext != null)
             {
                 exportAsText = exportContext.ExportAsText;
-                canPersitDocument = exportContext.CanPersistDocument;
+                canPersistDocument = exportContext.CanPersistDocument;
                 tagInfo = exportContext.TagInfo;
             }
             HandwrittenData.IDocument document;
@@ -111,7 +111,7 @@ namespace Calbelia.Pen.Ink.PlugIns.TextConverter
                 document = (HandwrittenData.IDocument)outDocument.GetAdapter(typeof(HandwrittenData.IDocument));
                 // When the document may not be persisted, a copy is written to the temp folder
                 // instead of the original file.
-                if (!canPersitDocument)
+                if (!canPersistDocument)
                 {
                     fileName = Path.Combine(Path.GetTempPath(), Path.GetFileName(fileName));
                     fileName = FileNameBuilder.BuildNewFilePath(fileName);
@@ -143,7 +143,7 @@ namespace Calbelia.Pen.Ink.PlugIns.TextConverter
             // Quotes keep a path containing spaces as one argument; /new is added only for a temp
             // copy.
             string argument = "\"" + fileName + "\"";
-            if (!canPersitDocument)
+            if (!canPersistDocument)
             {
                 argument += " /new";
             }
