@@ -697,9 +697,9 @@ namespace Calbelia.Pen.Ink.PlugIns.LotusNotes
                 imageGeneration.IncludePageComments = true;
 
                 // Resolution comes from the export configuration.
-                Bitmap treeImage = imageGeneration.GetBitmap((float)Calbelia.Pen.Configuration.Export.ImageResolution);
+                Bitmap pageImage = imageGeneration.GetBitmap((float)Calbelia.Pen.Configuration.Export.ImageResolution);
 
-                ImageSerializer.SaveAs(treeImage, filePath, ImageFormat.Jpeg);
+                ImageSerializer.SaveAs(pageImage, filePath, ImageFormat.Jpeg);
                 
                 lotusNotesDoc.ImportJpegImage(filePath);
                 // Each file is removed once it has been imported.

@@ -47,9 +47,9 @@ namespace Calbelia.Pen.Ink.PlugIns.Outlook
     /// Specifies the settings to be applied when the handwritten data contain a tag.
     /// </summary>
     /// <param name="document">The document to be exported into Outlook.</param>
-    /// <param name="exportAsDocument">The exporting action is an exporting as document.</param>
+    /// <param name="exportAsText">The exporting action is an exporting as text.</param>
     /// <param name="tagInfo">The tag info.</param>
-    protected override void SetFieldsButBody( IDocument document, bool exportAsDocument, ITagInfo tagInfo )
+    protected override void SetFieldsButBody( IDocument document, bool exportAsText, ITagInfo tagInfo )
     {
       // The following properties needs to be set in order to finish the saving action:
       // The Subject
@@ -63,8 +63,8 @@ namespace Calbelia.Pen.Ink.PlugIns.Outlook
     /// Specifies the settings to be applied when the handwritten data do not contain a tag.
     /// </summary>
     /// <param name="document">The document to be exported into Outlook.</param>
-    /// <param name="exportAsDocument">The exporting action is an exporting as document.</param>
-    protected override void SetFieldsButBody( IDocument document, bool exportAsDocument )
+    /// <param name="exportAsText">The exporting action is an exporting as text.</param>
+    protected override void SetFieldsButBody( IDocument document, bool exportAsText )
     {
       // The following properties needs to be set in order to finish the saving action:
       // The Subject

@@ -205,8 +205,8 @@ namespace Calbelia.Pen.Ink.PlugIns.Word
           document.Dispose();
         // Temp pictures are removed only after the Word document is released, since Word may still
         // hold them open.
-        foreach (string imageName in aListImageFiles)
-          File.Delete(imageName);
+        foreach (string imageFilePath in aListImageFiles)
+          File.Delete(imageFilePath);
       }
     }
 
@@ -337,9 +337,9 @@ namespace Calbelia.Pen.Ink.PlugIns.Word
         // Word is quit here even on failure, because this export runs with Word hidden and nothing
         // else would close it.
         m_application.Quit();
-        foreach (string imageName in aListImageFiles)
+        foreach (string imageFilePath in aListImageFiles)
         { 
-          File.Delete(imageName);
+          File.Delete(imageFilePath);
         }
       }
     }
