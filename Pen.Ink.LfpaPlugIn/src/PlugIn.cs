@@ -114,8 +114,7 @@ namespace Calbelia.Pen.Ink.PlugIns.Lfpa
             ApplicationRegistryManager appManager = new ApplicationRegistryManager(Registry.LocalMachine, @"SOFTWARE\Calbelia\WriteSync\1.0\Paths\");
             // A missing value yields an empty string, which makes Run skip the launch without any
             // message.
-            string lfpaLauncher = appManager.GetString(@"FormProcessorPath", string.Empty);
-            return lfpaLauncher;
+            return appManager.GetString(@"FormProcessorPath", string.Empty);
         }
 
         #endregion

@@ -184,9 +184,7 @@ namespace Calbelia.Pen.Ink.PlugIns.PostIt
 			FileName = FileName + ext;
 
 			// The file will stored in the temp director.
-			string tempFile = Path.Combine(Path.GetTempPath(), FileName);
-
-			return tempFile;
+			return Path.Combine(Path.GetTempPath(), FileName);
 		}
 		#endregion
     }
