@@ -68,7 +68,6 @@ namespace Calbelia.Pen.Ink.PlugIns.OneNote
                 if (parameters != null && parameters.Length > 0 && parameters[0] is IExportContext)
                 {
                     exportContext = parameters[0] as IExportContext;
-                    Boolean text = exportContext.ExportAsText;
                     info = exportContext.TagInfo;
                 }
 

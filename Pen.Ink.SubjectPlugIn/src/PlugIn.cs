@@ -107,7 +107,6 @@ namespace Calbelia.Pen.Ink.PlugIns.Subject
 					ITagInfo taginfo = null;
 					if (exportContext != null)
 					{
-						Object aux = exportContext.ExportAsText;
 						taginfo = exportContext.TagInfo;
 					}
 
