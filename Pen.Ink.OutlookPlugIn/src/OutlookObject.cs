@@ -91,8 +91,8 @@ namespace Calbelia.Pen.Ink.PlugIns.Outlook
 		{
 			const string lineBreak = "\r\n";
 
-			string readedText = string.Empty;
-			bool isPenmanshipText = true;
+			string recognizedText = string.Empty;
+			bool noRecognizedText = true;
 
 			foreach (IPage page in document.Pages)
 			{
@@ -104,17 +104,17 @@ namespace Calbelia.Pen.Ink.PlugIns.Outlook
 				string pageText = page.Areas.Drawing.Segment.Candidates[0].Text;
 				if (pageText != string.Empty)
 				{
-					isPenmanshipText = false;
+					noRecognizedText = false;
 				}
 
-				readedText += pageText + lineBreak;
+				recognizedText += pageText + lineBreak;
 			}
 
 			// Falls back to images when every candidate text is empty, even if text export was
 			// asked for. For example, two pages whose texts are both "" give image attachments.
-			if (exportAsText && !isPenmanshipText)
+			if (exportAsText && !noRecognizedText)
 			{
-				m_item.Body = readedText;
+				m_item.Body = recognizedText;
 			}
 			else
 			{
