@@ -27,9 +27,9 @@ namespace Calbelia.Pen.Ink.PlugIns.PostIt
 		{
 		}
 		/// <summary />
-		public PlugIn(IPlatform platform, IPostItNotes posItNotes, ISelectionHelper selectionHelper) : base(platform)
+		public PlugIn(IPlatform platform, IPostItNotes postItNotes, ISelectionHelper selectionHelper) : base(platform)
 		{
-			m_postItNotes = posItNotes;
+			m_postItNotes = postItNotes;
 			m_selectionHelper = selectionHelper;
 		}
 		#endregion
