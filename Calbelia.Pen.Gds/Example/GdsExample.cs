@@ -1,4 +1,4 @@
-// The desktop-search host's part for the indexer (007): the host cannot be had here, so this program does
+// The desktop-search host's part for the indexer (Calbelia.Pen.Gds): the host cannot be had here, so this program does
 // what it does with files. It finds the component its installer registered (the stand-in's registration and
 // the class and code base in the registry), creates it, hands it each file of a registered extension with
 // the host's event factory (the GdsLib stand-in's), and prints what the stand-in added to its index. A file
