@@ -90,7 +90,7 @@ namespace Calbelia.Pen.HandwritingRecognition
           }
           catch( Calbelia.Pen.Ink.Sdk.PenFileLoadException e )
           {
-            Log.Error("Load({0}) failed: {1}", ((System.IO.FileLoadException)e).FileName, ((System.Exception)e).Message);
+            Log.Error("Load({0}) failed: {1}", e.FileName, e.Message);
             return false;
           }
 
@@ -143,7 +143,7 @@ namespace Calbelia.Pen.HandwritingRecognition
               }
               catch( Calbelia.Pen.Ink.Sdk.PenFileSaveException e )
               {
-                Log.Error("Save({0}) failed: {1}", e.FilePath, ((System.Exception)e).Message);
+                Log.Error("Save({0}) failed: {1}", e.FilePath, e.Message);
                 return false;
               }
             }

@@ -162,9 +162,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
                 }
                 else if (adapter.Equals(typeof(Sdk.IStrokeList)))
                 {
-                    // The extra cast to the interface picks the wrapper constructor that takes
-                    // IAreaStrokeList rather than one that takes the concrete class.
-                    return new Sdk.AreaStrokeList((HandwrittenData.IAreaStrokeList)(HandwrittenData.AreaStrokeList)obj);
+                    return new Sdk.AreaStrokeList((HandwrittenData.AreaStrokeList)obj);
                 }
             }
             if (obj is Sdk.AreaStrokeList)
@@ -901,9 +899,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
                 }
                 else if (adapter.Equals(typeof(Sdk.IRecognitionSegment)))
                 {
-                    // The cast to the interface selects the wrapper constructor that takes
-                    // IRecognitionSegment.
-                    return new Sdk.RecognitionSegment((HandwrittenData.IRecognitionSegment)(HandwrittenData.RecognitionSegment)obj);
+                    return new Sdk.RecognitionSegment((HandwrittenData.RecognitionSegment)obj);
                 }
             }
             if (obj is Sdk.RecognitionSegment)

@@ -155,7 +155,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		public IArea GetContaining(IStroke stroke)
 		{
 			foreach (IArea area in Areas)
-				if (((IStrokeList)area.Strokes).Contains(stroke))
+				if (area.Strokes.Contains(stroke))
 					return area;
 
 			return null;

@@ -42,7 +42,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 			clone.m_customAttributeSet = new Hashtable(Count);
 
 			foreach (string name in CustomAttributes.Keys)
-				clone.Add((ICustomAttribute)((CustomAttribute)CustomAttributes[name]).Clone());
+				clone.Add(((CustomAttribute)CustomAttributes[name]).Clone());
 
 			return clone;
 		}

@@ -103,10 +103,10 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		{
 			Version = doc.Version.Clone();
 			m_model = doc.Model;
-			m_pages = (PageList) ((System.ICloneable) doc.Pages).Clone();
+			m_pages = (PageList) doc.Pages.Clone();
 			m_pages.Document = this;
 			EditableDocumentInformation = doc.EditableDocumentInformation.Clone();
-			m_privateDataSet = (PrivateDataSet) ((System.ICloneable) doc.PrivateDataSet).Clone();
+			m_privateDataSet = (PrivateDataSet) doc.PrivateDataSet.Clone();
 			LastDownloaded = doc.LastDownloaded;
 			FirstStrokeDate = doc.FirstStrokeDate;
 			m_downloadStatus = doc.DownloadStatus;
@@ -165,7 +165,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 			{
 				// With a parent, the path is always built from the parent folder plus Name. The
 				// stored m_fullName is read only when the document stands alone.
-				return (Parent == null) ? m_fullName : PathServices.ForceDirectory(((IFolderItem) this.Parent).FullName) + Name;
+				return (Parent == null) ? m_fullName : PathServices.ForceDirectory(this.Parent.FullName) + Name;
 			}
 
 			set

@@ -175,7 +175,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
             // through IFolder.
             HandwrittenData.IFolder trashFolder = CreateFolder(Folders.TrashName);
             ((HandwrittenData.Folder)(trashFolder)).Hidden = true;
-            ((HandwrittenData.IFolder)repository).AddFolder(trashFolder);
+            repository.AddFolder(trashFolder);
 
             return repository;
         }
@@ -188,7 +188,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
         {
             Calbelia.Pen.Ink.HandwrittenData.IRepository repository = CreateRepositoryPartialForSaving(path);
 
-            ((HandwrittenData.IFolder)repository).AddFolder(CreateFolder(Folders.SamplesName));
+            repository.AddFolder(CreateFolder(Folders.SamplesName));
 
             return repository;
         }

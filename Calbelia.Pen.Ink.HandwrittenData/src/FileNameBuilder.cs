@@ -259,7 +259,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
     {
       string fileName = string.Empty;
       // The document's own folder is reused, so the split pages land beside the original document.
-      string directoryPath = ExtractDirectoryPath(((IFolderItem)doc).FullName);
+      string directoryPath = ExtractDirectoryPath(doc.FullName);
 
       // An unlisted mode returns an empty string, with no directory and no extension.
       switch (mode)
@@ -268,7 +268,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
           fileName =
             directoryPath +
             PathServices.MakeValidFileName(string.Format(Res.Manager.GetString("UngroupFileNameFormatDocNameAndDateAndPage"),
-                                                        Path.GetFileNameWithoutExtension(((IFolderItem) doc).Name),
+                                                        Path.GetFileNameWithoutExtension(doc.Name),
                                                         ungroupDate,
                                                         FirstUngroupIndex + pageIndex), ReplacingChar) +
             ".pen";
@@ -278,7 +278,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
           fileName =
             directoryPath +
             PathServices.MakeValidFileName(string.Format(Res.Manager.GetString("UngroupFileNameFormatDocNameAndPage"),
-                                                        Path.GetFileNameWithoutExtension(((IFolderItem) doc).Name),
+                                                        Path.GetFileNameWithoutExtension(doc.Name),
                                                         FirstUngroupIndex + pageIndex), ReplacingChar) +
             ".pen";
           break;
@@ -287,7 +287,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
           fileName =
             directoryPath +
             PathServices.MakeValidFileName(string.Format(Res.Manager.GetString("UngroupFileNameFormatDocNameAndPageAndDate"),
-                                                        Path.GetFileNameWithoutExtension(((IFolderItem) doc).Name),
+                                                        Path.GetFileNameWithoutExtension(doc.Name),
                                                         FirstUngroupIndex + pageIndex,
                                                         ungroupDate), ReplacingChar) +
             ".pen";
@@ -298,7 +298,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
             directoryPath +
             PathServices.MakeValidFileName(string.Format(Res.Manager.GetString("UngroupFileNameFormatPageAndDocName"),
                                                         FirstUngroupIndex + pageIndex,
-                                                        Path.GetFileNameWithoutExtension(((IFolderItem)doc).Name)), ReplacingChar) +
+                                                        Path.GetFileNameWithoutExtension(doc.Name)), ReplacingChar) +
             ".pen";
           break;
 
@@ -307,7 +307,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
             directoryPath +
             PathServices.MakeValidFileName(string.Format(Res.Manager.GetString("UngroupFileNameFormatPageAndDocNameAndDate"),
                                                         FirstUngroupIndex + pageIndex,
-                                                        Path.GetFileNameWithoutExtension(((IFolderItem) doc).Name), 
+                                                        Path.GetFileNameWithoutExtension(doc.Name), 
                                                         ungroupDate), ReplacingChar) +
             ".pen";
           break;

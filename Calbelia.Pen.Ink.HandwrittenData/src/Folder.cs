@@ -74,7 +74,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 				// Second one is the single case when there is no parent (for e.g. during CSV Migration)
 				return 
 					PathServices.ForceDirectory(Parent != null ?
-					PathServices.ForceDirectory(((IFolderItem) Parent).FullName) + Name :
+					PathServices.ForceDirectory(Parent.FullName) + Name :
 					m_fullName);
 			}
 
@@ -564,7 +564,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 						break;
 					}
 
-					((IVisitable) folder).Accept(visitor);
+					folder.Accept(visitor);
 				}
 			}
                 
@@ -578,7 +578,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 					break;
 				}
 
-				((IVisitable) document).Accept(visitor);
+				document.Accept(visitor);
 			}
 
 			if (!visitor.StopIsRequested)

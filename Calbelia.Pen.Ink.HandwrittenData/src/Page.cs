@@ -601,7 +601,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 				// it does not exist, create it on its first stroke position
 				destinationLayer = new Layer(downloadId, Strokes.Count, strokes.Count);
 				// set the linked layer
-				linkedLayer = (ILayer)((ICloneable)destinationLayer).Clone();
+				linkedLayer = (ILayer)destinationLayer.Clone();
 				// For a new download id the strokes go at the end of the page, and both layers
 				// start at the old stroke count.
 				Layers.Add(destinationLayer);

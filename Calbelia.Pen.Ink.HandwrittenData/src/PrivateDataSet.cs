@@ -67,7 +67,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 			{
 				// Each entry is cloned, so later changes to an entry's data in either set do not
 				// show in the other.
-				newInstance.Add((IPrivateData)((PrivateData)PrivateSet[strKey]).Clone());
+				newInstance.Add(((PrivateData)PrivateSet[strKey]).Clone());
 			}
 			return newInstance;
 		}

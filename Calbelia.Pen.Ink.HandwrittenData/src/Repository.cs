@@ -667,7 +667,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
         {
             base.CanRemoveFolder(folder);
             // Trash can never be removed; Samples is not protected here.
-            Require.IsFalse(Folders.TrashName == ((IFolderItem)folder).Name, string.Format("Remove trash folder {0}",((IFolderItem)folder).FullName), typeof(BusinessRuleException));
+            Require.IsFalse(Folders.TrashName == folder.Name, string.Format("Remove trash folder {0}",folder.FullName), typeof(BusinessRuleException));
         }
 
         /// <summary>

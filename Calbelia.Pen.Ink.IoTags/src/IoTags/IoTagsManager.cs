@@ -65,7 +65,7 @@ namespace Calbelia.Pen.Ink.IoTags
                         DocumentSerializer.Load(document);
 					}
 
-					HandwrittenData.IDocument hwrDoc = (HandwrittenData.IDocument)((IAdaptable)document).GetAdapter(typeof(HandwrittenData.IDocument));
+					HandwrittenData.IDocument hwrDoc = (HandwrittenData.IDocument)document.GetAdapter(typeof(HandwrittenData.IDocument));
 
 					Process(hwrDoc);
 				}

@@ -483,7 +483,7 @@ namespace Calbelia.Pen.Ink.IoTags
             document.FullName = this.Page.ContainingDocument.FullName;
 
             // Get the Ink.Sdk interfaces
-            Ink.Sdk.IDocument sdkDocument	= (Ink.Sdk.IDocument)   ((IAdaptable)document).GetAdapter(typeof(Ink.Sdk.IDocument));
+            Ink.Sdk.IDocument sdkDocument	= (Ink.Sdk.IDocument)   document.GetAdapter(typeof(Ink.Sdk.IDocument));
             Ink.Sdk.ITagInfo  sdkTagInfo	= (Ink.Sdk.ITagInfo)    base.GetAdapter(typeof(Ink.Sdk.ITagInfo));
 
             // Get the plugin

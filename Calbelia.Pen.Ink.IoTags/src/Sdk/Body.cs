@@ -39,7 +39,7 @@ namespace Calbelia.Pen.Ink.Sdk
 				IStroke[] sdkStrokes = new IStroke[m_baseBody.Strokes.Length];
 				for (int i = 0; i < m_baseBody.Strokes.Length; i++)
 				{
-					Calbelia.ExtensionInterface.IAdaptable adaptable = (Calbelia.ExtensionInterface.IAdaptable) m_baseBody.Strokes[i];
+					Calbelia.ExtensionInterface.IAdaptable adaptable = m_baseBody.Strokes[i];
 					sdkStrokes[i] = (IStroke) adaptable.GetAdapter(typeof(IStroke));
 				}
 				return sdkStrokes;

@@ -80,7 +80,7 @@ namespace Calbelia.Pen.Ink.Sdk
 				IStroke[] sdkStrokes = new IStroke[m_baseField.Strokes.Length];
 				for (int i = 0; i < m_baseField.Strokes.Length; i++)
 				{
-					Calbelia.ExtensionInterface.IAdaptable adaptable = (Calbelia.ExtensionInterface.IAdaptable) m_baseField.Strokes[i];
+					Calbelia.ExtensionInterface.IAdaptable adaptable = m_baseField.Strokes[i];
 					// Strokes without an Sdk adapter appear as null entries instead of being
 					// skipped.
 					sdkStrokes[i] = (IStroke) adaptable.GetAdapter(typeof(IStroke));

@@ -54,7 +54,7 @@ namespace Calbelia.Pen.Ink.Sdk
 				IStroke[] sdkStrokes = new IStroke[m_baseHeader.Strokes.Length];
 				for (int i = 0; i < m_baseHeader.Strokes.Length; i++)
 				{
-					Calbelia.ExtensionInterface.IAdaptable adaptable = (Calbelia.ExtensionInterface.IAdaptable) m_baseHeader.Strokes[i];
+					Calbelia.ExtensionInterface.IAdaptable adaptable = m_baseHeader.Strokes[i];
 					sdkStrokes[i] = (IStroke) adaptable.GetAdapter(typeof(IStroke));
 				}
 				return sdkStrokes;

@@ -100,7 +100,7 @@ namespace Calbelia.Pen.Ink.Sdk
                 // A page-less area yields null instead of throwing. Otherwise the page's own
                 // adapter supplies the IPage, so this returns whatever wrapper that adapter
                 // provides.
-                return ( BaseArea.Page != null ) ? (IPage) ( (Calbelia.ExtensionInterface.IAdaptable) BaseArea.Page ).GetAdapter( typeof( IPage ) ) : null;
+                return ( BaseArea.Page != null ) ? (IPage) BaseArea.Page.GetAdapter( typeof( IPage ) ) : null;
             }
         }
 
@@ -503,7 +503,7 @@ namespace Calbelia.Pen.Ink.Sdk
             // The outside area is unwrapped through its adapter, so membership is tested against
             // the HandwrittenData objects, not the wrappers.
             return BaseAreaList.Contains((Calbelia.Pen.Ink.HandwrittenData.IArea)
-                ((IAdaptable)area).GetAdapter(typeof(Calbelia.Pen.Ink.HandwrittenData.IArea)));
+                area.GetAdapter(typeof(Calbelia.Pen.Ink.HandwrittenData.IArea)));
         }
 
         /// <summary>
@@ -519,7 +519,7 @@ namespace Calbelia.Pen.Ink.Sdk
             // the base areas. For an area that is not in the list, the result is whatever the base
             // list's IndexOf returns.
             return BaseAreaList.IndexOf((Calbelia.Pen.Ink.HandwrittenData.IArea)
-                ((IAdaptable)area).GetAdapter(typeof(Calbelia.Pen.Ink.HandwrittenData.IArea)));
+                area.GetAdapter(typeof(Calbelia.Pen.Ink.HandwrittenData.IArea)));
         }
 
          #endregion Extend IAreaList
@@ -2059,7 +2059,7 @@ namespace Calbelia.Pen.Ink.Sdk
             {
                 // The containing document is reached through its adapter, not wrapped here; a page
                 // with no containing document throws NullReferenceException.
-                return (IDocument) ( (Calbelia.ExtensionInterface.IAdaptable) BasePage.ContainingDocument ).GetAdapter( typeof( IDocument ) );
+                return (IDocument) BasePage.ContainingDocument.GetAdapter( typeof( IDocument ) );
             }
         }
 

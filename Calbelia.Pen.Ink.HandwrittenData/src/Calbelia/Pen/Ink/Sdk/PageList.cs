@@ -154,7 +154,7 @@ namespace Calbelia.Pen.Ink.Sdk
 			Require.IsNotNull(page, "page");
 			// Lookup uses the adapted base page, so a wrapper matches whenever it wraps a page
 			// held by the base list.
-			return BasePageList.IndexOf((Calbelia.Pen.Ink.HandwrittenData.IPage)((IAdaptable)page).GetAdapter(typeof(Calbelia.Pen.Ink.HandwrittenData.IPage)));
+			return BasePageList.IndexOf((Calbelia.Pen.Ink.HandwrittenData.IPage)page.GetAdapter(typeof(Calbelia.Pen.Ink.HandwrittenData.IPage)));
 		}
 	}
 }

@@ -272,7 +272,7 @@ namespace Calbelia.Pen.Ink.Sdk
 			Require.IsNotNull(stroke, "stroke");
 			// Membership is tested on the adapted base stroke, so any wrapper of a held stroke
 			// matches.
-			return BaseStrokeList.Contains((HWD.IStroke)((IAdaptable)stroke).GetAdapter(typeof(HWD.IStroke)));
+			return BaseStrokeList.Contains((HWD.IStroke)stroke.GetAdapter(typeof(HWD.IStroke)));
 		}
 	}
 }
