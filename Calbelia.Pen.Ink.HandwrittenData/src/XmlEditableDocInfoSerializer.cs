@@ -562,7 +562,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
             // MinValue.
             if (toDoDueDate != DateTime.MinValue)
             {
-                m_writer.WriteString(toDoDueDate.ToString("d", m_formatProvider));
+                m_writer.WriteString(toDoDueDate.ToString(XmlTags.EditableDocInfoNode.ToDoDueDateNode.FORMAT, m_formatProvider));
             }
 			m_writer.WriteEndElement();
 		}
@@ -578,7 +578,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 			m_writer.WriteStartElement( XmlTags.EditableDocInfoNode.CalendarDateNode.Name );
             if (date != DateTime.MinValue)
             {
-                m_writer.WriteString(date.ToString("d", m_formatProvider));
+                m_writer.WriteString(date.ToString(XmlTags.EditableDocInfoNode.CalendarDateNode.FORMAT, m_formatProvider));
             }
 			m_writer.WriteEndElement();
 		}
@@ -599,7 +599,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
                 // Only the Hours and Minutes components are used, so days and seconds in the span
                 // are lost; for example 1 day 2 hours is written as 02:00.
                 DateTime calendarTimeFull = new DateTime(1, 1, 1, startTime.Hours, startTime.Minutes, 0);
-                m_writer.WriteString(calendarTimeFull.ToString("t", m_formatProvider));    
+                m_writer.WriteString(calendarTimeFull.ToString(XmlTags.EditableDocInfoNode.CalendarStartTimeNode.FORMAT, m_formatProvider));    
             }
 			m_writer.WriteEndElement();
 		}
@@ -620,7 +620,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
                 // Same as the start time: days and seconds in the span are dropped, and only the
                 // clock time in the fixed culture is written.
                 DateTime calendarTimeFull = new DateTime(1, 1, 1, endTime.Hours, endTime.Minutes, 0);
-                m_writer.WriteString(calendarTimeFull.ToString("t", m_formatProvider));    
+                m_writer.WriteString(calendarTimeFull.ToString(XmlTags.EditableDocInfoNode.CalendarEndTimeNode.FORMAT, m_formatProvider));    
             }
 
 			m_writer.WriteEndElement();

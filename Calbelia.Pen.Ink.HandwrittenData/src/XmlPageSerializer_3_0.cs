@@ -33,7 +33,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
         public override IPage Read ( ModelType model)
 		{
 			// Pre-conditions
-			Require.AreEqual ("Page", this.m_reader.Name);
+			Require.AreEqual (XmlTags.PageNode.Name, this.m_reader.Name);
 			Require.AreEqual (XmlNodeType.Element, this.m_reader.NodeType);
 
 			// Local variables

@@ -109,7 +109,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 			// Callers must position the reader on the opening PrivateData element; the loop below
 			// depends on starting there.
 			Require.IsTrue( null != m_reader );
-			Require.AreEqual( "PrivateData", m_reader.Name );
+			Require.AreEqual( XmlTags.PrivateDataNode.Name, m_reader.Name );
 			Require.AreEqual( XmlNodeType.Element, m_reader.NodeType );
 			// This loop will loop through the children on "PrivateData" and will leave on  "PrivateData" ( the end node )
 			PrivateData privateData = new PrivateData();
