@@ -288,7 +288,7 @@ namespace Calbelia.Pen.HandwritingRecognition
         /// <returns>The recognized string.</returns>
         protected override string RecognizeTag(IAreaStrokeList strokes, IPage page, StringSet definedTags, IRecognitionSegment wholeTextSegment)
         {
-            string replExp = GetTagRexExp(definedTags);
+            string replExp = GetTagRegExp(definedTags);
             string tag = RecognizeCustomField(strokes, page, ContentType.TextLowerCase, wholeTextSegment, replExp);
             // The engine's tag markers become the surrounding characters the callers look for.
             foreach (Calbelia.Pen.Ink.HandwrittenData.IRecognitionCandidate candidate in wholeTextSegment.Candidates)
@@ -392,13 +392,12 @@ namespace Calbelia.Pen.HandwritingRecognition
              }
         }
 
-        private string GetTagRexExp(StringSet definedTags)
+        private string GetTagRegExp(StringSet definedTags)
         {
             // The tag pattern accepts any text, or upper-case letters each followed by an optional
             // space and wrapped between two fixed marker characters. The definedTags argument is
             // not used, so every call builds the same pattern.
-            string replExp = string.Format(".*|{0}([A-Z] ?)+{1}", "\uDB80\uDC00", "\uDB80\uDC01");
-            return replExp;
+            return string.Format(".*|{0}([A-Z] ?)+{1}", VisionObjectsConfiguration.OpenSurroundingUTF16Char, VisionObjectsConfiguration.CloseSurroundingUTF16Char);
         }
 
         /// <summary>
