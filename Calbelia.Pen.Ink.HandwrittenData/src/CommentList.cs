@@ -102,8 +102,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		{
 			
 			// Throws if index and count do not describe a range inside the list.
-			IComment[] aComments = (IComment[])Comments.GetRange(index, count).ToArray(typeof(IComment));
-			return aComments;
+			return (IComment[])Comments.GetRange(index, count).ToArray(typeof(IComment));
 		}
 
 		public bool Contains(IComment comment) 

@@ -40,14 +40,9 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		{
 			get
 			{
-				// The value is read but never used; the culture is only looked up here.
-				string buggingResource = Thread.CurrentThread.CurrentUICulture.ToString();
-
 				// Resolved per call against the current UI culture, so the name follows culture
 				// changes.
-				string resource = Resources.Manager.GetString(AllNameId);
-
-				return resource;
+				return Resources.Manager.GetString(AllNameId);
 			}
 		}
 

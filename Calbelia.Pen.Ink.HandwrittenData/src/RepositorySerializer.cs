@@ -240,8 +240,6 @@ namespace Calbelia.Pen.Ink.HandwrittenData
       {
           foreach (string dirName in Directory.GetDirectories(RootPath))
           {
-              DirectoryInfo folderInfo = new DirectoryInfo(dirName);
-
               // If the folder is not known yet and is accessible.
               if (repository.ContainsFolder(dirName) == false && !FileServices.IsAccessRefused(dirName))
               {

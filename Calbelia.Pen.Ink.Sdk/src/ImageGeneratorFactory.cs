@@ -11,16 +11,14 @@ namespace Calbelia.Pen.Ink.Sdk
         {
             Require.IsNotNull(page, "page");
 
-            IImageGeneration imageGen = new PageImageGenerator(page);
-            return imageGen;
+            return new PageImageGenerator(page);
         }
 
         public static IImageGeneration Create(Calbelia.Pen.Ink.Sdk.IArea area)
         {
             Require.IsNotNull(area, "area");
 
-            IImageGeneration imageGen = new AreaImageGenerator(area);
-            return imageGen;
+            return new AreaImageGenerator(area);
         }
     }
 }
