@@ -102,7 +102,7 @@ namespace Calbelia.Pen.HandwritingRecognition
 
             foreach( Calbelia.Pen.Ink.HandwrittenData.IPage page in document.Pages )
             {
-              Controller.RecognitionType recognition = GetNeededRecognititionType(page);
+              Controller.RecognitionType recognition = GetNeededRecognitionType(page);
               if( Controller.RecognitionType.None != recognition )
               {
                 // Still some recognition bits which should be recognized on this page
@@ -116,7 +116,7 @@ namespace Calbelia.Pen.HandwritingRecognition
             {
               foreach( Calbelia.Pen.Ink.HandwrittenData.IPage page in document.Pages )
               {
-                Controller.RecognitionType recognition = GetNeededRecognititionType(page);
+                Controller.RecognitionType recognition = GetNeededRecognitionType(page);
                 if( Controller.RecognitionType.None != recognition )
                 {
                   // Still some recognition bits which should be recognized on this page
@@ -156,14 +156,14 @@ namespace Calbelia.Pen.HandwritingRecognition
 
     #endregion
 
-    #region GetNeededRecognititionType
+    #region GetNeededRecognitionType
 
     /// <summary>
     /// Builds a mask from areas still flagged dirty: any dirty character-box area adds
     /// IsolatedCharacters, any dirty cursive area adds CursiveHandwriting, so a page with both
     /// yields the combined value 3.
     /// </summary>
-    private Controller.RecognitionType GetNeededRecognititionType(Calbelia.Pen.Ink.HandwrittenData.IPage page)
+    private Controller.RecognitionType GetNeededRecognitionType(Calbelia.Pen.Ink.HandwrittenData.IPage page)
     {
       Controller.RecognitionType recognitionType = Controller.RecognitionType.None;
       foreach( Calbelia.Pen.Ink.HandwrittenData.IArea area in page.Areas )

@@ -200,13 +200,13 @@ namespace Calbelia.Pen.HandwritingRecognition
         //================= User lexicon ===============
         if (VisionObjectsConfiguration.AttachUserLexicon(m_id.RecognitionStyle, m_id.ContentType.ToString()))
         {
-          LexiconsManager anManager = LexiconsManager.GetManager();
-          anManager.Refresh();
+          LexiconsManager lexiconsManager = LexiconsManager.GetManager();
+          lexiconsManager.Refresh();
           // A StringSet is used to merge the lexicons, so a word found in several lexicons ends up
           // in the merged list only once.
           StringSet allWords = new StringSet();
           // Merge all lexicons
-          foreach (ILexicon lexicon in anManager.Lexicons)
+          foreach (ILexicon lexicon in lexiconsManager.Lexicons)
           {
             allWords.AddRange(lexicon.Words);
           }
@@ -450,8 +450,8 @@ namespace Calbelia.Pen.HandwritingRecognition
         for(int j=0; j < wordResultUnit[i].Count; j++)
         {
           // Give candidates in the order of their score.
-          IRecognitionCandidate icw = Factory.CreateRecognitionCandidate(wordResultUnit[i].Candidates[j].pText, wordResultUnit[i].Candidates[j].Score);
-          wordSegment.Candidates.Add(icw);
+          IRecognitionCandidate candidate = Factory.CreateRecognitionCandidate(wordResultUnit[i].Candidates[j].pText, wordResultUnit[i].Candidates[j].Score);
+          wordSegment.Candidates.Add(candidate);
         }
         lineSegment.SubSegments.Add(wordSegment);
       }
@@ -557,8 +557,8 @@ namespace Calbelia.Pen.HandwritingRecognition
         for(int j=0; j < wordResult.Count; j++)
         {
           // Give candidates in the order of their score.
-          IRecognitionCandidate icw = Factory.CreateRecognitionCandidate(wordResult.Candidates[j].pText, wordResult.Candidates[j].Score);
-          wordSegment.Candidates.Add(icw);
+          IRecognitionCandidate candidate = Factory.CreateRecognitionCandidate(wordResult.Candidates[j].pText, wordResult.Candidates[j].Score);
+          wordSegment.Candidates.Add(candidate);
         }
         lineSegment.SubSegments.Add(wordSegment);
 

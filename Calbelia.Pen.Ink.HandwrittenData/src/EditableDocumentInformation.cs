@@ -648,11 +648,11 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		/// The hour in 24-hour form, from the last modified of the prefix's am and pm areas: pm adds
 		/// 12 hours, except that 12 pm stays noon, and 12 am is midnight.
 		/// </summary>
-		private static int To24Hour(int hour, IArea area12, string prefix)
+		private static int To24Hour(int hour, IArea amPmArea, string prefix)
 		{
-			if (area12 != null && area12.Name == prefix + "pm" && hour != 12)
+			if (amPmArea != null && amPmArea.Name == prefix + "pm" && hour != 12)
 				return hour + 12;
-			if (area12 != null && area12.Name == prefix + "am" && hour == 12)
+			if (amPmArea != null && amPmArea.Name == prefix + "am" && hour == 12)
 				return 0;
 			return hour;
 		}

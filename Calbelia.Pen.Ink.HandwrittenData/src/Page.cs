@@ -711,12 +711,12 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 			IArea area = Areas[areaName];
 
 			// loop on destinationLayers to compute number of strokes in area
-			int stroketNumber = 0;
+			int strokeCount = 0;
 			// The total computed here is not used to size or check the result.
 			foreach (ILayer layer in area.Layers)
 			{
 				// add to stroke number
-				stroketNumber += layer.StrokesCount;
+				strokeCount += layer.StrokesCount;
 			}
 
 			// now, loop on destinationLayers

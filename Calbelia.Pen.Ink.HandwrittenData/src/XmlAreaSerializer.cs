@@ -113,14 +113,14 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 				m_areaName = m_reader.Value;
 				m_reader.MoveToElement();
 
-				// Despite its name this flag is true while reading continues; it turns false at
+				// True while reading continues; it turns false at
 				// the Area end tag.
-				bool hasReachedEndOfArea = true;
+				bool insideArea = true;
 				// account for empty areas (e.g. when a user draws only in a drawing area)
 				if (!m_reader.IsEmptyElement)
 				{
 					// An empty Area element has no end tag, so no read loop is run for it.
-					while (hasReachedEndOfArea && m_reader.Read())
+					while (insideArea && m_reader.Read())
 						
 						switch (m_reader.Name)
 						{
@@ -135,7 +135,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 							
 							// Any node named Area ends the loop, which here is the Area end tag.
 							case XmlTags.AreaNode.Name:
-								hasReachedEndOfArea=false;
+								insideArea=false;
 								break;
 						}
 				}
@@ -150,8 +150,8 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 			Require.AreEqual(XmlNodeType.Element, m_reader.NodeType);
 
 			// True while reading continues; set false at the Strokes end tag.
-			bool hasReachedEndOfStrokesNode = true;
-			while (hasReachedEndOfStrokesNode && m_reader.Read())
+			bool insideStrokesNode = true;
+			while (insideStrokesNode && m_reader.Read())
 			{
 				switch (m_reader.Name)
 				{
@@ -174,7 +174,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 						break;
 						
 					case XmlTags.AreaNode.StrokesNode.Name:
-						hasReachedEndOfStrokesNode = false;
+						insideStrokesNode = false;
 						break;
 					default:
 						break;

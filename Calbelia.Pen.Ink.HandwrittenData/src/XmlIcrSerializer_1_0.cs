@@ -168,13 +168,13 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 
       m_writer.WriteStartElement(XmlTags.IcrNode.FieldsNode.Name);
 
-      foreach ( IArea aera in page.Areas )
+      foreach ( IArea area in page.Areas )
       {
         // Only areas that carry a recognition result are written, so areas without one produce no
         // Field element.
-        if (aera.CustomAttributes.Contains("calbelia_recognition_result"))
+        if (area.CustomAttributes.Contains("calbelia_recognition_result"))
         {
-          WriteIcrFieldNode(aera.Name, aera.CustomAttributes["calbelia_recognition_result"]);
+          WriteIcrFieldNode(area.Name, area.CustomAttributes["calbelia_recognition_result"]);
         }
       }
 

@@ -174,23 +174,23 @@ namespace Calbelia.Pen.Ink.IoTags
 
             int iFirst = 0;
             int iLast = Strokes.Length - 1;
-            ArrayList ranges1 = new ArrayList();
+            ArrayList splitRanges = new ArrayList();
             foreach (IndexRange range in result)
             {
                 // Consecutive separators, or a separator at index 0, give a zero-length range
                 // here.
                 iLast = range.FirstIndex - 1;
-                ranges1.Add(new IndexRange(iFirst, iLast - iFirst + 1));
+                splitRanges.Add(new IndexRange(iFirst, iLast - iFirst + 1));
                 iFirst = range.LastIndex + 1;
             }
             // Trailing strokes after the last separator form a final range; if there are none, no
             // empty range is added.
             if (iFirst <= Strokes.Length - 1)
             {
-                ranges1.Add(new IndexRange(iFirst, Strokes.Length - iFirst));
+                splitRanges.Add(new IndexRange(iFirst, Strokes.Length - iFirst));
             }
 
-            return (IndexRange[])ranges1.ToArray(typeof(IndexRange));
+            return (IndexRange[])splitRanges.ToArray(typeof(IndexRange));
         }
 
 

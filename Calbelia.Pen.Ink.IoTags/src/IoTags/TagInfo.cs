@@ -131,8 +131,8 @@ namespace Calbelia.Pen.Ink.IoTags
 
                 // Both recognitions must run first because the plugin reads the recognized text
                 // through the exported tag.
-                string pluinId = GetCandidatePluginId(exportPreferences);
-                ExecuteAction(pluinId);
+                string pluginId = GetCandidatePluginId(exportPreferences);
+                ExecuteAction(pluginId);
             }
             catch (Exception e)
             {
