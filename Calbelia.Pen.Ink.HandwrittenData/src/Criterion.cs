@@ -31,7 +31,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		/// <summary>The already existing document was successfully updated.</summary>
 		Updated,
 
-		// Names other parts use for the same states.
+		// Names other projects use for the same states.
 		/// <summary>Same as <see cref="New"/>.</summary>
 		CreationSucceeded = New,
 		/// <summary>Same as <see cref="Updated"/>.</summary>

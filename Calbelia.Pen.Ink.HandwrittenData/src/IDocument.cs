@@ -28,7 +28,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		/// <summary>For a full access to the document (new data insertion).</summary>
 		All,
 
-		// Names other parts use for the same models.
+		// Names other projects use for the same models.
 		/// <summary>Nothing is loaded: the document keeps what it holds.</summary>
 		None = NameOnly,
 		/// <summary>Organizer list and cache: summary only.</summary>

@@ -44,7 +44,7 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 		/// <summary>Norwegian.</summary>
 		Norway = 1024,
 
-		// Names other parts use for the same languages.
+		// Names other projects use for the same languages.
 		/// <summary>Same as <see cref="None"/>.</summary>
 		Undefined = None,
 		/// <summary>Same as <see cref="None"/>.</summary>

@@ -21,7 +21,7 @@ namespace Calbelia.Pen.Ink.Sdk
 		/// <summary>Inverted Landscape orientation.</summary>
 		Angle_270 = 270,
 
-		// Names other parts use for the same angles (the value is the angle in degrees).
+		// Names other projects use for the same angles (the value is the angle in degrees).
 		/// <summary>Same as <see cref="Angle_0"/>.</summary>
 		Zero = Angle_0,
 		/// <summary>Same as <see cref="Angle_0"/>.</summary>
