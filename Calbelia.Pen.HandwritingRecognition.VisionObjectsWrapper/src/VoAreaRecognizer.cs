@@ -127,9 +127,9 @@ namespace Calbelia.Pen.HandwritingRecognition.VisionObjectsWrapper
             byte[] buffer = utf8encoding.GetBytes(word);
 
             *length = buffer.Length;
-            IntPtr pinned = System.Runtime.InteropServices.Marshal.AllocHGlobal(buffer.Length);
-            System.Runtime.InteropServices.Marshal.Copy(buffer, 0, pinned, buffer.Length);
-            return pinned;
+            IntPtr utf8 = System.Runtime.InteropServices.Marshal.AllocHGlobal(buffer.Length);
+            System.Runtime.InteropServices.Marshal.Copy(buffer, 0, utf8, buffer.Length);
+            return utf8;
         }//StringToUtf8
 
         /* Inherited slots */
