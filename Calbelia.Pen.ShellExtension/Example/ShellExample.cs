@@ -1,4 +1,4 @@
-// The file manager's part for the shell extension (066): the Windows shell cannot be had here, so this
+// The file manager's part for the shell extension (Calbelia.Pen.ShellExtension): the Windows shell cannot be had here, so this
 // program does what it does with a selection of .pen files. It asks the column provider for each column and its value
 // of the first file and loads that file into the info tip and the thumbnail extractor, printing what comes back and
 // writing the thumbnail as a PNG image; then it initializes the context menu with the files (the shell's data object

@@ -28,7 +28,7 @@ namespace Calbelia.Pen.ShellExtension
             *ppwszTip = null;
             try
             {
-                // The labels are the extension's strings, added to 073's manager by its Resources.
+                // The labels are the extension's strings, added to Calbelia.Pen's manager by its Resources.
                 RuntimeHelpers.RunClassConstructor(typeof(Resources).TypeHandle);
 
                 IDocument document = m_serializer.Load(this.FileName, ModelType.InformationOnly);

@@ -28,7 +28,7 @@ namespace Calbelia.Pen.ShellExtension
         {
             try
             {
-                // The menu texts are the extension's strings, added to 073's manager by its Resources.
+                // The menu texts are the extension's strings, added to Calbelia.Pen's manager by its Resources.
                 RuntimeHelpers.RunClassConstructor(typeof(Resources).TypeHandle);
 
                 m_cmds = new ArrayList();
