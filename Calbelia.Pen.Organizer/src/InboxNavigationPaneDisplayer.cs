@@ -46,7 +46,7 @@ namespace Calbelia.Pen.Organizer{
 			{
 				ListViewItem lvItem = new ListViewItem(Path.GetFileName(document.Name));
 				lvItem.Tag = new DocumentTag(document);
-				lvItem.ImageIndex = (int)GetImageIndex(document);
+				lvItem.ImageIndex = GetImageIndex(document);
 				// "Unknown" stays only if Require.Fail returns instead of throwing.
 				string status = "Unknown";
 				// Creating, New and CreationFailed count as new downloads; Updating, Updated and

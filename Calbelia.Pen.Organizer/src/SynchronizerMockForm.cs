@@ -70,9 +70,9 @@ namespace Calbelia.Pen.Organizer
     /// </summary>
     protected void Reset()
     {
-      ((DocumentSet)m_documentSet).NewDocuments = new string[0];
-      ((DocumentSet)m_documentSet).FailedDocuments = new string[0];
-      ((DocumentSet)m_documentSet).UpdatedDocuments = new string[0];
+      m_documentSet.NewDocuments = new string[0];
+      m_documentSet.FailedDocuments = new string[0];
+      m_documentSet.UpdatedDocuments = new string[0];
       m_newDocumentCreated = m_newDocumentStarted = m_newDocumentCompleted = false;
       m_updatedDocumentCreated = m_updatedDocumentStarted = m_updatedDocumentCompleted = false;
       m_updatedBelowDocumentCreated = m_updatedBelowDocumentStarted = m_updatedBelowDocumentCompleted = false;
@@ -342,13 +342,13 @@ namespace Calbelia.Pen.Organizer
     /// </summary>
     private void GetDocumentSet()
     {
-      ((DocumentSet)m_documentSet).NewDocuments = (bool)m_new.Checked ? new string[] { m_newTargetPath } : new string[0];
+      m_documentSet.NewDocuments = m_new.Checked ? new string[] { m_newTargetPath } : new string[0];
       if (m_updatedInRepository.Checked)
-        ((DocumentSet)m_documentSet).UpdatedDocuments = new string[] { m_updatedTargetPath };
+        m_documentSet.UpdatedDocuments = new string[] { m_updatedTargetPath };
       else if (m_updatedBelowRepository.Checked)
-        ((DocumentSet)m_documentSet).UpdatedDocuments = new string [] {m_updatedBelowTargetPath};
+        m_documentSet.UpdatedDocuments = new string [] {m_updatedBelowTargetPath};
       else 
-        ((DocumentSet)m_documentSet).UpdatedDocuments = new string[0];
+        m_documentSet.UpdatedDocuments = new string[0];
     }
     private void ManageFiles()
     {
@@ -444,7 +444,7 @@ namespace Calbelia.Pen.Organizer
     }
     private void GetLastDocumentSet()
     {
-      m_documentSet.NewDocuments = (bool)m_newDocumentCompleted ? new string[] { m_newTargetPath } : new string[0];
+      m_documentSet.NewDocuments = m_newDocumentCompleted ? new string[] { m_newTargetPath } : new string[0];
       if (m_updatedDocumentCompleted)
         m_documentSet.UpdatedDocuments = new string[] {m_updatedTargetPath};
       else if (m_updatedBelowDocumentCompleted)

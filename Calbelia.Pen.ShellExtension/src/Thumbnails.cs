@@ -24,7 +24,7 @@ namespace Calbelia.Pen.ShellExtension
                 // The request goes through the static manager that all Thumbnails share, and the
                 // bitmap handle comes from its result.
                 m_createAsyncImageManager.Queue(m_asyncImage);
-                *phBmpThumbnail = (void*)m_createAsyncImageManager.GetResult(m_asyncImage);
+                *phBmpThumbnail = m_createAsyncImageManager.GetResult(m_asyncImage);
                 m_asyncImage.Dispose();
                 // A null bitmap handle is reported as failure, so the shell never receives an
                 // empty thumbnail.

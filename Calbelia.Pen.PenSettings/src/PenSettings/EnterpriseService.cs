@@ -993,8 +993,7 @@ namespace Calbelia.Pen.PenSettings
             // Regular expr simple which allow any char inside an inserting text with length of 1.
             string urlCheckPattern = @"^.+$";
             Regex regex = new Regex(urlCheckPattern);
-            bool ok = regex.IsMatch(url);
-            return ok;
+            return regex.IsMatch(url);
         }
 
         /// <summary>

@@ -517,7 +517,7 @@ namespace Calbelia.Pen.PenSettings
 				// user edits are not silently replaced by the pen's values.
 				if (overloadPenEditedData || !m_dataDirty)
 				{
-					IUserData userData = (IUserData)pen.UserData;
+					IUserData userData = pen.UserData;
 					IPostalAddress invoiceAddress = userData.InvoiceAddress;
 					StreetLine1 = invoiceAddress.Street;
 					StreetLine2 = invoiceAddress.Street2;
@@ -546,7 +546,7 @@ namespace Calbelia.Pen.PenSettings
 			// Nothing is written unless a field changed since the last load or apply.
 			if (m_dataDirty)
 			{
-				IUserData userData = (IUserData)pen.UserData;
+				IUserData userData = pen.UserData;
 				IPostalAddress invoiceAddress = userData.InvoiceAddress;
 				invoiceAddress.Street = StreetLine1;
 				invoiceAddress.Street2 = StreetLine2;

@@ -464,7 +464,7 @@ namespace Calbelia.Pen.PenSettings
 					this.m_penSettingsEvent.IsPenDataDirty == false && 
 					pen.PenManager.DockedPenCount == 1)
 				{
-					m_comboBoxPenIds.SelectedIndex = (int) m_comboBoxPenIds.PenToIndex(pen);
+					m_comboBoxPenIds.SelectedIndex = m_comboBoxPenIds.PenToIndex(pen);
 				}
 			}
 		}

@@ -919,8 +919,7 @@ namespace Calbelia.Pen.Settings
 		{
 			string regex = @"^.+$";
 			Regex rx = new Regex(regex);
-			bool match = rx.IsMatch(url);
-			return match;
+			return rx.IsMatch(url);
 		}
 		private void OnEnableControls(IPen pen)
 		{
