@@ -17,6 +17,7 @@ using IDocument = Calbelia.Pen.Ink.HandwrittenData.IDocument;
 using Calbelia.Pen.PageEditor;
 using SelectionType = Calbelia.Pen.PageEditor.Selection.SelectionType;
 using Calbelia.UI.Extensions;
+using Calbelia.Win32.Constants;
 
 namespace Calbelia.Pen.Organizer
 {
@@ -2462,7 +2463,7 @@ namespace Calbelia.Pen.Organizer
 					break;
 				// Clears the contextual help shown while a menu item was highlighted, so stale
 				// text does not linger after the menu closes.
-				case 0x0212: // WM_EXITMENULOOP
+				case (int)WindowMessage.ExitMenuLoop:
 					// We reset the text of the menu contextual help.
 					ContextualHelpPanel.Text = string.Empty;
 					break;

@@ -48,7 +48,7 @@ namespace Calbelia.Pen.ShellExtension
 
 		public virtual int IsDirty()
 		{
-			return unchecked((int)0x80004001); //E_NOTIMPL
+			return ComErrors.E_NOTIMPL;
 		}
 
 		public string FileName
