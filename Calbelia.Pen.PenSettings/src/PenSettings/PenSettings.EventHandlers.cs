@@ -936,12 +936,12 @@ namespace Calbelia.Pen.PenSettings
 
 			// The event subscriptions are made last, after all handlers and controls are wired, so
 			// that no event arrives before the form is ready for it.
-			EventReceiver receiver = EventReceiver.Get(m_engine);
-			receiver.Subscribe(new EventHandler(OnDeviceEngineSubscribe));
-			EventReceiver receiver2 = EventReceiver.Get(m_engine.PenManager);
-			receiver2.Subscribe(new EventHandler(OnPenManagerSubscribe));
-			EventReceiver receiver3 = EventReceiver.Get(m_engine.Synchronizer);
-			receiver3.Subscribe(new EventHandler(OnSynchronizerSubscribe));
+			EventReceiver engineReceiver = EventReceiver.Get(m_engine);
+			engineReceiver.Subscribe(new EventHandler(OnDeviceEngineSubscribe));
+			EventReceiver penManagerReceiver = EventReceiver.Get(m_engine.PenManager);
+			penManagerReceiver.Subscribe(new EventHandler(OnPenManagerSubscribe));
+			EventReceiver synchronizerReceiver = EventReceiver.Get(m_engine.Synchronizer);
+			synchronizerReceiver.Subscribe(new EventHandler(OnSynchronizerSubscribe));
 		}
 
 		#endregion
