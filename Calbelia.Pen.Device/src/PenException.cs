@@ -70,7 +70,7 @@ namespace Calbelia.Pen.Device
 		{
 			get
 			{
-				// LplsError is not declared in this file. Reason maps only its InactivePen and
+				// LplsError is declared in PenNotAvailableException.LplsError.cs. Reason maps only its InactivePen and
 				// PenLocked values.
 				switch (LplsError)
 				{
