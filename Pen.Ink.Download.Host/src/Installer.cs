@@ -138,8 +138,8 @@ namespace Calbelia.Pen.Ink.Download.Host
         private bool Launch
         {
             get {
-                string reboot = Context.Parameters[ "launch" ];
-                return reboot != null && reboot == "1";
+                string launch = Context.Parameters[ "launch" ];
+                return launch != null && launch == "1";
             }
         }
     }
