@@ -59,13 +59,13 @@ namespace Calbelia.Pen.Device.Server
 		{
 			// Stored as an int and cast back, so a stored value outside the enum still casts
 			// without error.
-			get {return (TransferMode)m_device.GetValue(Constants.Device.Entry.TransferMode, (int)Constants.Device.Default.TransferMode);}
+			get {return (TransferMode)m_device.GetValue(Constants.Device.Entry.TransferMode, Constants.Device.Default.TransferMode);}
 			set {m_device.SetValue(Constants.Device.Entry.TransferMode, (int)value);}
 		}
 
 		internal static SynchronizeWhen SynchronizeWhen
 		{
-			get {return (SynchronizeWhen)m_device.GetValue(Constants.Device.Entry.SynchronizeWhen, (int)Constants.Device.Default.SynchronizeWhen);}
+			get {return (SynchronizeWhen)m_device.GetValue(Constants.Device.Entry.SynchronizeWhen, Constants.Device.Default.SynchronizeWhen);}
 			set {m_device.SetValue(Constants.Device.Entry.SynchronizeWhen, (int)value);}
 		}
 

@@ -331,7 +331,7 @@ namespace Calbelia.Pen.Device.Server
 		{
 			try
 			{
-				DateTime	timeStamp = (DateTime)lplsItem.Timestamp;
+				DateTime	timeStamp = lplsItem.Timestamp;
 				return new OutboxItemId(lplsItem.PageAddress, timeStamp);
 			}
 			catch (COMException e)
@@ -373,7 +373,7 @@ namespace Calbelia.Pen.Device.Server
 			{
 				try
 				{
-					return (bool)LplsOutboxItem.Visited;
+					return LplsOutboxItem.Visited;
 				}
 				catch (COMException e)
 				{

@@ -153,7 +153,7 @@ namespace Calbelia.Pen.Device.Server
 			{
 				try
 				{
-					return (DateTime)LplsPage.MinTime;
+					return LplsPage.MinTime;
 				}
 				catch (COMException e)
 				{
@@ -168,7 +168,7 @@ namespace Calbelia.Pen.Device.Server
 			{
 				try
 				{
-					return (DateTime)LplsPage.MaxTime;
+					return LplsPage.MaxTime;
 				}
 				catch (COMException e)
 				{

@@ -259,7 +259,7 @@ namespace Calbelia.Pen.Device.Server
             {
                 // The synchronizee id serves as the key, presumably so the queue holds one item
                 // per device.
-                return this.Synchronizee.Id as object;
+                return this.Synchronizee.Id;
             }
         }
 

@@ -24,238 +24,238 @@ namespace Calbelia.Pen.Device
 			switch ((uint) code)
 			{
 				// Zero means success, so res stays empty.
-				case (uint) 0x00000000:
+				case 0x00000000:
 					break;
-				case (uint) 0x80040305:
+				case 0x80040305:
 					res = Manager.GetString("ErrorEvmetixBadConfig");
 					break;
-				case (uint) 0x80040303:
+				case 0x80040303:
 					res = Manager.GetString("ErrorEvmetixDiskFull");
 					break;
-				case (uint) 0x80040302:
+				case 0x80040302:
 					res = Manager.GetString("ErrorEvmetixDownloadAborted");
 					break;
-				case (uint) 0x80040323:
+				case 0x80040323:
 					res = Manager.GetString("ErrorEvmetixEplsMustReset");
 					break;
-				case (uint) 0x80040324:
+				case 0x80040324:
 					res = Manager.GetString("ErrorEvmetixEplsPatternAlreadyUsed");
 					break;
-				case (uint) 0x80040325:
+				case 0x80040325:
 					res = Manager.GetString("ErrorEvmetixEplsPenNotActive");
 					break;
-				case (uint) 0x80040326:
+				case 0x80040326:
 					res = Manager.GetString("ErrorEvmetixEplsProviderAccessDenied");
 					break;
-				case (uint) 0x8004031A:
+				case 0x8004031A:
 					res = Manager.GetString("ErrorEvmetixGplsAuthenticationFailed");
 					break;
-				case (uint) 0x80040319:
+				case 0x80040319:
 					res = Manager.GetString("ErrorEvmetixGplsBusy");
 					break;
-				case (uint) 0x80040317:
+				case 0x80040317:
 					res = Manager.GetString("ErrorEvmetixGplsEncryptionFailed");
 					break;
-				case (uint) 0x80040327:
+				case 0x80040327:
 					res = Manager.GetString("ErrorEvmetixGplsEplsOnly");
 					break;
-				case (uint) 0x8004031B:
+				case 0x8004031B:
 					res = Manager.GetString("ErrorEvmetixGplsMalFormedResponse");
 					break;
-				case (uint) 0x80040330:
+				case 0x80040330:
 					res = Manager.GetString("ErrorEvmetixGplsPenLockedAdmin");
 					break;
-				case (uint) 0x80040316:
+				case 0x80040316:
 					res = Manager.GetString("ErrorEvmetixGplsPenLockedUser");
 					break;
-				case (uint) 0x80040328:
+				case 0x80040328:
 					res = Manager.GetString("ErrorEvmetixGplsPenUnknown");
 					break;
-				case (uint) 0x8004031D:
+				case 0x8004031D:
 					res = Manager.GetString("ErrorEvmetixGplsServiceInActive");
 					break;
-				case (uint) 0x8004031C:
+				case 0x8004031C:
 					res = Manager.GetString("ErrorEvmetixGplsServiceLocked");
 					break;
-				case (uint) 0x80040318:
+				case 0x80040318:
 					res = Manager.GetString("ErrorEvmetixGplsServiceNotCompatible");
 					break;
-				case (uint) 0x80040315:
+				case 0x80040315:
 					res = Manager.GetString("ErrorEvmetixGplsServiceNotFound");
 					break;
-				case (uint) 0x80040311:
+				case 0x80040311:
 					res = Manager.GetString("ErrorEvmetixInternetConnectionFailed");
 					break;
-				case (uint) 0x80040314:
+				case 0x80040314:
 					res = Manager.GetString("ErrorEvmetixInternetMalformedResponse");
 					break;
-				case (uint) 0x80040312:
+				case 0x80040312:
 					res = Manager.GetString("ErrorEvmetixInternetNameNotResolved");
 					break;
-				case (uint) 0x80040313:
+				case 0x80040313:
 					res = Manager.GetString("ErrorEvmetixInternetTimeout");
 					break;
-				case (uint) 0x80040310:
+				case 0x80040310:
 					res = Manager.GetString("ErrorEvmetixInternetUnexpected");
 					break;
 				// This code and the out-of-memory and unexpected codes sit outside the 0x800403xx
 				// block. They get their own entries so the generic fallback does not handle them.
-				case (uint) 0x80070057:
+				case 0x80070057:
 					res = Manager.GetString("ErrorEvmetixInvalidArg");
 					break;
-				case (uint) 0x80040306:
+				case 0x80040306:
 					res = Manager.GetString("ErrorEvmetixNoNetwork");
 					break;
-				case (uint) 0x8004030C:
+				case 0x8004030C:
 					res = Manager.GetString("ErrorEvmetixNotAllowed");
 					break;
-				case (uint) 0x8007000E:
+				case 0x8007000E:
 					res = Manager.GetString("ErrorEvmetixOutOfMemory");
 					break;
-				case (uint) 0x8004032A:
+				case 0x8004032A:
 					res = Manager.GetString("ErrorEvmetixPenAccessNotAllowed");
 					break;
-				case (uint) 0x80040301:
+				case 0x80040301:
 					res = Manager.GetString("ErrorEvmetixPenNotConnected");
 					break;
-				case (uint) 0x8004030F:
+				case 0x8004030F:
 					res = Manager.GetString("ErrorEvmetixPenVersion");
 					break;
-				case (uint) 0x80040331:
+				case 0x80040331:
 					res = Manager.GetString("ErrorEvmetixRedirectionNotEnabled");
 					break;
 				// This is the only message with a placeholder. The caller must pass the server
 				// status as an int in args[0], or the cast and indexing throw.
-				case (uint) 0x80040307:
+				case 0x80040307:
 					res = string.Format(Manager.GetString("ErrorEvmetixServerError"), (int) args[0]);
 					break;
-				case (uint) 0x80040322:
+				case 0x80040322:
 					res = Manager.GetString("ErrorEvmetixServiceAbort");
 					break;
-				case (uint) 0x80040329:
+				case 0x80040329:
 					res = Manager.GetString("ErrorEvmetixServiceAbortClicked");
 					break;
-				case (uint) 0x8004031E:
+				case 0x8004031E:
 					res = Manager.GetString("ErrorEvmetixServiceConnectionFailed");
 					break;
-				case (uint) 0x8004032C:
+				case 0x8004032C:
 					res = Manager.GetString("ErrorEvmetixServiceEncryptFailed");
 					break;
-				case (uint) 0x80040321:
+				case 0x80040321:
 					res = Manager.GetString("ErrorEvmetixServiceMalformedResponse");
 					break;
-				case (uint) 0x80040320:
+				case 0x80040320:
 					res = Manager.GetString("ErrorEvmetixServiceNameNotResolved");
 					break;
-				case (uint) 0x8004031F:
+				case 0x8004031F:
 					res = Manager.GetString("ErrorEvmetixServiceTimeout");
 					break;
-				case (uint) 0x8004032B:
+				case 0x8004032B:
 					res = Manager.GetString("ErrorEvmetixServiceUnexpected");
 					break;
-				case (uint) 0x8004032D:
+				case 0x8004032D:
 					res = Manager.GetString("ErrorEvmetixUnsupportInstruction");
 					break;
-				case (uint) 0x8004032E:
+				case 0x8004032E:
 					res = Manager.GetString("ErrorEvmetixUnsupportInstructionConfirm");
 					break;
-				case (uint) 0x8004032F:
+				case 0x8004032F:
 					res = Manager.GetString("ErrorEvmetixUnsupportShowText");
 					break;
-				case (uint) 0x80040304:
+				case 0x80040304:
 					res = Manager.GetString("ErrorEvmetixShareViolation");
 					break;
-				case (uint) 0x8004030E:
+				case 0x8004030E:
 					res = Manager.GetString("ErrorEvmetixStrokeStorageVersion");
 					break;
-				case (uint) 0x8004030D:
+				case 0x8004030D:
 					res = Manager.GetString("ErrorEvmetixSyncInProgress");
 					break;
-				case (uint) 0x8004030A:
+				case 0x8004030A:
 					res = Manager.GetString("ErrorEvmetixTemplateSPFileNotFound");
 					break;
-				case (uint) 0x80040309:
+				case 0x80040309:
 					res = Manager.GetString("ErrorEvmetixTemplateSPFormat");
 					break;
-				case (uint) 0x8004030B:
+				case 0x8004030B:
 					res = Manager.GetString("ErrorEvmetixTemplateSPUnknown");
 					break;
-				case (uint) 0x80040308:
+				case 0x80040308:
 					res = Manager.GetString("ErrorEvmetixTemplateSPVersion");
 					break;
-				case (uint) 0x8000FFFF:
+				case 0x8000FFFF:
 					res = Manager.GetString("ErrorEvmetixUnexpected");
 					break;
-				case (uint) 0x80040339:
+				case 0x80040339:
 					res = Manager.GetString("ErrorEvmetixPadNotFound");
 					break;
-				case (uint) 0x80040336:
+				case 0x80040336:
 					res = Manager.GetString("ErrorEvmetixAccessDenied");
 					break;
-				case (uint) 0x80040338:
+				case 0x80040338:
 					res = Manager.GetString("ErrorEvmetixGplsPenLocked");
 					break;
-				case (uint) 0x8004033C:
+				case 0x8004033C:
 					res = Manager.GetString("ErrorEvmetixGplsPenHasNoSubscription");
 					break;
-				case (uint) 0x8004033A:
+				case 0x8004033A:
 					res = Manager.GetString("ErrorEvmetixGplsHttpResponseError");
 					break;
-				case (uint) 0x80040346:
+				case 0x80040346:
 					res = Manager.GetString("ErrorEvmetixGplsWrongContentType");
 					break;
-				case (uint) 0x80040347:
+				case 0x80040347:
 					res = Manager.GetString("ErrorEvmetixGplsNoReport");
 					break;
-				case (uint) 0x8004033D:
+				case 0x8004033D:
 					res = Manager.GetString("ErrorEvmetixServiceHttpResponseError");
 					break;
-				case (uint) 0x80040348:
+				case 0x80040348:
 					res = Manager.GetString("ErrorEvmetixServiceWrongContentType");
 					break;
-				case (uint) 0x80040349:
+				case 0x80040349:
 					res = Manager.GetString("ErrorEvmetixServiceNoReport");
 					break;
-				case (uint) 0x8004033E:
+				case 0x8004033E:
 					res = Manager.GetString("ErrorEvmetixGplsUnexpectedError");
 					break;
-				case (uint) 0x8004033F:
+				case 0x8004033F:
 					res = Manager.GetString("ErrorEvmetixNoSuchPage");
 					break;
-				case (uint) 0x80040334:
+				case 0x80040334:
 					res = Manager.GetString("ErrorEvmetixDiskReadError");
 					break;
-				case (uint) 0x80040335:
+				case 0x80040335:
 					res = Manager.GetString("ErrorEvmetixDiskWriteError");
 					break;
-				case (uint) 0x80040344:
+				case 0x80040344:
 					res = Manager.GetString("ErrorEvmetixEpls1XActivationSet");
 					break;
-				case (uint) 0x80040332:
+				case 0x80040332:
 					res = Manager.GetString("ErrorEvmetixEplsIncorrectActivationKey");
 					break;
-				case (uint) 0x80040342:
+				case 0x80040342:
 					res = Manager.GetString("ErrorEvmetixEplsPnpActivationAuthentificationError");
 					break;
-				case (uint) 0x80040345:
+				case 0x80040345:
 					res = Manager.GetString("ErrorEvmetixEplsPnpActivationError");
 					break;
-				case (uint) 0x80040340:
+				case 0x80040340:
 					res = Manager.GetString("ErrorEvmetixEplsPnpActivationNotSupported");
 					break;
-				case (uint) 0x80040341:
+				case 0x80040341:
 					res = Manager.GetString("ErrorEvmetixEplsPnpActivationSessionTimeout");
 					break;
-				case (uint) 0x80040343:
+				case 0x80040343:
 					res = Manager.GetString("ErrorEvmetixEplsPnpActivationXmlError");
 					break;
-				case (uint) 0x8004033B:
+				case 0x8004033B:
 					res = Manager.GetString("ErrorEvmetixGplsSubscriptionLocked");
 					break;
-				case (uint) 0x80040337:
+				case 0x80040337:
 					res = Manager.GetString("ErrorEvmetixMalformedResponse");
 					break;
-				case (uint) 0x80040333:
+				case 0x80040333:
 					res = Manager.GetString("ErrorEvmetixStrokeStorageNotFound");
 					break;
 				// Any code not listed falls through to a generic message with the raw code

@@ -654,7 +654,7 @@ namespace Calbelia.Pen.Ink.Download.Server
 			string pageNum = "";
 			if (page.CustomAttributes.Contains("page_num"))
 			{
-				pageNum = (string) page.CustomAttributes["page_num"];
+				pageNum = page.CustomAttributes["page_num"];
 			}
 
 			string filePath = FileNameBuilder.BuildDownloadFilePath(Startup.DocumentsDir, pageNum, System.DateTime.Now, fileName, Settings.Download.FileNaming);
