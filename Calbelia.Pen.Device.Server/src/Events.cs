@@ -2,7 +2,7 @@ namespace Calbelia.Pen.Device.Server
 {
 	/// <summary>
 	/// The ids of the events a synchronization raises, under the names Synchronization uses.
-	/// SynchCanceled is the completing step, raised before the last steps are waited for.
+	/// SynchCompleting is raised before the last steps are waited for, whatever the completion status.
 	/// </summary>
 	internal class Events
 	{
@@ -37,7 +37,7 @@ namespace Calbelia.Pen.Device.Server
 		public const int PageListStarted = (int)SynchronizationEvent.PageListStarted;
 		public const int StrokesDeleted = (int)SynchronizationEvent.StrokesDeleted;
 		public const int StrokesDeleting = (int)SynchronizationEvent.DeletingStrokes;
-		public const int SynchCanceled = (int)SynchronizationEvent.Completing;
+		public const int SynchCompleting = (int)SynchronizationEvent.Completing;
 		public const int TemplateUpdateDone = (int)SynchronizationEvent.TemplateUpdateDone;
 		public const int TemplateUpdateStarted = (int)SynchronizationEvent.TemplateUpdateStarted;
 	}

@@ -1401,7 +1401,7 @@ namespace Calbelia.Pen.Device.Server
 
         /// <summary>
         /// Each step runs in its own try block, so a failing handler still lets the later steps
-        /// run. SynchCanceled is raised and open work drained first, then Complete is raised, then
+        /// run. SynchCompleting is raised and open work drained first, then Complete is raised, then
         /// the synchronizee completes. Receivers are closed last.
         /// </summary>
         private void Complete(SynchCompletionStatus status, bool isCurrent)
@@ -1410,7 +1410,7 @@ namespace Calbelia.Pen.Device.Server
             SynchCompletionStatusArgs args = new SynchCompletionStatusArgs(status);
             try
             {
-                base.RaiseEvent(Events.SynchCanceled, this, args);
+                base.RaiseEvent(Events.SynchCompleting, this, args);
                 // This waits until all started steps have raised their Done events. m_workDone
                 // starts signaled and Dispose sets it, so the wait returns at once when no work is
                 // open.
