@@ -17,7 +17,7 @@ namespace Calbelia.Pen.Ink.Download
 	public class RuleCollectionSerializer
 	{
 		#region Fields
-		private static Log m_t = new Log();
+		private static Log Log = new Log();
 		/// <summary>
 		/// One serializer built for the type and shared by all calls.
 		/// </summary>
@@ -60,7 +60,7 @@ namespace Calbelia.Pen.Ink.Download
 			catch( Exception e )
 			{
 				// Message says "load" though this is the save path.
-				m_t.Error( String.Format( "Could not load RuleCollection from file : '{0}', reason : '{1}'", fileName, e.Message ) );
+				Log.Error( String.Format( "Could not load RuleCollection from file : '{0}', reason : '{1}'", fileName, e.Message ) );
 			}
 			finally
 			{
@@ -94,7 +94,7 @@ namespace Calbelia.Pen.Ink.Download
 			}
 			catch( Exception e )
 			{
-				m_t.Error( String.Format( "Could not load RuleCollection from file : '{0}', reason : '{1}'", fileName, e.Message ) );
+				Log.Error( String.Format( "Could not load RuleCollection from file : '{0}', reason : '{1}'", fileName, e.Message ) );
 			}
 			finally
 			{

@@ -17,7 +17,7 @@ namespace Calbelia.Pen.Ink.Download.RulesMigration
 	public class RuleCollectionSerializer
 	{
 		#region Fields
-		private static Log m_t = new Log();
+		private static Log Log = new Log();
 		/// <summary>
 		/// Built for the old-format RuleCollection so old files deserialize into these types.
 		/// </summary>
@@ -59,7 +59,7 @@ namespace Calbelia.Pen.Ink.Download.RulesMigration
 			}
 			catch( Exception e )
 			{
-				m_t.Error( String.Format( "Could not load RuleCollection from file : '{0}', reason : '{1}'", fileName, e.Message ) );
+				Log.Error( String.Format( "Could not load RuleCollection from file : '{0}', reason : '{1}'", fileName, e.Message ) );
 			}
 			finally
 			{
@@ -93,7 +93,7 @@ namespace Calbelia.Pen.Ink.Download.RulesMigration
 			}
 			catch( Exception e )
 			{
-				m_t.Error( String.Format( "Could not load RuleCollection from file : '{0}', reason : '{1}'", fileName, e.Message ) );
+				Log.Error( String.Format( "Could not load RuleCollection from file : '{0}', reason : '{1}'", fileName, e.Message ) );
 			}
 			finally
 			{
