@@ -338,7 +338,7 @@ namespace Calbelia.Pen.Ink.Download.StrokeStorage
       // Numbering starts at the page's current stroke count so each stroke's index equals its
       // position after AddRange in the caller. A null stroke is dropped without using up an index.
       int strokeIndex = firstStrokeIndex;
-      ArrayList lplsCandidateStrokes = new ArrayList();
+      ArrayList candidateStrokes = new ArrayList();
       foreach (IPenStroke lplsStroke in lplsStrokes)
       {
         DateTime date = lplsStroke.StartTime;
@@ -349,13 +349,13 @@ namespace Calbelia.Pen.Ink.Download.StrokeStorage
           IStroke stroke = CreateStroke(lplsStroke, strokeIndex);
           if (stroke != null)
           {
-            lplsCandidateStrokes.Add(stroke);
+            candidateStrokes.Add(stroke);
             strokeIndex++;
           }
         }
       }
 
-      return (IStroke[])lplsCandidateStrokes.ToArray(typeof(IStroke));
+      return (IStroke[])candidateStrokes.ToArray(typeof(IStroke));
     }
 
     private void TranslateStrokes(IStroke[] strokes, float x, float y)
