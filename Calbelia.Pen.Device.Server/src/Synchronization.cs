@@ -1312,7 +1312,7 @@ namespace Calbelia.Pen.Device.Server
             else if (exception is System.Runtime.InteropServices.COMException)
             {
                 // Possible exception NoPenException(PCL_E_LPL_NO_PEN_PRESENT) thrown from LPLS.
-                if ((exception as System.Runtime.InteropServices.COMException).ErrorCode == -2147220735)
+                if ((exception as System.Runtime.InteropServices.COMException).ErrorCode == (int)PenLpls.ErrorCode.EVMETIX_E_PEN_NOT_CONNECTED)
                 {
                 Log.Warning(exception);
                 this.UpdateStatus(SynchCompletionStatus.PenUndocked);

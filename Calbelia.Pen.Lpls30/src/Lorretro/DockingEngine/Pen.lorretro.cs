@@ -420,7 +420,7 @@ namespace Calbelia.Pen.Lorretro.DockingEngine
     		catch (System.Runtime.InteropServices.COMException e)
     		{
      			//This should never happen
-    			if (e.ErrorCode == unchecked((int)0x8004032A))
+    			if (e.ErrorCode == (int)Calbelia.Pen.Lpls.ErrorCode.EVMETIX_E_PEN_ACCESS_NOT_ALLOWED)
     			{
     				// This COM error code is treated as a failed check; any other COM error is
     				// rethrown.
