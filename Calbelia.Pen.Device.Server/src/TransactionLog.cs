@@ -2170,7 +2170,7 @@ namespace Calbelia.Pen.Device.Server
 	#region message and layout handler
 	protected override void WndProc(ref System.Windows.Forms.Message m)
 	{
-		// Message 0x0011 is answered here with a result of 1 and never reaches the base window
+		// Message 0x0011 (WM_QUERYENDSESSION) is answered here with a result of 1 and never reaches the base window
 		// procedure; every other message goes through the normal handling.
 		if (m.Msg == 0x0011)
 		{
