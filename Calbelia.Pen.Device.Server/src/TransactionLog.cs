@@ -1819,7 +1819,7 @@ namespace Calbelia.Pen.Device.Server
 				Cursor = Cursors.WaitCursor;
 
 				//saves selected transaction to select it again after refresh
-				ITransaction selectedTransction = GetSelectedTransaction();
+				ITransaction selectedTransaction = GetSelectedTransaction();
 
 				Refresh();
 				m_lvItems.BeginUpdate();
@@ -1841,9 +1841,9 @@ namespace Calbelia.Pen.Device.Server
 				// after sorting is selected. An empty list selects nothing because of the count
 				// check.
 				int selectedItem = 0;
-				if ( selectedTransction != null )
+				if ( selectedTransaction != null )
 				{
-					ListViewItem lvNewSelectedItem = GetListViewItem(selectedTransction.Id);
+					ListViewItem lvNewSelectedItem = GetListViewItem(selectedTransaction.Id);
 					if ( lvNewSelectedItem == null )
 					{
 						HideDetails();

@@ -152,8 +152,8 @@ namespace Calbelia.Pen.Ink.Download
 			Require.IsNotNull( document, "document" );
 
 			// A new interpreter each call rereads the shortcut preferences.
-			ShortcutInterpreter interpretter = new ShortcutInterpreter();
-			interpretter.Apply( document );
+			ShortcutInterpreter interpreter = new ShortcutInterpreter();
+			interpreter.Apply( document );
 		}
 
 		/// <summary>

@@ -508,11 +508,11 @@ namespace Calbelia.Pen.Lpls30.DockingEngine
         {
             get
             {
-                string[] otherAdresses = m_lplsObject.PageAddresses;
-                object[] adresses = new object[otherAdresses.Length];
-                otherAdresses.CopyTo(adresses, 0);
+                string[] pageAddresses = m_lplsObject.PageAddresses;
+                object[] addresses = new object[pageAddresses.Length];
+                pageAddresses.CopyTo(addresses, 0);
 
-                return adresses;
+                return addresses;
             }
         }
 
