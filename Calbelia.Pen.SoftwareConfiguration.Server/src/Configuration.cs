@@ -5,7 +5,7 @@ using Calbelia.Pen;
 namespace Calbelia.Pen.SoftwareConfiguration
 {
 	/// <summary>
-	/// This part's own setting (AttachDebugger) over the suite's settings (Calbelia.Pen.Configuration),
+	/// This project's own setting (AttachDebugger) over the suite's settings (Calbelia.Pen.Configuration),
 	/// which the files here read as Configuration.PageEditor, Configuration.DocumentsDir, ...
 	/// </summary>
 	public class Configuration : Calbelia.Pen.Configuration

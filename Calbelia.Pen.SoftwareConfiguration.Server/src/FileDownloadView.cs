@@ -467,7 +467,7 @@ namespace Calbelia.Pen.SoftwareConfiguration
                 // line throws.
                 string messageBoxTitle = this.Parent.Parent.Parent.Parent.Text;
                 // The framework's path-not-found wording, kept under the framework's key in this
-                // part's strings (Mono's core library has no such resources).
+                // project's strings (Mono's core library has no such resources).
                 System.Windows.Forms.MessageBox.Show(this, String.Format(Calbelia.Pen.SoftwareConfiguration.Resources.Base.GetString("IO.PathNotFound_Path"), m_folderSelection.Folder), messageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
 
                 // Resetting Folder may raise FolderChanged and so report a settings change before

@@ -6,7 +6,7 @@ namespace Calbelia.Pen.SoftwareConfiguration
 	/// <summary>
 	/// Names a property by resource keys: its display name (the activity names of
 	/// Calbelia.Pen.Ink.HandwrittenData, so the shown name maps back to its activity) and its
-	/// description (this part's strings).
+	/// description (this project's strings).
 	/// </summary>
 	[AttributeUsage(AttributeTargets.Property)]
 	public class GlobalizedPropertyAttribute : Attribute

@@ -1,4 +1,4 @@
-// Namespaces the files of this part import, of which nothing is used: declared so the imports resolve.
+// Namespaces the files of this project import, of which nothing is used: declared so the imports resolve.
 namespace Calbelia.UI.Controls { }
 namespace Calbelia.Runtime.Remoting.Events { }
 namespace Calbelia.Runtime.Remoting.MiscClasses { }

@@ -1,6 +1,6 @@
 namespace Calbelia.Pen.SoftwareConfiguration
 {
-    // The named strings the settings dialog, its tabs and wizards read (Strings.resx of this part).
+    // The named strings the settings dialog, its tabs and wizards read (Strings.resx of this project).
     internal partial class Resources
     {
         public static string StringConfirmation { get { return Base.GetString("StringConfirmation"); } }
