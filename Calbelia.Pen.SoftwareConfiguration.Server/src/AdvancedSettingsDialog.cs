@@ -105,15 +105,11 @@ namespace Calbelia.Pen.SoftwareConfiguration
 			//
 			InitializeComponent();
 
-			// TK_ShortcutConfig_Plugins start
 			m_shortcutControl.Shortcuts = sortcuts;
-			// TK_ShortcutConfig_Plugins End
 
 			m_checkBoxExportAsText.Checked = exportAsText;
 
-			// TK_AdvancedSettings Start
 			m_checkBoxExportAsText.CheckedChanged += new System.EventHandler(OnSettingsChanged);
-			// TK_AdvancedSettings End
 		}
 
 		#region Windows Form Designer generated code
@@ -369,7 +365,6 @@ namespace Calbelia.Pen.SoftwareConfiguration
 			get{ return m_checkBoxExportAsText.Checked; }
 		}
 
-		// TK_AdvancedSettings Start
 		public bool	IsSettingsChanged
 		{
 			get{ return m_isSettingsChanged; }
@@ -383,14 +378,13 @@ namespace Calbelia.Pen.SoftwareConfiguration
 		{
 			m_isSettingsChanged = true;
 		}
-		// TK_AdvancedSettings End
 
 		/// <summary>
 		/// HTMLヘルプを開く
 		/// </summary>
 		private void OnLinkLabelShortcutsHelpLinkClicked(object sender, System.Windows.Forms.LinkLabelLinkClickedEventArgs e)
 		{
-			Help.ShowHelp( this, Calbelia.Pen.Configuration.HelpFilePath, "/html/config_shortcut_settings.htm" );		// Tks201008.1_Issue_0635 
+			Help.ShowHelp( this, Calbelia.Pen.Configuration.HelpFilePath, "/html/config_shortcut_settings.htm" );
 		}
 	}
 }
