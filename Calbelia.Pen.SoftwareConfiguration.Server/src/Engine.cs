@@ -122,7 +122,7 @@ namespace Calbelia.Pen.SoftwareConfiguration
 		internal void Changed ()
 		{
 			// Notifies subscribed clients asynchronously that settings were applied.
-			BeginRaiseEvent(0,this);
+			BeginRaiseEvent((int)SoftwareConfigurationEvent.Changed,this);
 		}
 
 	}

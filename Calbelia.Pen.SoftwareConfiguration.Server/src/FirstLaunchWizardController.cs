@@ -45,7 +45,7 @@ namespace Calbelia.Pen.SoftwareConfiguration
             // closes the wizard.
             Calbelia.Pen.Device.IEngine softwareConfigurationEngine = DeviceEngine.Create();
             EventReceiver eventReceiver = EventReceiver.Get(softwareConfigurationEngine);
-            eventReceiver.AddEvent(-1, new EventHandler(OnEngineDisposed));
+            eventReceiver.AddEvent((int)EventSenderEvent.Disposed, new EventHandler(OnEngineDisposed));
         }
 
         private void OnEngineDisposed(object sender, EventArgs args)

@@ -85,7 +85,7 @@ namespace MySTrainingSynchHandler
             EventReceiver eventReceiver = EventReceiver.Get(synchronizer);
             
             // Register for the new document set event of the synchronizer.
-            eventReceiver.AddEvent(0,new EventHandler(OnNewDocumentSet));
+            eventReceiver.AddEvent((int)SynchronizerEvent.NewDocumentSet,new EventHandler(OnNewDocumentSet));
             
         }
 
@@ -112,12 +112,12 @@ namespace MySTrainingSynchHandler
             EventReceiver eventReceiver = EventReceiver.Get(documentSet);
 
             // Register for the update event indicating that a document was received
-            eventReceiver.AddEvent(0,new EventHandler(OnDocumentSetUpdated), true);
+            eventReceiver.AddEvent((int)DocumentSetEvent.Updated,new EventHandler(OnDocumentSetUpdated), true);
 
             // Register for the completed event from the document set so we know
             // when all documents have been processed.
 
-            eventReceiver.AddEvent(2, 
+            eventReceiver.AddEvent((int)DocumentSetEvent.Completed, 
             new EventHandler(OnDocumentSetCompleted), true);
         }
 
