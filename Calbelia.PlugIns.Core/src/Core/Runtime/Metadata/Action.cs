@@ -473,7 +473,7 @@ namespace Calbelia.PlugIns.Core.Runtime.Metadata
 
 				// Only one plug-in may provide a given action for an application. This relies on
 				// earlier actions already having been hooked into the repository.
-				if(this.Manifest.Requires != null && this.Manifest.Requires.Application != null && m_parent.Extension.Point == "Automation")
+				if(this.Manifest.Requires != null && this.Manifest.Requires.Application != null && m_parent.Extension.Point == Constants.PlugIn.AutomationExtensionPoint)
 				{
 					AutomationPointCollection aps = Platform.Instance.PlugInRepository.AutomationPointsForApplicationAndAction(this.Manifest.Requires.Application.Id, this.Id);
 					if(aps.Count > 0)
@@ -532,7 +532,7 @@ namespace Calbelia.PlugIns.Core.Runtime.Metadata
 		{
 			// Automation points go to the repository; all other extension points become menu
 			// commands.
-			if (this.Extension.Point == "Automation")
+			if (this.Extension.Point == Constants.PlugIn.AutomationExtensionPoint)
 			{
 				Platform.Instance.PlugInRepository.Add(new AutomationPoint(this, true));
 			}
