@@ -101,7 +101,7 @@ namespace Calbelia.Pen.ApplicationsConfiguration.Export
 			{
 				m_availableApplications.Add(actionId, new ApplicationCollection());
 			}
-			((ApplicationCollection)this[actionId]).Add(application);
+			this[actionId].Add(application);
 		}
 
 		/// <summary>
@@ -125,7 +125,7 @@ namespace Calbelia.Pen.ApplicationsConfiguration.Export
 			Require.IsTrue(m_availableApplications.Contains(actionId), "Action '" + actionId + "' does not exists", typeof(ArgumentException));
 			Require.IsTrue(((ApplicationCollection)m_availableApplications[actionId]).Contains(application), "Application '" + application.Id + "' does not exists", typeof(ArgumentException));
 
-			((ApplicationCollection)this[actionId]).Remove(application);
+			this[actionId].Remove(application);
 		}
 
 		public void RemoveGeneric()
@@ -153,7 +153,7 @@ namespace Calbelia.Pen.ApplicationsConfiguration.Export
 				{
 					if (Contains(actionId, application.Id, application.PlugInId))
 					{
-						((ApplicationCollection)this[actionId]).Remove(application);
+						this[actionId].Remove(application);
 						break;
 					}
 				}

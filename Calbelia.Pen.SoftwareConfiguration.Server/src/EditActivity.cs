@@ -415,7 +415,7 @@ namespace Calbelia.Pen.SoftwareConfiguration
 			// save actions carry only the folder.
 			if (elemValue.ActionId == "SaveAsIoDocument")
 			{
-				parametersList.Add((bool)true);//no need of name. bool is to decide whether its a ioImage,ioPaper
+				parametersList.Add(true);//no need of name. bool is to decide whether its a ioImage,ioPaper
 			}
 			NotifySettingsChanged();
 		}

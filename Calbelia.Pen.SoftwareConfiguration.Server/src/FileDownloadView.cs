@@ -295,7 +295,7 @@ namespace Calbelia.Pen.SoftwareConfiguration
             {
                 // The int is cast to uint, so a negative value wraps around, for example -1
                 // becomes 4294967295, and will not match any added item.
-                m_ungroupingFileNamingComboBoxWithSample.SelectedValue = (uint)(int)value;
+                m_ungroupingFileNamingComboBoxWithSample.SelectedValue = (uint)value;
             }
             get
             {

@@ -20,7 +20,7 @@ namespace Calbelia.Pen.SoftwareConfiguration
 		/// </summary> 
 		public LexiconsImportWizardController(IEngine engine)
 		{
-			m_remoteForm = new RemoteFormServant((IEventSender)engine, typeof(LexiconsImportWizardDialog), Pen.Configuration.CurrentUICulture);
+			m_remoteForm = new RemoteFormServant(engine, typeof(LexiconsImportWizardDialog), Pen.Configuration.CurrentUICulture);
 			m_remoteForm.Load += new EventHandler(OnLoad);
 			m_lexiconsImporter = new LexiconsImporter(this);
 		}

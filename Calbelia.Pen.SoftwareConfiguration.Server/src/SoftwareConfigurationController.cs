@@ -33,7 +33,7 @@ namespace Calbelia.Pen.SoftwareConfiguration
 
 		public SoftwareConfigurationController(IEngine engine)
 		{
-			m_remoteForm            = new RemoteFormServant((IEventSender)engine, typeof(SoftwareConfigurationView), Pen.Configuration.CurrentUICulture);
+			m_remoteForm            = new RemoteFormServant(engine, typeof(SoftwareConfigurationView), Pen.Configuration.CurrentUICulture);
 			m_remoteForm.Load       += new EventHandler(OnLoad);
 
 		}

@@ -53,11 +53,9 @@ namespace Calbelia.PlugIns.Core.Runtime.Commands
 				Platform.Instance.PlugPlugIn(m_plugInInfo);
 				IConfigurer configurer = (IConfigurer) m_plugInInfo.PlugInProxy.Run(m_action, Selection.Empty, Platform.Instance.GetParameters(m_action));
 				Require.IsNotNull(configurer, "configurer", string.Format("Configurer is null for action '{0}'", m_action.Id), typeof(BadUsageException));
-				// The view must be a Control, else the cast below throws and the final catch logs
-				// it.
 				Platform.Instance.ApplicationController.Register(configurer);
-				((Control) configurer.View).Dock = DockStyle.Fill;
-				m_tabPage.Controls.Add((Control)configurer.View);
+				configurer.View.Dock = DockStyle.Fill;
+				m_tabPage.Controls.Add(configurer.View);
 				// Set only after the view is added, so a failure on the way leaves the flag false
 				// and the next activation retries.
 				m_plugInInfo.ConfigurerLoaded = true;
