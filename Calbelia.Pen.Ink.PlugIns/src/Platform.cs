@@ -15,11 +15,10 @@ namespace Calbelia.Pen.Ink.PlugIns
 		public static IApplicationPlatform Initialize()
 		{
 			Platform platform = new Platform();
-			IApplicationPlatform result = platform;
 			// Publish the instance before returning so runtime code reaching the static Instance
 			// sees this subclass.
 			Calbelia.PlugIns.Core.Runtime.Platform.Instance = platform;
-			return result;
+			return platform;
 		}
 
 		public Platform()

@@ -213,8 +213,7 @@ namespace Calbelia.PlugIns.Core.Runtime
 		/// <returns>Automation point as string.</returns>
 		public override string ToString()
 		{
-			string ret = string.Empty;
-			ret = string.Format("({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7})",
+			return string.Format("({0}, {1}, {2}, {3}, {4}, {5}, {6}, {7})",
 								ActionId,
 								ActionDescription,
 								ApplicationId,
@@ -223,7 +222,6 @@ namespace Calbelia.PlugIns.Core.Runtime
 								Index,
 								Generic,
 								Enabled);
-			return ret;
 		}
 
 		/// <summary>

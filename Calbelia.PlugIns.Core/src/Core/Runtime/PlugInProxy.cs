@@ -244,8 +244,7 @@ namespace Calbelia.PlugIns.Core.Runtime
 
         private Type GetClass (string className) 
         {
-            Type type = Assembly.GetType(className);
-            return type;
+            return Assembly.GetType(className);
         }
 
 		#endregion // API

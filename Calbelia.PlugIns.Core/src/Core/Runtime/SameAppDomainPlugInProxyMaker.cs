@@ -16,8 +16,7 @@ namespace Calbelia.PlugIns.Core.Runtime
 
         public PlugInProxy Make(PlugInInfo plugInInfo, IPlatform plaform)
         {
-            PlugInProxy plugIn = new PlugInProxy(plaform, plugInInfo);
-            return plugIn;
+            return new PlugInProxy(plaform, plugInInfo);
         }
 
         #endregion
