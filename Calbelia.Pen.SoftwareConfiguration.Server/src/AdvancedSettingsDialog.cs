@@ -98,14 +98,14 @@ namespace Calbelia.Pen.SoftwareConfiguration
 		/// loading the passed-in value does not mark the settings as changed; moving it above would
 		/// make every opened dialog report a change.
 		/// </summary>
-		public AdvancedSettingsDialog(StringCollection[] sortcuts, bool exportAsText)
+		public AdvancedSettingsDialog(StringCollection[] shortcuts, bool exportAsText)
 		{
 			//
 			// Required for Windows Form Designer support
 			//
 			InitializeComponent();
 
-			m_shortcutControl.Shortcuts = sortcuts;
+			m_shortcutControl.Shortcuts = shortcuts;
 
 			m_checkBoxExportAsText.Checked = exportAsText;
 

@@ -261,7 +261,7 @@ namespace Calbelia.Pen.SoftwareConfiguration
 			this.m_textBoxTag.TextAlign = ((System.Windows.Forms.HorizontalAlignment)(resources.GetObject("m_textBoxTag.TextAlign")));
 			this.m_textBoxTag.Visible = ((bool)(resources.GetObject("m_textBoxTag.Visible")));
 			this.m_textBoxTag.WordWrap = ((bool)(resources.GetObject("m_textBoxTag.WordWrap")));
-			this.m_textBoxTag.Validating += new System.ComponentModel.CancelEventHandler(this.OnTextBoxTagValdating);
+			this.m_textBoxTag.Validating += new System.ComponentModel.CancelEventHandler(this.OnTextBoxTagValidating);
 			// 
 			// m_comboBoxAction
 			// 
@@ -425,7 +425,7 @@ namespace Calbelia.Pen.SoftwareConfiguration
 		/// <param name="e">
 		/// A CancelEventArgs that contains event data.
 		/// </param>
-		private void OnTextBoxTagValdating(object sender, CancelEventArgs e)
+		private void OnTextBoxTagValidating(object sender, CancelEventArgs e)
 		{
 			// Empty text gets its own message, which is why it is checked before IsValidTag, even
 			// though IsValidTag also rejects it.

@@ -384,7 +384,7 @@ namespace Calbelia.PlugIns.Core.Runtime
         /// <summary>
         /// Make a plugin.
         /// </summary>
-        PlugInProxy Make(PlugInInfo plugInInfo, IPlatform plaform);
+        PlugInProxy Make(PlugInInfo plugInInfo, IPlatform platform);
     }
 
     /// <summary>

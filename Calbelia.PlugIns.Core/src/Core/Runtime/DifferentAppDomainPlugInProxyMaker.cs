@@ -16,7 +16,7 @@ namespace Calbelia.PlugIns.Core.Runtime
     /// </summary>
     internal class DifferentAppDomainPlugInProxyMaker : IPlugInProxyMaker
     {
-        public PlugInProxy Make(PlugInInfo plugInInfo, IPlatform plaform)
+        public PlugInProxy Make(PlugInInfo plugInInfo, IPlatform platform)
         {
             string currentDirectory = Environment.CurrentDirectory;
             AppDomainSetup setup = new AppDomainSetup();
@@ -47,7 +47,7 @@ namespace Calbelia.PlugIns.Core.Runtime
                                     true,
                                     BindingFlags.CreateInstance,
                                     null,
-                                    new object[]{plaform, plugInInfo},
+                                    new object[]{platform, plugInInfo},
                                     Thread.CurrentThread.CurrentUICulture,
                                     null,
                                     null);

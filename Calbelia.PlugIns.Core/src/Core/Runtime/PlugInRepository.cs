@@ -254,13 +254,13 @@ namespace Calbelia.PlugIns.Core.Runtime
 		/// Gets the automation points key for the needed by the repository from a specific pair of plug-in and action.
 		/// </summary>
 		/// <param name="actionId">Action id.</param>
-		/// <param name="plugInIn">Plug-in id.</param>
+		/// <param name="plugInId">Plug-in id.</param>
 		/// <returns>The key for the automation point.</returns>
-		private static string KeyFor(string actionId, string plugInIn)
+		private static string KeyFor(string actionId, string plugInId)
 		{
 			// Plug-in id first, then action id; e.g. plug-in "P" and action "A" give "P.A". A dot
 			// inside an id can make two different pairs produce the same key.
-			return string.Format("{0}.{1}", plugInIn, actionId);
+			return string.Format("{0}.{1}", plugInId, actionId);
 		}
 	}
 }

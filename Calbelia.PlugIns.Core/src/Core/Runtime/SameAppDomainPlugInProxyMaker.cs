@@ -14,9 +14,9 @@ namespace Calbelia.PlugIns.Core.Runtime
 
         #region IPlugInProxyMaker Members
 
-        public PlugInProxy Make(PlugInInfo plugInInfo, IPlatform plaform)
+        public PlugInProxy Make(PlugInInfo plugInInfo, IPlatform platform)
         {
-            return new PlugInProxy(plaform, plugInInfo);
+            return new PlugInProxy(platform, plugInInfo);
         }
 
         #endregion
