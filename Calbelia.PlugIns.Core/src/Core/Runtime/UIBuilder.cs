@@ -31,13 +31,13 @@ namespace Calbelia.PlugIns.Core.Runtime
 		/// Key is the container path, value is a Hashtable mapping action id to the action's
 		/// requested index. It is used to turn requested indexes into positions.
 		/// </summary>
-		private Hashtable m_buttonMaptoolBarMap;
+		private Hashtable m_requestedButtonIndexes;
 
 		private Hashtable m_menuMinIndexes = new Hashtable();
-		private Hashtable m_menuItemMapMenuMap;
+		private Hashtable m_requestedMenuItemIndexes;
 
 		private Hashtable m_tabMinIndexes = new Hashtable();
-		private Hashtable m_tabMapMenuMap;
+		private Hashtable m_requestedTabPageIndexes;
 
 		private IApplicationPlatform m_platform;
 
@@ -46,9 +46,9 @@ namespace Calbelia.PlugIns.Core.Runtime
 
 		protected UIBuilder()
 		{
-			m_buttonMaptoolBarMap = new Hashtable();
-			m_menuItemMapMenuMap = new Hashtable();
-			m_tabMapMenuMap = new Hashtable();
+			m_requestedButtonIndexes = new Hashtable();
+			m_requestedMenuItemIndexes = new Hashtable();
+			m_requestedTabPageIndexes = new Hashtable();
 		}
 
 		public UIBuilder(IApplicationPlatform platform) : this()
@@ -69,7 +69,7 @@ namespace Calbelia.PlugIns.Core.Runtime
 			int toolBarInsertionMinIndex = GetToolBarInsertionMinIndex(toolBarPath);
 
 			// Deal with path level indexes
-			AdaptActionIndex(action, m_buttonMaptoolBarMap, toolBarInsertionMinIndex);
+			AdaptActionIndex(action, m_requestedButtonIndexes, toolBarInsertionMinIndex);
 
 			// Add the toolbar button to the toolbar
             Component widget = this.AddWidget(action.Path, action.Index);
@@ -128,12 +128,12 @@ namespace Calbelia.PlugIns.Core.Runtime
 		{
 			m_platform = platform;
 
-			// Get the tool bar insertion minimum index and the widget minimum index
+			// Get the menu insertion minimum index and the widget minimum index
 			string menuPath = action.Path.Substring(0, action.Path.LastIndexOf(SLASH));
 			int menuInsertionMinIndex = GetMenuInsertionMinIndex(menuPath);
 
 			// Deal with path level indexes
-			AdaptActionIndex(action, m_menuItemMapMenuMap, menuInsertionMinIndex);
+			AdaptActionIndex(action, m_requestedMenuItemIndexes, menuInsertionMinIndex);
 
 			object menuObject = this.AddWidget(action.Path, action.Index);
 			if (menuObject == null)
@@ -179,12 +179,12 @@ namespace Calbelia.PlugIns.Core.Runtime
 		{
 			m_platform = platform;
 			
-			// Get the tool bar insertion minimum index and the widget minimum index
+			// Get the tab insertion minimum index and the widget minimum index
 			string tabPath = action.Path.Substring(0, action.Path.LastIndexOf(SLASH));
 			int tabInsertionMinIndex = GetTabInsertionMinIndex(tabPath);
 
 			// Deal with path level indexes
-			AdaptActionIndex(action, m_tabMapMenuMap, tabInsertionMinIndex);
+			AdaptActionIndex(action, m_requestedTabPageIndexes, tabInsertionMinIndex);
 			
 			object tab = this.AddWidget(action.Path, action.Index);
 			Require.IsTrue(tab is TabPage, string.Format("Plug-ins : '{0}' parent not found", action.Path), typeof(NoParentException));
