@@ -104,12 +104,12 @@ namespace Calbelia.Pen.ApplicationsConfiguration.Export
 			{
 				foreach (string applicationId in marketingExportPreferences.Applications[actionId])
 				{
-					AutomationPointCollection existingAutomationPointsForAction = plugInRepository.AutomationPointsForApplication(applicationId);
-					if (existingAutomationPointsForAction.Count != 0)
+					AutomationPointCollection existingAutomationPointsForApplication = plugInRepository.AutomationPointsForApplication(applicationId);
+					if (existingAutomationPointsForApplication.Count != 0)
 					{
 						// With several automation points for one application, the first one
 						// supplies the description, plug-in and generic flag.
-						Application application = new Application(applicationId, existingAutomationPointsForAction[0].ApplicationDescription, existingAutomationPointsForAction[0].PlugInId, existingAutomationPointsForAction[0].Generic);
+						Application application = new Application(applicationId, existingAutomationPointsForApplication[0].ApplicationDescription, existingAutomationPointsForApplication[0].PlugInId, existingAutomationPointsForApplication[0].Generic);
 						exportPreferences.Applications.Add(actionId, application);
 					}
 				}
@@ -137,10 +137,10 @@ namespace Calbelia.Pen.ApplicationsConfiguration.Export
 			{
 				if (plugInRepository.IsPlugInAvailable(mapiClient.PlugInId))
 				{
-					AutomationPointCollection existingAutomationPointsForAction = plugInRepository.AutomationPointsForApplication(mapiClient.Id);
+					AutomationPointCollection existingAutomationPointsForApplication = plugInRepository.AutomationPointsForApplication(mapiClient.Id);
 					// A mail client is added only when no dedicated plug-in automates it, so an
 					// application with its own plug-in is not listed twice under email.
-					if (existingAutomationPointsForAction.Count <= 0)
+					if (existingAutomationPointsForApplication.Count <= 0)
 					{
 						exportPreferences.Applications.Add(ActionIds.CreateEmail,
 						                                   new Application(mapiClient.Id, mapiClient.Description, mapiClient.PlugInId, false));

@@ -43,8 +43,8 @@ namespace Calbelia.Pen.SoftwareConfiguration
             m_remoteForm.Load += new EventHandler(OnLoad);
             // A separate engine is created only to learn when it is disposed, which aborts and
             // closes the wizard.
-            Calbelia.Pen.Device.IEngine softwareConfigurationEngine = DeviceEngine.Create();
-            EventReceiver eventReceiver = EventReceiver.Get(softwareConfigurationEngine);
+            Calbelia.Pen.Device.IEngine deviceEngine = DeviceEngine.Create();
+            EventReceiver eventReceiver = EventReceiver.Get(deviceEngine);
             eventReceiver.AddEvent((int)EventSenderEvent.Disposed, new EventHandler(OnEngineDisposed));
         }
 

@@ -223,16 +223,16 @@ namespace Calbelia.Pen.SoftwareConfiguration
 
         private void SetImportedOnTimes()
         {
-            DateTime dt = LexiconsManager.GetManager().GetLastImportDate(ApplicationName.LotusNotes);
-            DateTime odt = LexiconsManager.GetManager().GetLastImportDate(ApplicationName.MicrosoftOutlook);
+            DateTime lotusNotesImportDate = LexiconsManager.GetManager().GetLastImportDate(ApplicationName.LotusNotes);
+            DateTime outlookImportDate = LexiconsManager.GetManager().GetLastImportDate(ApplicationName.MicrosoftOutlook);
             m_view.LexiconsLotusNotesImportedOn = Resources.StringLexiconsLotusNotes + " "
-                                         + (dt.Equals(DateTime.MinValue) ? "" : 
+                                         + (lotusNotesImportDate.Equals(DateTime.MinValue) ? "" : 
                                          string.Format(Resources.StringImportedOn, 
-                                         dt.ToString(FORMAT, CultureInfo.CurrentCulture.DateTimeFormat)));
+                                         lotusNotesImportDate.ToString(FORMAT, CultureInfo.CurrentCulture.DateTimeFormat)));
             m_view.LexiconsOutlookImportedOn = Resources.StringLexiconsMicrosoftOutlook + " "
-                                         + (odt.Equals(DateTime.MinValue) ? "" :
+                                         + (outlookImportDate.Equals(DateTime.MinValue) ? "" :
                                          string.Format(Resources.StringImportedOn, 
-                                         odt.ToString(FORMAT, CultureInfo.CurrentCulture.DateTimeFormat)));
+                                         outlookImportDate.ToString(FORMAT, CultureInfo.CurrentCulture.DateTimeFormat)));
         }
     }
 }

@@ -12,10 +12,10 @@ namespace MySTrainingSynchHandler
     /// </summary>
     public class SynchronizerClient : IDisposable
     {
-        private ManualResetEvent e;
-        public SynchronizerClient(ManualResetEvent e)
+        private ManualResetEvent m_waitHandle;
+        public SynchronizerClient(ManualResetEvent waitHandle)
         {
-            this.e = e;
+            m_waitHandle = waitHandle;
 
             ISynchronizer synchronizer = (ISynchronizer)Client.CreateObject(ServiceTypes.Synchronizer);
 
@@ -152,13 +152,12 @@ namespace MySTrainingSynchHandler
                 }           
                // This runs for every completion status, not only Completed, so Main returns after
                // any finished batch even when no file was written.
-               e.Set();
+               m_waitHandle.Set();
               }
             catch (Exception e)
             {
-                // Inside this catch, e is the exception and hides the wait-handle field.
                 Debug.Assert (false, "failed to get documentSet : " + e.Message );
-                this.e.Set();
+                m_waitHandle.Set();
             }
         }
     }
