@@ -162,7 +162,7 @@ namespace Calbelia.Pen.Organizer
 				if( Configuration.UseMockSynchronizer )
 				{
 					controller.FileAccessManagerClient.SenderFilters.Add(
-						new ExcludeSenderType( "FileWatcher" ) );
+						new ExcludeSenderType( SenderType.FileWatcher ) );
 				}
 
 				controller.View.DocumentEditor.Controller.FileAccessManagerClient

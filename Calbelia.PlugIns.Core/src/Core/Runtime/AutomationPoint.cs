@@ -175,7 +175,7 @@ namespace Calbelia.PlugIns.Core.Runtime
 			}
 			else
 			{
-				m_applicationId = "NoApplication";
+				m_applicationId = Metadata.Constants.Application.NoApplication;
 				m_applicationDescription = string.Empty;
 			}
 			
@@ -192,7 +192,7 @@ namespace Calbelia.PlugIns.Core.Runtime
 		/// <summary>
 		/// Creates an empty automation point.
 		/// </summary>
-		private AutomationPoint() : this(string.Empty, string.Empty, "NoApplication", string.Empty, string.Empty, -1, false, true)
+		private AutomationPoint() : this(string.Empty, string.Empty, Metadata.Constants.Application.NoApplication, string.Empty, string.Empty, -1, false, true)
 		{
 		}
 
