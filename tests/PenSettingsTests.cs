@@ -249,6 +249,8 @@ namespace Calbelia.Tests
                     OnUi(dialog, delegate { box.Text = passkey; ok.Focus(); ok.PerformClick(); });
                     Assert.True(WaitUntil(() => pen.BtPinCode == passkey), "passkey: " + pen.BtPinCode);
                 }
+                // A new passkey leaves the pen's written pages on it.
+                Assert.True(System.IO.File.Exists(System.IO.Path.Combine(m_fixture.Pens, "passkey", "pages", "7.1.2.3.txt")), "the passkey change erased the pen's pages");
             }
             finally
             {

@@ -293,9 +293,7 @@ namespace Calbelia.Pen.PenSettings
 			{
 				try
 				{
-					// The pen's memory is cleared before the new passkey is set, and a pen that is
-					// not available skips the change silently.
-					m_currentPen.ClearMemory();
+					// A pen that is not available skips the change silently.
 					m_currentPen.BtPinCode = m_changePassKeyDialog.PassKey;
 				}
 				catch (PenNotAvailableException)
