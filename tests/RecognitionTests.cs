@@ -123,6 +123,25 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void UpdateRecognitionAlsoRecognizesWhenTheEngineWasRunningAlready()
+        {
+            string path = CopyToTemp("words.pen");
+            Assert.True(Controller.StartEngine());
+            ManualResetEvent done = new ManualResetEvent(false);
+            AsyncController controller = AsyncController.Instance;
+            try
+            {
+                controller.UpdateRecognition(path, delegate { done.Set(); });
+                Assert.True(done.WaitOne(60000));
+            }
+            finally
+            {
+                controller.Dispose();
+            }
+            Assert.False(LoadPage(path).Areas.Drawing.RecognitionDirty);
+        }
+
+        [Fact]
         public void KeyWordAddedThroughTheManagerIsInLexiconsAndInKeywordsXml()
         {
             string word = "kw" + Guid.NewGuid().ToString("N").Substring(0, 8);

@@ -191,15 +191,11 @@ namespace Calbelia.Pen.HandwritingRecognition
     #region Constructors / Destructor
 
     /// <summary>
-    /// If the engine was already running, m_isEngineStarted stays false and Recognize does nothing
-    /// for this instance.
+    /// An engine that is already running is used as it is; otherwise it is started here.
     /// </summary>
     private AsyncController()
     {
-      if( ! Controller.IsRunning )
-      {
-        m_isEngineStarted = Controller.StartEngine();
-      }
+      m_isEngineStarted = Controller.IsRunning || Controller.StartEngine();
     }
 
     #endregion
