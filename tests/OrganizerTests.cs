@@ -372,6 +372,12 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void FormsPaneTitleReadsAsTheAllDocumentsOne()
+        {
+            Assert.Equal(" (0)", new FormsNavigationPaneDisplayer(new ListView()).Title);
+        }
+
+        [Fact]
         public void GroupAndUngroupRunHeadlessFromTheCommandLine()
         {
             string documents = NewDocumentsDir();

@@ -37,9 +37,8 @@ namespace Calbelia.Pen.Organizer{
 		{
 			get
 			{
-				// Appends a fixed suffix to the base title, e.g. "Forms (2)" becomes "Forms
-				// (2)XX".
-				return base.Title + "XX";
+				// The all-documents title, e.g. "Forms (2)".
+				return base.Title;
 			}
 		}
 	}
