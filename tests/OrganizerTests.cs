@@ -318,6 +318,16 @@ namespace Calbelia.Tests
                 string moves = string.Concat(Enumerable.Range(1, 10).Select(i => string.Format(" mousemove {0} {1} sleep 0.1", from.X + (to.X - from.X) * i / 10, from.Y + (to.Y - from.Y) * i / 10)));
                 System.Diagnostics.Process.Start("xdotool", string.Format("mousemove {0} {1} click 1 sleep 1 mousedown 1{2} mouseup 1", from.X, from.Y, moves)).WaitForExit();
                 Thread.Sleep(2000);
+                // Page 2 dragged there again with Ctrl held is copied before page 1 and the copy selected
+                // (then removed).
+                System.Diagnostics.Process.Start("xdotool", string.Format("mousemove {0} {1} click 1 sleep 1 mousedown 1 keydown ctrl{2} mouseup 1 keyup ctrl", from.X, from.Y, moves)).WaitForExit();
+                Thread.Sleep(2000);
+                Ui(view, () =>
+                {
+                    Assert.Equal(new[] { 2, 6, 2 }, dialog.FilmStrip.AllPages.Select(p => p.Strokes.Count));
+                    Assert.Equal(new[] { 0 }, dialog.FilmStrip.SelectedPageIndexes);
+                    dialog.RemovePage(0);
+                });
                 Ui(view, () =>
                 {
                     Assert.Equal(new[] { 6, 2 }, dialog.FilmStrip.AllPages.Select(p => p.Strokes.Count));

@@ -70,14 +70,14 @@ namespace Calbelia.Pen.Organizer
 			if(m_controller.FilmStrip.DropOccured)
 				effect = m_controller.FilmStrip.DropEffect;
 
+			if(m_controller.FilmStrip.DropOccured)
+			{
+				// The target page is remembered as an object, not an index, because a move's
+				// removals below shift indexes.
+				activeTargetPage=m_controller.FilmStrip.SelectedPages[m_controller.FilmStrip.SelectedPageIndexes.Length-1];
+			}
 			if(effect==DragDropEffects.Move)
 			{
-				if(m_controller.FilmStrip.DropOccured)
-				{
-					// The target page is remembered as an object, not an index, because the
-					// removals below shift indexes.
-					activeTargetPage=m_controller.FilmStrip.SelectedPages[m_controller.FilmStrip.SelectedPageIndexes.Length-1];
-				}
 				// Each original's index is looked up afresh, since the inserted clones and earlier
 				// removals shift positions.
 				for( int i=m_draggedPages.Pages.Length-1; i>=0 ; i-- )
