@@ -147,6 +147,34 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void PlugInWhoseClassDerivesFromAnImportedPlugInIsPlugged()
+        {
+            string menu = "<Extension Point=\"Menus\" ApplicationId=\"Calbelia.Tests\" />";
+            WritePlugIn("Test.Shared", menu, "");
+            WritePlugIn("Test.Derived", menu, "<Requires><Import PlugIn=\"Test.Shared\" /></Requires>");
+            // Test.Derived, plugged first (by id), needs Test.Shared's assembly for its class.
+            string basePath = CompilePlugIn("Test.Shared", "Base", "Calbelia.Tests.TestPlugIn");
+            CompilePlugIn("Test.Derived", "Derived", "Base", basePath);
+
+            IApplicationPlatform platform = StartPlatform(null);
+
+            Assert.True(platform.PlugInRegistry["Test.Derived"].Plugged);
+        }
+
+        // Replaces the plug-in's assembly with one whose class derives from baseClass.
+        private string CompilePlugIn(string id, string className, string baseClass, params string[] references)
+        {
+            string directory = Path.Combine(Path.Combine(m_applicationDirectory, "PlugIns"), id);
+            string manifest = Path.Combine(directory, "PlugIn.xml");
+            File.WriteAllText(manifest, File.ReadAllText(manifest).Replace("Calbelia.Tests.TestPlugIn", className));
+            System.CodeDom.Compiler.CompilerParameters parameters = new System.CodeDom.Compiler.CompilerParameters(references, Path.Combine(directory, id + ".dll"));
+            parameters.ReferencedAssemblies.AddRange(new string[] { typeof(TestPlugIn).Assembly.Location, typeof(IPlatform).Assembly.Location });
+            Assert.Empty(new Microsoft.CSharp.CSharpCodeProvider().CompileAssemblyFromSource(parameters, "public class " + className + " : " + baseClass +
+                " { public " + className + "(Calbelia.PlugIns.IPlatform p) : base(p) {} }").Errors);
+            return parameters.OutputAssembly;
+        }
+
+        [Fact]
         public void ExportPreferencesEnableOnlyTheChosenApplicationForCreateEmail()
         {
             string automation = "<Extension Point=\"Automation\"><ObjectContribution><Action Id=\"CreateEmail\" /></ObjectContribution></Extension>";

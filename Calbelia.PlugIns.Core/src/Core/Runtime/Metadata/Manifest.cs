@@ -158,15 +158,15 @@ namespace Calbelia.PlugIns.Core.Runtime.Metadata
 
         public void Plug()
         {
-            // The proxy must load the assembly before the class check; libraries and imports are
-            // added only after the class is confirmed.
-            PlugInInfo.PlugInProxy.Load();
-            bool exist = PlugInInfo.PlugInProxy.ClassExists(Class);
-            Require.IsTrue(exist, String.Format("Plug-ins : could not find class {0}", Class), typeof(NoValidClassException));
+            // Libraries and imports are added first, as the class may need them; the proxy must
+            // load the assembly before the class check.
             if (Runtime != null)
                 Runtime.Plug();
             if (Requires != null)
                 Requires.Plug();
+            PlugInInfo.PlugInProxy.Load();
+            bool exist = PlugInInfo.PlugInProxy.ClassExists(Class);
+            Require.IsTrue(exist, String.Format("Plug-ins : could not find class {0}", Class), typeof(NoValidClassException));
 			foreach (Extension extension in m_extensions)
 				extension.Plug();
 			// Called last, after all extensions are plugged.
