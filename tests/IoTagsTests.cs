@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using Calbelia.Pen.ApplicationsConfiguration.Export;
@@ -6,6 +7,7 @@ using Calbelia.Pen.HandwritingRecognition;
 using Calbelia.Pen.Ink.Download;
 using Calbelia.Pen.Ink.HandwrittenData;
 using Calbelia.Pen.Ink.IoTags;
+using Calbelia.Pen.PageEditor;
 using Calbelia.PlugIns;
 using Calbelia.PlugIns.Core.Runtime;
 using Xunit;
@@ -184,6 +186,35 @@ namespace Calbelia.Tests
             ProcessTags(path, Recognize(new[] { page.Strokes[0], page.Strokes[1] }, page) + "x");
 
             Assert.Null(AppDomain.CurrentDomain.GetData(ExportTestPlugIn.RunSlot));
+        }
+
+        [Fact]
+        public void BodyOnTheLeftOfAVerticalMarkerReachesTheMarker()
+        {
+            IPage page = DocumentSerializerFactory.Create().Load(CopyToTemp("sample.pen"), ModelType.All).Pages[0];
+            page.DeleteAllStrokes();
+            IPageStrokeList strokes = Factory.CreatePageStrokeList();
+            foreach (float[] line in new[] { new float[] { 100, 100, 120, 100 }, new float[] { 110, 110, 110, 210 }, new float[] { 40, 150, 90, 150 } })
+                strokes.Add(Factory.CreateStroke(new[] { new PointF(line[0], line[1]), new PointF(line[2], line[3]) }, new byte[] { 100, 100 }, 0, 0, 10, 0, 1));
+            page.InsertStrokes(strokes, page.Areas.Drawing, 0);
+            GraphicsPage graphicsPage = new GraphicsPage(page, new GraphicsPageSettings());
+            IPageStrokeList gesture = Factory.CreatePageStrokeList();
+            gesture.Add(page.Strokes[0]);
+            TagInfo tag = new TagInfo(gesture, new TagConfigurationItem("T", "CreateEmail", "", new HeaderConfiguration(";")), page);
+            tag.ChooseBodyMarker(new MarkerSet(graphicsPage, new IStroke[0]));
+            Assert.Equal(TagInfo.MarkerType.VerticalStroke, tag.BodyMarker);
+
+            TagsConfiguration.BodyZoneType savedZone = TagsConfiguration.BodyZone;
+            TagsConfiguration.BodyZone = TagsConfiguration.BodyZoneType.LeftSideOfMarker;
+            try
+            {
+                tag.PopulateBody(new[] { page.Strokes[0], page.Strokes[1] });
+            }
+            finally
+            {
+                TagsConfiguration.BodyZone = savedZone;
+            }
+            Assert.Equal(new[] { page.Strokes[2] }, tag.Body.Strokes);
         }
 
         [Fact]

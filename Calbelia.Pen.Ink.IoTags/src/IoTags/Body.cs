@@ -98,8 +98,8 @@ namespace Calbelia.Pen.Ink.IoTags
 							break;
 
 						case Configuration.BodyZoneType.LeftSideOfMarker :
-							regionRectangle.X = 0;
 							regionRectangle.Width = regionRectangle.Right;
+							regionRectangle.X = 0;
 							break;
                         
 						case Configuration.BodyZoneType.BothSideOfMarker :
