@@ -133,6 +133,16 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void RepositorySavedWithItsDocumentsWritesTheRootDocuments()
+        {
+            string root = NewTempDir();
+            IRepository repository = Factory.CreateRepository(root);
+            repository.AddDocument(DocumentSerializerFactory.Create().Load(SamplePath, ModelType.All));
+            new RepositorySerializer(".pen", root).Save(repository, root, false);
+            AssertSample(DocumentSerializerFactory.Create().Load(Path.Combine(root, "sample.pen"), ModelType.All));
+        }
+
+        [Fact]
         public void KeywordAndDateCriteriaFindTheDocument()
         {
             IDocument doc = DocumentSerializerFactory.Create().Load(SamplePath, ModelType.ShortInfoOnly);

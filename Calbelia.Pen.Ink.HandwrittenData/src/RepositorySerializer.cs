@@ -405,6 +405,15 @@ namespace Calbelia.Pen.Ink.HandwrittenData
         // Serializes the folder.
         m_folderSerializer.Save(folderForCasting, Path.Combine(path, new DirectoryInfo(folderForCasting.FullName).Name), foldersOnly);
       }
+
+      // Serializes the documents at root level, unless only folders are saved.
+      if (!foldersOnly)
+      {
+        foreach (IDocument document in repository.Documents)
+        {
+          m_documentSerializer.Save(Path.Combine(path, document.Name), document);
+        }
+      }
     }
 
     /// <summary>
