@@ -117,8 +117,8 @@ namespace Calbelia.Pen.Ink.HandwrittenData
 			foreach (string key in PrivateSet.Keys)
 			{
 				privateData = (IPrivateData)PrivateSet[key];
-				// Only the application part of the owner id is compared, so entries of the same
-				// application under another company are also included.
+				// ApplicationId is company::application, so entries of the same application under
+				// another company are left out.
 				if (privateData.OwnerId.ApplicationId.Equals(ownerId.ApplicationId))
 				{
 					// The subset holds the same entry objects, not copies, so changes made through
