@@ -226,5 +226,28 @@ namespace Calbelia.Tests
             pen.TransactionLog.Close();
             m_fixture.Dock("r3log", false);
         }
+
+        [Fact]
+        public void DeletingStrokesWaitsForTheDataLockWithoutHoldingTheItems()
+        {
+            // DataReady takes a list's data lock (the list itself), then its items' lock: deleting strokes
+            // meanwhile must not hold the items' lock while it waits for the data lock.
+            const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic;
+            Type type = typeof(Calbelia.Pen.Device.Server.Installer).Assembly.GetType("Calbelia.Pen.Device.Server.PageList");
+            object list = Activator.CreateInstance(type, any, null, new object[] { null }, null);
+            object items = type.GetProperty("SyncRoot", any).GetValue(list, null);
+            System.Reflection.MethodInfo delete = type.GetMethod("PreDeleteStrokes", any);
+            Thread deleting = new Thread(() => delete.Invoke(list, null));
+            bool itemsFree;
+            lock (list)
+            {
+                deleting.Start();
+                for (int i = 0; i < 500 && (deleting.ThreadState & System.Threading.ThreadState.WaitSleepJoin) == 0; i++) Thread.Sleep(10);
+                itemsFree = Monitor.TryEnter(items);
+                if (itemsFree) Monitor.Exit(items);
+            }
+            deleting.Join();
+            Assert.True(itemsFree);
+        }
     }
 }

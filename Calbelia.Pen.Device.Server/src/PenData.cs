@@ -230,9 +230,9 @@ abstract class PenData :
       // DeletingStrokes is raised before any lock is taken; DeletedStrokes is raised only after
       // every item has finished PostDeleteStrokes.
       RaiseEvent((int)PenDataEvent.DeletingStrokes, this);
+      lock (SyncData) m_recentData = false;
       lock (SyncRoot)
       {
-         lock (SyncData) m_recentData = false;
          foreach (Transaction item in m_items) item.PreDeleteStrokes();
       }
    }
