@@ -249,5 +249,38 @@ namespace Calbelia.Tests
             deleting.Join();
             Assert.True(itemsFree);
         }
+
+        /// <summary>A driver-stack pen whose status reads take half a second.</summary>
+        private class SlowLplsPen : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            public SlowLplsPen() : base(typeof(Calbelia.Pen.Lpls.DockingEngine.IPen)) { }
+
+            public override System.Runtime.Remoting.Messaging.IMessage Invoke(System.Runtime.Remoting.Messaging.IMessage msg)
+            {
+                var call = (System.Runtime.Remoting.Messaging.IMethodCallMessage)msg;
+                object value = "P";
+                if (call.MethodName == "GetBatteryStatus") value = new Calbelia.Pen.Lpls30.DockingEngine.BatteryStatus(new Evmetix.Lpls30.DockingEngine.SimBatteryStatus(70));
+                if (call.MethodName == "GetMemoryStatus") value = new Calbelia.Pen.Lpls30.DockingEngine.MemoryStatus(new Evmetix.Lpls30.DockingEngine.SimMemoryStatus(1, 10, 2, 20));
+                if (call.MethodName != "get_Id") Thread.Sleep(500);
+                return new System.Runtime.Remoting.Messaging.ReturnMessage(value, null, 0, call.LogicalCallContext, call);
+            }
+        }
+
+        [Fact]
+        public void PenStatusReadWhileTheFirstPollRunsIsReturned()
+        {
+            var pen = (Calbelia.Pen.Lpls.DockingEngine.IPen)new SlowLplsPen().GetTransparentProxy();
+            var battery = new Calbelia.Pen.Lpls.DockingEngine.BatteryMonitor(new Calbelia.Threading.ActivationQueue(), pen);
+            var memory = new Calbelia.Pen.Lpls.DockingEngine.MemoryMonitor(new Calbelia.Threading.ActivationQueue(), pen);
+            var read = System.Threading.Tasks.Task.Run(() =>
+            {
+                battery.Start();
+                int capacity = battery.ReadStatus().RemainingCapacity;
+                memory.Start();
+                return Tuple.Create(capacity, memory.ReadStatus().StrokesUsed);
+            });
+            Assert.True(read.Wait(10000), "the status read hangs");
+            Assert.Equal(Tuple.Create(70, 2), read.Result);
+        }
     }
 }

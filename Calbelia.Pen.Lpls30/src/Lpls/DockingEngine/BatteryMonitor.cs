@@ -128,10 +128,11 @@ namespace Calbelia.Pen.Lpls.DockingEngine {
 
 		public IBatteryStatus ReadStatus() {
 			IBatteryStatus status;
+			// Returns after a reading, a completion or a cancel. A pending exception is thrown
+			// instead of returning a status.
+			// Waited outside SyncRoot, which the poll takes to store its reading.
+			WaitReady();
 			lock (SyncRoot) {
-				// Returns after a reading, a completion or a cancel. A pending exception is thrown
-				// instead of returning a status.
-				WaitReady();
 				status = m_status;
 			}
 			return status;

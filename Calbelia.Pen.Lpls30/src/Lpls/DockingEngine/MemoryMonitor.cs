@@ -122,10 +122,11 @@ namespace Calbelia.Pen.Lpls.DockingEngine {
 		/// </returns>
 		public IMemoryStatus ReadStatus() {
 			IMemoryStatus status;
+			// Also returns when the poll was canceled. The stored abort error is then thrown
+			// instead of a status being returned.
+			// Waited outside SyncRoot, which the poll takes to store its reading.
+			WaitReady();
 			lock (SyncRoot) {
-				// Also returns when the poll was canceled. The stored abort error is then thrown
-				// instead of a status being returned.
-				WaitReady();
 				status = m_status;
 			}
 			return status;
