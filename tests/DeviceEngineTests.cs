@@ -282,5 +282,25 @@ namespace Calbelia.Tests
             Assert.True(read.Wait(10000), "the status read hangs");
             Assert.Equal(Tuple.Create(70, 2), read.Result);
         }
+
+        [Fact]
+        public void LplsUninstallGoesOnPastADriverServerThatDoesNotQuit()
+        {
+            // A running program registered as the pen manager's server: a quit message does not end it.
+            string key = @"CLSID\{" + System.Runtime.InteropServices.Marshal.GenerateGuidForType(typeof(Evmetix.Lpls30.DockingEngine.PenManagerClass)).ToString().ToUpper() + "}";
+            using (Microsoft.Win32.RegistryKey server = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(key + @"\LocalServer32"))
+                server.SetValue("", "/usr/bin/sleep");
+            Process hung = Process.Start("/usr/bin/sleep", "60");
+            try
+            {
+                var uninstall = System.Threading.Tasks.Task.Run(() => new Calbelia.Pen.Lpls.Installer().Uninstall(new Hashtable()));
+                Assert.True(uninstall.Wait(30000), "the uninstall waits for the server for ever");
+            }
+            finally
+            {
+                hung.Kill();
+                Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(key, false);
+            }
+        }
     }
 }

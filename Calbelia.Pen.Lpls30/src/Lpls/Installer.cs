@@ -125,8 +125,9 @@ namespace Calbelia.Pen.Lpls
                 shutDown.Add(PathServices.GetComServerPath(typeof(H30.DataHandlerClass)), ProcessShutDown.PostQuitMessage);
                 shutDown.Add(PathServices.GetComServerPath(typeof(C42.PenManagerClass)), ProcessShutDown.PostQuitMessage);
                 shutDown.Add(PathServices.GetComServerPath(typeof(H42.DataHandlerClass)), ProcessShutDown.PostQuitMessage);
-                // Blocks until every listed process has handled the quit message.
-                shutDown.ShutDown().WaitOne();
+                // Blocks until every listed process has handled the quit message, or for five
+                // seconds at most, so a server that does not quit cannot hold the uninstall up.
+                shutDown.ShutDown().WaitOne(5000, false);
             }
             catch(Exception ex)
             {
