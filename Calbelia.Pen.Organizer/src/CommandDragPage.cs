@@ -68,10 +68,8 @@ namespace Calbelia.Pen.Organizer
 			// chose.
 			effect = m_controller.FilmStrip.DoDragDrop(m_draggedPages, effect);
 			if(m_controller.FilmStrip.DropOccured)
-				effect = m_controller.FilmStrip.DropEffect;
-
-			if(m_controller.FilmStrip.DropOccured)
 			{
+				effect = m_controller.FilmStrip.DropEffect;
 				// The target page is remembered as an object, not an index, because a move's
 				// removals below shift indexes.
 				activeTargetPage=m_controller.FilmStrip.SelectedPages[m_controller.FilmStrip.SelectedPageIndexes.Length-1];
