@@ -302,5 +302,40 @@ namespace Calbelia.Tests
                 Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(key, false);
             }
         }
+
+        [Fact]
+        public void DeviceEngineUninstallGoesOnPastANotificationServerThatDoesNotQuit()
+        {
+            // A running program registered as the server of a notification ProgId (its class stood for by
+            // this one): a quit message does not end it.
+            string progId = Calbelia.Pen.Configuration.LplsNotificationProgIds[0];
+            string clsid = @"CLSID\{" + System.Runtime.InteropServices.Marshal.GenerateGuidForType(GetType()).ToString().ToUpper() + "}";
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(progId + @"\CLSID"))
+                key.SetValue("", clsid.Substring(6));
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(clsid + @"\InprocServer32"))
+            {
+                key.SetValue("Class", GetType().FullName);
+                key.SetValue("CodeBase", GetType().Assembly.Location);
+            }
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(clsid + @"\LocalServer32"))
+                key.SetValue("", "/usr/bin/sleep");
+            Process hung = Process.Start("/usr/bin/sleep", "60");
+            var engine = Calbelia.Pen.Device.ServiceTypes.DeviceEngine;
+            string codeBase = engine.CodeBase, url = engine.Url;
+            try
+            {
+                var uninstall = System.Threading.Tasks.Task.Run(() => new Calbelia.Pen.Device.Server.Installer().Uninstall(new Hashtable()));
+                Assert.True(uninstall.Wait(30000), "the uninstall waits for the server for ever");
+            }
+            finally
+            {
+                hung.Kill();
+                Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(progId, false);
+                Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(clsid, false);
+                // The fixture's engine stays registered for the other tests.
+                engine.RegisterServer(codeBase);
+                engine.Publish(url.Substring(0, url.Length - engine.Uri.Length - 1));
+            }
+        }
     }
 }

@@ -133,9 +133,10 @@ namespace Calbelia.Pen.Device.Server
 				foreach (string progId in notificationProgIds)
 					process.Add(Calbelia.IO.PathServices.GetComServerPath(progId), new Diagnostics.ProcessShutDown.Handler(Diagnostics.ProcessShutDown.PostQuitMessage));
 
-				// Run and wait
+				// Run and wait, for five seconds at most, so a server that does not quit cannot
+				// hold the uninstall up
 				//
-				process.ShutDown().WaitOne();
+				process.ShutDown().WaitOne(5000, false);
 			}
 			catch (Exception e)
 			{
