@@ -170,8 +170,9 @@ namespace Calbelia.Pen.TrayIcon
 				shutdown.Add(Configuration.AutoLaunchPath,new Diagnostics.ProcessShutDown.Handler(Diagnostics.ProcessShutDown.PostQuitMessage));
 				shutdown.Add(Configuration.TrayIconPath,new Diagnostics.ProcessShutDown.Handler(Diagnostics.ProcessShutDown.PostQuitMessage));
 				// Blocks until the posted quit completes, so removal does not start while the
-				// process is still exiting.
-				shutdown.ShutDown().WaitOne();
+				// process is still exiting, or for five seconds at most, so a process that does not
+				// quit cannot hold the uninstall up.
+				shutdown.ShutDown().WaitOne(5000, false);
 			}
 			catch(Exception e)
 			{
