@@ -3,8 +3,10 @@ using System.Collections;
 using System.IO;
 using System.Threading;
 using Calbelia.Diagnostics.Log;
+using Calbelia.Mail;
 using Calbelia.Threading;
 using Calbelia.UI.CommandLine;
+using Microsoft.Win32;
 using Xunit;
 
 namespace Calbelia.Tests
@@ -62,6 +64,22 @@ namespace Calbelia.Tests
             {
                 LogFileSettings.Instance = previous;
                 File.Delete(blocker);
+            }
+        }
+
+        [Fact]
+        public void MailClientCaptionIsTheDefaultValueOfItsKey()
+        {
+            string name = "Client" + Guid.NewGuid().ToString("N");
+            using (RegistryKey key = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Clients\Mail\" + name))
+                key.SetValue(string.Empty, "Test Mail");
+            try
+            {
+                Assert.Equal("Test Mail", MailHelper.GetClient(name).Caption);
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(@"SOFTWARE\Clients\Mail\" + name);
             }
         }
 

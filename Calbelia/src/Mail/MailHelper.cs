@@ -128,7 +128,7 @@ namespace Calbelia.Mail
 						}
 					}
 				}
-				caption = (string)subKey.GetValue(clientKeyPath, name);
+				caption = (string)subKey.GetValue(string.Empty, name);
 			}
 
 			return new MailClient(name, dllPath, caption);
