@@ -52,6 +52,27 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void BrandContentFileIsFoundByTheBaseFileName()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "brand-" + Guid.NewGuid().ToString("N")) + Path.DirectorySeparatorChar;
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(dir + "Logo.txt", "base");
+            File.WriteAllText(dir + "Logo.Acme.txt", "Acme");
+            try
+            {
+                using (ResourceStack stack = new ResourceStack("Tests", "Content", dir, new string[] {"Logo.txt"}))
+                {
+                    stack.Push("Acme");
+                    Assert.Equal(dir + "Logo.Acme.txt", stack.GetString("Logo.txt"));
+                }
+            }
+            finally
+            {
+                Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void EmptyBrandPushesNothing()
         {
             // Configuration.Brand is empty unless a brand is installed, and every Resources class

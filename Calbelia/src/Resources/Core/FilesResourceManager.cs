@@ -10,7 +10,7 @@ namespace Calbelia.Resources.Core {
 
 	public class FilesResourceManager : ResourceManager {
 
-		public FilesResourceManager( string rootDir, string[] relPaths ) {
+		public FilesResourceManager( string rootDir, string[] relPaths, string overloadSuffix ) {
 			// The (string, string, Type) base constructor is found by reflection because it may
 			// not be public; the empty base name and rootDir as search path are passed straight to
 			// it.
@@ -18,6 +18,7 @@ namespace Calbelia.Resources.Core {
 			baseCtor.Invoke( this, new object[] { string.Empty, rootDir, typeof( FilesResourceSet ) } );
 			m_relPaths = relPaths;
 			m_rootDir = rootDir;
+			m_overloadSuffix = overloadSuffix;
 		}
 
 		protected override string GetResourceFileName( CultureInfo culture ) {
@@ -35,7 +36,7 @@ namespace Calbelia.Resources.Core {
 			}
 			new FileIOPermission( PermissionState.Unrestricted ).Assert();
 			string strDir = GetResourceDirectory( culture );
-			rs = new FilesResourceSet( strDir, m_relPaths );
+			rs = new FilesResourceSet( strDir, m_relPaths, m_overloadSuffix );
 			if( ( rs as FilesResourceSet ).Count > 0 ) {
 				ResourceSets[culture] = rs;
 				return rs;
@@ -78,5 +79,6 @@ namespace Calbelia.Resources.Core {
 
 		private string[] m_relPaths;
 		private string m_rootDir;
+		private string m_overloadSuffix;
 	}
 }

@@ -14,8 +14,8 @@ namespace Calbelia.Resources.Core {
 		/// <summary>
 		/// Only files that exist at construction time get an entry; files added later are not seen.
 		/// </summary>
-		public FilesResourceSet( string rootDir, string[] relPaths ) {
-			Table = CreateCaseInsensitiveResourceTable( rootDir, relPaths );
+		public FilesResourceSet( string rootDir, string[] relPaths, string overloadSuffix ) {
+			Table = CreateCaseInsensitiveResourceTable( rootDir, relPaths, overloadSuffix );
 		}
 
 		/// <summary>
@@ -72,12 +72,12 @@ namespace Calbelia.Resources.Core {
 
 		internal int Count { get { return Table.Count; } }
 
-		private Hashtable CreateCaseInsensitiveResourceTable( string rootDir, string[] relPaths ) {
+		private Hashtable CreateCaseInsensitiveResourceTable( string rootDir, string[] relPaths, string overloadSuffix ) {
 			// Keys compare case-insensitively under the invariant culture, so "Icons\App.ico" and
 			// "icons/app.ICO" map to one entry; a later duplicate overwrites the earlier one.
 			Hashtable table = new Hashtable( new CaseInsensitiveHashCodeProvider( CultureInfo.InvariantCulture ), new CaseInsensitiveComparer( CultureInfo.InvariantCulture ) );
 			foreach( string relPath in relPaths ) {
-				string path = Path.Combine( rootDir, relPath );
+				string path = Path.Combine( rootDir, RealContentResources.GetOverloadedRelPath( relPath, overloadSuffix ) );
 				if( File.Exists( path ) ) {
 					// Both separator kinds become dots, e.g. "icons\app.ico" is keyed as
 					// "icons.app.ico".

@@ -57,14 +57,14 @@ namespace Calbelia.Resources.Core {
 					m_managers[nameSpace] = new ResXResourceManager( Path.GetFileNameWithoutExtension( path ), Path.GetDirectoryName( path ) );
 				}
 				else {
-					// file resource manager:
-					fileResourcePaths.Add( overloadRelPath );
+					// file resource manager; it keys the overloaded file by the normal name:
+					fileResourcePaths.Add( relPath );
 				}
 			}
 			// Managers for files that were found are registered before the throw, but a throwing
 			// constructor leaves the instance unreachable.
 			if( fileResourcePaths.Count > 0 ) {
-				m_managers[rootNameSpace] = new FilesResourceManager( rootDir, (string[])fileResourcePaths.ToArray( typeof( string ) ) );
+				m_managers[rootNameSpace] = new FilesResourceManager( rootDir, (string[])fileResourcePaths.ToArray( typeof( string ) ), overloadSuffix );
 			}
 			if( missingFiles.Count > 0 ) {
 				throw new FileNotFoundException( string.Join( ", ", (string[])missingFiles.ToArray( typeof( string ) ) ) );
@@ -150,7 +150,7 @@ namespace Calbelia.Resources.Core {
 			return strBuilder.ToString();
 		}
 
-		private static string GetOverloadedRelPath( string relPath, string overloadSuffix ) {
+		internal static string GetOverloadedRelPath( string relPath, string overloadSuffix ) {
 			if(overloadSuffix == null || overloadSuffix.Length == 0) {
 				return relPath;
 			}
