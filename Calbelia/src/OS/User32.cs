@@ -47,7 +47,8 @@ namespace Calbelia.OS
         #region Window Definitions
         /// <summary>
         /// Sequential layout keeps the fields in declared order for marshalling. Set length to
-        /// Marshal.SizeOf(typeof(WindowPlacement)) before passing it in.
+        /// Marshal.SizeOf(typeof(WindowPlacement)) before passing it in. rcNormalPosition holds the
+        /// window's edges (left, top, right, bottom), as the native RECT does.
         /// </summary>
         [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Auto)]
         public struct WindowPlacement
@@ -57,7 +58,7 @@ namespace Calbelia.OS
             public uint showCmd;
             public Point ptMinPosition;
             public Point ptMaxPosition;
-            public Rectangle rcNormalPosition;
+            public Calbelia.Win32.Native.RECT rcNormalPosition;
         }
         #endregion
 
