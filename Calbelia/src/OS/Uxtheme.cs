@@ -11,10 +11,11 @@ namespace Calbelia.OS
 
 		#region GetCurrentThemeName
 		/// <summary>
-		/// Each size is the capacity, in characters, of the StringBuilder before it.
+		/// Each size is the capacity, in characters, of the StringBuilder before it. Returns an
+		/// HRESULT: zero on success.
 		/// </summary>
 		[DllImport("uxtheme.dll",EntryPoint="GetCurrentThemeName",CharSet=CharSet.Unicode)]
-		public static extern bool GetCurrentThemeName(StringBuilder ThemeFileName, int SizeThemeFileName, 
+		public static extern int GetCurrentThemeName(StringBuilder ThemeFileName, int SizeThemeFileName, 
 			StringBuilder ColorScheme, int SizeColorScheme, 
 			StringBuilder SizeName, int SizeSizeName);
 		#endregion
