@@ -157,6 +157,31 @@ namespace Calbelia.Tests
             Assert.Equal(ActivationItemStatus.Completed, ((IActivationItem)d).Status);
         }
 
+        private static void WaitUntilBlocked(Thread thread)
+        {
+            while ((thread.ThreadState & ThreadState.WaitSleepJoin) == 0)
+                Thread.Sleep(10);
+        }
+
+        [Fact]
+        public void RendezvousSeatTakenOverLeavesBothThreadsTheMeeting()
+        {
+            Rendezvous rendezvous = new Rendezvous(2);
+            object[] first = null, second = null;
+            Thread a = new Thread(delegate() { first = rendezvous.Meet("a", 0); });
+            Thread b = new Thread(delegate() { second = rendezvous.Meet("b", 0, true); });
+            a.IsBackground = b.IsBackground = true;
+            a.Start();
+            WaitUntilBlocked(a);
+            b.Start();
+            WaitUntilBlocked(b);
+
+            Assert.Equal(new object[] {"b", "c"}, rendezvous.Meet("c", 1));
+            Assert.True(a.Join(5000) && b.Join(5000));
+            Assert.Equal(new object[] {"b", "c"}, first);
+            Assert.Equal(new object[] {"b", "c"}, second);
+        }
+
         private class PreviewStyle : TypeSafeEnum
         {
             protected PreviewStyle(string name) : base(name)

@@ -41,6 +41,11 @@ namespace Calbelia.Threading
 		/// leaving yet.
 		/// </summary>
 		private int m_leavingCount;
+		/// <summary>
+		/// Counts the threads whose seat another thread took over in the current meeting; they
+		/// still wait for the meeting and leave it with the others.
+		/// </summary>
+		private int m_displacedCount;
 		#region Rendezvous Cancellation
 		/// <summary>
 		/// Canceled is sticky and makes every later Meet throw, while CancelCurrent only ends the
@@ -296,10 +301,10 @@ namespace Calbelia.Threading
 			try
 			{
 				Log.MethodEntry(member, seatNo);
-				// With overrideSeat set, the caller skips waiting and replaces whoever holds the
-				// seat; TakeASeat keeps the present count unchanged in that case.
-				if (!overrideSeat)
-					WaitForSeatFree(seatNo, seatBusyTimeout);
+				// With overrideSeat set, the caller waits only while a meeting is being left, then
+				// replaces whoever holds the seat; TakeASeat keeps the present count unchanged in
+				// that case.
+				WaitForSeatFree(seatNo, overrideSeat, seatBusyTimeout);
 				TakeASeat(seatNo, member);
 				// After CancelCurrent the caller still goes through Leave, so the meeting is torn
 				// down, and then throws.
@@ -315,11 +320,11 @@ namespace Calbelia.Threading
 			}
 			return others;
 		}
-		private void WaitForSeatFree(int seatNo, int busyTimeout)
+		private void WaitForSeatFree(int seatNo, bool overrideSeat, int busyTimeout)
 		{
 			Log.MethodEntry(seatNo);
 			ThrowIfCanceled();
-			while (m_seats[seatNo] != null)
+			while (m_seats[seatNo] != null && (!overrideSeat || m_leavingCount > 0))
 			{
 				// Each pulse wakes all waiters, so the timeout starts again after every wake-up;
 				// the total wait can exceed busyTimeout.
@@ -333,9 +338,12 @@ namespace Calbelia.Threading
 		{
 			Log.MethodEntry(seatNo);
 			// When an occupied seat is overwritten, the count is first decremented so it still
-			// equals the number of non-null seats.
+			// equals the number of non-null seats; the displaced thread is counted apart.
 			if (m_seats[seatNo] != null)
+			{
 				m_presentCount--;
+				m_displacedCount++;
+			}
 			m_seats[seatNo] = member;
 			m_presentCount++;
 			// Wakes the threads waiting for everybody, so the one that completes the meeting
@@ -368,11 +376,11 @@ namespace Calbelia.Threading
 			if (Canceled)
 			{
 				// The first thread to leave fixes how many threads are still to leave; for
-				// example, with 3 present the counter is set to 3 and the third leaver brings it
-				// to 0.
+				// example, with 3 present (displaced ones included) the counter is set to 3 and
+				// the third leaver brings it to 0.
 				if (m_leavingCount == 0)
 				{
-					m_leavingCount = m_presentCount;
+					m_leavingCount = m_presentCount + m_displacedCount;
 				}
 				if (--m_leavingCount == 0)
 				{
@@ -386,7 +394,7 @@ namespace Calbelia.Threading
 			{
 				if (m_leavingCount == 0)
 				{
-					m_leavingCount = m_presentCount;
+					m_leavingCount = m_presentCount + m_displacedCount;
 					// The snapshot is taken before the seats are freed, so the members stay
 					// readable after the seats are released for the next meeting.
 					m_members = m_seats.Clone() as object[];
@@ -410,6 +418,7 @@ namespace Calbelia.Threading
 			if (m_presentCount == 0)
 				return;
 			m_presentCount = 0;
+			m_displacedCount = 0;
 			for (int i = 0; i < m_seats.Length; ++i)
 				m_seats[i] = null;
 			// Threads blocked on a busy seat are woken now that every seat is free.
