@@ -182,6 +182,17 @@ namespace Calbelia.Tests
             Assert.Equal(new object[] {"b", "c"}, second);
         }
 
+        [Fact]
+        public void RendezvousMeetingThatTimedOutFreesItsSeat()
+        {
+            Rendezvous rendezvous = new Rendezvous(2);
+            Assert.Throws<TimeoutException>(() => rendezvous.Meet("a", 0, false, 100));
+            Thread x = new Thread(delegate() { rendezvous.Meet("x", 0, 5000, 5000); });
+            x.IsBackground = true;
+            x.Start();
+            Assert.Equal(new object[] {"x", "y"}, rendezvous.Meet("y", 1, 5000, 5000));
+        }
+
         private class PreviewStyle : TypeSafeEnum
         {
             protected PreviewStyle(string name) : base(name)

@@ -308,7 +308,7 @@ namespace Calbelia.Threading
 				TakeASeat(seatNo, member);
 				// After CancelCurrent the caller still goes through Leave, so the meeting is torn
 				// down, and then throws.
-				WaitForEverybody(waitTimeout);
+				WaitForEverybody(seatNo, member, waitTimeout);
 				bool canceledCurrent = m_cancelStatus == CancelStatus.CancelCurrent;
 				others = Leave();
 				if (canceledCurrent)
@@ -350,7 +350,7 @@ namespace Calbelia.Threading
 			// releases the rest.
 			Monitor.PulseAll(SyncRoot);
 		}
-		private bool WaitForEverybody(int waitTimeout)
+		private bool WaitForEverybody(int seatNo, Object member, int waitTimeout)
 		{
 			Log.MethodEntry();
 			int size = m_seats.Length;
@@ -358,8 +358,20 @@ namespace Calbelia.Threading
 			{
 				// As in WaitForSeatFree, the timeout applies to each wait separately rather than
 				// to the whole meeting.
-				if (!Monitor.Wait(SyncRoot, waitTimeout))
+				if (!Monitor.Wait(SyncRoot, waitTimeout) && m_presentCount < size)
+				{
+					// The caller gives up the meeting: it frees its seat, or, when another thread
+					// took the seat over, it is no longer counted as displaced.
+					if (m_seats[seatNo] == member)
+					{
+						m_seats[seatNo] = null;
+						m_presentCount--;
+						Monitor.PulseAll(SyncRoot);
+					}
+					else
+						m_displacedCount--;
 					throw new TimeoutException();
+				}
 				if (Canceled)
 				{
 					Log.MethodExit(false);
