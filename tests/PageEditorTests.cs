@@ -113,6 +113,14 @@ namespace Calbelia.Tests
             }
         }
         [Fact]
+        public void PointSelectionTakesThePointWhereTheMouseIsReleased()
+        {
+            CommandSelectPointInvocationContext context = new CommandSelectPointInvocationContext(null, ControlEvents.MouseUp);
+            Assert.True(context.Activated(null, new MouseEventArgs(MouseButtons.Left, 1, 40, 60, 0)));
+            Assert.Equal(new Point(40, 60), context.CommandArgs);
+        }
+
+        [Fact]
         public void SearchFormFindsTheSampleByAKeyword()
         {
             string dir = Path.Combine(Path.GetTempPath(), "search-" + Guid.NewGuid().ToString("N"));

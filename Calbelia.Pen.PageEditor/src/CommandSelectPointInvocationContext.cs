@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Windows.Forms;
 using Calbelia.CommandManagement;
 using Calbelia.CommandManagement.Events;
 
@@ -20,6 +22,15 @@ namespace Calbelia.Pen.PageEditor
         {
         }
 
+        /// <summary>
+        /// Keeps the point where the mouse was released, for the command.
+        /// </summary>
+        public override bool Activated(object sender, EventArgs args)
+        {
+            if(args is MouseEventArgs)
+                m_selectionPoint = new Point(((MouseEventArgs) args).X, ((MouseEventArgs) args).Y);
+            return base.Activated(sender, args);
+        }
 
         /// <summary>
         /// Selection point passed to the command.
