@@ -121,6 +121,16 @@ namespace Calbelia.Tests
         }
 
         [Fact]
+        public void PageWithAPadFileAndABackgroundImageIsFramedOnThePage()
+        {
+            IPage page = Load("sample.pen").Pages[0];
+            page.PadFileProvided = true;
+            page.Bounds = new Rectangle(0, 0, 840, 1188);
+            DrawingManager manager = new DrawingManager(new GraphicsPage(page, new GraphicsPageSettings()), new DrawingContext(), new Bitmap(84, 119));
+            Assert.Equal(new Size(840, 1188), manager.CurrentDrawingSize);
+        }
+
+        [Fact]
         public void SearchFormFindsTheSampleByAKeyword()
         {
             string dir = Path.Combine(Path.GetTempPath(), "search-" + Guid.NewGuid().ToString("N"));

@@ -720,6 +720,8 @@ namespace Calbelia.Pen.PageEditor
                 }
                 else
                 {
+                    // The background image is laid over the page the pad file gives.
+                    m_backgroundImageEvmetixDotSize = this.GraphicsPage.Page.Bounds.Size;
                     m_pageRect = Rectangle.Union(this.m_strokesRect, new Rectangle(
                         0, 0,
                         (int)this.BackgroundImageEvmetixDotSize.Width,
