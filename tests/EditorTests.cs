@@ -4,8 +4,10 @@ using System.Configuration.Install;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Remoting.Messaging;
 using System.Threading;
 using System.Windows.Forms;
+using Calbelia.FileSystem.AccessManager;
 using Calbelia.Pen.DocumentEditor;
 using Calbelia.Pen.Editor;
 using Calbelia.Pen.Ink.HandwrittenData;
@@ -60,6 +62,16 @@ namespace Calbelia.Tests
             view.Invoke((MethodInvoker)delegate { handle(dialog); });
             Assert.True(clicked.AsyncWaitHandle.WaitOne(60000), "the dialog did not close");
             view.EndInvoke(clicked);
+        }
+
+        /// <summary>An access manager for which another program holds every file.</summary>
+        private class HeldElsewhere : System.Runtime.Remoting.Proxies.RealProxy
+        {
+            public HeldElsewhere() : base(typeof(IAccessManager)) { }
+            public override IMessage Invoke(IMessage message)
+            {
+                return new ReturnMessage(Calbelia.Logic.Bool.False, null, 0, null, (IMethodCallMessage)message);
+            }
         }
 
         [Fact]
@@ -148,6 +160,11 @@ namespace Calbelia.Tests
                 Directory.CreateDirectory(path);
                 WithDialog<Form>(view, delegate { Click(view, "m_fileSaveMenuItem"); }, dialog => dialog.Close());
                 Directory.Delete(path);
+                // File > Save of a file another program holds offers Save As too.
+                IAccessManager accessManager = controller.FileAccessManagerClient;
+                controller.FileAccessManagerClient = (IAccessManager)new HeldElsewhere().GetTransparentProxy();
+                WithDialog<Form>(view, delegate { Click(view, "m_fileSaveMenuItem"); }, dialog => dialog.Close());
+                controller.FileAccessManagerClient = accessManager;
                 view.Invoke((MethodInvoker)delegate
                 {
                     Assert.True(controller.DocumentIsModified);

@@ -331,13 +331,10 @@ namespace Calbelia.Pen.DocumentEditor
 		protected VersionedFilePath GetFileToSave(IDocument document)
 		{
 			VersionedFilePath versionedFilePath;
-			// Bool has three values. False refuses, DontCare means the access service does not
-			// manage this file, and True means the file must be locked around the dialog.
+			// Bool has three values. False means another holds the file, DontCare means the access
+			// service does not manage it, and True means the file must be locked around the dialog.
 			Bool canModifyFile = FileAccessManagerClient.CanModifyFile(document.FullName);
-			if(canModifyFile == Bool.False)
-				return null;
-			
-			if(canModifyFile == Bool.DontCare)
+			if(canModifyFile != Bool.True)
 			{
 				versionedFilePath = View.GetFileToSave(document.FullName);
 			}
