@@ -255,6 +255,19 @@ namespace Calbelia.Tests
                     from = list.PointToScreen(list.GetItemRect(1, ItemBoundsPortion.Icon).Location + new System.Drawing.Size(20, 20));
                     to = list.PointToScreen(list.GetItemRect(0, ItemBoundsPortion.Icon).Location + new System.Drawing.Size(20, 20));
                 });
+                // First, page 1 dragged with Ctrl held over page 2 is copied there and the copy selected;
+                // Edit > Undo takes it out.
+                string back = string.Concat(Enumerable.Range(1, 10).Select(i => string.Format(" mousemove {0} {1} sleep 0.1", to.X + (from.X - to.X) * i / 10, to.Y + (from.Y - to.Y) * i / 10)));
+                System.Diagnostics.Process.Start("xdotool", string.Format("mousemove {0} {1} click 1 sleep 1 mousedown 1 keydown ctrl{2} mouseup 1 keyup ctrl", to.X, to.Y, back)).WaitForExit();
+                Thread.Sleep(2000);
+                view.Invoke((MethodInvoker)delegate
+                {
+                    Assert.Equal(3, controller.Document.Pages[1].Strokes.Count);
+                    int selected = controller.SelectedPageIndex;
+                    Click(view, "m_editUndoMenuItem");
+                    Assert.Equal(2, controller.Document.Pages.Count);
+                    Assert.Equal(1, selected);
+                });
                 string moves = string.Concat(Enumerable.Range(1, 10).Select(i => string.Format(" mousemove {0} {1} sleep 0.1", from.X + (to.X - from.X) * i / 10, from.Y + (to.Y - from.Y) * i / 10)));
                 System.Diagnostics.Process.Start("xdotool", string.Format("mousemove {0} {1} click 1 sleep 1 mousedown 1{2} mouseup 1", from.X, from.Y, moves)).WaitForExit();
                 Thread.Sleep(2000);

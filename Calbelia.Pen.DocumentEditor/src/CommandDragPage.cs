@@ -84,16 +84,18 @@ namespace Calbelia.Pen.DocumentEditor
             // return, the copies are already inserted.
             DragDropEffects dragDropEffect = m_controller.View.FilmStrip.DoDragDrop(m_draggedPages, allowedEffect);
             if (m_controller.View.FilmStrip.DropOccured)
+            {
                 dragDropEffect = m_controller.View.FilmStrip.DropEffect;
+                // After the drop, the last selected page is the dropped one; it is selected again
+                // at the end, once a move has removed the originals.
+                if(m_controller.View.FilmStrip.SelectedPageIndexes.Length != 0)
+                    destPage = m_controller.View.FilmStrip.SelectedPages[m_controller.View.FilmStrip.SelectedPageIndexes.Length-1];
+            }
             m_previousIndexes = new ArrayList();
             if (dragDropEffect == DragDropEffects.Move)
             {
                 if (m_controller.View.FilmStrip.DropOccured)
                 {
-                    // After the drop, the last selected page is the one to select again once the
-                    // originals are removed.
-                    if(m_controller.View.FilmStrip.SelectedPageIndexes.Length != 0)
-                        destPage = m_controller.View.FilmStrip.SelectedPages[m_controller.View.FilmStrip.SelectedPageIndexes.Length-1];
                     // The removal joins the drop's transaction, so one undo reverts both.
                     SameTransaction = true;
                 }
@@ -121,8 +123,8 @@ namespace Calbelia.Pen.DocumentEditor
 
             if (m_controller.View.FilmStrip.DropOccured)
             {
-                // The page reference is used instead of an index because removal has shifted the
-                // positions.
+                // The page reference is used instead of an index because a move's removal has
+                // shifted the positions.
                 int destIndex = 0;
                 if(destPage != null)
                 {
