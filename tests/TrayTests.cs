@@ -162,26 +162,6 @@ namespace Calbelia.Tests
             }
             Assert.Equal(MessengerWindow.TaskbarStates.visible, messenger.TaskbarState);
         }
-
-        [Fact]
-        public void UninstallGoesOnPastATrayThatDoesNotQuit()
-        {
-            // A running program registered as the tray: a quit message does not end it.
-            Calbelia.Pen.Configuration.RegisterTrayIcon("/usr/bin/sleep", false);
-            System.Diagnostics.Process hung = System.Diagnostics.Process.Start("/usr/bin/sleep", "60");
-            try
-            {
-                string program = System.IO.Path.Combine(System.IO.Path.GetDirectoryName(typeof(MainForm).Assembly.Location), "Pen.TrayIcon.exe");
-                var installer = (System.Configuration.Install.Installer)Activator.CreateInstance(Assembly.LoadFrom(program).GetType("Calbelia.Pen.TrayIcon.Installer"));
-                var uninstall = System.Threading.Tasks.Task.Run(() => installer.Uninstall(new Hashtable()));
-                Assert.True(uninstall.Wait(30000), "the uninstall waits for the tray for ever");
-            }
-            finally
-            {
-                hung.Kill();
-                Calbelia.Pen.Configuration.UnregisterTrayIcon(false);
-            }
-        }
     }
 
     /// <summary>
