@@ -283,31 +283,39 @@ namespace Calbelia.Tests
             Assert.Equal(Tuple.Create(70, 2), read.Result);
         }
 
-        [Fact]
-        public void LplsUninstallGoesOnPastADriverServerThatDoesNotQuit()
+        /// <summary>
+        /// Runs an installer's Uninstall while a program registered as the server of the class (the CLSID key) runs:
+        /// a quit message does not end it.
+        /// </summary>
+        private static void AssertUninstallGoesOnPastAServerThatDoesNotQuit(string clsidKey, System.Configuration.Install.Installer installer)
         {
-            // A running program registered as the pen manager's server: a quit message does not end it.
-            string key = @"CLSID\{" + System.Runtime.InteropServices.Marshal.GenerateGuidForType(typeof(Evmetix.Lpls30.DockingEngine.PenManagerClass)).ToString().ToUpper() + "}";
-            using (Microsoft.Win32.RegistryKey server = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(key + @"\LocalServer32"))
+            using (Microsoft.Win32.RegistryKey server = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(clsidKey + @"\LocalServer32"))
                 server.SetValue("", "/usr/bin/sleep");
             Process hung = Process.Start("/usr/bin/sleep", "60");
             try
             {
-                var uninstall = System.Threading.Tasks.Task.Run(() => new Calbelia.Pen.Lpls.Installer().Uninstall(new Hashtable()));
+                var uninstall = System.Threading.Tasks.Task.Run(() => installer.Uninstall(new Hashtable()));
                 Assert.True(uninstall.Wait(30000), "the uninstall waits for the server for ever");
             }
             finally
             {
                 hung.Kill();
-                Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(key, false);
+                Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(clsidKey, false);
             }
+        }
+
+        [Fact]
+        public void LplsUninstallGoesOnPastADriverServerThatDoesNotQuit()
+        {
+            // The pen manager's server.
+            AssertUninstallGoesOnPastAServerThatDoesNotQuit(@"CLSID\{" + System.Runtime.InteropServices.Marshal.GenerateGuidForType(typeof(Evmetix.Lpls30.DockingEngine.PenManagerClass)).ToString().ToUpper() + "}",
+                new Calbelia.Pen.Lpls.Installer());
         }
 
         [Fact]
         public void DeviceEngineUninstallGoesOnPastANotificationServerThatDoesNotQuit()
         {
-            // A running program registered as the server of a notification ProgId (its class stood for by
-            // this one): a quit message does not end it.
+            // The server of a notification ProgId, its class stood for by this one.
             string progId = Calbelia.Pen.Configuration.LplsNotificationProgIds[0];
             string clsid = @"CLSID\{" + System.Runtime.InteropServices.Marshal.GenerateGuidForType(GetType()).ToString().ToUpper() + "}";
             using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(progId + @"\CLSID"))
@@ -317,21 +325,15 @@ namespace Calbelia.Tests
                 key.SetValue("Class", GetType().FullName);
                 key.SetValue("CodeBase", GetType().Assembly.Location);
             }
-            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(clsid + @"\LocalServer32"))
-                key.SetValue("", "/usr/bin/sleep");
-            Process hung = Process.Start("/usr/bin/sleep", "60");
             var engine = Calbelia.Pen.Device.ServiceTypes.DeviceEngine;
             string codeBase = engine.CodeBase, url = engine.Url;
             try
             {
-                var uninstall = System.Threading.Tasks.Task.Run(() => new Calbelia.Pen.Device.Server.Installer().Uninstall(new Hashtable()));
-                Assert.True(uninstall.Wait(30000), "the uninstall waits for the server for ever");
+                AssertUninstallGoesOnPastAServerThatDoesNotQuit(clsid, new Calbelia.Pen.Device.Server.Installer());
             }
             finally
             {
-                hung.Kill();
                 Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(progId, false);
-                Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(clsid, false);
                 // The fixture's engine stays registered for the other tests.
                 engine.RegisterServer(codeBase);
                 engine.Publish(url.Substring(0, url.Length - engine.Uri.Length - 1));
