@@ -321,7 +321,9 @@ namespace Calbelia.Tests
                 // Page 2 dragged there again with Ctrl held is copied before page 1 and the copy selected
                 // (then removed).
                 System.Diagnostics.Process.Start("xdotool", string.Format("mousemove {0} {1} click 1 sleep 1 mousedown 1 keydown ctrl{2} mouseup 1 keyup ctrl", from.X, from.Y, moves)).WaitForExit();
-                Thread.Sleep(2000);
+                // The drop may take a while on a loaded machine: waited for, up to 10 s.
+                Func<int> pageCount = () => { int count = 0; Ui(view, () => count = dialog.FilmStrip.AllPages.Length); return count; };
+                for (int i = 0; i < 50 && pageCount() < 3; i++) Thread.Sleep(200);
                 Ui(view, () =>
                 {
                     Assert.Equal(new[] { 2, 6, 2 }, dialog.FilmStrip.AllPages.Select(p => p.Strokes.Count));
