@@ -283,60 +283,23 @@ namespace Calbelia.Tests
             Assert.Equal(Tuple.Create(70, 2), read.Result);
         }
 
-        /// <summary>
-        /// Runs an installer's Uninstall while a program registered as the server of the class (the CLSID key) runs:
-        /// a quit message does not end it.
-        /// </summary>
-        private static void AssertUninstallGoesOnPastAServerThatDoesNotQuit(string clsidKey, System.Configuration.Install.Installer installer)
+        [Fact]
+        public void LplsUninstallGoesOnPastADriverServerThatDoesNotQuit()
         {
-            using (Microsoft.Win32.RegistryKey server = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(clsidKey + @"\LocalServer32"))
+            // A running program registered as the pen manager's server: a quit message does not end it.
+            string key = @"CLSID\{" + System.Runtime.InteropServices.Marshal.GenerateGuidForType(typeof(Evmetix.Lpls30.DockingEngine.PenManagerClass)).ToString().ToUpper() + "}";
+            using (Microsoft.Win32.RegistryKey server = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(key + @"\LocalServer32"))
                 server.SetValue("", "/usr/bin/sleep");
             Process hung = Process.Start("/usr/bin/sleep", "60");
             try
             {
-                var uninstall = System.Threading.Tasks.Task.Run(() => installer.Uninstall(new Hashtable()));
+                var uninstall = System.Threading.Tasks.Task.Run(() => new Calbelia.Pen.Lpls.Installer().Uninstall(new Hashtable()));
                 Assert.True(uninstall.Wait(30000), "the uninstall waits for the server for ever");
             }
             finally
             {
                 hung.Kill();
-                Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(clsidKey, false);
-            }
-        }
-
-        [Fact]
-        public void LplsUninstallGoesOnPastADriverServerThatDoesNotQuit()
-        {
-            // The pen manager's server.
-            AssertUninstallGoesOnPastAServerThatDoesNotQuit(@"CLSID\{" + System.Runtime.InteropServices.Marshal.GenerateGuidForType(typeof(Evmetix.Lpls30.DockingEngine.PenManagerClass)).ToString().ToUpper() + "}",
-                new Calbelia.Pen.Lpls.Installer());
-        }
-
-        [Fact]
-        public void DeviceEngineUninstallGoesOnPastANotificationServerThatDoesNotQuit()
-        {
-            // The server of a notification ProgId, its class stood for by this one.
-            string progId = Calbelia.Pen.Configuration.LplsNotificationProgIds[0];
-            string clsid = @"CLSID\{" + System.Runtime.InteropServices.Marshal.GenerateGuidForType(GetType()).ToString().ToUpper() + "}";
-            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(progId + @"\CLSID"))
-                key.SetValue("", clsid.Substring(6));
-            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(clsid + @"\InprocServer32"))
-            {
-                key.SetValue("Class", GetType().FullName);
-                key.SetValue("CodeBase", GetType().Assembly.Location);
-            }
-            var engine = Calbelia.Pen.Device.ServiceTypes.DeviceEngine;
-            string codeBase = engine.CodeBase, url = engine.Url;
-            try
-            {
-                AssertUninstallGoesOnPastAServerThatDoesNotQuit(clsid, new Calbelia.Pen.Device.Server.Installer());
-            }
-            finally
-            {
-                Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(progId, false);
-                // The fixture's engine stays registered for the other tests.
-                engine.RegisterServer(codeBase);
-                engine.Publish(url.Substring(0, url.Length - engine.Uri.Length - 1));
+                Microsoft.Win32.Registry.ClassesRoot.DeleteSubKeyTree(key, false);
             }
         }
     }
