@@ -362,12 +362,14 @@ namespace Calbelia.Tests
             device.Install(new Hashtable());
             Calbelia.Pen.HandwritingRecognition.Configuration.Language = LanguageType.EnglishUS;
             Calbelia.Pen.Ink.Download.Host.Configuration.Profile.CurrentUser.SetValue("InstallGuid", Guid.NewGuid().ToString());
+            string bin = Path.GetDirectoryName(typeof(SettingsEngineTests).Assembly.Location);
+            // As the setup does: this build's Organizer registered (a profile may name another build's).
+            Calbelia.Pen.Configuration.RegisterOrganizer(Path.Combine(bin, "Pen.Organizer.exe"), false);
             IEngine engine = SoftwareConfigurationEngine.Create();
             IRemoteFormLink link = engine.FirstLaunchWizard;
             Thread host = new Thread(delegate() { new Calbelia.Pen.Ink.Download.Host.Startup(); });
             host.IsBackground = true;
             host.Start();
-            string bin = Path.GetDirectoryName(typeof(SettingsEngineTests).Assembly.Location);
             try
             {
                 Form form = null;
